@@ -1,0 +1,1070 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data.OleDb;
+using System.Data;
+using Npgsql;
+using Newtonsoft.Json;
+namespace TELVADEX
+{
+    public partial class CNL_TT
+    {
+        public string Chequea_Jugadas(int ii_GBanca,
+                                    string ii_estacion,
+                                    string ii_Grupo_c_numero,
+                                    DateTime ii_fecha_real,
+                                    DateTime ii_fecha_juego,
+                                    ty_EJugada[] ii_AEJugada,
+                                    ty_EEstacion ii_EEstacion,
+                                    List<ty_ELoteria> ii_LELoteria,
+                                    ty_ECGeneral ii_ECGeneral,
+                                    List<ty_EGlobales_04GN> ii_LEGlobales_04GN,
+                                    string ii_EL_SLoteria,
+                                    decimal ii_Valor_Ticket,
+                                    ref string rr_JugadaAdiExe)
+        {
+            CNL_DB cNL_DB = new CNL_DB();
+
+            string ls = "";
+            decimal ACantMaxNoDisp_01 = 0;
+            decimal ACantMaxNoDisp_02 = 0;
+            decimal ACantMaxNoDisp_03 = 0;
+            decimal xnume = 0;
+            string ls_data_t = "";
+            string s = "";
+            string t = "";
+            string am = "";
+            bool lb_controlar_exepdendia = false;
+            ty_EControles ETColocados;
+            string[] ASumi;
+            string ls_gn_ultimo = "";
+            string ls2 = "'" + ii_fecha_juego.ToString("yyyy/MM/dd") + "'";
+            string hora_actual = ii_fecha_real.ToString("HH:mm:ss");
+            ty_ELoteria ELotTMP = new ty_ELoteria();
+            List<ty_EEstLoteria> ALEstLoteria = new List<ty_EEstLoteria>();
+            ty_EEstLoteria AEstLoteria = new ty_EEstLoteria();
+            ty_EGMaxCant EG05 = new ty_EGMaxCant();
+
+            try
+            {
+                DataTable dt01;
+                OleDbDataAdapter AdapterNuevo;
+                using (OleDbConnection conexion = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    conexion.Open();
+                    OleDbCommand commandN = conexion.CreateCommand();
+                    s = " select reg9027.*" +
+                        "  from reg9027" +
+                        "  where compania_9027 = ? and " +
+                        "  estacion_9027 = ? and " +
+                        "  loteria_9027 in (" + ii_EL_SLoteria + ") order by loteria_9027 ";
+                    dt01 = new DataTable(cNL_DB.Lee_DTName("DT01"));
+                    commandN.CommandText = s;
+                    commandN.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania.ToString());
+                    commandN.Parameters.AddWithValue("@estacion", ii_estacion ?? "");
+                    AdapterNuevo = new OleDbDataAdapter();
+                    AdapterNuevo.SelectCommand = commandN;
+                    AdapterNuevo.Fill(dt01);
+                    commandN.Parameters.Clear();
+                    long cantReg = dt01.Rows.Count;
+                    string lMen = "";
+                    if (cantReg <= 0)
+                    {
+                        AEstLoteria = new ty_EEstLoteria();
+                        ALEstLoteria.Add(AEstLoteria);
+                    }
+                    else
+                    {
+                        for (int i = 0; i < cantReg; i++)
+                        {
+                            AEstLoteria = new ty_EEstLoteria();
+                            AEstLoteria.loteria_9007 = dt01.Rows[i]["loteria_9027"].ToString().ToUpper().Trim();
+                            AEstLoteria.cant_max_quini_9027 = (decimal)dt01.Rows[i]["cant_max_quini_9027"];
+                            AEstLoteria.valor_max_pale_9027 = (decimal)dt01.Rows[i]["valor_max_pale_9027"];
+                            AEstLoteria.valor_max_tri_9027 = (decimal)dt01.Rows[i]["valor_max_tri_9027"];
+                            AEstLoteria.valor_max_td_9027 = (decimal)dt01.Rows[i]["valor_max_td_9027"];
+                            AEstLoteria.valor_max_p3c_9027 = (decimal)dt01.Rows[i]["valor_max_p3c_9027"];
+                            AEstLoteria.valor_max_p3d_9027 = (decimal)dt01.Rows[i]["valor_max_p3d_9027"];
+                            AEstLoteria.valor_max_p4c_9027 = (decimal)dt01.Rows[i]["valor_max_p4c_9027"];
+                            AEstLoteria.valor_max_p4d_9027 = (decimal)dt01.Rows[i]["valor_max_p4d_9027"];
+                            AEstLoteria.valor_max_comb_9027 = (decimal)dt01.Rows[i]["valor_max_comb_9027"];
+                            AEstLoteria.valor_max_pd_9027 = (decimal)dt01.Rows[i]["valor_max_pd_9027"];
+                            AEstLoteria.valor_max_L04_9027 = (decimal)dt01.Rows[i]["valor_max_L04_9027"];
+                            AEstLoteria.valor_max_L05_9027 = (decimal)dt01.Rows[i]["valor_max_L05_9027"];
+                            AEstLoteria.valor_max_L06_9027 = (decimal)dt01.Rows[i]["valor_max_L06_9027"];
+                            AEstLoteria.valor_max_L07_9027 = (decimal)dt01.Rows[i]["valor_max_L07_9027"];
+                            AEstLoteria.valor_max_L08_9027 = (decimal)dt01.Rows[i]["valor_max_L08_9027"];
+                            AEstLoteria.valor_max_s6_9027 = (decimal)dt01.Rows[i]["valor_max_s6_9027"];
+                            AEstLoteria.valor_max_cc_9027 = (decimal)dt01.Rows[i]["valor_max_cc_9027"];
+                            AEstLoteria.valor_max_jp_9027 = (decimal)dt01.Rows[i]["valor_max_jp_9027"];
+                            AEstLoteria.valor_max_q_e_9027 = (decimal)dt01.Rows[i]["valor_max_q_e_9027"];
+                            AEstLoteria.valor_max_p_e_9027 = (decimal)dt01.Rows[i]["valor_max_p_e_9027"];
+                            AEstLoteria.valor_max_pd_e_9027 = (decimal)dt01.Rows[i]["valor_max_pd_e_9027"];
+                            AEstLoteria.valor_max_t_e_9027 = (decimal)dt01.Rows[i]["valor_max_t_e_9027"];
+                            AEstLoteria.valor_max_td_e_9027 = (decimal)dt01.Rows[i]["valor_max_td_e_9027"];
+                            AEstLoteria.valor_max_b_e_9027 = (decimal)dt01.Rows[i]["valor_max_b_e_9027"];
+                            AEstLoteria.valor_max_s_e_9027_P = (decimal)dt01.Rows[i]["valor_max_s_e_9027"];
+                            AEstLoteria.valor_max_bm_9027 = (decimal)dt01.Rows[i]["valor_max_bm_9027"];
+                            AEstLoteria.valor_max_bc_9027 = (decimal)dt01.Rows[i]["valor_max_bc_9027"];
+                            AEstLoteria.valor_max_bi_9027 = (decimal)dt01.Rows[i]["valor_max_bi_9027"];
+                            try
+                            {
+                                AEstLoteria.valor_por_dia_9027 = (decimal)dt01.Rows[i]["valor_por_dia_9027"];
+                            }
+                            catch (Exception)
+                            {
+                                AEstLoteria.valor_por_dia_9027 = 0;
+                            }
+                            ALEstLoteria.Add(AEstLoteria);
+                        }
+                    }
+                    // recorro el juego por gupos para sacar las VentaxDia
+                    foreach (ty_EEstLoteria pELT in ALEstLoteria)
+                    {
+                        ty_ELoteria pLT = new ty_ELoteria();
+                        pLT = cNL_DB.Busca_ELoteria(pELT.loteria_9007, ii_LELoteria);
+                        if (pLT != null)
+                        {
+                            if (cNL_DB.If_EGrupo_04GN(pLT.grupo_9007, ii_LEGlobales_04GN))
+                            {
+                                s = " LVEst_Lot_XDia '" + aa_EVGlobales.Compania + "','" + ii_estacion + "','" + pLT.grupo_9007 + "'";
+                                DataTable dt02 = new DataTable(cNL_DB.Lee_DTName("DT02"));
+                                commandN.CommandText = s;
+                                AdapterNuevo = new OleDbDataAdapter();
+                                AdapterNuevo.SelectCommand = commandN;
+                                AdapterNuevo.Fill(dt02);
+                                long cantReg_DT = dt02.Rows.Count;
+                                decimal lnVentaxDia = 0;
+                                if (cantReg_DT > 0)
+                                {
+                                    lnVentaxDia = (decimal)dt02.Rows[0]["TVentaXDia"];
+                                }
+                                if (pELT.valor_por_dia_9027 > 0)
+                                {
+                                    if (lnVentaxDia + ii_Valor_Ticket > pELT.valor_por_dia_9027)
+                                    {
+                                        string cad0 = "  Excede En : " + (lnVentaxDia + ii_Valor_Ticket - pELT.valor_por_dia_9027).ToString() + " La Venta En Esta Loteria :" + pELT.loteria_9007 + ",Llame a La Central";
+                                        return cad0;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    int li_cantju = ii_AEJugada.Length;
+                    for (int i01 = 0; i01 < li_cantju; ++i01)
+                    {
+                        if (ii_AEJugada[i01].tipo == "")
+                        {
+                            continue;
+                        }
+                        if (ls_gn_ultimo != ii_AEJugada[i01].loteria)
+                        {
+                            ls_gn_ultimo = ii_AEJugada[i01].loteria;
+                            ELotTMP = cNL_DB.Busca_ELoteria(ii_AEJugada[i01].loteria, ii_LELoteria);
+                            if (ELotTMP == null) { return "No Encontro Loteria, En La Pasarela " + ii_AEJugada[i01].loteria; }
+                            int cls = hora_actual.CompareTo(ELotTMP.hora_cierre_9007);
+                            if (cls > 0)
+                            {
+                                return "La Loteria ( " + ELotTMP.loteria_9007 + " ) Ya Esta Cerrada, En La Pasarela";
+                            }
+                            AEstLoteria = cNL_DB.Busca_EEstLoteria(ii_AEJugada[i01].loteria, ALEstLoteria);
+                            if (AEstLoteria == null) { return "No Encontro Loteria, En La Pasarela " + ii_AEJugada[i01].loteria; }
+                            EG05 = Busca_EGMaxCant(ii_AEJugada[i01].loteria, ii_ECGeneral);
+                            if (EG05 == null) { return "No Encontro Maxima Jugada X Ticket, En La Pasarela " + ii_AEJugada[i01].loteria; }
+                        }
+                        s = ""; t = "";
+                        ACantMaxNoDisp_01 = 0;
+                        ACantMaxNoDisp_02 = 0;
+                        ACantMaxNoDisp_03 = 0;
+                        ls = "";
+                        ls_data_t = "";
+                        try
+                        {
+                            xnume = ii_AEJugada[i01].valor / ii_AEJugada[i01].precio;
+                        }
+                        catch (Exception) { xnume = 0; }
+                        lb_controlar_exepdendia = false;
+                        switch (ii_AEJugada[i01].tipo)
+                        {
+                            case "q":
+                                if (ii_EEstacion.activa_qui_9005 == "")
+                                {
+                                    return "La Quiniela No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_qui_9007 == "")
+                                {
+                                    return "La Quiniela No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[1];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxQuiXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.cant_max_quini_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.cant_max_quini_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.cant_max_quini_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMQuiXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString();
+                                am = " PQuiXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_Grupo_c_numero + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString();
+                                s = " CQui_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CQui_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               "'" + ASumi[0] + "'";
+                                break;
+                            case "p":
+                                if (ii_EEstacion.activa_pale_9005 == "")
+                                {
+                                    return "El Pale No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_pale_9007 == "")
+                                {
+                                    return "El Pale No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[2];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxPalXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_pale_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_pale_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_pale_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMPalXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString();
+                                s = " CPal_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CPal_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'";
+                                break;
+                            case "pd":
+                                if (ii_EEstacion.activa_pd_9005 == "")
+                                {
+                                    return "El Pale Directo No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_pd_9007 == "")
+                                {
+                                    return "El Pale Directo No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[2];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxPDXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_pd_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_pd_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_pd_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMPDXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                      "'" + ii_estacion + "'," +
+                                                      "'" + ELotTMP.loteria_9007 + "'," +
+                                                      ls2 + ',' +
+                                                      ii_AEJugada[i01].N01.ToString() + ',' +
+                                                      ii_AEJugada[i01].N02.ToString();
+
+                                s = " CPD_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CPD_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'";
+                                break;
+                            case "t":
+                                if (ii_EEstacion.activa_tri_9005 == "")
+                                {
+                                    return "La Tripleta No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_tri_9007 == "")
+                                {
+                                    return "La Tripleta No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[3];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxTriXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_tri_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_tri_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_tri_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMTriXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString();
+
+                                s = " CTri_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CTri_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'";
+                                break;
+                            case "td":
+                                if (ii_EEstacion.activa_tri_9005 == "")
+                                {
+                                    return "La Tripleta Directa No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_tri_9007 == "")
+                                {
+                                    return "La Tripleta Directa No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[3];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxTDXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_td_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_td_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_td_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMTDXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString();
+
+                                s = " CTD_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CTD_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'";
+                                break;
+                            case "3c":
+                                if (ii_EEstacion.activa_p3c_9005 == "")
+                                {
+                                    return "Paga Tres Combinado No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_p3c_9007 == "")
+                                {
+                                    return "Paga Tres Combinado No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[3];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxP3CXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p3c_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_p3c_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_p3c_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMP3CXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString();
+
+                                s = " CP3C_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CP3C_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'";
+                                break;
+                            case "3d":
+                                if (ii_EEstacion.activa_p3d_9005 == "")
+                                {
+                                    return "Paga Tres Directo No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_p3d_9007 == "")
+                                {
+                                    return "Paga Tres Directo No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[3];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxP3DXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p3d_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_p3d_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_p3d_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMP3DXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString();
+
+                                s = " CP3D_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CP3D_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'";
+                                break;
+                            case "4c":
+                                if (ii_EEstacion.activa_p4c_9005 == "")
+                                {
+                                    return "Paga Cuatro Combinado No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_p4c_9007 == "")
+                                {
+                                    return "Paga Cuatro Combinado No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[4];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxP4CXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p4c_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_p4c_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_p4c_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMP4CXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString() + ',' +
+                                                       ii_AEJugada[i01].N04.ToString();
+
+                                s = " CP4C_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CP4C_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               ii_AEJugada[i01].N04.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'," +
+                                               "'" + ASumi[3] + "'";
+                                break;
+                            case "4d":
+                                if (ii_EEstacion.activa_p4d_9005 == "")
+                                {
+                                    return "Paga Cuatro Directo No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_p4d_9007 == "")
+                                {
+                                    return "Paga Cuatro Directo No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[4];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxP4DXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p4d_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_p4d_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_p4d_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMP4DXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString() + ',' +
+                                                       ii_AEJugada[i01].N04.ToString();
+
+                                s = " CP4D_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CP4D_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               ii_AEJugada[i01].N04.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'," +
+                                               "'" + ASumi[3] + "'";
+                                break;
+                            case "cd":
+                                if (ii_EEstacion.activa_comb_9005 == "")
+                                {
+                                    return "La Combinacion Directo No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_comb_9007 == "")
+                                {
+                                    return "La Combinacion Directo No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].clave + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxCDXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_comb_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_comb_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_comb_9027;
+
+                                string ls_clave_salida = "";
+                                string ls_club_contraria = "";
+                                string ls_clave_salida_ex = "";
+                                string ls_club_contraria_ex = "";
+
+                                ls_clave_salida = new Lib_BELRELOR().busca_MoM(ii_AEJugada[i01].clave);
+                                ls_clave_salida_ex = new Lib_BELRELOR().busca_PoI(ii_AEJugada[i01].clave);
+
+                                ls_club_contraria = new Lib_BELRELOR().busca_Contrario(ls_clave_salida, "-", "+");
+                                ls_club_contraria_ex = new Lib_BELRELOR().busca_Contrario(ls_clave_salida_ex,"P","I");
+
+                                t = "";
+                                s = " CCombXPremio_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CCombXPremio_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               "'" + ii_AEJugada[i01].clave.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].tipo_MoM.ToString() + "'," +
+                                               "'" + ls_club_contraria.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].tipo_CPI.ToString() + "'," +
+                                               "'" + ls_club_contraria_ex.ToString() + "'," +
+                                               ii_AEJugada[i01].Premio.ToString();
+                                break;
+                            case "l4":
+                            case "l5":
+                            case "l6":
+                            case "l7":
+                            case "l8":
+                            case "s6":
+                            case "cc":
+                            case "jp":
+                                break;
+                            case "qe":
+                                if (ii_EEstacion.activa_q_e_9005 == "")
+                                {
+                                    return "La Quiniela Extra, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_q_e_9007 == "")
+                                {
+                                    return "La Quiniela Extra, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[3];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxQEXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_q_e_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_q_e_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_q_e_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMQEXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString();
+
+                                s = " CQE_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CQE_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'";
+                                break;
+                            case "pe":
+                                if (ii_EEstacion.activa_p_e_9005 == "")
+                                {
+                                    return "La Pale Extra, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_p_e_9007 == "")
+                                {
+                                    return "La Pale Extra, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[3];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxPEXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p_e_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_p_e_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_p_e_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMPEXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString();
+
+                                s = " CPE_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CPE_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'";
+                                break;
+                            case "pde":
+                                if (ii_EEstacion.activa_pd_e_9005 == "")
+                                {
+                                    return "La Pale Directo Extra, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_pd_e_9007 == "")
+                                {
+                                    return "La Pale Directo Extra, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[3];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxPDEXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_pd_e_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_pd_e_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_pd_e_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMPDEXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString();
+
+                                s = " CPDE_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CPDE_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'";
+                                break;
+                            case "te":
+                                if (ii_EEstacion.activa_t_e_9005 == "")
+                                {
+                                    return "La Tripleta Extra, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_t_e_9007 == "")
+                                {
+                                    return "La Tripleta Extra, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[4];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxTEXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_t_e_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_t_e_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_t_e_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMTEXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString() + ',' +
+                                                       ii_AEJugada[i01].N04.ToString();
+
+                                s = " CTE_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CTE_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               ii_AEJugada[i01].N04.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'," +
+                                               "'" + ASumi[3] + "'";
+                                break;
+                            case "tde":
+                                if (ii_EEstacion.activa_td_e_9005 == "")
+                                {
+                                    return "La Tripleta Directa Extra, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_td_e_9007 == "")
+                                {
+                                    return "La Tripleta Directa Extra, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[4];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxTDEXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_td_e_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_td_e_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_td_e_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMTDEXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString() + ',' +
+                                                       ii_AEJugada[i01].N04.ToString();
+
+                                s = " CTDE_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CTDE_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               ii_AEJugada[i01].N04.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'," +
+                                               "'" + ASumi[3] + "'";
+                                break;
+                            case "be":
+                                if (ii_EEstacion.activa_b_e_9005 == "")
+                                {
+                                    return "El Billete Extra, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_b_e_9007 == "")
+                                {
+                                    return "El Billete Extra, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ASumi = new String[6];
+                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+                                ASumi[4] = Busca_GN(ii_AEJugada[i01].N05, ELotTMP.LGN);
+                                ASumi[5] = Busca_GN(ii_AEJugada[i01].N06, ELotTMP.LGN);
+
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "-" + ii_AEJugada[i01].N05.ToString() + "-" + ii_AEJugada[i01].N06.ToString() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxBEXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_b_e_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_b_e_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_b_e_9027;
+                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                t = " AMBEXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2 + ',' +
+                                                       ii_AEJugada[i01].N01.ToString() + ',' +
+                                                       ii_AEJugada[i01].N02.ToString() + ',' +
+                                                       ii_AEJugada[i01].N03.ToString() + ',' +
+                                                       ii_AEJugada[i01].N04.ToString() + ',' +
+                                                       ii_AEJugada[i01].N05.ToString() + ',' +
+                                                       ii_AEJugada[i01].N06.ToString();
+
+                                s = " CBE_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CBE_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2 + ',' +
+                                               ii_AEJugada[i01].N01.ToString() + ',' +
+                                               ii_AEJugada[i01].N02.ToString() + ',' +
+                                               ii_AEJugada[i01].N03.ToString() + ',' +
+                                               ii_AEJugada[i01].N04.ToString() + ',' +
+                                               ii_AEJugada[i01].N05.ToString() + ',' +
+                                               ii_AEJugada[i01].N06.ToString() + ',' +
+                                               "'" + ASumi[0] + "'," +
+                                               "'" + ASumi[1] + "'," +
+                                               "'" + ASumi[2] + "'," +
+                                               "'" + ASumi[3] + "'," +
+                                               "'" + ASumi[4] + "'," +
+                                               "'" + ASumi[5] + "'";
+                                break;
+                            case "bm":
+                                if (ii_EEstacion.activa_bm_9005 == "")
+                                {
+                                    return "El Bingo Millonario, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_bm_9007 == "")
+                                {
+                                    return "El Bingo Millonario, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxBMXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_bm_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_bm_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_bm_9027;
+                                t = " AMBMXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2;
+                                s = " CBM_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CBM_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2;
+                                break;
+                            case "BC":
+                                if (ii_EEstacion.activa_bc_9005 == "")
+                                {
+                                    return "El Bingo Car, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_bc_9007 == "")
+                                {
+                                    return "El Bingo Car, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxBCXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_bc_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_bc_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_bc_9027;
+                                t = " AMBCXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2;
+                                s = " CBC_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CBC_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2;
+                                break;
+                            case "BI":
+                                if (ii_EEstacion.activa_bi_9005 == "")
+                                {
+                                    return "El Bingo Inmobiliario, No Esta Activo En Estacion, En La Pasarela";
+                                }
+                                if (ELotTMP.activa_bi_9007 == "")
+                                {
+                                    return "El Bingo Inmobiliario, No Esta Activo En Loteria, En La Pasarela";
+                                }
+                                ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|";
+                                ls = Calcula_MaxJugada(EG05.MaxBIXTicket, ii_AEJugada[i01].valor);
+                                if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
+
+                                ACantMaxNoDisp_01 = ii_EEstacion.valor_max_bi_9005;
+                                ACantMaxNoDisp_02 = ELotTMP.valor_max_bi_9007;
+                                ACantMaxNoDisp_03 = AEstLoteria.valor_max_bi_9027;
+                                t = " AMBIXTicket '" + aa_EVGlobales.Compania + "'," +
+                                                       "'" + ii_estacion + "'," +
+                                                       "'" + ELotTMP.loteria_9007 + "'," +
+                                                       ls2;
+                                s = " CBI_0";
+                                if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CBI_0_9"; }
+                                s = s + " '" + aa_EVGlobales.Compania.ToString() + "'," +
+                                               "'" + ii_estacion.ToString() + "'," +
+                                               "'" + ii_AEJugada[i01].loteria + "'," +
+                                               "'" + ii_Grupo_c_numero.ToString() + "'," +
+                                               ls2;
+                                break;
+                            default:
+                                break;
+                        }
+                        if (s == "") { continue; }
+                        dt01 = new DataTable(cNL_DB.Lee_DTName("DT01"));
+                        commandN.CommandText = s;
+                        AdapterNuevo = new OleDbDataAdapter();
+                        AdapterNuevo.SelectCommand = commandN;
+                        AdapterNuevo.Fill(dt01);
+                        long cantReg_DT1 = dt01.Rows.Count;
+                        string Lmen = "";
+                        bool lb_controlar_exepdendia_bc = false;
+                        decimal ln_cantjugada = 0;
+
+
+                        if (cantReg_DT1 > 0)//si la consulta trae data 
+                        {
+                            ETColocados = new ty_EControles();
+                            if (ii_AEJugada[i01].tipo != "cd")
+                            {
+                                try
+                                {
+                                    string ls_cad_nula_in = dt01.Rows[0]["NL"].ToString();
+                                    ETColocados.NL = int.Parse(dt01.Rows[0]["NL"].ToString());
+                                    ETColocados.Max_011 = (decimal)dt01.Rows[0]["Max_011"];
+                                    ETColocados.Max_021 = (decimal)dt01.Rows[0]["Max_021"];
+                                    ETColocados.Max_031 = (decimal)dt01.Rows[0]["Max_031"];
+                                    ETColocados.Max_041 = (decimal)dt01.Rows[0]["Max_041"];
+                                    ETColocados.Max_042 = (decimal)dt01.Rows[0]["Max_042"];
+                                    ETColocados.Max_051 = (decimal)dt01.Rows[0]["Max_051"];
+                                    ETColocados.Max_052 = (decimal)dt01.Rows[0]["Max_052"];
+                                    ETColocados.Max_061 = (decimal)dt01.Rows[0]["Max_061"];
+                                    ETColocados.Max_071 = (decimal)dt01.Rows[0]["Max_071"];
+                                    ETColocados.Max_072 = (decimal)dt01.Rows[0]["Max_072"];
+                                    ln_cantjugada = Chequea_Jugadas_Det_N(ETColocados, t, ACantMaxNoDisp_01, ACantMaxNoDisp_02, ACantMaxNoDisp_03, xnume, ref lb_controlar_exepdendia, ref lb_controlar_exepdendia_bc, am);
+                                }
+                                catch (Exception)
+                                {
+                                    ln_cantjugada = 0;
+                                }
+
+                            }
+                            else
+                            { // Combinadas di club x club 
+                                ETColocados.NL = int.Parse(dt01.Rows[0]["NL"].ToString());
+                                ETColocados.Max_011 = (decimal)dt01.Rows[0]["Max_011"];
+                                ETColocados.Max_021 = (decimal)dt01.Rows[0]["Max_021"];
+                                ETColocados.Max_031 = (decimal)dt01.Rows[0]["Max_031"];
+                                ETColocados.Max_041 = (decimal)dt01.Rows[0]["Max_041"];
+                                ETColocados.Max_051 = (decimal)dt01.Rows[0]["Max_051"];
+                                ETColocados.Max_061 = (decimal)dt01.Rows[0]["Max_061"];
+                                ETColocados.Max_071 = (decimal)dt01.Rows[0]["Max_071"];
+
+                                ln_cantjugada = Chequea_Jugadas_Det_CD(ETColocados, t, ACantMaxNoDisp_01, ACantMaxNoDisp_02, ACantMaxNoDisp_03, xnume, ref lb_controlar_exepdendia);
+                            }
+                            if (ln_cantjugada < 0) // Existes
+                            {
+                                string[] cad01 = ls_data_t.Split('|');
+                                return "EX| En La Loteria " + cad01[0] + ", Jugadas " + cad01[2] + ", Cantidad No Disponible, Solo-->  " + (xnume + ln_cantjugada).ToString();
+                            }
+                            if (lb_controlar_exepdendia)
+                            {
+                                if (rr_JugadaAdiExe == "")
+                                    rr_JugadaAdiExe = ii_AEJugada[i01].tipo;
+                                else
+                                    rr_JugadaAdiExe = rr_JugadaAdiExe + "+" + ii_AEJugada[i01].tipo;
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ee)
+            {
+                return ee.Message;
+            }
+            return "";
+        }
+    }
+}
