@@ -530,7 +530,7 @@ namespace TELVADEX
                         decimal NAcu_X_G = 0M;
                         // Draw number and jackpot for this group come back through the ref
                         // arguments and go into indexes 105 and 106.
-                        Pasa_NumSorteo(ii_LELoteria, grupoAC, ref NDraw_X_G, ref NAcu_X_G);
+                        Pasa_NumSorteo(ii_LELoteria, grupoAC, out NDraw_X_G, out NAcu_X_G);
                         VecField[105] = NDraw_X_G.ToString(); //104
                         VecField[106] = NAcu_X_G.ToString(); //105
                         VecField[107] = MaxLot.ToString(); //106
@@ -679,6 +679,24 @@ namespace TELVADEX
                 // the message. Entries already added to the list stay.
                 return "@01#LDA#Error " + ex.Message.ToString() + "%";
             }
+        }
+
+        /// <summary>
+        /// Draw number and jackpot of the group from the cached lottery list, the values that the
+        /// LNS command answers to another consortium. False, with both at 0, when the group is
+        /// not in the list.
+        /// </summary>
+        public bool Pasa_NumSorteo(List<ty_ELoteria> ii_LELoteria, string ii_Grupo, out int rr_NumSorteo, out decimal rr_Acumulado)
+        {
+            rr_NumSorteo = 0;
+            rr_Acumulado = 0;
+            ty_ELoteria ELoteria = Busca_ELoteriaXGrupo(ii_Grupo, ii_LELoteria);
+            if (ELoteria == null)
+                return false;
+
+            rr_NumSorteo = ELoteria.sorteo_9021;
+            rr_Acumulado = ELoteria.acumulado_act_9008e;
+            return true;
         }
 
 

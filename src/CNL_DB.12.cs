@@ -76,7 +76,7 @@ namespace TELVADEX
                     // The same command object is reused for every query. Asigna_Parametros
                     // replaces its text and parameters each time.
                     OleDbCommand sqlComm01 = conn01.CreateCommand();
-                    Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo_9007, ss02, hora_actual);
+                    Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo_9007, ss02, hora_actual);
                     OleDbDataAdapter sqlDa01 = new OleDbDataAdapter();
                     sqlDa01.SelectCommand = sqlComm01;
                     sqlDa01.Fill(DT00);
@@ -97,7 +97,7 @@ namespace TELVADEX
 
                     DT72 = new DataTable("DT72" + sDTName);
                     ss00 = "LGrupoLot_DLot ?,?";
-                    Asigna_Parametros(sqlComm01, ss00, MyCompania, loteria_9007);
+                    Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, loteria_9007);
                     sqlDa01 = new OleDbDataAdapter();
                     sqlDa01.SelectCommand = sqlComm01;
                     sqlDa01.Fill(DT72);
@@ -120,7 +120,7 @@ namespace TELVADEX
                     if ((loteria_a_9007 != "") && (min_desp_premio_9007 > 0) && (CONS_LOT==""))
                     {
                         ss00 = "exec LNumGanadores ?,?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, loteria_a_9007, afecha_lt_stm);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, loteria_a_9007, afecha_lt_stm);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT00);
@@ -153,7 +153,7 @@ namespace TELVADEX
 
                     //==========================Bloque 01
                     ss00 = "exec LLotDelDiaLot ?,?,?";
-                    Asigna_Parametros(sqlComm01, ss00, MyCompania, loteria_9007, ss02);
+                    Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, loteria_9007, ss02);
                     sqlDa01 = new OleDbDataAdapter();
                     sqlDa01.SelectCommand = sqlComm01;
                     sqlDa01.Fill(DT01);
@@ -324,7 +324,7 @@ namespace TELVADEX
                         //******************************
                         DT02 = new DataTable("DT02" + sDTName);
                         ss00 = "LGPrePago_EGL_N ?,?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT02);
@@ -357,7 +357,7 @@ namespace TELVADEX
 
                         DT02 = new DataTable("DT02" + sDTName);
                         ss00 = "LGPrePago_EGL_DC ?,?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT02);
@@ -376,7 +376,7 @@ namespace TELVADEX
 
                         DT02 = new DataTable("DT02" + sDTName);
                         ss00 = "LGPrePago_EGL_9008k ?,?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT02);
@@ -409,7 +409,7 @@ namespace TELVADEX
                         
                         DT02 = new DataTable("DT02" + sDTName);
                         ss00 = "LGPrePago_EGL_NM ?,?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, estacion_9007, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT02);
@@ -427,7 +427,7 @@ namespace TELVADEX
 
                         DT03 = new DataTable("DT03" + sDTName);
                         ss00 = "LGPrePago_EGL_L ?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT03);
@@ -441,7 +441,7 @@ namespace TELVADEX
 
                         DT04 = new DataTable("DT04" + sDTName);
                         ss00 = "LGPrePago_EGL_s6 ?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT04);
@@ -455,7 +455,7 @@ namespace TELVADEX
 
                         DT05 = new DataTable("DT05" + sDTName);
                         ss00 = "LGPrePago_EGL_cc ?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT05);
@@ -469,7 +469,7 @@ namespace TELVADEX
 
                         DT06 = new DataTable("DT06" + sDTName);
                         ss00 = "LCombDeNum_b ?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT06);
@@ -489,7 +489,7 @@ namespace TELVADEX
 
                         DT71 = new DataTable("DT71" + sDTName);
                         ss00 = "L9007g_HJ ?,?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, ss01, ss02);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, ss01, ss02);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT71);
@@ -513,7 +513,7 @@ namespace TELVADEX
                         int i_MaxLot = 0;
                         DT72 = new DataTable("DT72" + sDTName);
                         ss00 = "L9007g_NLG ?,?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo, ss02);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo, ss02);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT72);
@@ -531,7 +531,7 @@ namespace TELVADEX
                         //********************** Valores Iniciales *************************
                         DT02 = new DataTable("DT02" + sDTName);
                         ss00 = "BNumSorteoAnte ?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT02);
@@ -558,7 +558,7 @@ namespace TELVADEX
 
                         DT02 = new DataTable("DT02" + sDTName);
                         ss00 = "LAcumuladoXGrupo ?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT02);
@@ -583,7 +583,7 @@ namespace TELVADEX
                         //**************
                         DT02 = new DataTable("DT02" + sDTName);
                         ss00 = "LGrupoLot_C ?,?";
-                        Asigna_Parametros(sqlComm01, ss00, MyCompania, grupo);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, grupo);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT02);
@@ -717,7 +717,7 @@ namespace TELVADEX
                     conn01.Open();
                     ss00 = "BNumSorteoAnte ?,?";
                     OleDbCommand sqlComm01 = conn01.CreateCommand();
-                    Asigna_Parametros(sqlComm01, ss00, MyCompania, ii_Grupo);
+                    Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, ii_Grupo);
                     OleDbDataAdapter sqlDa01 = new OleDbDataAdapter();
                     sqlDa01.SelectCommand = sqlComm01;
                     sqlDa01.Fill(DT01);
@@ -744,7 +744,7 @@ namespace TELVADEX
         /// of the markers. Clearing first drops the previous query's parameters from the reused
         /// command. A null value is sent as DBNull.
         /// </summary>
-        private static void Asigna_Parametros(OleDbCommand cmd, string texto, params object[] valores)
+        private static void Asigna_Parametros_Texto(OleDbCommand cmd, string texto, params object[] valores)
         {
             cmd.CommandText = texto;
             cmd.Parameters.Clear();
@@ -752,6 +752,274 @@ namespace TELVADEX
             {
                 cmd.Parameters.AddWithValue("?", v ?? (object)DBNull.Value);
             }
+        }
+
+        /// <summary>
+        /// The day's lotteries for the station, one 108-field "9007_B" record each, in the layout
+        /// of Lee_LoteriaDelMismoDiaXGrupoLocal. The lotteries are those of the cached day list
+        /// (ii_LELoteria), which are the ones the server sells; their rows come from LLotDelDiaLot
+        /// by group. The hours, the draw number and the jackpot come from the cached entry (for a
+        /// lottery of the local network, from the draws received in 07GN). With ii_Directo the
+        /// result is framed as "@00#LDP#...%"; otherwise the bare records, or "", are returned for
+        /// the general data.
+        /// </summary>
+        public string Lee_Loteria_Del_Dia_Part(
+            List<ty_EGlobales_01GN> ii_LEGlobales_01GN,
+            List<ty_EGlobales_07GN> ii_LEGlobales_07GN,
+            List<ty_EGlobales_19GN> ii_LEGlobales_19GN,
+            List<E_Sorteo> ii_LESorteo,
+            List<ty_ELoteria> ii_LELoteria,
+            string ii_Estacion,
+            string ii_Consorcio_l,
+            DateTime ii_Fecha_Server,
+            bool ii_Directo)
+        {
+            string sDTName = Lee_DTName("");
+            DataTable DT01 = new DataTable("DT01" + sDTName);
+            DataTable DT02 = new DataTable("DT02" + sDTName);
+            string ss00 = "";
+            string new_b = "";
+            int ss02 = ((int)ii_Fecha_Server.DayOfWeek + 1);
+            string estacion_9007 = (ii_Estacion ?? "");
+
+            try
+            {
+                using (OleDbConnection conn01 = new OleDbConnection(MyConnectionString_01))
+                {
+                    conn01.Open();
+                    OleDbCommand sqlComm01 = conn01.CreateCommand();
+                    OleDbDataAdapter sqlDa01;
+
+                    int n_campos = 108;
+                    string[] s_campos = new string[n_campos];
+                    string tiempo_actual02 = "";
+                    string sep = "";
+                    bool primera_vez = true;
+                    List<string> LGrupo = new List<string>();
+
+                    foreach (ty_ELoteria ELoteria_G in ii_LELoteria)
+                    {
+                        // Entries blanked by the lottery load have no group. Each group is read
+                        // once.
+                        if (ELoteria_G.grupo_9007 == "" || LGrupo.Contains(ELoteria_G.grupo_9007)) continue;
+                        LGrupo.Add(ELoteria_G.grupo_9007);
+
+                        DT01 = new DataTable("DT01" + sDTName);
+                        ss00 = "exec LLotDelDiaLot ?,?,?";
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, ELoteria_G.grupo_9007, ss02);
+                        sqlDa01 = new OleDbDataAdapter();
+                        sqlDa01.SelectCommand = sqlComm01;
+                        sqlDa01.Fill(DT01);
+
+                        for (int j = 0; j < DT01.Rows.Count; j++)
+                        {
+                            string ss01 = DT01.Rows[j]["loteria_9007"].ToString().ToUpper().Trim();
+                            ty_ELoteria ELoteria = Busca_ELoteria(ss01, ii_LELoteria);
+                            if (ELoteria == null) continue;
+                            string grupo = DT01.Rows[j]["grupo_9007"].ToString().ToUpper().Trim();
+
+                            s_campos = new string[n_campos];
+                            for (int i = 57; i < n_campos; i++) s_campos[i] = "0";
+                            // The status and list slots default to "", the rest to "0", as in
+                            // Lee_LoteriaDelMismoDiaXGrupoLocal.
+                            foreach (int i in new int[] { 57, 77, 85, 86, 87, 94, 96, 97, 99, 100, 102, 103 }) s_campos[i] = "";
+                            s_campos[0] = "9007_B";
+                            s_campos[1] = ss01;
+                            s_campos[2] = DT01.Rows[j]["descr_9007"].ToString().ToUpper().Trim();
+                            string[] s_activa = { "qui", "pale", "tri", "td", "p3c", "p3d", "p4c", "p4d", "comb", "pd", "L04", "L05", "L06", "L07", "L08",
+                                                  "s6", "cc", "jp", "q_e", "p_e", "pd_e", "t_e", "td_e", "b_e", "s_e", "bm", "bc", "bi" };
+                            for (int i = 0; i < s_activa.Length; i++)
+                                s_campos[3 + i] = DT01.Rows[j]["activa_" + s_activa[i] + "_9007"].ToString().ToUpper().Trim();
+                            s_campos[31] = grupo;
+                            s_campos[32] = DT01.Rows[j]["dia_semana_9007"].ToString().ToUpper().Trim();
+                            // The hours of the cached entry already carry the day's override
+                            // (9007g) and the draw time received for the local network.
+                            s_campos[33] = ELoteria.hora_inicio_9007;
+                            s_campos[34] = ELoteria.hora_cierre_9007;
+                            s_campos[35] = DT01.Rows[j]["tchequea_ant_hcierre_9007"].ToString().ToUpper().Trim();
+                            s_campos[36] = DT01.Rows[j]["tipo_combinacion_9007"].ToString().ToUpper().Trim();
+                            s_campos[37] = DT01.Rows[j]["numeros_max_9007"].ToString().ToUpper().Trim();
+                            s_campos[38] = DT01.Rows[j]["cantidad_num_9007"].ToString().ToUpper().Trim();
+                            s_campos[39] = DT01.Rows[j]["num_extra_9007"].ToString().ToUpper().Trim();
+                            s_campos[40] = "";
+                            s_campos[41] = DT01.Rows[j]["descr_corta_9007b"].ToString().ToUpper().Trim();
+                            s_campos[42] = DT01.Rows[j]["orden_9007b"].ToString().ToUpper().Trim();
+                            s_campos[43] = DT01.Rows[j]["color_9007b"].ToString().ToUpper().Trim();
+                            s_campos[44] = DT01.Rows[j]["empieza_en_9007b"].ToString().ToUpper().Trim();
+                            s_campos[45] = DT01.Rows[j]["repite_num_9007b"].ToString().ToUpper().Trim();
+                            s_campos[46] = DT01.Rows[j]["boleto_apuesta_9007b"].ToString().ToUpper().Trim();
+                            s_campos[47] = DT01.Rows[j]["sorteo_max_sec_9007b"].ToString().ToUpper().Trim();
+                            s_campos[48] = DT01.Rows[j]["grupo_imp_9007b"].ToString().ToUpper().Trim();
+                            s_campos[49] = DT01.Rows[j]["aprobar_ip_9007b"].ToString().ToUpper().Trim();
+                            s_campos[50] = DT01.Rows[j]["aprobar_puerto_9007b"].ToString().Trim();
+                            s_campos[51] = DT01.Rows[j]["aprobar_url_9007b"].ToString().ToUpper().Trim();
+
+                            // As in Lee_LoteriaDelMismoDiaXGrupoLocal, the consorcio that serves the
+                            // station's consorcio for this lottery (19GN) gives its approval
+                            // settings.
+                            string cons_lot = DT01.Rows[j]["consorcio_a_9007b"].ToString().ToUpper().Trim();
+                            string cl_konsor = Busca_EGlobales_19GN(cons_lot, ii_Consorcio_l, ii_LEGlobales_19GN);
+                            if (cl_konsor != "")
+                            {
+                                ty_EGlobales_01GN tE01 = Busca_EGlobales_01GN(cl_konsor, ii_LEGlobales_01GN);
+                                if (tE01.consorcio_a_01GN != "")
+                                {
+                                    s_campos[49] = tE01.c_aprobar_ip_01GN.ToString().ToUpper().Trim();
+                                    s_campos[50] = tE01.c_aprobar_puerto_01GN.ToString().Trim();
+                                    s_campos[51] = tE01.c_aprobar_url_01GN.ToString().ToUpper().Trim();
+                                }
+                            }
+                            if (cons_lot == "NA") cons_lot = "";
+                            s_campos[52] = cons_lot;
+                            s_campos[53] = DT01.Rows[j]["intervalo_9007b"].ToString().ToUpper().Trim();
+                            s_campos[54] = DT01.Rows[j]["jp_cant_x_ticket_9007b"].ToString().ToUpper().Trim();
+                            s_campos[55] = DT01.Rows[j]["jp_v_min_9007b"].ToString().ToUpper().Trim();
+                            s_campos[56] = DT01.Rows[j]["jp_v_min_gratis_9007b"].ToString().ToUpper().Trim();
+
+                            DT02 = new DataTable("DT02" + sDTName);
+                            Asigna_Parametros_Texto(sqlComm01, "LGPrePago_EGL_N ?,?,?", MyCompania, estacion_9007, grupo);
+                            sqlDa01 = new OleDbDataAdapter();
+                            sqlDa01.SelectCommand = sqlComm01;
+                            sqlDa01.Fill(DT02);
+                            if (DT02.Rows.Count > 0)
+                            {
+                                s_campos[57] = DT02.Rows[0]["statu_9008c"].ToString().ToUpper().Trim();
+                                string[] s_precio = { "quini", "pale", "pd", "tri", "td", "p3c", "p3d", "p4c", "p4d", "q_e", "p_e", "pd_e", "t_e", "td_e", "b_e" };
+                                for (int i = 0; i < s_precio.Length; i++)
+                                    s_campos[58 + i] = DT02.Rows[0]["precio_" + s_precio[i] + "_9008c"].ToString().ToUpper().Trim();
+                                s_campos[74] = DT02.Rows[0]["precio_bm_9008c"].ToString().ToUpper().Trim();
+                                s_campos[75] = DT02.Rows[0]["precio_bc_9008c"].ToString().ToUpper().Trim();
+                                s_campos[76] = DT02.Rows[0]["precio_bi_9008c"].ToString().ToUpper().Trim();
+                            }
+
+                            DT02 = new DataTable("DT02" + sDTName);
+                            Asigna_Parametros_Texto(sqlComm01, "LGPrePago_EGL_DC ?,?,?", MyCompania, estacion_9007, grupo);
+                            sqlDa01 = new OleDbDataAdapter();
+                            sqlDa01.SelectCommand = sqlComm01;
+                            sqlDa01.Fill(DT02);
+                            if (DT02.Rows.Count > 0)
+                            {
+                                string[] s_dc = { "statu", "precio_quini", "paga_quini_1p", "paga_quini_2p", "precio_pale", "paga_pale_12", "paga_pale_1N_1p", "paga_pale_1N_2p" };
+                                for (int i = 0; i < s_dc.Length; i++)
+                                    s_campos[77 + i] = DT02.Rows[0][s_dc[i] + "_9008j"].ToString().ToUpper().Trim();
+                            }
+
+                            DT02 = new DataTable("DT02" + sDTName);
+                            Asigna_Parametros_Texto(sqlComm01, "LGPrePago_EGL_9008k ?,?,?", MyCompania, estacion_9007, grupo);
+                            sqlDa01 = new OleDbDataAdapter();
+                            sqlDa01.SelectCommand = sqlComm01;
+                            sqlDa01.Fill(DT02);
+                            if (DT02.Rows.Count > 0)
+                            {
+                                s_campos[85] = DT02.Rows[0]["statu_9008k"].ToString().ToUpper().Trim();
+                                // "premio+descr+precio+paga" entries joined with "{".
+                                string ss04 = "";
+                                for (int j04 = 0; j04 < DT02.Rows.Count; j04++)
+                                {
+                                    if (j04 > 0) ss04 = ss04 + "{";
+                                    ss04 = ss04 + DT02.Rows[j04]["premio_9008k"].ToString().ToUpper().Trim()
+                                         + "+" + DT02.Rows[j04]["descr_9007i"].ToString().ToUpper().Trim() + "+" + DT02.Rows[j04]["precio_9008k"].ToString().ToUpper().Trim()
+                                         + "+" + DT02.Rows[j04]["paga_9008k"].ToString().ToUpper().Trim();
+                                }
+                                s_campos[86] = ss04;
+                            }
+
+                            DT02 = new DataTable("DT02" + sDTName);
+                            Asigna_Parametros_Texto(sqlComm01, "LGPrePago_EGL_NM ?,?,?", MyCompania, estacion_9007, grupo);
+                            sqlDa01 = new OleDbDataAdapter();
+                            sqlDa01.SelectCommand = sqlComm01;
+                            sqlDa01.Fill(DT02);
+                            if (DT02.Rows.Count > 0)
+                            {
+                                string[] s_nm = { "statu", "precio_quini", "precio_pale", "precio_pd", "precio_tri", "precio_td", "valor_jugada_e" };
+                                for (int i = 0; i < s_nm.Length; i++)
+                                    s_campos[87 + i] = DT02.Rows[0][s_nm[i] + "_9008m"].ToString().ToUpper().Trim();
+                            }
+
+                            // Status, play value and bets of the three group-only price tables, in
+                            // slots 94-96, 97-99 and 100-102.
+                            string[,] s_grupo = { { "LGPrePago_EGL_L ?,?", "9008b" }, { "LGPrePago_EGL_s6 ?,?", "9008a" }, { "LGPrePago_EGL_cc ?,?", "9008d" } };
+                            for (int k = 0; k < 3; k++)
+                            {
+                                DT02 = new DataTable("DT02" + sDTName);
+                                Asigna_Parametros_Texto(sqlComm01, s_grupo[k, 0], MyCompania, grupo);
+                                sqlDa01 = new OleDbDataAdapter();
+                                sqlDa01.SelectCommand = sqlComm01;
+                                sqlDa01.Fill(DT02);
+                                if (DT02.Rows.Count > 0)
+                                {
+                                    s_campos[94 + 3 * k] = DT02.Rows[0]["statu_" + s_grupo[k, 1]].ToString().ToUpper().Trim();
+                                    s_campos[95 + 3 * k] = DT02.Rows[0]["valor_jugada_" + s_grupo[k, 1]].ToString().ToUpper().Trim();
+                                    s_campos[96 + 3 * k] = DT02.Rows[0]["apuestas_" + s_grupo[k, 1]].ToString().ToUpper().Trim();
+                                }
+                            }
+
+                            DT02 = new DataTable("DT02" + sDTName);
+                            Asigna_Parametros_Texto(sqlComm01, "LCombDeNum_b ?,?", MyCompania, grupo);
+                            sqlDa01 = new OleDbDataAdapter();
+                            sqlDa01.SelectCommand = sqlComm01;
+                            sqlDa01.Fill(DT02);
+                            if (DT02.Rows.Count > 0)
+                            {
+                                s_campos[103] = DT02.Rows[0]["activo_9009b"].ToString().ToUpper().Trim();
+                                s_campos[104] = DT02.Rows[0]["valor_max_c01_9009b"].ToString().Trim();
+                            }
+
+                            int i_MaxLot = 0;
+                            DT02 = new DataTable("DT02" + sDTName);
+                            Asigna_Parametros_Texto(sqlComm01, "L9007g_NLG ?,?,?", MyCompania, grupo, ss02);
+                            sqlDa01 = new OleDbDataAdapter();
+                            sqlDa01.SelectCommand = sqlComm01;
+                            sqlDa01.Fill(DT02);
+                            if (DT02.Rows.Count > 0)
+                            {
+                                try { i_MaxLot = int.Parse(DT02.Rows[0]["MaxLot"].ToString()); }
+                                catch { }
+                            }
+
+                            int rtr01 = ELoteria.sorteo_9021;
+                            decimal da01 = ELoteria.acumulado_act_9008e;
+                            if (cons_lot == aa_Consorcio_LN)
+                            {
+                                E_Sorteo ee_SorteoGN = Busca_EGlobales_07GN(grupo, ii_LEGlobales_07GN, ii_LESorteo);
+                                if (ee_SorteoGN.codigo != "")
+                                {
+                                    rtr01 = ee_SorteoGN.numerosorteo;
+                                    da01 = ee_SorteoGN.acumulado;
+                                }
+                            }
+                            s_campos[105] = rtr01.ToString();
+                            s_campos[106] = da01.ToString();
+                            s_campos[107] = i_MaxLot.ToString();
+
+                            // Fields joined with "|", each record after the first starting with
+                            // "$"; the first field of the whole result has no prefix.
+                            tiempo_actual02 = "";
+                            for (int i = 0; i < n_campos; i++)
+                            {
+                                sep = "|";
+                                if (i == 0) sep = "$";
+                                if (primera_vez) { primera_vez = false; sep = ""; }
+                                tiempo_actual02 = tiempo_actual02 + sep + s_campos[i];
+                            }
+                            new_b = new_b + tiempo_actual02;
+                        }
+                    }
+                }
+
+                if (new_b == "")
+                {
+                    if (ii_Directo) return "@01#LDP#No Existen Loterias Configuradas, Para Este Dia El Dia%";
+                    return "";
+                }
+                if (ii_Directo) return "@00#LDP#" + new_b + "%";
+                return new_b;
+            }
+            catch (Exception)
+            {
+            }
+            if (ii_Directo) return "@01#LDP#Tiene Problema Al Leer Las Loterias Del Dia%";
+            return "";
         }
     }
     

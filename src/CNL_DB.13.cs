@@ -906,6 +906,50 @@ namespace TELVADEX
             if (ii_Directo) return "@00#LCD#" + myLinea + "%"; else return "";
         }   // function
 
+        /// <summary>
+        /// Draw number and jackpot that the LNSJP command answers to another consortium for a
+        /// jackpot group (ii_Data holds the group): the last draw of the group from BNumSorteoAnte
+        /// and the jackpot from LAcumuladoJP, the same reads as Lee_Acumulado_JP. False when the
+        /// jackpot cannot be read.
+        /// </summary>
+        public bool Pasa_NumSorteo_JP(string ii_Data, out int rr_NumSorteo, out decimal rr_Acumulado)
+        {
+            rr_NumSorteo = 0;
+            rr_Acumulado = 0;
+            DataTable TB_Grid = new DataTable(this.Lee_DTName("DT01"));
+            DataTable subTB_Grid = new DataTable(this.Lee_DTName("DT02"));
+            try
+            {
+                string grupo_9007b = ii_Data.ToString().ToUpper().Trim();
+                using (OleDbConnection conexion = new OleDbConnection(MyConnectionString_01))
+                {
+                    conexion.Open();
+                    OleDbCommand myConn0 = conexion.CreateCommand();
+                    myConn0.CommandText = "exec LAcumuladoJP ?";
+                    myConn0.Parameters.AddWithValue("@Compania", MyCompania ?? "");
+                    OleDbDataAdapter myCP0 = new OleDbDataAdapter();
+                    myCP0.SelectCommand = myConn0;
+                    myCP0.Fill(TB_Grid);
+                    if (TB_Grid.Rows.Count <= 0) return false;
+                    // As in Lee_Acumulado_JP, only the first jackpot row is used.
+                    rr_Acumulado = (decimal)TB_Grid.Rows[0]["acumulado_act_9008f"];
+
+                    myConn0.CommandText = "exec BNumSorteoAnte ?,?";
+                    myConn0.Parameters.Clear();
+                    myConn0.Parameters.AddWithValue("@Compania", MyCompania ?? "");
+                    myConn0.Parameters.AddWithValue("@Grupo", grupo_9007b);
+                    myCP0 = new OleDbDataAdapter();
+                    myCP0.SelectCommand = myConn0;
+                    myCP0.Fill(subTB_Grid);
+                    if (subTB_Grid.Rows.Count > 0)
+                        rr_NumSorteo = int.Parse(subTB_Grid.Rows[0]["sorteo_9021"].ToString());
+                    return true;
+                }
+            }
+            catch (Exception) { }
+            return false;
+        }
+
 
     }   // Class
 }

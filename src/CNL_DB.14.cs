@@ -3,7 +3,6 @@ using System.Web;
 using System.Data.OleDb;
 using System.Data;
 using System.Security.Principal;
-using Utils;
 using Newtonsoft.Json;
 using Npgsql;
 using System.Collections.Generic;
@@ -13,8 +12,6 @@ namespace  TELVADEX
 {
 public partial class CNL_DB
 	{
-	    public string MyConnectionString_01;
-	    public static String MyCompania;
 
 		
 		public string Lee_TLot_Act_Part(bool ii_Directo)

@@ -595,6 +595,83 @@ namespace TELVADEX
             }
         }
 
+        /// <summary>
+        /// The station's own messages (reg9215, written by Inserta_Mensaje) with the state and
+        /// the answer that the central office gave to each. A null station is sent as an empty
+        /// string.
+        /// </summary>
+        public string Lee_MSG_Interna(string ii_Estacion)
+        {
+            string MyQuery = "";
+            DataTable DT = new DataTable(Lee_DTName("DT01"));
+            string Resultado = "";
+            string MiStr_2 = "";
+
+            try
+            {
+
+                using (OleDbConnection MyConn01 = new OleDbConnection(this.MyConnectionString_01))
+                {
+
+                    MyConn01.Open();
+
+                    // @LMI|9215|tipo_msg|fecha|msg|realizacion|repuesta
+                    MyQuery = "exec LMSG_I ?,?";
+
+                    OleDbCommand cmd = MyConn01.CreateCommand();
+                    cmd.CommandText = MyQuery;
+                    cmd.Parameters.AddWithValue("@compania", CNL_DB.MyCompania ?? "");
+                    cmd.Parameters.AddWithValue("@estacion", ii_Estacion ?? "");
+                    OleDbDataAdapter da = new OleDbDataAdapter();
+                    da.SelectCommand = cmd;
+                    da.Fill(DT);
+                    long n01 = DT.Rows.Count;
+                    if (n01 <= 0) { return ("@01#LMI#No Existen Mensajes%"); };
+
+
+                    int MyN_1 = 6;
+                    string[] MyResult_1 = new string[MyN_1];
+                    string tg = "";
+                    bool FLAG = false;
+                    FLAG = true;
+                    for (int i = 0; i < n01; i++)
+                    {
+                        MyResult_1 = new string[MyN_1];
+                        MyResult_1[0] = "9215";
+                        MyResult_1[1] = DT.Rows[i]["tipo_msg_9215"].ToString().ToUpper().Trim();
+                        // The date goes as 14 digits, yyyyMMddHHmmss.
+                        MyResult_1[2] = ((DateTime)DT.Rows[i]["fecha_9215"]).ToString("yyyyMMddHHmmss");
+                        MyResult_1[3] = DT.Rows[i]["descr_9215"].ToString().ToUpper().Trim();
+                        MyResult_1[4] = DT.Rows[i]["realizacion_9215"].ToString().ToUpper().Trim();
+                        MyResult_1[5] = DT.Rows[i]["repuesta_9215"].ToString().ToUpper().Trim();
+                        MiStr_2 = "";
+                        for (int j = 0; j < MyN_1; j++)
+                        {
+                            tg = "|";
+                            if (j == 0) { tg = "$"; };
+                            if (FLAG == true)
+                            {
+                                FLAG = false;
+                                tg = "";
+                            }
+
+                            MiStr_2 += tg + MyResult_1[j];
+                        }
+                        Resultado += MiStr_2;
+                    }
+
+
+                    Resultado = "@00#LMI#" + Resultado + "%";
+                    return (Resultado);
+
+                }
+            }
+            catch
+            {
+                return ("@01#LMI#Tiene Problema Al Leer Mensajes%");
+            }
+        }
+
         // **************************************************************************************************************************
         // DB - Reporte Loterias
         // **************************************************************************************************************************

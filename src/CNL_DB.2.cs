@@ -1,4 +1,3 @@
-using MyLib;
 using Npgsql;
 using System;
 using System.Data;
@@ -6,7 +5,6 @@ using System.Data.Common;
 using System.Data.OleDb;
 using System.Linq;
 using System.Web;
-using WSLIB;
 
 namespace TELVADEX
 {

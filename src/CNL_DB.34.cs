@@ -11,21 +11,17 @@ namespace TELVADEX
     /// instance, while the company code and the two error-text markers are static and shared by
     /// every instance, so they must be set before any call.
     /// </summary>
-    public class CNL_DB
+    public partial class CNL_DB
     {
-        public string MyConnectionString_01;
 
         /// <summary>
         /// Bound as the first positional parameter of every statement below. Null is sent as an
         /// empty string.
         /// </summary>
-        public static string MyCompania;
         /// <summary>
         /// Text looked for inside an upper-cased database error message in Inserta_9013w. It must
         /// be non-null before that method runs into an error.
         /// </summary>
-        public static string SInsert;
-        public static string SDuplicate;
         //-----------------------------------------------------------------
         //-----------------------------------------------------------------
         public bool Inseta_EVenta_9038a(string ii_Estacion, string ii_Usuario, DateTime ii_FechaIni,

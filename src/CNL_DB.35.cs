@@ -476,8 +476,8 @@ namespace TELVADEX
             // supplier web service.
             if (!respuestaAlfa)// la punto de venta no es Alfa
             {
-                string msg_0 = Lee_Datos_Del_Alpha_01(ii_Fecha, psGrupoLot, ii_EEntrada.Tipo);
-                return msg_0;
+                string msg_00 = Lee_Datos_Del_Alpha_01(ii_Fecha, psGrupoLot, ii_EEntrada.Tipo);
+                return msg_00;
             }
             if (ii_EGlobales_01GN.consorcio_a_01GN == "")
                 return "@01#" + ii_EEntrada.Tipo + " #No Pudo Leer Consorcio%";

@@ -16,15 +16,13 @@ namespace TELVADEX
     /// Reads outlet settings from reg9003 and code descriptions from lookup tables. Every query
     /// filters on the static MyCompania, so all instances and requests share one current company.
     /// </summary>
-    public class CNL_DB
+    public partial class CNL_DB
     {
         /// <summary>
         /// Every method opens its own connection from this string, so it must be set before any
         /// lookup is called.
         /// </summary>
-        public string MyConnectionString_01;
         // variables para el acceso a las tablas...
-        public static string MyCompania;
         //
         public ty_EBanca_Esp Busca_Banca(string ii_Banca)
         {

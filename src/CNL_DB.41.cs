@@ -4,14 +4,12 @@ using Npgsql;
 
 namespace TELVADEX
 {
-	public class CNL_DB
+	public partial class CNL_DB
 	{
-		public string MyConnectionString_01;
 		/// <summary>
 		/// This field is static, so every instance and every request in the process shares one
 		/// company. Setting it for one caller changes it for all others.
 		/// </summary>
-		public static string MyCompania;
 
 		/// <summary>
 		/// Saves one terminal row in REG9005 for the company held in MyCompania. It returns true

@@ -56,6 +56,51 @@ namespace TELVADEX
 
         }
         /// <summary>
+        /// Reads every request type for the current company from L9401_all, the same rows that
+        /// Lee_conf_TimeOutXAll reads for the timeouts. Returns an empty list when there are no
+        /// rows or on any error, and never returns null.
+        /// </summary>
+        public List<E_reg9401> Lee_Reg9401()
+        {
+
+            var leString01 = "";
+            List<E_reg9401> loreg9401 = new List<E_reg9401>() { };
+            var lEReg9401 = new E_reg9401();
+            var lDt01 = new DataTable(Lee_DTName("DT01"));
+
+            try
+            {
+                using (var con1 = new OleDbConnection(MyConnectionString_01))
+                {
+                    con1.Open();
+                    leString01 = " exec L9401_all ?";
+                    var cmd = con1.CreateCommand();
+                    cmd.CommandText = leString01;
+                    cmd.Parameters.AddWithValue("@compania", MyCompania ?? "");
+                    OleDbDataAdapter dap1 = new OleDbDataAdapter();
+                    dap1.SelectCommand = cmd;
+                    dap1.Fill(lDt01);
+
+                }
+                var liTot = lDt01.Rows.Count;
+                if (liTot <= 0) return loreg9401;
+
+                for (var x = 0; x < liTot; x++)
+                {
+                    lEReg9401 = new E_reg9401();
+                    // Upper-cased and trimmed, as Busca_E9401 compares it against an upper-case
+                    // key.
+                    lEReg9401.tipo_peti_9401 = lDt01.Rows[x]["tipo_peti_9401"].ToString().ToUpper().Trim();
+                    loreg9401.Add(lEReg9401);
+                }
+
+            }
+            catch { return loreg9401; }
+
+            return loreg9401;
+
+        }
+        /// <summary>
         /// Writes the request/response log row for one call, once for each non-empty global flag,
         /// inside a single transaction. Returns true only when the commit is reached. Any exception
         /// thrown outside the retry loops returns false.

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data.OleDb;
 using System.Data;
 using Npgsql;
-using GEN_N;
 using System.Security.Cryptography;
 using System.Timers;
 

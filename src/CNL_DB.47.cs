@@ -809,21 +809,5 @@ namespace TELVADEX
             Error_ = "@01#MSG#No Actualizo la secuencia%";
             return Error_;
         }
-        /// <summary>
-        /// Binds values in order under the name "?", because OleDb matches placeholders by
-        /// position, not by name. The earlier parameters are cleared first so that one command can
-        /// run several statements.
-        /// </summary>
-        private static void Agrega_Parametros(OleDbCommand ii_Command, params object[] ii_Valores)
-        {
-            ii_Command.Parameters.Clear();
-            foreach (object Valor in ii_Valores)
-            {
-                // A null value is bound as "", and every other value is bound as its ToString
-                // text. Dates therefore need to be formatted by the caller, as lee_Pagos_9015
-                // does.
-                ii_Command.Parameters.AddWithValue("?", Valor == null ? "" : Valor.ToString());
-            }
-        }
     }
 }

@@ -497,6 +497,39 @@ namespace TELVADEX
 
             return WSalida;
         } 
+
+        /// <summary>
+        /// True when the station already has the message of this type (the second field of the
+        /// MSG frame, stored by I9215 as tipo_msg_9215) at that date, as written by
+        /// Inserta_Mensaje. No row and any error both give false.
+        /// </summary>
+        public bool Lee_MSG_ETF(string ii_Estacion, string ii_Tipo, DateTime ii_Fecha)
+        {
+            DataTable DT = new DataTable(Lee_DTName("DT01"));
+            try
+            {
+                using (OleDbConnection WConex = new OleDbConnection(MyConnectionString_01))
+                {
+                    WConex.Open();
+                    OleDbCommand WComando_sql = WConex.CreateCommand();
+                    WComando_sql.CommandText = "exec LMSG_ETF ?,?,?,?";
+                    WComando_sql.Parameters.AddWithValue("@compania", MyCompania ?? "");
+                    WComando_sql.Parameters.AddWithValue("@estacion", ii_Estacion ?? "");
+                    WComando_sql.Parameters.AddWithValue("@tipo_msg", ii_Tipo ?? "");
+                    // Same text form as the date that Inserta_Mensaje stores.
+                    WComando_sql.Parameters.AddWithValue("@fecha", ii_Fecha.ToString("yyyy/MM/dd HH:mm:ss"));
+                    OleDbDataAdapter da = new OleDbDataAdapter();
+                    da.SelectCommand = WComando_sql;
+                    da.Fill(DT);
+                    if (DT.Rows.Count <= 0) return false;
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return false;
+        }
         /// <summary>
         /// An empty string means the record was saved. Any other return is an error text, except
         /// for the fall-through frame below.

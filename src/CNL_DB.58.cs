@@ -445,6 +445,66 @@ namespace TELVADEX
         }
 
         /// <summary>
+        /// Copies every field of the lottery into a new ty_ELoteria, so the caller can change the
+        /// copy without touching the cached entry. The LCD and LGN lists are shared with the
+        /// original, since their readers only look them up. A null input gives an empty
+        /// ty_ELoteria.
+        /// </summary>
+        public ty_ELoteria Pasa_ELoteria(ty_ELoteria ii_ELoteria)
+        {
+            ty_ELoteria rr_ELoteria = new ty_ELoteria();
+            if (ii_ELoteria == null)
+                return rr_ELoteria;
+
+            foreach (System.Reflection.FieldInfo campo in typeof(ty_ELoteria).GetFields())
+            {
+                if (!campo.IsStatic && !campo.IsInitOnly)
+                    campo.SetValue(rr_ELoteria, campo.GetValue(ii_ELoteria));
+            }
+            return rr_ELoteria;
+        }
+
+        /// <summary>
+        /// A new list with a Pasa_ELoteria copy of each entry, in the same order. A ticket works
+        /// on this copy, so a reload of the shared list during the sale does not change it. A null
+        /// list gives an empty list.
+        /// </summary>
+        public List<ty_ELoteria> Pasa_LELoteria(List<ty_ELoteria> ii_LELoteria)
+        {
+            List<ty_ELoteria> rr_LELoteria = new List<ty_ELoteria>();
+            try
+            {
+                foreach (ty_ELoteria valor in ii_LELoteria)
+                {
+                    rr_LELoteria.Add(Pasa_ELoteria(valor));
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+            return rr_LELoteria;
+        }
+
+        /// <summary>
+        /// Opens the closing hour of every lottery in the list to the end of the day ("235959",
+        /// the HHmmss form of hora_cierre_9007). It is used on the lotteries read for a later play
+        /// date, whose draws are not closed by the time of day of the sale.
+        /// </summary>
+        public void Pasa_Abre_HoraCierre(ref List<ty_ELoteria> rr_LELoteria)
+        {
+            try
+            {
+                foreach (ty_ELoteria valor in rr_LELoteria)
+                {
+                    valor.hora_cierre_9007 = "235959";
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        /// <summary>
         /// True when the stored procedure LPAGOT returns at least one row for company, station and
         /// ticket document. An empty station or ticket, no rows, or any error all give false.
         /// </summary>

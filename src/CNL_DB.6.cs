@@ -31,7 +31,7 @@ namespace TELVADEX
 
             if(lARecarga.Estacion == "") return "@01#PS#No Se Ejecuto Esta Transaccion, Trate De Nuevo %";
             string Salida = "";
-            BrilaVo_LN.E_reg9223b eReg9223b = new BrilaVo_LN.PagoServicio().Lee_reg9223b(ii_Secuencia);
+            NL_Est_LN.E_reg9223b eReg9223b = new PagoServicio().Lee_reg9223b(ii_Secuencia);
 
             // A non-empty serial in the 9223b record means the provider gave back ticket data. The
             // reply is then built from draw, ticket, ticket number and control number joined with
@@ -40,7 +40,7 @@ namespace TELVADEX
             if (eReg9223b.serial_9223b != "")
             {
             Salida = eReg9223b.no_sorteo_9223b.ToString().Trim() + "-" + eReg9223b.boleto_9223b.ToString().Trim() + "-" + eReg9223b.no_ticket_9223b.ToString().Trim() + "-" + eReg9223b.numero_control_9223b.Trim();
-                   E_reg9229c lReg9229c = new BrilaVo_LN.PagoServicio().Lee_reg9229c(lARecarga.Proveedor);
+                   E_reg9229c lReg9229c = new PagoServicio().Lee_reg9229c(lARecarga.Proveedor);
                     Salida = "@00#PS#" + Salida + "$" + lReg9229c.vendedor_9229c + "|"
                     + lReg9229c.comenta_01_9229c + "|"
                 + lReg9229c.comenta_02_9229c + "|"
@@ -498,14 +498,14 @@ namespace TELVADEX
                 // Any other provider leaves lsSal empty and gets "No Recibio Respuesta".
                 if (EProveedor.prov_servicio_9224a == "MIDAS")
                 {
-                    lsSal = new BrilaVo_LN.PagoServicio_MIDAS().Peticion_Midas(ii_EConf_PS,ii_LProveedor_PS,ii_reg9500a_PS,
+                    lsSal = new PagoServicio_MIDAS().Peticion_Midas(ii_EConf_PS,ii_LProveedor_PS,ii_reg9500a_PS,
                            ii_EToken_MIDAS,lsCom,ii_Fecha);
                
                 }
 
                 if (EProveedor.prov_servicio_9224a == "UTD")
                 {
-                    lsSal = new BrilaVo_LN.PagoServicio_UTD().Peticion_UTD(ii_EConf_PS, ii_LProveedor_PS, ii_reg9500a_PS,
+                    lsSal = new PagoServicio_UTD().Peticion_UTD(ii_EConf_PS, ii_LProveedor_PS, ii_reg9500a_PS,
                            ii_EToken_MIDAS, lsCom, ii_Fecha);
 
                 }
@@ -1161,6 +1161,156 @@ namespace TELVADEX
 
             return Salida;
 
+        }
+
+        /// <summary>
+        /// Finds the cash delivery (reg9037) that the station recorded at the given date and
+        /// returns its document. As in Chequea_Ingreso_Gasto, only the third of the three fields,
+        /// the date, is used for the lookup.
+        /// </summary>
+        public string Chequea_EntregaEfectivoXEstacion(DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            Lib_BELRELOR Lib_BELRELOR = new Lib_BELRELOR();
+
+            string ii_Estacion = ii_EEntrada.Estacion;
+            string Salida = "";
+            string ls = ii_EEntrada.Data.ToString().Trim();
+
+            string[] Field = ls.Split('|');
+
+            if (Field.Length != 3)
+            {
+                Salida = "@01#CE#La Trama No Esta Completa%";
+                return Salida;
+            }
+
+            DateTime ldEn = new DateTime();
+            if (!Lib_BELRELOR.Busca_Fecha_DeString_Android(Field[2], ref ldEn))
+            {
+                Salida = "@01#CE#Problema Al Traducir Fecha Act%";
+                return Salida;
+            }
+
+            string lsDocumento = "";
+            // Type "I" asks LReg9037 for the delivery at that date, not the one before it ("A").
+            if (!lee_fecha_9037("I", ii_Estacion, ldEn, ref lsDocumento))
+            {
+                Salida = "@01#CE#No Pudo Leer La Entrega De Efectivo%";
+                return Salida;
+            }
+
+            Salida = "@00#CE#" + lsDocumento + "%";
+            return Salida;
+        }
+
+        /// <summary>
+        /// Records a shift change of the station: usuario|secuencia|fecha|valor en caja. The date
+        /// is the station's own, so Chequea_Cuadre_CambioTurno can later find the row by it.
+        /// </summary>
+        public string Inserta_Cuadre_CambioTurno(DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            Lib_BELRELOR Lib_BELRELOR = new Lib_BELRELOR();
+
+            string ii_Estacion = ii_EEntrada.Estacion;
+            string Salida = "";
+            string ls = ii_EEntrada.Data.ToString().Trim();
+
+            string[] Field = ls.Split('|');
+
+            if (Field.Length != 4)
+            {
+                Salida = "@01#ICCT#La Trama No Esta Completa%";
+                return Salida;
+            }
+
+            string ii_0202 = Field[0].ToString().ToUpper().Trim();
+            string ii_Secuencia = Field[1].ToString().ToUpper().Trim();
+            DateTime ldEn = new DateTime();
+            if (!Lib_BELRELOR.Busca_Fecha_DeString_Android(Field[2], ref ldEn))
+            {
+                Salida = "@01#ICCT#Problema Al Traducir Fecha Act%";
+                return Salida;
+            }
+            decimal ii_Valor_EnCaja = Lib_BELRELOR.val_qui_D(Field[3]);
+
+            try
+            {
+                using (var Conn = new OleDbConnection(MyConnectionString_01))
+                {
+                    Conn.Open();
+                    OleDbTransaction Tx = Conn.BeginTransaction();
+
+                    OleDbCommand Cmd = Conn.CreateCommand();
+                    Cmd.Transaction = Tx;
+
+                    try
+                    {
+                        Cmd.CommandText = " ICambioTurno ?,?,?,?,?,?,?,?";
+                        Asigna_Parametros_Otros(Cmd, MyCompania, ii_Estacion, ldEn.ToString("yyyy/MM/dd HH:mm:ss"),
+                            ii_0202, ii_Secuencia, ii_Valor_EnCaja, ii_EEntrada.Usuario, ii_Fecha.ToString("yyyy/MM/dd HH:mm:ss"));
+                        Cmd.ExecuteNonQuery();
+                        Tx.Commit();
+
+                        Salida = "@00#ICCT#Grabo El Cambio De Turno%";
+                        return Salida;
+                    }
+                    catch (Exception e)
+                    {
+                        try
+                        {
+                            Tx.Rollback();
+                        }
+                        catch (Exception e2)
+                        {
+                        }
+                        Salida = "@01#ICCT#Tiene Problema Al Grabar El Cambio De Turno%";
+                        return Salida;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Salida = Lib_BELRELOR.Borra_Char_Esp(e.Message);
+                Salida = "@01#ICCT#" + Salida.Trim() + "%";
+                return Salida;
+            }
+        }
+
+        /// <summary>
+        /// Tells whether the shift change sent with this date was recorded. As in the other
+        /// checks, only the third of the three fields, the date, is used.
+        /// </summary>
+        public string Chequea_Cuadre_CambioTurno(DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            Lib_BELRELOR Lib_BELRELOR = new Lib_BELRELOR();
+
+            string ii_Estacion = ii_EEntrada.Estacion;
+            string Salida = "";
+            string ls = ii_EEntrada.Data.ToString().Trim();
+
+            string[] Field = ls.Split('|');
+
+            if (Field.Length != 3)
+            {
+                Salida = "@01#ICCT#La Trama No Esta Completa%";
+                return Salida;
+            }
+
+            DateTime ldEn = new DateTime();
+            if (!Lib_BELRELOR.Busca_Fecha_DeString_Android(Field[2], ref ldEn))
+            {
+                Salida = "@01#ICCT#Problema Al Traducir Fecha Act%";
+                return Salida;
+            }
+
+            if (!lee_Cuadre_CambioTurno(ii_Estacion, ldEn))
+            {
+                Salida = "@01#ICCT#No Existe Este Cambio De Turno%";
+                return Salida;
+            }
+
+            Salida = "@00#ICCT#Grabo El Cambio De Turno%";
+            return Salida;
         }
 
         /// <summary>

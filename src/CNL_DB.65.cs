@@ -11,7 +11,6 @@ using System.Data.OleDb;
 using System.Data.Common;
 //-------------------------//
 using Npgsql;
-using HTTP_LIB01;
 namespace TELVADEX
 {
     public partial class CNL_DB

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Collections.Generic;
-using NL_Est_HA;
+using static TELVADEX.NL_Est_HA;
 
 namespace TELVADEX
 {

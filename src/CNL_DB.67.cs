@@ -209,15 +209,6 @@ namespace TELVADEX
 		}
         #endregion
 
-		/// <summary>
-		/// Agrega un parametro al comando; un valor nulo se envia como cadena vacia
-		/// </summary>
-		/// <param name="ii_Comando">Comando al que se agrega el parametro</param>
-		/// <param name="ii_Valor">Valor del parametro</param>
-		private static void Agrega_Parametro(OleDbCommand ii_Comando, object ii_Valor)
-		{
-			ii_Comando.Parameters.AddWithValue("?", ii_Valor ?? "");
-		}
 
         #region Manejo Loterias y apuestas - GP
         /// <summary>

@@ -8,26 +8,22 @@ using System.Net.Sockets;
 
 namespace TELVADEX
 {
-    public class CNL_DB
+    public partial class CNL_DB
     {
         /// <summary>
         /// This must be set before any method runs. Every query here except lee_NumGana_O_BD opens
         /// its connection from it.
         /// </summary>
-        public string MyConnectionString_01;         // Conexión a la BD
         /// <summary>
         /// These are the search terms passed with the error text to busca_combinacion_string_and to
         /// decide whether a failed fill is worth retrying.
         /// </summary>
-        public string SLock = "LOCK";
-        public string SDeadLock = "DEADLOCK";
 
         /// <summary>
         /// This is static, so one company key is shared by every instance in the process. It is
         /// passed as the first parameter of every query and procedure call here, and changing it
         /// affects all callers at once.
         /// </summary>
-        public static string MyCompania = "";
 
         /// <summary>
         /// This adds up a seller's commission over all game types for one station and date range.

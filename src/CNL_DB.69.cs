@@ -7,15 +7,6 @@ namespace TELVADEX
 {
     public partial class CNL_DB
     {
-        /// <summary>
-        /// OleDb binds parameters by position, not by name, so every caller must add values in the
-        /// same order as the "?" marks appear in its SQL text. A null value is sent as an empty
-        /// string instead of DBNull, so a null argument never reaches the database as NULL.
-        /// </summary>
-        private static void Agrega_Parametro(OleDbCommand cmd, object ii_Valor)
-        {
-            cmd.Parameters.AddWithValue("?", ii_Valor ?? "");
-        }
 
         /// <summary>
         /// This method returns true when at least one reg9005Q row exists for the company and

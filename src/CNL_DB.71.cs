@@ -494,12 +494,6 @@ namespace TELVADEX
             }                                  
         }
 
-        private static void Agrega_Parametro(OleDbCommand ii_command, object ii_valor)
-        {
-            // Null is sent as "", never as DB NULL. OLE DB binds "?" markers by position, so the
-            // call order must match the SQL.
-            ii_command.Parameters.AddWithValue("?", ii_valor ?? "");
-        }
 
         public string My_Estacion = "8099";
 
@@ -518,13 +512,13 @@ namespace TELVADEX
 
 
 
-        public string MyConnectionString_01 = @"Provider=SQLOLEDB;Data Source=172.21.0.191;user id=YOUR_DB_USER;password=YOUR_DB_PASSWORD;Initial Catalog=db_BELRELOR_NL_LR;Connect Timeout=15;";
+        public string MyConnectionString_01 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_01"];
 
-        public string MyConnectionString_02 = @"Provider=SQLOLEDB;Data Source=172.21.0.191;user id=YOUR_DB_USER;password=YOUR_DB_PASSWORD;Initial Catalog=db_BELRELOR_NL_LR;Connect Timeout=15;";
+        public string MyConnectionString_02 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_02"];
 
         public string MyConnectionString_01_OtroConsorcio = "";
         
-        public string MyConnectionString_NL_SP = @"Provider=SQLOLEDB;Data Source=172.21.0.191;user id=YOUR_DB_USER;password=YOUR_DB_PASSWORD;Initial Catalog=db_NL_SP;Connect Timeout=15;";
+        public string MyConnectionString_NL_SP = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_NL_SP"];
 
 
 

@@ -12,8 +12,8 @@ namespace TELVADEX
         /// These are public static fields that are not readonly, so any code can reassign them at
         /// runtime and the change is seen process-wide.
         /// </summary>
-        public static string MyConnectionString_PG_01 = "Server=172.21.0.247;Port=5433;User ID = postgres; password=<password>;Database=db_09_nl_05_PG;timeout=1000";
-        public static string MyConnectionString_PG_02 = "Server=172.21.0.247;Port=5433;User ID = postgres; password=;Database=db_09_nl_05_PG;timeout=1000";
+        public static string MyConnectionString_PG_01 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_PG_01"];
+        public static string MyConnectionString_PG_02 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_PG_02"];
         public static string MyCompania = "WELRATEC";
         public static string MySistema = "BNL";
         /// <summary>

@@ -1,4 +1,3 @@
-using MICore;
 using System;
 using System.Collections.Generic;
 using System.Data;

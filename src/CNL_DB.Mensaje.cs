@@ -395,4 +395,38 @@ namespace TELVADEX
         }
 
            }
+
+    /// <summary>
+    /// Bank groups (GBanca) that read the "_W9" procedures when ii_Work_Con_900 is set. The first
+    /// four are the groups 6, 11, 13 and 15 that the other readers test by number; no reader
+    /// names a group of its own for eCadenas, so it is given one that no bank uses.
+    /// </summary>
+    public enum ty_EBanca
+    {
+        eLoterias = 6,
+        ePale = 11,
+        eTripleta = 13,
+        eParroquia = 15,
+        eCadenas = -1
+    }
+
+    /// <summary>
+    /// Kinds of command timeout. Each kind is an index into __GLB.dTimeOut.
+    /// </summary>
+    public class GCD
+    {
+        public enum ETO
+        {
+            _Normal0300 = 0
+        }
+    }
+
+    /// <summary>
+    /// dTimeOut holds, for each GCD.ETO kind, the request type (tipo_peti_9401) whose timeout
+    /// Lee_conf_TimeOutXTipo reads from L9401.
+    /// </summary>
+    public static class __GLB
+    {
+        public static string[] dTimeOut = new string[] { "GCD" };
+    }
 }

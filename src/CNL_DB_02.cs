@@ -1354,5 +1354,210 @@ namespace TELVADEX
             if (ii_Directo) return "@01#R10#Tiene Problema Al Leer Servios Activa%";
             else return "";
         }
+
+        /// <summary>
+        /// No-draw dates (reg9007f) from the server date on, for the groups of the day's
+        /// lotteries. A local group, or one of the local network, takes its dates from L9007f_F.
+        /// A group that belongs to another consortium in 01GN asks that consortium's server for
+        /// them with the LFNS command. On an error the dates read so far are returned.
+        /// </summary>
+        public List<ty_EFechaNoSorteo> Lee_FechaNoSorteo(List<ty_ELoteria> ii_LELoteria, List<ty_EGlobales_01GN> ii_LEGlobales_01GN, DateTime ii_FechaServer)
+        {
+            List<ty_EFechaNoSorteo> rr_LEFechaNoSorteo = new List<ty_EFechaNoSorteo>();
+            ty_EFechaNoSorteo EFechaNoSorteo;
+            Lib_BELRELOR oLib = new Lib_BELRELOR();
+            DataTable DT01 = new DataTable(Lee_DTName("DT01"));
+            try
+            {
+                using (OleDbConnection cn = new OleDbConnection(MyConnectionString_01))
+                {
+                    cn.Open();
+                    OleDbCommand cmd = cn.CreateCommand();
+                    cmd.CommandText = "exec L9007f_F ?,?";
+                    cmd.Parameters.AddWithValue("@compania", MyCompania ?? "");
+                    cmd.Parameters.AddWithValue("@fecha", ii_FechaServer.ToString("yyyy/MM/dd"));
+                    OleDbDataAdapter da = new OleDbDataAdapter();
+                    da.SelectCommand = cmd;
+                    da.Fill(DT01);
+                }
+
+                List<string> LGrupo = new List<string>();
+                foreach (ty_ELoteria ELoteria in ii_LELoteria)
+                {
+                    // Entries blanked by the lottery load have no group. Each group is read once.
+                    if (ELoteria.grupo_9007 == "" || LGrupo.Contains(ELoteria.grupo_9007)) continue;
+                    LGrupo.Add(ELoteria.grupo_9007);
+
+                    if (ELoteria.consorcio_a_9007b == "" || ELoteria.consorcio_a_9007b == aa_Consorcio_LN)
+                    {
+                        for (int i = 0; i < DT01.Rows.Count; i++)
+                        {
+                            if (DT01.Rows[i]["grupo_9007f"].ToString().ToUpper().Trim() != ELoteria.grupo_9007) continue;
+                            EFechaNoSorteo = new ty_EFechaNoSorteo();
+                            EFechaNoSorteo.grupo_9007f = ELoteria.grupo_9007;
+                            // Only the date counts; Tiene_FechaNoSorteo compares it with a
+                            // midnight date.
+                            EFechaNoSorteo.fecha_9007f = ((DateTime)DT01.Rows[i]["fecha_9007f"]).Date;
+                            rr_LEFechaNoSorteo.Add(EFechaNoSorteo);
+                        }
+                        continue;
+                    }
+
+                    ty_EGlobales_01GN E01GN = Busca_EGlobales_01GN(ELoteria.consorcio_a_9007b, ii_LEGlobales_01GN);
+                    if (E01GN.aprobar_p_url_01GN == "") continue;
+
+                    // Same frame and credentials as the LNS request in Lee_Loteria_DeOtroConsorcio.
+                    string ffecha = ii_FechaServer.ToString("yyMMdd.HHmmss");
+                    string fhora = ii_FechaServer.ToString("HHmmss");
+                    string p1 = oLib.Decodifica_Esp_P(E01GN.password_a_01GN, E01GN.key_a_01GN);
+                    string p2 = oLib.Codifica_PWD_P(E01GN.usuario_a_01GN, fhora);
+                    p1 = oLib.Codifica_PWD_P(p1, fhora);
+                    string ciclo = "QJM." + ffecha;
+                    string datosTX = "@11#LFNS#" + ciclo + "#" + p2 + "#" + p1 + "#" + ffecha + "#QJM#" +
+                        E01GN.estacion_a_01GN + "#" + ELoteria.grupo_9007 + "%";
+                    string sres = new CNL_WS().Ejecuta_WS_CMD(E01GN.aprobar_p_url_01GN, datosTX, ciclo, "LFNS");
+                    try
+                    {
+                        // The reply is "@00#LFNS#grupo|yyyyMMdd$grupo|yyyyMMdd...%", as
+                        // Pasa_FechaNoSorteoXGL builds it.
+                        if (sres.Substring(0, 3) == "@00")
+                        {
+                            string[] sparame00 = sres.TrimEnd('%').Split('#');
+                            if (sparame00.Length == 3)
+                            {
+                                foreach (string sRegistro in sparame00[2].Split('$'))
+                                {
+                                    string[] sCampos = sRegistro.Split('|');
+                                    if (sCampos.Length != 2) continue;
+                                    EFechaNoSorteo = new ty_EFechaNoSorteo();
+                                    EFechaNoSorteo.grupo_9007f = ELoteria.grupo_9007;
+                                    EFechaNoSorteo.fecha_9007f = DateTime.ParseExact(sCampos[1].Trim(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+                                    rr_LEFechaNoSorteo.Add(EFechaNoSorteo);
+                                }
+                            }
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return rr_LEFechaNoSorteo;
+        }
+
+        /// <summary>
+        /// The no-draw dates of one group as "grupo|yyyyMMdd" records joined with "$"; "*" takes
+        /// every group. "" when there is none.
+        /// </summary>
+        public string Pasa_FechaNoSorteoXGL(List<ty_EFechaNoSorteo> ii_LEFechaNoSorteo, string ii_Grupo)
+        {
+            string mret = "";
+            string sSeparador = "";
+            try
+            {
+                ii_Grupo = ii_Grupo.ToString().ToUpper().Trim();
+                foreach (ty_EFechaNoSorteo EFechaNoSorteo in ii_LEFechaNoSorteo)
+                {
+                    if (ii_Grupo != "*" && EFechaNoSorteo.grupo_9007f != ii_Grupo) continue;
+                    mret = mret + sSeparador + EFechaNoSorteo.grupo_9007f + "|" + EFechaNoSorteo.fecha_9007f.ToString("yyyyMMdd");
+                    sSeparador = "$";
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return mret;
+        }
+
+        /// <summary>
+        /// Every no-draw date, in the format of Pasa_FechaNoSorteoXGL, for the LFNS segment of the
+        /// general data.
+        /// </summary>
+        public string Pasa_FechaNoSorteoTodas(List<ty_EFechaNoSorteo> ii_LEFechaNoSorteo)
+        {
+            return Pasa_FechaNoSorteoXGL(ii_LEFechaNoSorteo, "*");
+        }
+
+        /// <summary>
+        /// The other consortia of 01GN for the LCSC segment, one record each:
+        /// consorcio|descr|c_aprobar_ip|c_aprobar_puerto|c_aprobar_url|consorcio that serves the
+        /// station's consortium for it (19GN, "" when none). Records are joined with "$". "*"
+        /// takes every consortium, any other filter only that one.
+        /// </summary>
+        public string Pasa_Consorcios_01GN(List<ty_EGlobales_01GN> ii_LEGlobales_01GN, List<ty_EGlobales_19GN> ii_LEGlobales_19GN, string ii_Consorcio_l, string ii_Filtro)
+        {
+            string mret = "";
+            string sSeparador = "";
+            try
+            {
+                foreach (ty_EGlobales_01GN E01GN in ii_LEGlobales_01GN)
+                {
+                    if (ii_Filtro != "*" && E01GN.consorcio_a_01GN != ii_Filtro) continue;
+                    mret = mret + sSeparador + E01GN.consorcio_a_01GN
+                        + "|" + E01GN.descr_01GN
+                        + "|" + E01GN.c_aprobar_ip_01GN
+                        + "|" + E01GN.c_aprobar_puerto_01GN.ToString()
+                        + "|" + E01GN.c_aprobar_url_01GN
+                        + "|" + Busca_EGlobales_19GN(E01GN.consorcio_a_01GN, ii_Consorcio_l, ii_LEGlobales_19GN);
+                    sSeparador = "$";
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return mret;
+        }
+
+        /// <summary>
+        /// The serial prefixes of 02GN for the LCSI segment, "inicio_serial|consorcio" records
+        /// joined with "$". "*" takes every prefix, any other filter only that consortium's.
+        /// </summary>
+        public string Pasa_Consorcios_02GN(List<ty_EGlobales_02GN> ii_LEGlobales_02GN, string ii_Filtro)
+        {
+            string mret = "";
+            string sSeparador = "";
+            try
+            {
+                foreach (ty_EGlobales_02GN E02GN in ii_LEGlobales_02GN)
+                {
+                    if (ii_Filtro != "*" && E02GN.consorcio_a_02GN != ii_Filtro) continue;
+                    mret = mret + sSeparador + E02GN.inicio_serial_02GN + "|" + E02GN.consorcio_a_02GN;
+                    sSeparador = "$";
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return mret;
+        }
+
+        /// <summary>
+        /// The data packages as "proveedor|paquetico|descr|valor|moneda" records joined with "$".
+        /// "" when the list is empty or null.
+        /// </summary>
+        public string Pasa_Paqueticos(List<E_reg9224q> ii_LReg9224q)
+        {
+            string mret = "";
+            string sSeparador = "";
+            try
+            {
+                foreach (E_reg9224q EReg9224q in ii_LReg9224q)
+                {
+                    mret = mret + sSeparador + EReg9224q.proveedor_9224q
+                        + "|" + EReg9224q.paquetico_9224q
+                        + "|" + EReg9224q.descr_9224q
+                        + "|" + EReg9224q.valor_9224q.ToString()
+                        + "|" + EReg9224q.moneda_9224q;
+                    sSeparador = "$";
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return mret;
+        }
     }// class CNL_DB
 } // namespace TELVADEX

@@ -1066,5 +1066,149 @@ namespace TELVADEX
             }
             return "";
         }
+
+        // Busca en los maximos por ticket del grupo (ty_ECGeneral) los de la loteria; null si no estan
+        public ty_EGMaxCant Busca_EGMaxCant(string ii_Loteria, ty_ECGeneral ii_ECGeneral)
+        {
+            try
+            {
+                ii_Loteria = ii_Loteria.ToString().ToUpper().Trim();
+                foreach (ty_EGMaxCant x in ii_ECGeneral.LEGMaxCant)
+                {
+                    if (x.loteria.ToUpper().Trim() == ii_Loteria) return x;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return null;
+        }
+
+        // Devuelve el grupo (9000m) al que pertenece el numero en la loteria; "" si no tiene grupo
+        public string Busca_GN(int ii_Numero, List<ty_ELoteria_GN> ii_LGN)
+        {
+            if (ii_LGN == null) return "";
+            foreach (ty_ELoteria_GN x in ii_LGN)
+            {
+                if (x.Num == ii_Numero) return x.GN;
+            }
+            return "";
+        }
+
+        // Compara el valor de la jugada con el maximo por ticket; 0 es sin limite.
+        // Devuelve "" si cabe, o el maximo permitido para el mensaje
+        public string Calcula_MaxJugada(decimal ii_MaxXTicket, decimal ii_Valor)
+        {
+            if (ii_MaxXTicket > 0 && ii_Valor > ii_MaxXTicket) return ii_MaxXTicket.ToString("###########0.00");
+            return "";
+        }
+
+        // Ordena los grupos de los numeros de la jugada para que la combinacion de grupos no dependa
+        // del orden en que se jugaron; con tipo de combinacion "D" (directo) el orden se respeta.
+        // Las posiciones sin numero (null) quedan al final
+        public void Ordena_GNumero(ref string[] rr_AGNumero, string ii_Tipo_Combinacion)
+        {
+            if (rr_AGNumero == null) return;
+            if ((ii_Tipo_Combinacion ?? "").ToUpper().Trim() == "D") return;
+            Array.Sort(rr_AGNumero, (a, b) => a == null ? (b == null ? 0 : 1) : (b == null ? -1 : string.CompareOrdinal(a, b)));
+        }
+
+        // Jugadas de numeros: ii_EColocados es la fila de C..._0 (lo ya vendido de esta jugada):
+        //   Max_011 estacion, Max_021 loteria, Max_031 estacion-loteria, contra los maximos ii_Max_01..03;
+        //   Max_041/Max_042 maximo y vendido del grupo c numero; Max_051/Max_052 maximo y vendido del
+        //   grupo del numero; Max_061 > 0 numero bloqueado; Max_071/Max_072 maximo y vendido de la
+        //   excepcion del dia. Un maximo en 0 es sin control.
+        // Devuelve lo disponible menos lo pedido (negativo: no hay), 0 si nada la limita.
+        // Si controla la excepcion del dia, aparta la jugada en la estacion (ii_SQL_Estacion, AM...XTicket);
+        // si controla el grupo c numero, la aparta en el grupo (ii_SQL_Grupo, P...XTicket de la misma jugada)
+        public decimal Chequea_Jugadas_Det_N(ty_EControles ii_EColocados, string ii_SQL_Estacion,
+            decimal ii_Max_01, decimal ii_Max_02, decimal ii_Max_03, decimal ii_Cantidad,
+            ref bool rr_Controla_ExcDia, ref bool rr_Controla_ExcDia_BC, string ii_SQL_Grupo)
+        {
+            bool w_Controla = false;
+            decimal w_Disponible = 0;
+            decimal w_Libre = 0;
+
+            if (ii_Max_01 > 0) { w_Libre = ii_Max_01 - ii_EColocados.Max_011; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_Max_02 > 0) { w_Libre = ii_Max_02 - ii_EColocados.Max_021; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_Max_03 > 0) { w_Libre = ii_Max_03 - ii_EColocados.Max_031; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_EColocados.Max_041 > 0)
+            {
+                rr_Controla_ExcDia_BC = true;
+                w_Libre = ii_EColocados.Max_041 - ii_EColocados.Max_042; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true;
+            }
+            if (ii_EColocados.Max_051 > 0) { w_Libre = ii_EColocados.Max_051 - ii_EColocados.Max_052; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_EColocados.Max_061 > 0) { if (!w_Controla || w_Disponible > 0) w_Disponible = 0; w_Controla = true; }
+            if (ii_EColocados.Max_071 > 0)
+            {
+                rr_Controla_ExcDia = true;
+                w_Libre = ii_EColocados.Max_071 - ii_EColocados.Max_072; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true;
+            }
+            if (!w_Controla) return 0;
+            w_Disponible = w_Disponible - ii_Cantidad;
+            if (w_Disponible < 0) return w_Disponible;
+
+            // La jugada cabe: se aparta donde se controla
+            string w_SQL_Grupo = (ii_SQL_Grupo ?? "").Trim();
+            string w_SQL_Estacion = (ii_SQL_Estacion ?? "").Trim();
+            bool w_Misma_Jugada = w_SQL_Grupo.Length > 1 && w_SQL_Estacion.StartsWith("AM" + w_SQL_Grupo.Substring(1).Split(' ')[0] + " ");
+            using (OleDbConnection w_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+            {
+                w_Connection.Open();
+                OleDbCommand w_Command = w_Connection.CreateCommand();
+                if (rr_Controla_ExcDia && w_SQL_Estacion != "")
+                {
+                    w_Command.CommandText = w_SQL_Estacion;
+                    w_Command.ExecuteNonQuery();
+                }
+                if (rr_Controla_ExcDia_BC && w_Misma_Jugada)
+                {
+                    w_Command.CommandText = w_SQL_Grupo;
+                    w_Command.ExecuteNonQuery();
+                }
+            }
+            return w_Disponible;
+        }
+
+        // Combinaciones (CCombXPremio_0): Max_011, Max_021, Max_031 es lo vendido de la combinacion en
+        // estacion, loteria y estacion-loteria, contra ii_Max_01..03 (0 sin control); Max_041 grupo c
+        // numero, Max_051 premio y Max_071 excepcion del dia traen lo que queda disponible (-1 sin
+        // control); Max_061 > 0 combinacion bloqueada.
+        // Devuelve lo disponible menos lo pedido (negativo: no hay), 0 si nada la limita
+        public decimal Chequea_Jugadas_Det_CD(ty_EControles ii_EColocados, string ii_SQL_Estacion,
+            decimal ii_Max_01, decimal ii_Max_02, decimal ii_Max_03, decimal ii_Cantidad,
+            ref bool rr_Controla_ExcDia)
+        {
+            bool w_Controla = false;
+            decimal w_Disponible = 0;
+            decimal w_Libre = 0;
+
+            if (ii_Max_01 > 0) { w_Libre = ii_Max_01 - ii_EColocados.Max_011; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_Max_02 > 0) { w_Libre = ii_Max_02 - ii_EColocados.Max_021; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_Max_03 > 0) { w_Libre = ii_Max_03 - ii_EColocados.Max_031; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_EColocados.Max_041 >= 0) { w_Libre = ii_EColocados.Max_041; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_EColocados.Max_051 >= 0) { w_Libre = ii_EColocados.Max_051; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_EColocados.Max_061 > 0) { if (!w_Controla || w_Disponible > 0) w_Disponible = 0; w_Controla = true; }
+            if (ii_EColocados.Max_071 >= 0)
+            {
+                rr_Controla_ExcDia = true;
+                w_Libre = ii_EColocados.Max_071; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true;
+            }
+            if (!w_Controla) return 0;
+            w_Disponible = w_Disponible - ii_Cantidad;
+            if (w_Disponible < 0) return w_Disponible;
+
+            if (rr_Controla_ExcDia && (ii_SQL_Estacion ?? "").Trim() != "")
+            {
+                using (OleDbConnection w_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    w_Connection.Open();
+                    OleDbCommand w_Command = w_Connection.CreateCommand();
+                    w_Command.CommandText = ii_SQL_Estacion;
+                    w_Command.ExecuteNonQuery();
+                }
+            }
+            return w_Disponible;
+        }
     }
 }

@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Data.OleDb;
-using NL_Est_HA;
-using NL_Est_LN;
+using static TELVADEX.NL_Est_HA;
+using static TELVADEX.NL_Est_LN;
 
 namespace TELVADEX
 {
@@ -573,10 +573,10 @@ namespace TELVADEX
                 if (ldCredito != decimal.Zero && ldCredito != aa_EVGlobales.FDec) { Ifacuerdo = true; }
                 switch (iTipo)
                 {
-                    case aa_EVGlobales.TipotaliPedazo_6:
-                    case aa_EVGlobales.TipotaliParcial_11:
-                    case aa_EVGlobales.TipotaliCuadre_13:
-                    case aa_EVGlobales.Tipotalriocaribe_15:
+                    case E_VGlobales.TipotaliPedazo_6:
+                    case E_VGlobales.TipotaliParcial_11:
+                    case E_VGlobales.TipotaliCuadre_13:
+                    case E_VGlobales.Tipotalriocaribe_15:
                         if (Ifacuerdo && ldCredito > decimal.Zero) { ldMontoAcuerdo = ldMonto * ldCredito / aa_EVGlobales.FDec; }
                         break;
                 }
@@ -1017,6 +1017,144 @@ namespace TELVADEX
                 return "@01#" + ii_EEntrada.Tipo + "#" + lsMensaje.Trim() + "%";
             }
 
+        }
+
+        // CPT / CPTE: el ticket fue pagado (statu del 9011 P, M, O o T). Contesta como PT.
+        // Trama: Serial|estacion del ticket|GBanca|sec_ticket|documento
+        public string Chequea_PagoTicket(DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            CNL_DB oCNL_DB = new CNL_DB();
+            string[] arrayTrama = ii_EEntrada.Data.ToString().Trim().Split('|');
+            if (arrayTrama.Length != 5) { return "@01#" + ii_EEntrada.Tipo + "#La Trama No Esta Completa%"; }
+            string Tag = arrayTrama[1].ToString().ToUpper().Trim();
+            string SecTicket = arrayTrama[3].ToString().Trim();
+            string Boleto = arrayTrama[4].ToString().ToUpper().Trim().PadLeft(12, '0');
+
+            string lsGano = "";
+            decimal ldMonto = 0;
+            decimal ldImpuesto = 0;
+            string lsStatu = "";
+            DateTime ldFecapostado = new DateTime(1900, 1, 1);
+            decimal ldValorL08 = 0;
+            string lsReferencia = "";
+            string lsSorteo = "";
+            string lsLoteria = "";
+            string lsMsgLocal = oCNL_DB.Lee_ticket_Local_9011_Gano(Tag, SecTicket, Boleto, ref lsGano, ref ldMonto, ref ldImpuesto, ref lsStatu, ref ldFecapostado, ref ldValorL08, ref lsReferencia, ref lsSorteo, ref lsLoteria);
+            if (lsMsgLocal != "") { return "@01#" + ii_EEntrada.Tipo + "#" + lsMsgLocal + "%"; }
+            if (!(lsStatu == "P" || lsStatu == "M" || lsStatu == "O" || lsStatu == "T")) { return "@01#" + ii_EEntrada.Tipo + "#Este Ticket No Esta Pago%"; }
+
+            string lsMsgGano = new CNL_HA().Lee_9013k(lsReferencia).serial_pago_g_9013k;
+            return "@00#" + ii_EEntrada.Tipo
+                    + "#" + (ldMonto - ldImpuesto).ToString()
+                    + "|" + lsReferencia
+                    + "|" + lsSorteo
+                    + "|" + lsMsgGano
+                    + "%";
+        }
+
+        // Pago de un ticket que pago (aprobo) otro consorcio: se graba aqui la salida de caja (9017) en la
+        // secuencia de pago ii_SecPago de la estacion que paga
+        public string Inserta_PagoTicketXApro(ty_EEstacion ii_EEstacion, DateTime ii_Fecha, string ii_Estacion, string ii_Tag, string ii_SecTicket,
+            string ii_Boleto, decimal ii_Monto, string ii_Pedido, string ii_Usuario, string ii_SecPago, int ii_TimeOut)
+        {
+            CNL_DB oCNL_DB = new CNL_DB();
+            string lsFecha = ii_Fecha.ToString("yyyy/MM/dd HH:mm:ss");
+            long lgSecPago = 0;
+            string sTipoDocumento = "";
+            if (!oCNL_DB.Lee_Sec_Est_E(ii_Estacion, ii_SecPago, ref lgSecPago, ref sTipoDocumento)) { return "La Secuencia " + ii_SecPago + " No Esta Definida En Esta Estacion"; }
+
+            using (OleDbConnection cnn = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+            {
+                try
+                {
+                    cnn.Open();
+                    OleDbTransaction tran = cnn.BeginTransaction();
+                    OleDbCommand dbCmd = cnn.CreateCommand();
+                    dbCmd.Transaction = tran;
+                    if (ii_TimeOut > 0) { dbCmd.CommandTimeout = ii_TimeOut; }
+
+                    bool IfOk = false;
+                    int cont_grabe = 0;
+                    do
+                    {
+                        cont_grabe += 1;
+                        if (cont_grabe > aa_EVGlobales.max_count_sec + 2)
+                        {
+                            try { tran.Rollback(); } catch (Exception) { }
+                            return "No Pudo Leer Secuencia De Pago De Ticket";
+                        }
+                        if (cont_grabe >= aa_EVGlobales.max_count_sec)
+                        {
+                            long ii = oCNL_DB.Lee_Sec_Max(ref dbCmd, "9017", ii_Estacion, ii_SecPago);
+                            if (ii > lgSecPago) { lgSecPago = ii; }
+                        }
+                        lgSecPago = lgSecPago + 1;
+                        dbCmd.Parameters.Clear();
+                        dbCmd.CommandText = " I9017 ?,?,?,?,?,?,?,?,?,?,?,?,?,?";
+                        dbCmd.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                        dbCmd.Parameters.AddWithValue("@estacion", ii_Estacion ?? "");
+                        dbCmd.Parameters.AddWithValue("@sec_pago", ii_SecPago ?? "");
+                        dbCmd.Parameters.AddWithValue("@doc_pago", lgSecPago.ToString("000000000000"));
+                        dbCmd.Parameters.AddWithValue("@fecha", lsFecha);
+                        dbCmd.Parameters.AddWithValue("@tipo_doc", sTipoDocumento);
+                        dbCmd.Parameters.AddWithValue("@statu", "X");
+                        dbCmd.Parameters.AddWithValue("@estacion_r", ii_Tag ?? "");
+                        dbCmd.Parameters.AddWithValue("@sec_ticket_r", ii_SecTicket ?? "");
+                        dbCmd.Parameters.AddWithValue("@doc_ticket_r", ii_Boleto ?? "");
+                        dbCmd.Parameters.AddWithValue("@descr", "Aprobado #" + ii_Pedido);
+                        dbCmd.Parameters.AddWithValue("@valor", ii_Monto);
+                        dbCmd.Parameters.AddWithValue("@usuario", ii_Usuario ?? "");
+                        dbCmd.Parameters.AddWithValue("@fecha_cre", lsFecha);
+                        try
+                        {
+                            if (dbCmd.ExecuteNonQuery() < 1)
+                            {
+                                try { tran.Rollback(); } catch (Exception) { }
+                                return "Tiene Problema Al Grabar El Pago De Ticket";
+                            }
+                            IfOk = true;
+                        }
+                        catch (Exception e)
+                        {
+                            string lsEsdup = e.Message.ToString().ToUpper().Trim();
+                            if (!(lsEsdup.IndexOf(aa_EVGlobales.SInsert) >= 0 && lsEsdup.IndexOf(aa_EVGlobales.SDuplicate) >= 0))
+                            {
+                                try { tran.Rollback(); } catch (Exception) { }
+                                return "Tiene Problema Al Grabar El Pago De Ticket";
+                            }
+                        }
+                    } while (!IfOk);
+
+                    //*** Actualiza Secuencia estacion.
+                    dbCmd.Parameters.Clear();
+                    dbCmd.CommandText = " exec ESec_Est ?,?,?,?";
+                    dbCmd.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    dbCmd.Parameters.AddWithValue("@estacion", ii_Estacion ?? "");
+                    dbCmd.Parameters.AddWithValue("@sec", ii_SecPago ?? "");
+                    dbCmd.Parameters.AddWithValue("@numero", lgSecPago);
+                    if (dbCmd.ExecuteNonQuery() < 1)
+                    {
+                        try { tran.Rollback(); } catch (Exception) { }
+                        return "Trate De Nuevo, No Pudo Actualizar Sec Pago";
+                    }
+
+                    tran.Commit();
+                    return "";
+                }
+                catch (Exception e)
+                {
+                    return new Lib_BELRELOR().Borra_Char_Esp(e.Message).Trim();
+                }
+            }
+        }
+
+        // Pago de un billete de la LN ya pagado por la LN: se graba la salida de caja en la secuencia de
+        // pago del consorcio LN (01GN) de la estacion
+        public string Inserta_PagoBillete_LN(ty_EGlobales_01GN ii_EGlobales_01GN, E_PBoleto_LN ii_PBoleto_LN, DateTime ii_Fecha,
+            string ii_Estacion, string ii_Pedido, string ii_Usuario, decimal ii_Monto)
+        {
+            return Inserta_PagoTicketXApro(null, ii_Fecha, ii_Estacion, ii_Estacion, ii_PBoleto_LN.cab_pago.sorteo.ToString(),
+                ii_PBoleto_LN.cab_pago.boleto, ii_Monto, ii_Pedido, ii_Usuario, ii_EGlobales_01GN.sec_pago_01GN, 0);
         }
 
         private static string Sql_Texto(string ii_Valor)

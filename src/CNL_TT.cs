@@ -9,6 +9,10 @@ namespace TELVADEX
 {
     public partial class CNL_TT
     {
+        public E_VGlobales aa_EVGlobales = new CNL_DB().LLena_EVGlobales();
+        public static int aa_NChequeo_HA = CNL_HA.aa_NChequeo_HA;
+        private string rr_Error = "";
+
         public string Inserta_Ticket_V03(string ii_MyDB, bool ii_MyServerPasarela, ty_EGlobales_00GN ii_EGlobales_00GN, string ii_CodigoValidacionOffline,
             ty_EGlobales_01GN ii_EGlobales_01GN_H, List<ty_EGlobales_01GN> ii_LEGlobales_01GN, List<ty_EGlobales_04GN> ii_LEGlobales_04GN,
             List<ty_EGlobales_05GN> ii_LEGlobales_05GN, List<ty_EGlobales_07GN> ii_LEGlobales_07GN, ty_EGlobales_17GN ii_EGlobales_17GN,
@@ -3233,6 +3237,1113 @@ namespace TELVADEX
                 rr_Reg9411.repuesta_tipo_9411 = "01";
                 return ("@01#IT#03" + xMIProble.Trim() + "%");
             }
+        }
+
+        // Una loteria es de bingo si su grupo esta en los grupos de bingo (07GN)
+        public bool if_Es_Bingo(string ii_Loteria)
+        {
+            try
+            {
+                CNL_DB x_CNL_DB = new CNL_DB();
+                ty_ELoteria x_ELoteria = x_CNL_DB.lee_GrupoLoteria_DLot((ii_Loteria ?? "").ToUpper().Trim());
+                if (x_ELoteria == null || x_ELoteria.grupo_9007 == "") return false;
+                foreach (ty_EGlobales_07GN x in x_CNL_DB.Lee_Globales_07GN_odb_pg(aa_EVGlobales.MyDB))
+                {
+                    if (x.grupo_lot_07GN.ToUpper().Trim() == x_ELoteria.grupo_9007) return true;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return false;
+        }
+
+        // Minimo y maximo por ticket de cada grupo c numero (9000xa) y maximo por jugada de cada loteria (9000w)
+        // vigentes en la fecha
+        public List<ty_ECGeneral> LLena_VentaMax_X_Ticket_odb(DateTime ii_Fecha)
+        {
+            List<ty_ECGeneral> x_LECGeneral = new List<ty_ECGeneral>();
+            CNL_DB x_CNL_DB = new CNL_DB();
+            DataTable x_DT01 = new DataTable(x_CNL_DB.Lee_DTName("DT01"));
+            DataTable x_DT02 = new DataTable(x_CNL_DB.Lee_DTName("DT02"));
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    OleDbDataAdapter x_Adapter = new OleDbDataAdapter();
+                    x_Command.CommandText = " select reg9000xa.* from reg9000xa where compania_9000xa = ? and fecha_ini_9000xa <= ? and fecha_fin_9000xa >= ?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@fecha_ini", ii_Fecha.Date);
+                    x_Command.Parameters.AddWithValue("@fecha_fin", ii_Fecha.Date);
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT01);
+
+                    x_Command.Parameters.Clear();
+                    x_Command.CommandText = " select reg9000w.* from reg9000w where compania_9000w = ? and fecha_ini_9000w <= ? and fecha_fin_9000w >= ?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@fecha_ini", ii_Fecha.Date);
+                    x_Command.Parameters.AddWithValue("@fecha_fin", ii_Fecha.Date);
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT02);
+                }
+
+                foreach (DataRow x_Row in x_DT01.Rows)
+                {
+                    ty_ECGeneral x_ECGeneral = new ty_ECGeneral();
+                    x_ECGeneral.LEGMaxCant = new List<ty_EGMaxCant>();
+                    x_ECGeneral.grupo_c_numero = x_Row["grupo_c_numero_9000xa"].ToString().ToUpper().Trim();
+                    x_ECGeneral.MinXTicket = decimal.Parse(x_Row["minimo_x_ticket_9000xa"].ToString());
+                    x_ECGeneral.MaxXTicket = decimal.Parse(x_Row["maximo_x_ticket_9000xa"].ToString());
+                    x_LECGeneral.Add(x_ECGeneral);
+                }
+                foreach (DataRow x_Row in x_DT02.Rows)
+                {
+                    ty_ECGeneral x_ECGeneral = x_CNL_DB.Busca_ECGeneral(x_Row["grupo_c_numero_9000w"].ToString(), x_LECGeneral);
+                    if (x_ECGeneral == null) continue;
+                    ty_EGMaxCant x_EGMaxCant = new ty_EGMaxCant();
+                    x_EGMaxCant.loteria = x_Row["loteria_9000w"].ToString().ToUpper().Trim();
+                    x_EGMaxCant.MaxQuiXTicket = decimal.Parse(x_Row["jugada_max_qui_9000w"].ToString());
+                    x_EGMaxCant.MaxPalXTicket = decimal.Parse(x_Row["jugada_max_pal_9000w"].ToString());
+                    x_EGMaxCant.MaxTriXTicket = decimal.Parse(x_Row["jugada_max_tri_9000w"].ToString());
+                    x_EGMaxCant.MaxTDXTicket = decimal.Parse(x_Row["jugada_max_td_9000w"].ToString());
+                    x_EGMaxCant.MaxP3CXTicket = decimal.Parse(x_Row["jugada_max_p3c_9000w"].ToString());
+                    x_EGMaxCant.MaxP3DXTicket = decimal.Parse(x_Row["jugada_max_p3d_9000w"].ToString());
+                    x_EGMaxCant.MaxP4CXTicket = decimal.Parse(x_Row["jugada_max_p4c_9000w"].ToString());
+                    x_EGMaxCant.MaxP4DXTicket = decimal.Parse(x_Row["jugada_max_p4d_9000w"].ToString());
+                    x_EGMaxCant.MaxCDXTicket = decimal.Parse(x_Row["jugada_max_comb_9000w"].ToString());
+                    x_EGMaxCant.MaxPDXTicket = decimal.Parse(x_Row["jugada_max_pd_9000w"].ToString());
+                    x_EGMaxCant.MaxL04XTicket = decimal.Parse(x_Row["jugada_max_L04_9000w"].ToString());
+                    x_EGMaxCant.MaxL05XTicket = decimal.Parse(x_Row["jugada_max_L05_9000w"].ToString());
+                    x_EGMaxCant.MaxL06XTicket = decimal.Parse(x_Row["jugada_max_L06_9000w"].ToString());
+                    x_EGMaxCant.MaxL07XTicket = decimal.Parse(x_Row["jugada_max_L07_9000w"].ToString());
+                    x_EGMaxCant.MaxL08XTicket = decimal.Parse(x_Row["jugada_max_L08_9000w"].ToString());
+                    x_EGMaxCant.MaxS6XTicket = decimal.Parse(x_Row["jugada_max_s6_9000w"].ToString());
+                    x_EGMaxCant.MaxCCXTicket = decimal.Parse(x_Row["jugada_max_cc_9000w"].ToString());
+                    x_EGMaxCant.MaxJPXTicket = decimal.Parse(x_Row["jugada_max_jp_9000w"].ToString());
+                    x_EGMaxCant.MaxQEXTicket = decimal.Parse(x_Row["jugada_max_q_e_9000w"].ToString());
+                    x_EGMaxCant.MaxPEXTicket = decimal.Parse(x_Row["jugada_max_p_e_9000w"].ToString());
+                    x_EGMaxCant.MaxPDEXTicket = decimal.Parse(x_Row["jugada_max_pd_e_9000w"].ToString());
+                    x_EGMaxCant.MaxTEXTicket = decimal.Parse(x_Row["jugada_max_t_e_9000w"].ToString());
+                    x_EGMaxCant.MaxTDEXTicket = decimal.Parse(x_Row["jugada_max_td_e_9000w"].ToString());
+                    x_EGMaxCant.MaxBEXTicket = decimal.Parse(x_Row["jugada_max_b_e_9000w"].ToString());
+                    x_EGMaxCant.MaxSEXTicket = decimal.Parse(x_Row["jugada_max_s_e_9000w"].ToString());
+                    x_EGMaxCant.MaxBMXTicket = decimal.Parse(x_Row["jugada_max_bm_9000w"].ToString());
+                    x_EGMaxCant.MaxBCXTicket = decimal.Parse(x_Row["jugada_max_bc_9000w"].ToString());
+                    x_EGMaxCant.MaxBIXTicket = decimal.Parse(x_Row["jugada_max_bi_9000w"].ToString());
+                    x_ECGeneral.LEGMaxCant.Add(x_EGMaxCant);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return x_LECGeneral;
+        }
+
+        public List<ty_ECGeneral> LLena_VentaMax_X_Ticket_pg(DateTime ii_Fecha)
+        {
+            List<ty_ECGeneral> x_LECGeneral = new List<ty_ECGeneral>();
+            CNL_DB x_CNL_DB = new CNL_DB();
+            DataTable x_DT01 = new DataTable(x_CNL_DB.Lee_DTName("DT01"));
+            DataTable x_DT02 = new DataTable(x_CNL_DB.Lee_DTName("DT02"));
+            try
+            {
+                using (Npgsql.NpgsqlConnection x_Connection = new Npgsql.NpgsqlConnection(aa_EVGlobales.ConnectionString_PG_01))
+                {
+                    x_Connection.Open();
+                    Npgsql.NpgsqlCommand x_Command = x_Connection.CreateCommand();
+                    Npgsql.NpgsqlDataAdapter x_Adapter = new Npgsql.NpgsqlDataAdapter();
+                    x_Command.CommandText = "select * from reg9000xa where compania_9000xa = @compania and fecha_ini_9000xa <= @fecha and fecha_fin_9000xa >= @fecha";
+                    x_Command.Parameters.AddWithValue("compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("fecha", ii_Fecha.Date);
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT01);
+
+                    x_Command.CommandText = "select * from reg9000w where compania_9000w = @compania and fecha_ini_9000w <= @fecha and fecha_fin_9000w >= @fecha";
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT02);
+                }
+
+                foreach (DataRow x_Row in x_DT01.Rows)
+                {
+                    ty_ECGeneral x_ECGeneral = new ty_ECGeneral();
+                    x_ECGeneral.LEGMaxCant = new List<ty_EGMaxCant>();
+                    x_ECGeneral.grupo_c_numero = x_Row["grupo_c_numero_9000xa"].ToString().ToUpper().Trim();
+                    x_ECGeneral.MinXTicket = decimal.Parse(x_Row["minimo_x_ticket_9000xa"].ToString());
+                    x_ECGeneral.MaxXTicket = decimal.Parse(x_Row["maximo_x_ticket_9000xa"].ToString());
+                    x_LECGeneral.Add(x_ECGeneral);
+                }
+                foreach (DataRow x_Row in x_DT02.Rows)
+                {
+                    ty_ECGeneral x_ECGeneral = x_CNL_DB.Busca_ECGeneral(x_Row["grupo_c_numero_9000w"].ToString(), x_LECGeneral);
+                    if (x_ECGeneral == null) continue;
+                    ty_EGMaxCant x_EGMaxCant = new ty_EGMaxCant();
+                    x_EGMaxCant.loteria = x_Row["loteria_9000w"].ToString().ToUpper().Trim();
+                    x_EGMaxCant.MaxQuiXTicket = decimal.Parse(x_Row["jugada_max_qui_9000w"].ToString());
+                    x_EGMaxCant.MaxPalXTicket = decimal.Parse(x_Row["jugada_max_pal_9000w"].ToString());
+                    x_EGMaxCant.MaxTriXTicket = decimal.Parse(x_Row["jugada_max_tri_9000w"].ToString());
+                    x_EGMaxCant.MaxTDXTicket = decimal.Parse(x_Row["jugada_max_td_9000w"].ToString());
+                    x_EGMaxCant.MaxP3CXTicket = decimal.Parse(x_Row["jugada_max_p3c_9000w"].ToString());
+                    x_EGMaxCant.MaxP3DXTicket = decimal.Parse(x_Row["jugada_max_p3d_9000w"].ToString());
+                    x_EGMaxCant.MaxP4CXTicket = decimal.Parse(x_Row["jugada_max_p4c_9000w"].ToString());
+                    x_EGMaxCant.MaxP4DXTicket = decimal.Parse(x_Row["jugada_max_p4d_9000w"].ToString());
+                    x_EGMaxCant.MaxCDXTicket = decimal.Parse(x_Row["jugada_max_comb_9000w"].ToString());
+                    x_EGMaxCant.MaxPDXTicket = decimal.Parse(x_Row["jugada_max_pd_9000w"].ToString());
+                    x_EGMaxCant.MaxL04XTicket = decimal.Parse(x_Row["jugada_max_l04_9000w"].ToString());
+                    x_EGMaxCant.MaxL05XTicket = decimal.Parse(x_Row["jugada_max_l05_9000w"].ToString());
+                    x_EGMaxCant.MaxL06XTicket = decimal.Parse(x_Row["jugada_max_l06_9000w"].ToString());
+                    x_EGMaxCant.MaxL07XTicket = decimal.Parse(x_Row["jugada_max_l07_9000w"].ToString());
+                    x_EGMaxCant.MaxL08XTicket = decimal.Parse(x_Row["jugada_max_l08_9000w"].ToString());
+                    x_EGMaxCant.MaxS6XTicket = decimal.Parse(x_Row["jugada_max_s6_9000w"].ToString());
+                    x_EGMaxCant.MaxCCXTicket = decimal.Parse(x_Row["jugada_max_cc_9000w"].ToString());
+                    x_EGMaxCant.MaxJPXTicket = decimal.Parse(x_Row["jugada_max_jp_9000w"].ToString());
+                    x_EGMaxCant.MaxQEXTicket = decimal.Parse(x_Row["jugada_max_q_e_9000w"].ToString());
+                    x_EGMaxCant.MaxPEXTicket = decimal.Parse(x_Row["jugada_max_p_e_9000w"].ToString());
+                    x_EGMaxCant.MaxPDEXTicket = decimal.Parse(x_Row["jugada_max_pd_e_9000w"].ToString());
+                    x_EGMaxCant.MaxTEXTicket = decimal.Parse(x_Row["jugada_max_t_e_9000w"].ToString());
+                    x_EGMaxCant.MaxTDEXTicket = decimal.Parse(x_Row["jugada_max_td_e_9000w"].ToString());
+                    x_EGMaxCant.MaxBEXTicket = decimal.Parse(x_Row["jugada_max_b_e_9000w"].ToString());
+                    x_EGMaxCant.MaxSEXTicket = decimal.Parse(x_Row["jugada_max_s_e_9000w"].ToString());
+                    x_EGMaxCant.MaxBMXTicket = decimal.Parse(x_Row["jugada_max_bm_9000w"].ToString());
+                    x_EGMaxCant.MaxBCXTicket = decimal.Parse(x_Row["jugada_max_bc_9000w"].ToString());
+                    x_EGMaxCant.MaxBIXTicket = decimal.Parse(x_Row["jugada_max_bi_9000w"].ToString());
+                    x_ECGeneral.LEGMaxCant.Add(x_EGMaxCant);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return x_LECGeneral;
+        }
+
+        // Pide el numero de sorteo de la loteria al consorcio enlazado (01GN de la estacion), con el serial
+        // del enlace (9047b); devuelve el sorteo y el tiempo de anticipo que informe
+        public bool Lee_Loteria_Usa_9047b(ty_ELoteria ii_ELoteria, ty_EGlobales_01GN ii_EGlobales_01GN, string ii_Estacion, string ii_LinkAlias,
+            ref int rr_NumSorteo, ref decimal rr_Ante_Tiempo)
+        {
+            rr_NumSorteo = -1;
+            rr_Ante_Tiempo = 0;
+            Lib_BELRELOR x_Lib_BELRELOR = new Lib_BELRELOR();
+            try
+            {
+                if (ii_EGlobales_01GN.aprobar_p_url_01GN == "" || ii_EGlobales_01GN.estacion_a_01GN == "") return false;
+
+                DateTime x_Fecha = new CNL_DB().Lee_Fecha_Servidor();
+                string x_FFecha = x_Fecha.ToString("yyMMdd.HHmmss");
+                string x_FHora = x_Fecha.ToString("HHmmss");
+
+                string x_Password = x_Lib_BELRELOR.Decodifica_Esp_P(ii_EGlobales_01GN.password_a_01GN, ii_EGlobales_01GN.key_a_01GN);
+                string x_Usuario = x_Lib_BELRELOR.Codifica_PWD_P(ii_EGlobales_01GN.usuario_a_01GN, x_FHora);
+                x_Password = x_Lib_BELRELOR.Codifica_PWD_P(x_Password, x_FHora);
+
+                string x_Ciclo = ii_LinkAlias + "." + ii_Estacion + "." + x_FFecha;
+                string x_Trama = "@11#LNS#" + x_Ciclo + "#" + x_Usuario + "#" + x_Password + "#" + x_FFecha + "#" + ii_LinkAlias + "#"
+                    + ii_EGlobales_01GN.estacion_a_01GN + "#" + ii_ELoteria.grupo_9007 + "%";
+
+                string x_Respuesta = new CNL_WS().Ejecuta_WS_CMD(ii_EGlobales_01GN.aprobar_p_url_01GN, x_Trama, x_Ciclo, "LNS");
+                if (x_Respuesta.Length >= 3 && x_Respuesta.Substring(0, 3) == "@00")
+                {
+                    string[] x_Partes = x_Respuesta.Replace("%", "").Split('#');
+                    if (x_Partes.Length == 3)
+                    {
+                        string[] x_Datos = x_Partes[2].Split('|');
+                        rr_NumSorteo = x_Lib_BELRELOR.val_qui_I(x_Datos[0]);
+                        if (x_Datos.Length > 1) rr_Ante_Tiempo = x_Lib_BELRELOR.val_qui_D(x_Datos[1]);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return rr_NumSorteo > 0;
+        }
+
+        // Guarda el descuento del cliente en el ticket autorizado en otro consorcio (9013a)
+        public string Update_9013a_Desc(string ii_Serial, decimal ii_Descuento)
+        {
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.CommandText = " U9013a_Desc ?,?,?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@serial", ii_Serial ?? "");
+                    x_Command.Parameters.AddWithValue("@descuento", ii_Descuento);
+                    x_Command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception eX)
+            {
+                return new Lib_BELRELOR().Borra_Char_Esp(eX.Message);
+            }
+            return "";
+        }
+
+        // Codigo de validacion offline del dia (9013h); "" si no hay
+        public string Lee_Reg9013h_CVOL(DateTime ii_Fecha)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            DataTable x_DT01 = new DataTable(x_CNL_DB.Lee_DTName("DT01"));
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.CommandText = "exec L9013h ?,?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@fecha", ii_Fecha.ToString("yyyy/MM/dd"));
+                    OleDbDataAdapter x_Adapter = new OleDbDataAdapter();
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT01);
+                }
+                if (x_DT01.Rows.Count > 0) return x_DT01.Rows[0]["cvol_9013h"].ToString().Trim();
+            }
+            catch (Exception)
+            {
+            }
+            return "";
+        }
+
+        // Ticket ya grabado aqui que se autoriza en otro consorcio (no LN): se le envia la trama IT
+        // (y si no responde, la CIT) y con su respuesta se completa el 9013a. Si no lo autoriza, se anula aqui.
+        public string Autoriza_OConsorcio_No_LN(string ii_MyDB, ty_EGlobales_00GN ii_EGlobales_00GN, ty_EGlobales_01GN ii_EGlobales_01GN,
+            string ii_CodigoValidacionOffline, ty_EGlobales_01GN ii_EGlobales_01GN_H, List<ty_EGlobales_01GN> ii_LEGlobales_01GN,
+            bool ii_IF_9013w, ref E_ITicket_OC rr_ITicket, ref E_Reg9411 rr_Reg9411, ref string rr_CFInal)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            string x_Respuesta = new CNL_WS().Ejecuta_WS_CMD_Chequeo(ii_EGlobales_01GN.aprobar_p_url_01GN, rr_ITicket.trama_New, rr_ITicket.trama_C, rr_ITicket.Serial, "IT");
+            rr_CFInal = x_Respuesta;
+
+            string x_Serial_A = "";
+            string x_Doc_A = "";
+            string x_Msg = "@01#IT#No Pudo Autorizar En El Otro Consorcio%";
+            if (x_Respuesta.Length >= 3 && x_Respuesta.Substring(0, 2) == "EE") x_Msg = "@01#IT#" + x_Respuesta + "%";
+            else if (x_Respuesta.Length >= 3 && x_Respuesta[0] == '@' && x_Respuesta[x_Respuesta.Length - 1] == '%')
+            {
+                string[] x_Partes = x_Respuesta.Substring(1, x_Respuesta.Length - 2).Split('#');
+                if (x_Partes.Length == 3 && x_Partes[0] == "00")
+                {
+                    string[] x_Datos = x_Partes[2].Split('|');
+                    x_Serial_A = x_Datos[0].Trim();
+                    if (x_Datos.Length > 1) x_Doc_A = x_Datos[1].Trim();
+                }
+                else if (x_Partes[0] != "00") x_Msg = x_Respuesta;
+            }
+
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
+                    x_Command.Parameters.AddWithValue("@statu", x_Serial_A != "" ? "A" : "N");
+                    x_Command.Parameters.AddWithValue("@serial_a", x_Serial_A);
+                    x_Command.Parameters.AddWithValue("@doc_ticket_a", x_Doc_A);
+                    x_Command.Parameters.AddWithValue("@aurorizacion", "");
+                    x_Command.Parameters.AddWithValue("@num_carta_a", 0);
+                    x_Command.Parameters.AddWithValue("@num_serie_a", 0);
+                    x_Command.Parameters.AddWithValue("@fecha_juego", rr_ITicket.Fecha_Juego_D);
+                    x_Command.Parameters.AddWithValue("@n_sorteo", rr_ITicket.NSorteo);
+                    x_Command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            if (x_Serial_A == "")
+            {
+                // No lo autorizo el otro consorcio: se anula el ticket local
+                string x_Anula = AnulaTicket_Directo_V03(rr_ITicket.Fecha, rr_ITicket.Usuario, rr_ITicket.Estacion, rr_ITicket.sec_ticket,
+                    rr_ITicket.Documento, rr_ITicket.sec_comirifero, false, false, rr_ITicket.Serial, "", "99", "");
+                if (ii_IF_9013w == true)
+                {
+                    string x_Hacienda_NT = ""; bool x_HaS3 = false; bool x_HaS4 = false; bool x_HaS5 = false;
+                    new CNL_HA().AnulaTicket_HA(ii_MyDB, rr_ITicket.Fecha, rr_ITicket.Serial, rr_ITicket.Serial, "200",
+                        ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ref x_Hacienda_NT, ref rr_Reg9411, ref x_HaS3, ref x_HaS4, ref x_HaS5);
+                    x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "01");
+                }
+                if (x_Anula == "") x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
+                x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
+                if (x_Anula != "") x_Msg = "@99#IT#NNL, No Pudo Anular El Ticket " + x_Anula + "%";
+                rr_Reg9411.repuesta_tipo_9411 = x_Msg.Substring(1, 2);
+                return x_Msg;
+            }
+
+            if (rr_ITicket.if_Borra_9013y == true) x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
+            if (ii_IF_9013w == true) x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
+
+            rr_Reg9411.repuesta_tipo_9411 = "00";
+            rr_Reg9411.repuesta_serial_9411 = x_Serial_A;
+            return "@00#IT#" + rr_ITicket.Serial_Esp + "|" + rr_ITicket.Documento + "|" + rr_ITicket.Fecha_act + "|" + (rr_ITicket.NSorteo - 1).ToString()
+                + "|" + x_Serial_A + "|" + ii_EGlobales_01GN.sec_ticket_01GN + "|" + x_Doc_A + "%";
+        }
+
+        // Ticket ya grabado aqui que se autoriza en la LN: se envia el ticket (VentaTicket) y con la respuesta
+        // se completa el 9013a. Si no lo autoriza, se anula aqui.
+        public string Autoriza_OConsorcio_LN(string ii_MyDB, ty_EGlobales_00GN ii_EGlobales_00GN, ty_EGlobales_01GN ii_EGlobales_01GN,
+            string ii_CodigoValidacionOffline, ty_EGlobales_01GN ii_EGlobales_01GN_H, List<ty_EGlobales_01GN> ii_LEGlobales_01GN,
+            E_LNEnviaTrama ii_E_LNEnviaTrama, bool ii_IF_9013w, string ii_NS_Hacienda,
+            ref E_ITicket_OC rr_ITicket, ref E_Reg9411 rr_Reg9411, ref string rr_CFInal)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            E_Respuesta_IT x_Respuesta_IT = new E_Respuesta_IT();
+            string x_Msg = "@01#IT#No Pudo Aprobar, Este Ticket En Esta Loteria%";
+
+            string x_Url = ii_EGlobales_01GN.aprobar_p_url_01GN + "VentaTicket/?consorcio=" + ii_EGlobales_01GN.consorcio_alla_01GN
+                + "&usuario=" + ii_EGlobales_01GN.usuario_a_01GN + "&password=" + ii_EGlobales_01GN.password_a_01GN
+                + "&ticket=" + Uri.EscapeDataString(JsonConvert.SerializeObject(ii_E_LNEnviaTrama)) + "&formatosalida=json";
+            string x_TramoXML = "";
+            string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, rr_ITicket.Serial, "IT", ref x_TramoXML);
+            rr_CFInal = x_Resultado;
+            if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") x_Msg = "@01#IT#Problema de Comunicacion%";
+            else
+            {
+                try
+                {
+                    System.Xml.XmlDocument x_Xml = new System.Xml.XmlDocument();
+                    x_Xml.LoadXml(x_Resultado);
+                    x_Respuesta_IT = JsonConvert.DeserializeObject<E_Respuesta_IT>(x_Xml.GetElementsByTagName("string")[0].InnerXml);
+                    if (x_Respuesta_IT.CodResp.ToString() != "0") x_Msg = "@01#IT#" + x_Respuesta_IT.DescResp + "%";
+                }
+                catch (Exception)
+                {
+                    x_Respuesta_IT = new E_Respuesta_IT();
+                    x_Msg = "@01#IT#No Se Obtuvo Respuesta, Del Suplidor%";
+                }
+            }
+            bool x_Autorizado = x_Respuesta_IT.CodResp.ToString() == "0";
+
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
+                    x_Command.Parameters.AddWithValue("@statu", x_Autorizado ? "A" : "N");
+                    x_Command.Parameters.AddWithValue("@serial_a", x_Respuesta_IT.Referencia ?? "");
+                    x_Command.Parameters.AddWithValue("@doc_ticket_a", x_Respuesta_IT.NumeroTicketPozo ?? "");
+                    x_Command.Parameters.AddWithValue("@aurorizacion", x_Respuesta_IT.Autorizacion ?? "");
+                    x_Command.Parameters.AddWithValue("@num_carta_a", 0);
+                    x_Command.Parameters.AddWithValue("@num_serie_a", 0);
+                    x_Command.Parameters.AddWithValue("@fecha_juego", rr_ITicket.Fecha_Juego_D);
+                    x_Command.Parameters.AddWithValue("@n_sorteo", rr_ITicket.NSorteo);
+                    x_Command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            if (!x_Autorizado)
+            {
+                // No lo autorizo la LN: se anula el ticket local
+                string x_Anula = AnulaTicket_Directo_V03(rr_ITicket.Fecha, rr_ITicket.Usuario, rr_ITicket.Estacion, rr_ITicket.sec_ticket,
+                    rr_ITicket.Documento, rr_ITicket.sec_comirifero, false, false, rr_ITicket.Serial, "", "99", "");
+                if (ii_IF_9013w == true)
+                {
+                    string x_Hacienda_NT = ""; bool x_HaS3 = false; bool x_HaS4 = false; bool x_HaS5 = false;
+                    new CNL_HA().AnulaTicket_HA(ii_MyDB, rr_ITicket.Fecha, rr_ITicket.Serial, rr_ITicket.Serial, "200",
+                        ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ref x_Hacienda_NT, ref rr_Reg9411, ref x_HaS3, ref x_HaS4, ref x_HaS5);
+                    x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "01");
+                }
+                if (x_Anula == "") x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
+                x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
+                if (x_Anula != "") x_Msg = "@99#IT#NNL, No Pudo Anular El Ticket " + x_Anula + "%";
+                rr_Reg9411.repuesta_tipo_9411 = x_Msg.Substring(1, 2);
+                return x_Msg;
+            }
+
+            if (rr_ITicket.if_Borra_9013y == true) x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
+            if (ii_IF_9013w == true) x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
+
+            rr_Reg9411.repuesta_tipo_9411 = "00";
+            rr_Reg9411.repuesta_serial_9411 = rr_ITicket.Serial_Esp;
+            if (ii_NS_Hacienda != "") rr_Reg9411.repuesta_serial_9411 = ii_NS_Hacienda;
+            return "@00#IT#" + rr_ITicket.Serial_Esp + "|" + rr_ITicket.Documento + "|" + rr_ITicket.Fecha_act + "|" + (rr_ITicket.NSorteo - 1).ToString()
+                + "|" + rr_ITicket.Serial_Esp + "|" + rr_ITicket.sec_ticket + "|" + rr_ITicket.Documento + "%";
+        }
+
+        // Ticket de bingo ya grabado aqui (encabezado) que se vende en la LN (VentaBingo): con el carton que
+        // devuelve se graba el detalle (PStore de la jugada + "_C") y se completa el 9013a. Si no, se anula aqui.
+        public string Autoriza_OConsorcio_Bingo(string ii_MyDB, ty_EGlobales_00GN ii_EGlobales_00GN, ty_EGlobales_01GN ii_EGlobales_01GN,
+            string ii_CodigoValidacionOffline, ty_EGlobales_01GN ii_EGlobales_01GN_H, List<ty_EGlobales_01GN> ii_LEGlobales_01GN,
+            E_LNEnviaTrama ii_E_LNEnviaTrama, ty_EESQL ii_EESQL_Fact, bool ii_IF_9013w,
+            ref E_ITicket_OC rr_ITicket, ref E_Reg9411 rr_Reg9411, ref string rr_CFInal)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            Lib_BELRELOR x_Lib_BELRELOR = new Lib_BELRELOR();
+            E_Respuesta_IT x_Respuesta_IT = new E_Respuesta_IT();
+            string x_Msg = "@01#IT#No Pudo Aprobar, Este Ticket En Esta Loteria%";
+            List<int> x_LCarton = new List<int>();
+
+            string x_Url = ii_EGlobales_01GN.aprobar_p_url_01GN + "VentaBingo/?consorcio=" + ii_EGlobales_01GN.consorcio_alla_01GN
+                + "&usuario=" + ii_EGlobales_01GN.usuario_a_01GN + "&password=" + ii_EGlobales_01GN.password_a_01GN
+                + "&ticket=" + Uri.EscapeDataString(JsonConvert.SerializeObject(ii_E_LNEnviaTrama)) + "&formatosalida=json";
+            string x_TramoXML = "";
+            string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, rr_ITicket.Serial, "IT", ref x_TramoXML);
+            rr_CFInal = x_Resultado;
+            if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") x_Msg = "@01#IT#Problema de Comunicacion%";
+            else
+            {
+                try
+                {
+                    System.Xml.XmlDocument x_Xml = new System.Xml.XmlDocument();
+                    x_Xml.LoadXml(x_Resultado);
+                    x_Respuesta_IT = JsonConvert.DeserializeObject<E_Respuesta_IT>(x_Xml.GetElementsByTagName("string")[0].InnerXml);
+                    if (x_Respuesta_IT.CodResp.ToString() != "0") x_Msg = "@01#IT#" + x_Respuesta_IT.DescResp + "%";
+                    else
+                    {
+                        // Carton: 5 lineas de 5 numeros
+                        string x_Lineas = x_Respuesta_IT.CartaBingo.linea1 + " " + x_Respuesta_IT.CartaBingo.linea2 + " " + x_Respuesta_IT.CartaBingo.linea3
+                            + " " + x_Respuesta_IT.CartaBingo.linea4 + " " + x_Respuesta_IT.CartaBingo.linea5;
+                        foreach (string x_Num in x_Lineas.Split(new char[] { ' ', ',', '-', '|' }, StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            x_LCarton.Add(x_Lib_BELRELOR.val_qui_I(x_Num));
+                        }
+                        if (x_LCarton.Count != 25)
+                        {
+                            x_Respuesta_IT.CodResp = "-1";
+                            x_Msg = "@01#IT#El Carton De Bingo No Esta Completo%";
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    x_Respuesta_IT = new E_Respuesta_IT();
+                    x_Msg = "@01#IT#No Se Obtuvo Respuesta, Del Suplidor%";
+                }
+            }
+            bool x_Autorizado = x_Respuesta_IT.CodResp.ToString() == "0";
+
+            E_CartaBingo x_Carta = x_Autorizado ? x_Respuesta_IT.CartaBingo : new E_CartaBingo();
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbTransaction x_Transaction = x_Connection.BeginTransaction();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.Transaction = x_Transaction;
+                    if (x_Autorizado)
+                    {
+                        // Detalle de la jugada de bingo con su carton
+                        x_Command.CommandText = "exec " + ii_EESQL_Fact.PStore + "_C ?,?,?,?,?,?," + ii_EESQL_Fact.Data + ",?,?,?"
+                            + string.Concat(Enumerable.Repeat(",?", 25)) + "," + ii_EESQL_Fact.Data_F;
+                        x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                        x_Command.Parameters.AddWithValue("@estacion", rr_ITicket.Estacion ?? "");
+                        x_Command.Parameters.AddWithValue("@sec_ticket", rr_ITicket.sec_ticket ?? "");
+                        x_Command.Parameters.AddWithValue("@doc_ticket", rr_ITicket.Documento ?? "");
+                        x_Command.Parameters.AddWithValue("@grupo_c_numero", rr_ITicket.grupo_c_numero ?? "");
+                        x_Command.Parameters.AddWithValue("@fecha_juego", rr_ITicket.Fecha_Juego_D.ToString("yyyy/MM/dd"));
+                        x_Command.Parameters.AddWithValue("@num_carta", x_Carta.NumeroCarta);
+                        x_Command.Parameters.AddWithValue("@num_serie", x_Carta.NumeroSerie);
+                        x_Command.Parameters.AddWithValue("@referencia", x_Carta.ReferenciaBingo ?? "");
+                        foreach (int x_Num in x_LCarton) x_Command.Parameters.AddWithValue("@numero", x_Num);
+                        try
+                        {
+                            x_Command.ExecuteNonQuery();
+                        }
+                        catch (Exception eX)
+                        {
+                            try { x_Transaction.Rollback(); } catch (Exception) { }
+                            x_Autorizado = false;
+                            x_Msg = "@18#IT#Tiene Problema Al Grabar El Carton, " + new Lib_BELRELOR().Borra_Char_Esp(eX.Message) + "%";
+                        }
+                    }
+                    if (x_Autorizado)
+                    {
+                        x_Command.Parameters.Clear();
+                        x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
+                        x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                        x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
+                        x_Command.Parameters.AddWithValue("@statu", "A");
+                        x_Command.Parameters.AddWithValue("@serial_a", x_Respuesta_IT.Referencia ?? "");
+                        x_Command.Parameters.AddWithValue("@doc_ticket_a", x_Respuesta_IT.NumeroTicketPozo ?? "");
+                        x_Command.Parameters.AddWithValue("@aurorizacion", x_Respuesta_IT.Autorizacion ?? "");
+                        x_Command.Parameters.AddWithValue("@num_carta_a", x_Carta.NumeroCarta);
+                        x_Command.Parameters.AddWithValue("@num_serie_a", x_Carta.NumeroSerie);
+                        x_Command.Parameters.AddWithValue("@fecha_juego", x_Carta.FechaSorteo);
+                        x_Command.Parameters.AddWithValue("@n_sorteo", x_Carta.NumeroSorteo);
+                        x_Command.ExecuteNonQuery();
+                        x_Transaction.Commit();
+                    }
+                }
+            }
+            catch (Exception eX)
+            {
+                x_Autorizado = false;
+                x_Msg = "@18#IT#Tiene Problema Al Grabar El Carton, " + new Lib_BELRELOR().Borra_Char_Esp(eX.Message) + "%";
+            }
+
+            if (!x_Autorizado)
+            {
+                // No se vendio en la LN: se anula el ticket local
+                string x_Anula = AnulaTicket_Directo_V03(rr_ITicket.Fecha, rr_ITicket.Usuario, rr_ITicket.Estacion, rr_ITicket.sec_ticket,
+                    rr_ITicket.Documento, rr_ITicket.sec_comirifero, false, false, rr_ITicket.Serial, "", "99", "");
+                if (ii_IF_9013w == true)
+                {
+                    string x_Hacienda_NT = ""; bool x_HaS3 = false; bool x_HaS4 = false; bool x_HaS5 = false;
+                    new CNL_HA().AnulaTicket_HA(ii_MyDB, rr_ITicket.Fecha, rr_ITicket.Serial, rr_ITicket.Serial, "200",
+                        ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ref x_Hacienda_NT, ref rr_Reg9411, ref x_HaS3, ref x_HaS4, ref x_HaS5);
+                    x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "01");
+                }
+                if (x_Anula == "") x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
+                x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
+                try
+                {
+                    using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                    {
+                        x_Connection.Open();
+                        OleDbCommand x_Command = x_Connection.CreateCommand();
+                        x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
+                        x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                        x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
+                        x_Command.Parameters.AddWithValue("@statu", "N");
+                        x_Command.Parameters.AddWithValue("@serial_a", "");
+                        x_Command.Parameters.AddWithValue("@doc_ticket_a", "");
+                        x_Command.Parameters.AddWithValue("@aurorizacion", "");
+                        x_Command.Parameters.AddWithValue("@num_carta_a", 0);
+                        x_Command.Parameters.AddWithValue("@num_serie_a", 0);
+                        x_Command.Parameters.AddWithValue("@fecha_juego", rr_ITicket.Fecha_Juego_D);
+                        x_Command.Parameters.AddWithValue("@n_sorteo", rr_ITicket.NSorteo);
+                        x_Command.ExecuteNonQuery();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                if (x_Anula != "") x_Msg = "@99#IT#NNL, No Pudo Anular El Ticket " + x_Anula + "%";
+                rr_Reg9411.repuesta_tipo_9411 = x_Msg.Substring(1, 2);
+                return x_Msg;
+            }
+
+            if (rr_ITicket.if_Borra_9013y == true) x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
+            if (ii_IF_9013w == true) x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
+
+            string x_Carton = "";
+            foreach (int x_Num in x_LCarton) x_Carton = x_Carton + (x_Carton == "" ? "" : ",") + x_Num.ToString("00");
+            rr_Reg9411.repuesta_tipo_9411 = "00";
+            rr_Reg9411.repuesta_serial_9411 = x_Respuesta_IT.Referencia;
+            return "@00#IT#" + rr_ITicket.Serial_Esp + "|" + rr_ITicket.Documento + "|" + rr_ITicket.Fecha_act + "|" + rr_ITicket.NSorteo.ToString()
+                + "|" + x_Respuesta_IT.Referencia + "|" + ii_EGlobales_01GN.sec_ticket_01GN + "|" + rr_ITicket.Documento + "|" + x_Respuesta_IT.Autorizacion
+                + "|" + x_Carta.NumeroCarta.ToString() + "|" + x_Carta.NumeroSerie.ToString() + "|" + x_Carta.FechaSorteo.ToString("yyyyMMddHHmmss")
+                + "|" + x_Carton + "%";
+        }
+
+        // Anula un ticket local (9014 statu N, 9010a motivo) en una transaccion y, si es de cliente, le
+        // devuelve el valor al balance (con documento en la secuencia ii_Sec_Cliente si viene).
+        // ii_IfConsulta: solo valida. ii_IfChequea_Statu: el ticket debe estar activo y en tiempo de anular.
+        // Devuelve "" o el motivo por el que no anulo
+        public string AnulaTicket_Directo_V03(DateTime ii_Fecha, string ii_Usuario, string ii_Estacion, string ii_Sec_Ticket,
+            string ii_Documento, string ii_Sec_Comirifero, bool ii_IfConsulta, bool ii_IfChequea_Statu, string ii_Serial,
+            string ii_Sec_Cliente, string ii_Motivo, string ii_Comentario)
+        {
+            Lib_BELRELOR x_Lib_BELRELOR = new Lib_BELRELOR();
+            CNL_DB x_CNL_DB = new CNL_DB();
+            decimal x_Valor = 0;
+            string x_Statu = "";
+            DateTime x_Fecha_Act = new DateTime(1900, 1, 1);
+            decimal x_Valor_L08 = 0;
+            string x_Serial = "";
+            string x_Serial_G = "";
+            DateTime x_Fecha_Juego = new DateTime(1900, 1, 1);
+            int x_NSorteo = 0;
+            string x_Cliente = "";
+            string x_Documento = (ii_Documento ?? "").Trim().PadLeft(12, '0');
+
+            string x_Error = x_CNL_DB.Lee_ticket_ParaAnular_9014(ii_IfChequea_Statu, ii_Estacion, ii_Sec_Ticket, x_Documento, ref x_Valor, ref x_Statu,
+                ref x_Fecha_Act, ref x_Valor_L08, ref x_Serial, ref x_Serial_G, ref x_Fecha_Juego, ref x_NSorteo, ref x_Cliente);
+            if (x_Error != "") return x_Error;
+            if (ii_Serial != "" && x_Serial.ToUpper() != ii_Serial.ToUpper().Trim()) return "El Serial No Corresponde A Este Ticket";
+            if (ii_IfChequea_Statu == true)
+            {
+                int x_Segundos = x_CNL_DB.lee_MyTiempoAnular();
+                if (x_Segundos > 0 && x_Fecha_Act.AddSeconds(x_Segundos) < ii_Fecha) return "Ya Paso El Tiempo Para Anular Este Ticket";
+            }
+            if (ii_IfConsulta == true) return "";
+
+            using (OleDbConnection z_Connection_01 = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+            {
+                try
+                {
+                    z_Connection_01.Open();
+                    OleDbTransaction z_Transaction_01 = z_Connection_01.BeginTransaction();
+                    OleDbCommand z_Command_01 = z_Connection_01.CreateCommand();
+                    z_Command_01.Transaction = z_Transaction_01;
+                    long z_Cantidad = 0;
+                    string x_SFecha = ii_Fecha.ToString("yyyy/MM/dd HH:mm:ss");
+
+                    // Anula el encabezado
+                    z_Command_01.CommandText = " ATicket ?,?,?,?,?,?";
+                    z_Command_01.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    z_Command_01.Parameters.AddWithValue("@estacion", ii_Estacion ?? "");
+                    z_Command_01.Parameters.AddWithValue("@sec_ticket", ii_Sec_Ticket ?? "");
+                    z_Command_01.Parameters.AddWithValue("@doc_ticket", x_Documento);
+                    z_Command_01.Parameters.AddWithValue("@usuario", ii_Usuario ?? "");
+                    z_Command_01.Parameters.AddWithValue("@fecha", x_SFecha);
+                    z_Cantidad = z_Command_01.ExecuteNonQuery();
+                    if (z_Cantidad < 1)
+                    {
+                        try { z_Transaction_01.Rollback(); } catch (Exception) { }
+                        return "Este Ticket No Esta Activo Para Anularse";
+                    }
+
+                    // Motivo de la anulacion
+                    z_Command_01.Parameters.Clear();
+                    z_Command_01.CommandText = " I9010a ?,?,?,?,?,?,?";
+                    z_Command_01.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    z_Command_01.Parameters.AddWithValue("@estacion", ii_Estacion ?? "");
+                    z_Command_01.Parameters.AddWithValue("@sec_ticket", ii_Sec_Ticket ?? "");
+                    z_Command_01.Parameters.AddWithValue("@doc_ticket", x_Documento);
+                    z_Command_01.Parameters.AddWithValue("@motivo", ii_Motivo ?? "");
+                    z_Command_01.Parameters.AddWithValue("@comentario", ii_Comentario ?? "");
+                    z_Command_01.Parameters.AddWithValue("@usuario", ii_Usuario ?? "");
+                    z_Command_01.ExecuteNonQuery();
+
+                    // Devuelve al cliente
+                    if (x_Cliente != "" && x_Cliente != "CG")
+                    {
+                        z_Command_01.Parameters.Clear();
+                        z_Command_01.CommandText = " U9201_SB ?,?,?";
+                        z_Command_01.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                        z_Command_01.Parameters.AddWithValue("@cliente", x_Cliente);
+                        z_Command_01.Parameters.AddWithValue("@valor", x_Valor);
+                        z_Command_01.ExecuteNonQuery();
+
+                        if (ii_Sec_Cliente != "")
+                        {
+                            long x_NSec_Cliente = 0;
+                            string x_Tipo_Doc = "";
+                            if (x_CNL_DB.Lee_Sec_Est_C(x_Cliente, ii_Sec_Cliente, ref x_NSec_Cliente, ref x_Tipo_Doc) == false || x_NSec_Cliente == -1)
+                            {
+                                try { z_Transaction_01.Rollback(); } catch (Exception) { }
+                                return "No Pudo Leer Secuencia " + ii_Sec_Cliente + " Para Este Cliente";
+                            }
+                            x_NSec_Cliente = x_NSec_Cliente + 1;
+                            z_Command_01.Parameters.Clear();
+                            z_Command_01.CommandText = " I9202 ?,?,?,?,?,?,?,?,?,?,?,?,?,?";
+                            z_Command_01.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                            z_Command_01.Parameters.AddWithValue("@cliente", x_Cliente);
+                            z_Command_01.Parameters.AddWithValue("@sec", ii_Sec_Cliente);
+                            z_Command_01.Parameters.AddWithValue("@doc", x_NSec_Cliente.ToString("000000000000"));
+                            z_Command_01.Parameters.AddWithValue("@fecha", x_SFecha);
+                            z_Command_01.Parameters.AddWithValue("@tipo_doc", x_Tipo_Doc);
+                            z_Command_01.Parameters.AddWithValue("@descr", x_Serial);
+                            z_Command_01.Parameters.AddWithValue("@statu", "X");
+                            z_Command_01.Parameters.AddWithValue("@tipo", "D");
+                            z_Command_01.Parameters.AddWithValue("@referencia", "");
+                            z_Command_01.Parameters.AddWithValue("@debito", x_Valor);
+                            z_Command_01.Parameters.AddWithValue("@credito", 0);
+                            z_Command_01.Parameters.AddWithValue("@usuario", ii_Usuario ?? "");
+                            z_Command_01.Parameters.AddWithValue("@fecha_cre", x_SFecha);
+                            z_Command_01.ExecuteNonQuery();
+
+                            z_Command_01.Parameters.Clear();
+                            z_Command_01.CommandText = " ESec_Cli ?,?,?,?";
+                            z_Command_01.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                            z_Command_01.Parameters.AddWithValue("@cliente", x_Cliente);
+                            z_Command_01.Parameters.AddWithValue("@sec", ii_Sec_Cliente);
+                            z_Command_01.Parameters.AddWithValue("@numero", x_NSec_Cliente);
+                            z_Command_01.ExecuteNonQuery();
+                        }
+                    }
+                    z_Transaction_01.Commit();
+                    return "";
+                }
+                catch (Exception eX)
+                {
+                    string xQU1 = x_Lib_BELRELOR.Borra_Char_Esp(eX.Message.ToString().ToUpper().Trim());
+                    return "Tiene Problema Al Anular El Ticket " + xQU1;
+                }
+            }
+        }
+
+        // AT anula y LAT (ii_IfConsulta) solo valida un ticket de la estacion.
+        // Trama: Serial|GBanca|sec_ticket|sec_comirifero|documento|serial especial|motivo[|comentario]
+        public string Inserta_AnulaTicket_V03(string ii_MyDB, bool ii_MyServerPasarela, bool ii_IfConsulta, DateTime ii_Fecha,
+            ty_EGlobales_00GN ii_EGlobales_00GN, ty_EGlobales_17GN ii_EGlobales_17GN, string ii_CodigoValidacionOffline,
+            ty_EGlobales_01GN ii_EGlobales_01GN_H, List<ty_EGlobales_01GN> ii_LEGlobales_01GN, List<ty_EGlobales_19GN> ii_LEGlobales_19GN,
+            List<ty_ELoteria> ii_LELoteria, ty_EEntrada ii_EEntrada, out E_Reg9411 rr_Reg9411)
+        {
+            rr_Reg9411 = new E_Reg9411();
+            rr_Reg9411.peti_fecha_9411 = ii_Fecha;
+            rr_Reg9411.peti_tipo_9411 = ii_EEntrada.Tipo;
+            rr_Reg9411.peti_serial_9411 = ii_EEntrada.Serial;
+            rr_Reg9411.peti_contenido_9411 = ii_EEntrada.Data;
+
+            Lib_BELRELOR x_Lib_BELRELOR = new Lib_BELRELOR();
+            CNL_DB x_CNL_DB = new CNL_DB();
+            string x_Tipo = ii_EEntrada.Tipo;
+            try
+            {
+                string[] x_Campos = ii_EEntrada.Data.ToString().Trim().Split('|');
+                if (x_Campos.Length < 7)
+                {
+                    rr_Reg9411.repuesta_tipo_9411 = "01";
+                    return "@01#" + x_Tipo + "#La Trama No Esta Completa%";
+                }
+                string x_Serial_AT = x_Campos[0].ToUpper().Trim();
+                int x_GBanca = x_Lib_BELRELOR.val_qui_I(x_Campos[1]);
+                string x_Sec_Ticket = x_Campos[2].ToUpper().Trim();
+                string x_Sec_Comirifero = x_Campos[3].ToUpper().Trim();
+                string x_Documento = x_Campos[4].Trim().PadLeft(12, '0');
+                string x_Serial_Esp = x_Campos[5].ToUpper().Trim();
+                string x_Motivo = x_Campos[6].Trim();
+                string x_Comentario = "";
+                if (x_Campos.Length > 7) x_Comentario = x_Campos[7].Trim();
+                string x_Estacion = ii_EEntrada.Estacion.ToUpper().Trim();
+                rr_Reg9411.peti_serial_9411 = x_Serial_AT;
+
+                ty_EConBanEst x_ConBanEst = x_CNL_DB.Lee_ConBanDEst(x_Estacion);
+                if (x_ConBanEst.statu_9005 != "A") { rr_Reg9411.repuesta_tipo_9411 = "50"; return "@50#" + x_Tipo + "#La Estacion No Esta Activa%"; }
+                if (x_ConBanEst.statu_9003 != "A") { rr_Reg9411.repuesta_tipo_9411 = "51"; return "@51#" + x_Tipo + "#La Banca No Esta Activa%"; }
+                if (x_ConBanEst.statu_9002 != "A") { rr_Reg9411.repuesta_tipo_9411 = "52"; return "@52#" + x_Tipo + "#El Consorcio No Esta Activo%"; }
+
+                decimal x_Valor = 0;
+                string x_Statu = "";
+                DateTime x_Fecha_Act = new DateTime(1900, 1, 1);
+                decimal x_Valor_L08 = 0;
+                string x_Serial = "";
+                string x_Serial_G = "";
+                DateTime x_Fecha_Juego = new DateTime(1900, 1, 1);
+                int x_NSorteo = 0;
+                string x_Cliente = "";
+                string x_Error = x_CNL_DB.Lee_ticket_ParaAnular_9014(true, x_Estacion, x_Sec_Ticket, x_Documento, ref x_Valor, ref x_Statu,
+                    ref x_Fecha_Act, ref x_Valor_L08, ref x_Serial, ref x_Serial_G, ref x_Fecha_Juego, ref x_NSorteo, ref x_Cliente);
+                if (x_Error != "")
+                {
+                    rr_Reg9411.repuesta_tipo_9411 = "01";
+                    return "@01#" + x_Tipo + "#" + x_Error + "%";
+                }
+
+                string x_Codigo = x_Lib_BELRELOR.Busca_Codigo_Serial_Ticket(x_GBanca, x_Estacion, x_Sec_Ticket, x_Documento, x_Fecha_Act.ToString("yyyy/MM/dd HH:mm:ss"), 12);
+                if (x_Codigo != x_Serial_Esp)
+                {
+                    rr_Reg9411.repuesta_tipo_9411 = "01";
+                    return "@01#" + x_Tipo + "#Serial Incorrecto Del Ticket%";
+                }
+
+                // Valida sin anular
+                x_Error = AnulaTicket_Directo_V03(ii_Fecha, ii_EEntrada.Usuario, x_Estacion, x_Sec_Ticket, x_Documento, x_Sec_Comirifero,
+                    true, true, x_Serial, "", x_Motivo, x_Comentario);
+                if (x_Error != "")
+                {
+                    rr_Reg9411.repuesta_tipo_9411 = "01";
+                    return "@01#" + x_Tipo + "#" + x_Error + "%";
+                }
+                if (ii_IfConsulta == true)
+                {
+                    rr_Reg9411.repuesta_tipo_9411 = "00";
+                    return "@00#" + x_Tipo + "#" + x_Valor.ToString() + "%";
+                }
+
+                // Ticket autorizado en otro consorcio: se anula primero alla
+                ty_E9013a x_E9013a = x_CNL_DB.Lee_9013a(x_Serial);
+                if (x_E9013a.statu_9013a == "A")
+                {
+                    ty_EGlobales_01GN x_EGlobales_01GN_A;
+                    string x_OtroKey = x_CNL_DB.Busca_EGlobales_19GN(x_E9013a.consorcio_a_9013a, x_ConBanEst.consorcio_9002, ii_LEGlobales_19GN);
+                    if (x_OtroKey != "") x_EGlobales_01GN_A = x_CNL_DB.Busca_EGlobales_01GN(x_OtroKey, ii_LEGlobales_01GN);
+                    else x_EGlobales_01GN_A = x_CNL_DB.Busca_EGlobales_01GN(x_E9013a.consorcio_a_9013a, ii_LEGlobales_01GN);
+                    if (x_EGlobales_01GN_A.aprobar_p_url_01GN == "")
+                    {
+                        rr_Reg9411.repuesta_tipo_9411 = "01";
+                        return "@01#" + x_Tipo + "#No Encontro La Ruta Del Consorcio De Este Ticket%";
+                    }
+
+                    string x_Respuesta = "";
+                    if (x_E9013a.consorcio_a_9013a == aa_EVGlobales.Consorcio_LN)
+                    {
+                        string x_Url = x_EGlobales_01GN_A.aprobar_p_url_01GN + "AnulaTicket/?consorcio=" + x_EGlobales_01GN_A.consorcio_alla_01GN
+                            + "&usuario=" + x_EGlobales_01GN_A.usuario_a_01GN + "&password=" + x_EGlobales_01GN_A.password_a_01GN
+                            + "&ticket=" + x_E9013a.serial_a_9013a + "&formatosalida=json";
+                        string x_TramoXML = "";
+                        string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, x_Serial_AT, "AT", ref x_TramoXML);
+                        if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") return "@01#" + x_Tipo + "#Problema de Comunicacion%";
+                        E_Respuesta_PT x_Anula_LN = new E_Respuesta_PT();
+                        try
+                        {
+                            System.Xml.XmlDocument x_Xml = new System.Xml.XmlDocument();
+                            x_Xml.LoadXml(x_Resultado);
+                            x_Anula_LN = JsonConvert.DeserializeObject<E_Respuesta_PT>(x_Xml.GetElementsByTagName("string")[0].InnerXml);
+                        }
+                        catch (Exception)
+                        {
+                            x_Anula_LN.CodResp = "-1";
+                            x_Anula_LN.DescResp = "No Se Obtuvo Respuesta, Del Suplidor ";
+                        }
+                        if (x_Anula_LN.CodResp.ToString() != "0")
+                        {
+                            rr_Reg9411.repuesta_tipo_9411 = "01";
+                            return "@01#" + x_Tipo + "#" + x_Anula_LN.DescResp + "%";
+                        }
+                    }
+                    else
+                    {
+                        string[] x_Fecha_C = ii_EEntrada.Fecha_C.Split('.');
+                        string x_Time = x_Fecha_C[1];
+                        string x_Password = x_Lib_BELRELOR.Decodifica_Esp_P(x_EGlobales_01GN_A.password_a_01GN, x_EGlobales_01GN_A.key_a_01GN);
+                        string x_Usuario = x_Lib_BELRELOR.Codifica_PWD_P(x_EGlobales_01GN_A.usuario_a_01GN, x_Time);
+                        x_Password = x_Lib_BELRELOR.Codifica_PWD_P(x_Password, x_Time);
+                        string x_Trama = "@" + ii_EEntrada.cmd + "#" + x_Tipo + "#" + ii_EEntrada.Serial + "#" + x_Usuario + "#" + x_Password + "#"
+                            + ii_EEntrada.Fecha_C + "#" + ii_EEntrada.Compania + "#" + x_E9013a.estacion_a_9013a + "#"
+                            + x_Serial_AT + "|" + x_E9013a.gbanca_a_9013a.ToString() + "|" + x_E9013a.sec_ticket_a_9013a + "||" + x_E9013a.doc_ticket_a_9013a
+                            + "|" + x_E9013a.serial_a_9013a + "|" + x_Motivo + "|" + x_Comentario + "%";
+                        x_Respuesta = new CNL_WS().Ejecuta_WS_CMD(x_EGlobales_01GN_A.aprobar_p_url_01GN, x_Trama, x_Serial_AT, "AT");
+                        if (x_Respuesta.Length < 3 || x_Respuesta.Substring(0, 3) != "@00")
+                        {
+                            rr_Reg9411.repuesta_tipo_9411 = "01";
+                            if (x_Respuesta.Length >= 3 && x_Respuesta[0] == '@') return x_Respuesta;
+                            return "@01#" + x_Tipo + "#No Pudo Anular En El Consorcio De Este Ticket " + x_Respuesta + "%";
+                        }
+                    }
+                }
+
+                // Hacienda
+                string x_NS_Hacienda = "";
+                if (ii_EGlobales_00GN.if_conecta_hacienda_00GN == true && ii_EGlobales_01GN_H.consorcio_a_01GN != ""
+                    && new CNL_HA().Lee_9013k(x_Serial).serial_9013k != "")
+                {
+                    bool x_U9013k = false;
+                    bool x_I9013w = false;
+                    bool x_HaError = false;
+                    string x_Hacienda = new CNL_HA().AnulaTicket_HA(ii_MyDB, ii_Fecha, x_Serial, x_Serial_AT, x_Motivo, ii_CodigoValidacionOffline,
+                        ii_EGlobales_01GN_H, ref x_NS_Hacienda, ref rr_Reg9411, ref x_U9013k, ref x_I9013w, ref x_HaError);
+                    if (x_U9013k == false)
+                    {
+                        rr_Reg9411.repuesta_tipo_9411 = "99";
+                        return "@99#" + x_Tipo + "#No Pudo Anular En Hacienda " + x_Hacienda + "%";
+                    }
+                }
+
+                x_Error = AnulaTicket_Directo_V03(ii_Fecha, ii_EEntrada.Usuario, x_Estacion, x_Sec_Ticket, x_Documento, x_Sec_Comirifero,
+                    false, true, x_Serial, ii_EGlobales_17GN.sec_at_local_17GN, x_Motivo, x_Comentario);
+                if (x_Error != "")
+                {
+                    rr_Reg9411.repuesta_tipo_9411 = "01";
+                    return "@01#" + x_Tipo + "#" + x_Error + "%";
+                }
+
+                if (x_E9013a.statu_9013a == "A")
+                {
+                    using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                    {
+                        x_Connection.Open();
+                        OleDbCommand x_Command = x_Connection.CreateCommand();
+                        x_Command.CommandText = " U9013a_N ?,?,?";
+                        x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                        x_Command.Parameters.AddWithValue("@serial", x_Serial);
+                        x_Command.Parameters.AddWithValue("@serial_anulado", x_Serial_AT);
+                        x_Command.ExecuteNonQuery();
+                    }
+                }
+
+                rr_Reg9411.repuesta_tipo_9411 = "00";
+                rr_Reg9411.repuesta_serial_9411 = x_Serial_AT;
+                if (x_NS_Hacienda != "") rr_Reg9411.repuesta_serial_9411 = x_NS_Hacienda;
+                return "@00#" + x_Tipo + "#" + x_Valor.ToString() + "%";
+            }
+            catch (Exception eX9)
+            {
+                string xMIProble = x_Lib_BELRELOR.Borra_Char_Esp(eX9.Message);
+                rr_Reg9411.repuesta_tipo_9411 = "01";
+                return "@01#" + x_Tipo + "#" + xMIProble.Trim() + "%";
+            }
+        }
+
+        // CAT / CATE: el ticket fue anulado (9014 statu N). Trama como la de AT
+        public string Chequea_Anulo_Ticket(DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            string x_Tipo = ii_EEntrada.Tipo;
+            string[] x_Campos = ii_EEntrada.Data.ToString().Trim().Split('|');
+            if (x_Campos.Length < 5) return "@01#" + x_Tipo + "#La Trama No Esta Completa%";
+            string x_Sec_Ticket = x_Campos[2].ToUpper().Trim();
+            string x_Documento = x_Campos[4].Trim().PadLeft(12, '0');
+
+            decimal x_Valor = 0;
+            string x_Statu = "";
+            DateTime x_Fecha_Act = new DateTime(1900, 1, 1);
+            decimal x_Valor_L08 = 0;
+            string x_Serial = "";
+            string x_Serial_G = "";
+            DateTime x_Fecha_Juego = new DateTime(1900, 1, 1);
+            int x_NSorteo = 0;
+            string x_Cliente = "";
+            string x_Error = x_CNL_DB.Lee_ticket_ParaAnular_9014(false, ii_EEntrada.Estacion.ToUpper().Trim(), x_Sec_Ticket, x_Documento, ref x_Valor, ref x_Statu,
+                ref x_Fecha_Act, ref x_Valor_L08, ref x_Serial, ref x_Serial_G, ref x_Fecha_Juego, ref x_NSorteo, ref x_Cliente);
+            if (x_Error != "") return "@01#" + x_Tipo + "#" + x_Error + "%";
+            if (x_Statu.ToUpper() != "N") return "@01#" + x_Tipo + "#Este Ticket No Esta Anulado%";
+            return "@00#" + x_Tipo + "#" + x_Valor.ToString() + "%";
+        }
+
+        // CIT: el ticket del serial se inserto; contesta como lo hubiera hecho IT.
+        // Trama: Serial|GBanca|serial codificado
+        public string Chequea_InsertoTicket(bool ii_IfConsulta, bool ii_MyServerPasarela, DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            Lib_BELRELOR x_Lib_BELRELOR = new Lib_BELRELOR();
+            CNL_DB x_CNL_DB = new CNL_DB();
+            string x_Tipo = ii_EEntrada.Tipo;
+            string[] x_Campos = ii_EEntrada.Data.ToString().Trim().Split('|');
+            if (x_Campos.Length != 3) return "@01#" + x_Tipo + "#La Trama No Esta Completa%";
+            string x_Serial = x_Campos[0].ToUpper().Trim();
+            int x_GBanca = x_Lib_BELRELOR.val_qui_I(x_Campos[1]);
+            if (x_Campos[2].Trim() != x_Lib_BELRELOR.Codigica_String(x_Serial)) return "@01#" + x_Tipo + "#El Codigo No Corresponde Al Serial%";
+
+            DataTable x_DT01 = new DataTable(x_CNL_DB.Lee_DTName("DT01"));
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.CommandText = "exec LTicket_ITDuplicate ?,?";
+                    x_Command.Parameters.AddWithValue("@Compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@Serial", x_Serial);
+                    OleDbDataAdapter x_Adapter = new OleDbDataAdapter();
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT01);
+                }
+                if (x_DT01.Rows.Count <= 0) return "@01#" + x_Tipo + "#Este Ticket No Fue Insertado%";
+
+                string x_Estacion = x_DT01.Rows[0]["estacion_9014"].ToString().ToUpper().Trim();
+                string x_Sec_Ticket = x_DT01.Rows[0]["sec_ticket_9014"].ToString().Trim();
+                string x_Documento = x_DT01.Rows[0]["doc_ticket_9014"].ToString().Trim();
+                DateTime x_Fecha_Act = (DateTime)x_DT01.Rows[0]["fecha_act_9014"];
+                DateTime x_Fecha_Juego = (DateTime)x_DT01.Rows[0]["fecha_juego_9014"];
+                int x_NSorteo = int.Parse(x_DT01.Rows[0]["n_sorteo_9014"].ToString());
+                string x_Statu = x_DT01.Rows[0]["statu_9014"].ToString().ToUpper().Trim();
+
+                if (x_Estacion != ii_EEntrada.Estacion.ToUpper().Trim()) return "@01#" + x_Tipo + "#Este Ticket No Es De Esta Estacion%";
+                if (x_Statu == "N") return "@01#" + x_Tipo + "#Este Ticket Esta Anulado%";
+
+                string x_Fecha_Ticket = x_Fecha_Act.ToString("yyyy/MM/dd HH:mm:ss");
+                string x_Codigo = x_Lib_BELRELOR.Busca_Codigo_Serial_Ticket(x_GBanca, x_Estacion, x_Sec_Ticket, x_Documento, x_Fecha_Ticket, 12);
+                decimal x_Descuento = x_CNL_DB.Lee_9013a(x_Serial).descuento_9013a;
+
+                if (ii_MyServerPasarela == true)
+                {
+                    return "@00#" + x_Tipo + "#" + x_Codigo + "|" + x_Sec_Ticket + x_Documento + "|" + x_Fecha_Ticket + "|" + x_Fecha_Juego.ToString("yyyy/MM/dd")
+                        + "|" + x_NSorteo.ToString() + "|" + x_Descuento.ToString() + "%";
+                }
+                string x_NS_Hacienda = new CNL_HA().Lee_9013k(x_Serial).serial_g_9013k;
+                return "@00#" + x_Tipo + "#" + x_Codigo + "|" + x_Documento + "|" + x_Fecha_Ticket + "|" + (x_NSorteo - 1).ToString()
+                    + "|" + x_NS_Hacienda + "|" + x_Descuento.ToString() + "%";
+            }
+            catch (Exception eX)
+            {
+                return "@01#" + x_Tipo + "#" + x_Lib_BELRELOR.Borra_Char_Esp(eX.Message).Trim() + "%";
+            }
+        }
+
+        // LGLFD: tickets de la estacion en una loteria y fecha. Trama: loteria|fecha (yyyyMMdd)
+        // Cada ticket: sec_ticket|doc_ticket|hora|valor|statu|serial, separados por $
+        public string LTikectXLotFecha_Det(bool ii_Directo, DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            string x_Tipo = ii_EEntrada.Tipo;
+            string[] x_Campos = ii_EEntrada.Data.ToString().Trim().Split('|');
+            if (x_Campos.Length != 2 || x_Campos[1].Trim().Length != 8)
+            {
+                if (ii_Directo) return "@01#" + x_Tipo + "#La Trama No Esta Completa%";
+                return "";
+            }
+            string x_Loteria = x_Campos[0].ToUpper().Trim();
+            string x_Fecha = x_Campos[1].Trim().Substring(0, 4) + "/" + x_Campos[1].Trim().Substring(4, 2) + "/" + x_Campos[1].Trim().Substring(6, 2);
+
+            string x_Resultado = "";
+            DataTable x_DT01 = new DataTable(x_CNL_DB.Lee_DTName("DT01"));
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.CommandText = "exec LTicketXLotFecha_Det ?,?,?,?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@estacion", ii_EEntrada.Estacion ?? "");
+                    x_Command.Parameters.AddWithValue("@loteria", x_Loteria);
+                    x_Command.Parameters.AddWithValue("@fecha", x_Fecha);
+                    OleDbDataAdapter x_Adapter = new OleDbDataAdapter();
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT01);
+                }
+                foreach (DataRow x_Row in x_DT01.Rows)
+                {
+                    if (x_Resultado != "") x_Resultado = x_Resultado + "$";
+                    x_Resultado = x_Resultado + x_Row["sec_ticket_9014"].ToString().Trim() + "|" + x_Row["doc_ticket_9014"].ToString().Trim()
+                        + "|" + ((DateTime)x_Row["fecha_act_9014"]).ToString("HH:mm:ss") + "|" + x_Row["valor_ticket_9014"].ToString().Trim()
+                        + "|" + x_Row["statu_9014"].ToString().Trim() + "|" + x_Row["serial_9014"].ToString().Trim();
+                }
+            }
+            catch (Exception eX)
+            {
+                if (ii_Directo) return "@01#" + x_Tipo + "#" + new Lib_BELRELOR().Borra_Char_Esp(eX.Message).Trim() + "%";
+                return "";
+            }
+            if (!ii_Directo) return x_Resultado;
+            if (x_Resultado == "") return "@01#" + x_Tipo + "#No Hay Ticket En Esta Loteria Y Fecha%";
+            return "@00#" + x_Tipo + "#" + x_Resultado + "%";
+        }
+
+        // LGLFR: resumen de los tickets de la estacion en una loteria y fecha. Trama: loteria|fecha (yyyyMMdd)
+        // Cada statu: statu|cantidad|valor, separados por $
+        public string LTikectXLotFecha_Res(bool ii_Directo, DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            string x_Tipo = ii_EEntrada.Tipo;
+            string[] x_Campos = ii_EEntrada.Data.ToString().Trim().Split('|');
+            if (x_Campos.Length != 2 || x_Campos[1].Trim().Length != 8)
+            {
+                if (ii_Directo) return "@01#" + x_Tipo + "#La Trama No Esta Completa%";
+                return "";
+            }
+            string x_Loteria = x_Campos[0].ToUpper().Trim();
+            string x_Fecha = x_Campos[1].Trim().Substring(0, 4) + "/" + x_Campos[1].Trim().Substring(4, 2) + "/" + x_Campos[1].Trim().Substring(6, 2);
+
+            string x_Resultado = "";
+            DataTable x_DT01 = new DataTable(x_CNL_DB.Lee_DTName("DT01"));
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    OleDbCommand x_Command = x_Connection.CreateCommand();
+                    x_Command.CommandText = "exec LTicketXLotFecha_Res ?,?,?,?";
+                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+                    x_Command.Parameters.AddWithValue("@estacion", ii_EEntrada.Estacion ?? "");
+                    x_Command.Parameters.AddWithValue("@loteria", x_Loteria);
+                    x_Command.Parameters.AddWithValue("@fecha", x_Fecha);
+                    OleDbDataAdapter x_Adapter = new OleDbDataAdapter();
+                    x_Adapter.SelectCommand = x_Command;
+                    x_Adapter.Fill(x_DT01);
+                }
+                foreach (DataRow x_Row in x_DT01.Rows)
+                {
+                    if (x_Resultado != "") x_Resultado = x_Resultado + "$";
+                    x_Resultado = x_Resultado + x_Row["statu_9014"].ToString().Trim() + "|" + x_Row["cantidad"].ToString().Trim()
+                        + "|" + x_Row["valor"].ToString().Trim();
+                }
+            }
+            catch (Exception eX)
+            {
+                if (ii_Directo) return "@01#" + x_Tipo + "#" + new Lib_BELRELOR().Borra_Char_Esp(eX.Message).Trim() + "%";
+                return "";
+            }
+            if (!ii_Directo) return x_Resultado;
+            if (x_Resultado == "") return "@01#" + x_Tipo + "#No Hay Ticket En Esta Loteria Y Fecha%";
+            return "@00#" + x_Tipo + "#" + x_Resultado + "%";
         }
     }
 }

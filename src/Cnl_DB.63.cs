@@ -11,13 +11,6 @@ namespace TELVADEX
     {
         //---------------------------------
 
-        private static void Agrega_Param(OleDbCommand ii_cmd, object ii_valor)
-        {
-            // Every value is bound as text, and null becomes an empty string. OLE DB binds "?"
-            // markers by position only, so the calls to this helper must follow the order of the
-            // markers in the SQL text.
-            ii_cmd.Parameters.AddWithValue("?", ii_valor == null ? "" : ii_valor.ToString());
-        }
 
         //---------------------------------
 

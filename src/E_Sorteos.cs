@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GEN_01N;
 
 namespace TELVADEX
 {

@@ -5,7 +5,7 @@ using System.IO;
 using System.Data;
 using System.Data.OleDb;
 using System.Collections.Generic;
-using NL_Est_LN;
+using static TELVADEX.NL_Est_LN;
 
 namespace TELVADEX
 {

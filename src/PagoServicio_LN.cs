@@ -587,7 +587,7 @@ namespace TELVADEX
                         sResp = new Lib_BELRELOR().Borra_Char(sResp, "#");
                         rr_Repuesta = "@EE#" + sResp + "#%";
                         aa_FNombre_Real = aa_FNombre + aa_EConf.fecha_Esp;
-                        var objB = new Lib_BELRELOR().GrabaFile_NLF(aa_FNombre_Real, rr_Repuesta + " No Tiene Respuesta", true);
+                        new Lib_BELRELOR().GrabaFile_NLF(aa_FNombre_Real, rr_Repuesta + " No Tiene Respuesta", true);
                         return false;
                     }
                     iInt = 4;
@@ -605,7 +605,7 @@ namespace TELVADEX
                         // later CF/CS query reports as voided.
                         lErrorB = cLGral.update_reg9223_Pendiente(ii_Serial, "T", code, "", "A");
                         rr_Repuesta = "@"+ ErespL.codigo.ToString() +"#Intentelo De Nuevo, " +  ErespL.Mensaje + " %";
-                        var objB = new Lib_BELRELOR().GrabaFile_NLF(aa_FNombre_Real, code.ToString(), true);
+                        new Lib_BELRELOR().GrabaFile_NLF(aa_FNombre_Real, code.ToString(), true);
 
                         return false;
                     }

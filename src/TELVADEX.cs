@@ -4,7 +4,6 @@ using System.Web;
 using System.Security.Cryptography;
 using System.Security.AccessControl;
 using System.Data.OleDb;
-using GEN_00N;
 using Newtonsoft.Json;
 namespace TELVADEX
 {

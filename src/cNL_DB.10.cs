@@ -12,7 +12,7 @@ namespace TELVADEX
     /// PostgreSQL connection string and the company code are static and shared by every instance in
     /// the process.
     /// </summary>
-    public class CNL_DB
+    public partial class CNL_DB
     {
 
 
@@ -20,11 +20,6 @@ namespace TELVADEX
         /// SLock and SDeadLock are the text fragments matched against an OLE DB error message to
         /// decide whether a failed read is retried.
         /// </summary>
-        public String MyConnectionString_01; //variable MyConnectionString_01 de la clase --> donde se almacena la cadena de Conexion local de la lot. 
-        public String SLock;
-        public String SDeadLock;
-        public static String MyConnectionString_PG_01; //variable MyConnectionString_PG_01 de la clase --> donde se almacena la cadena de Conexion local de la lot. 
-        public static String MyCompania;
         /// <summary>
         /// Reads the lotteries for the weekday of ii_FechaJuego from SQL Server. It returns null
         /// when there are no rows or when any read or conversion fails, never an empty list.
@@ -301,6 +296,64 @@ namespace TELVADEX
             {
                 string message = WpEx1.Message;
                 oi_salida = "CNL_DB Lee_LEGrupoLot_odb(" + message + ")";
+
+            }
+            return null;
+
+        }
+
+        /// <summary>
+        /// PostgreSQL twin of Lee_LEGrupoLot_odb: the same groups and payment sequence, read with
+        /// Npgsql from the LGrupoLot_TA function. It returns null on an empty result or on any error.
+        /// </summary>
+        public List<ty_EGrupoLot> Lee_LEGrupoLot_pg()
+        {
+            Lib_BELRELOR oLib = new Lib_BELRELOR(); String oi_salida = "";
+
+            String sqls = "";
+
+            String nomDT = Lee_DTName("");
+            DataTable DT07 = new DataTable("DT01" + nomDT);
+
+            List<ty_EGrupoLot> WLGN = new List<ty_EGrupoLot>();
+
+            ty_EGrupoLot WTGN;
+
+            try
+            {
+                using (NpgsqlConnection conn = new NpgsqlConnection(MyConnectionString_PG_01))
+                {
+                    conn.Open();
+                    sqls = "select * from LGrupoLot_TA(@compania)";
+                    NpgsqlCommand cmd = conn.CreateCommand();
+                    cmd.CommandText = sqls;
+                    cmd.Parameters.AddWithValue("compania", MyCompania ?? "");
+
+                    NpgsqlDataAdapter adapter = new NpgsqlDataAdapter();
+                    adapter.SelectCommand = cmd;
+                    adapter.Fill(DT07);
+                }
+
+                long N2 = DT07.Rows.Count;
+                if (N2 <= 0)
+                    return null;
+
+                for (int i = 0; i < N2; i++)
+                {
+                    WTGN = new ty_EGrupoLot();
+
+                    WTGN.grupo_9007b = DT07.Rows[i]["grupo_9007b"].ToString().ToUpper().Trim();
+                    WTGN.sec_pago_9007b = DT07.Rows[i]["sec_pago_9007b"].ToString().ToUpper().Trim();
+                    WLGN.Add(WTGN);
+
+                }//i
+                return WLGN;
+
+            }
+            catch (Exception WpEx1)
+            {
+                string message = WpEx1.Message;
+                oi_salida = "CNL_DB Lee_LEGrupoLot_pg(" + message + ")";
 
             }
             return null;

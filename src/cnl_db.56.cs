@@ -1,12 +1,9 @@
 using System;
 using System.Data;
 using System.Net.Mail;
-using gen_1;
 using TELVADEX;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using N19_N;
-using WSNL01;
 using System.Data.OleDb ;
 
 namespace TELVADEX

@@ -1,6 +1,6 @@
 namespace TELVADEX
 {
-    public class ty_E02GN
+    public class ty_EGlobales_02GN
     {
 
         /// <summary>

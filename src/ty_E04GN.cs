@@ -1,6 +1,6 @@
 namespace TELVADEX
 {
-    public class ty_E04GN
+    public class ty_EGlobales_04GN
     {
 
         /// <summary>

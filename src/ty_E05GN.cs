@@ -1,6 +1,6 @@
 namespace TELVADEX
 {
-    public class ty_E05GN
+    public class ty_EGlobales_05GN
     {
 
         /// <summary>

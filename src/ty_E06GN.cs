@@ -1,6 +1,6 @@
 namespace TELVADEX
 {
-    public class ty_E06GN
+    public class ty_EGlobales_06GN
     {
 
         /// <summary>

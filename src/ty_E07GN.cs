@@ -1,6 +1,6 @@
 namespace TELVADEX
 {
-    public class ty_E07GN
+    public class ty_EGlobales_07GN
     {
 
         /// <summary>

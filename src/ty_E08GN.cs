@@ -1,6 +1,6 @@
 namespace TELVADEX
 {
-    public class ty_E08GN
+    public class ty_EGlobales_08GN
     {
 
         /// <summary>

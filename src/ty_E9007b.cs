@@ -1,6 +1,6 @@
 namespace TELVADEX
 {
-    public class ty_E9007b
+    public class ty_EGrupoLot
     {
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using GEN_01N;
 
 namespace TELVADEX
 {

@@ -1,4 +1,3 @@
-using GEN_01N;
 
 namespace TELVADEX
 {

@@ -29,7 +29,7 @@ namespace TELREVIO
 
         // globales de pago de servicios
         public List<ty_EProveedor> aa_LProveedor_PS = new List<ty_EProveedor>();
-        public List<Ty_EServicio> aa_LServicio_PS = new List<Ty_EServicio>();
+        public List<ty_EServicio> aa_LServicio_PS = new List<ty_EServicio>();
         public E_reg9500a[] aa_Areg9500a_PS;
         public E_Conf aa_EConf_PS = new E_Conf();
         public E_Token aa_EToken_PS = new E_Token();
@@ -272,28 +272,28 @@ namespace TELREVIO
             if (MyCONSC == "a")
             {
                 if (aa_MyDB == "odb")
-                    LEntrada_E = Connection.IniciaConection_Est_odb(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, MyIP, aa_EGlobales_00GN, out MyLReg_0201_E, out LSalida);
+                    LEntrada_E = Connection.IniciaConection_Est_odb(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, MyIP, aa_EGlobales_00GN, ref MyLReg_0201_E, ref LSalida);
 
                 if (aa_MyDB == "pg")
-                    LEntrada_E = Connection.IniciaConection_Est_pg(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, out MyLReg_0201_E, out LSalida);
+                    LEntrada_E = Connection.IniciaConection_Est_pg(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, ref MyLReg_0201_E, ref LSalida);
             }
 
             if (MyCONSC == "c")
             {
                 if (aa_MyDB == "odb")
-                    LEntrada_E = Connection.IniciaConection_Colector_odb(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, MyIP, out MyLReg_0201_E, out LSalida);
+                    LEntrada_E = Connection.IniciaConection_Colector_odb(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, MyIP, ref MyLReg_0201_E, ref LSalida);
 
                 if (aa_MyDB == "pg")
-                    LEntrada_E = Connection.IniciaConection_Colector_pg(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, out MyLReg_0201_E, out LSalida);
+                    LEntrada_E = Connection.IniciaConection_Colector_pg(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, ref MyLReg_0201_E, ref LSalida);
             }
 
             if (MyCONSC == "s")
             {
                 if (aa_MyDB == "odb")
-                    LEntrada_E = Connection.IniciaConection_Consorcio_odb(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, out MyLReg_0201_E);
+                    LEntrada_E = Connection.IniciaConection_Consorcio_odb(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, ref MyLReg_0201_E);
 
                 if (aa_MyDB == "pg")
-                    LEntrada_E = Connection.IniciaConection_Consorcio_pg(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, out MyLReg_0201_E);
+                    LEntrada_E = Connection.IniciaConection_Consorcio_pg(aa_MyServerPasarela, MyTrama, FechaServer, FechaTransaccion, aa_MyVersion_Ante, aa_MyVersion_Act, aa_MyGBanca, ref MyLReg_0201_E);
             }
 
             // Any parser result whose SError does not start with "@00" is sent back as is. An
@@ -355,7 +355,7 @@ namespace TELREVIO
             string myC;
             // The closing-hour check runs after the refresh, so it uses the 06GN values just
             // loaded. A non-empty result is the error frame that is returned.
-            mycond = Connection.Chequea_Hora_Cierre_Est(aa_MyDB, LEntrada_E.Estacion, FechaServer, aa_EGlobales_06GN, out LSalida);
+            mycond = Connection.Chequea_Hora_Cierre_Est(aa_MyDB, LEntrada_E.Estacion, FechaServer, aa_EGlobales_06GN, ref LSalida);
             if (mycond != "")
             {
                 LEntrada_E.SError = mycond; // esta cerrada la estacion
@@ -414,7 +414,7 @@ namespace TELREVIO
                                 break;
                             case "IT": // Inserta Ticket
                                 int MyD_9401_V2 = Connection.Lee_D9401("IT", aa_D9401);
-                                r01 = Conn_02.Inserta_Ticket_V03(aa_MyDB, aa_MyServerPasarela, aa_EGlobales_00GN, aa_CodigoValidacionOffline,aa_EGlobales_01GN_H, aa_LEGlobales_01GN, aa_LEGlobales_04GN, aa_LEGlobales_05GN, aa_LEGlobales_07GN, aa_EGlobales_17GN, aa_LEGlobales_13GN, aa_LEGlobales_19GN, aa_LESorteo, aa_LEReg9047b, aa_LELoteria, aa_LECGeneral, FechaServer, LEntrada_E,MyD_9401_V2, out LSalida);
+                                r01 = Conn_02.Inserta_Ticket_V03(aa_MyDB, aa_MyServerPasarela, aa_EGlobales_00GN, aa_CodigoValidacionOffline,aa_EGlobales_01GN_H, aa_LEGlobales_01GN, aa_LEGlobales_04GN, aa_LEGlobales_05GN, aa_LEGlobales_07GN, aa_EGlobales_17GN, aa_LEGlobales_13GN, aa_LEGlobales_19GN, aa_LESorteo, aa_LEReg9047b, aa_LELoteria, aa_LECGeneral, FechaServer, LEntrada_E,MyD_9401_V2, ref LSalida);
 
                                 // Response types "80" and "81" from the ticket insert trigger a
                                 // forced configuration reload. The reload runs at most once per
@@ -444,13 +444,13 @@ namespace TELREVIO
                                     // The day in this condition is read from aa_EToken_LN, not
                                     // from aa_EToken_MIDAS.
                                     if (FechaServer >= aa_EToken_MIDAS.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_MIDAS.token == "")
-                                        new PagoServicio_MIDAS().Busca_Token(out aa_EToken_MIDAS);
+                                        new PagoServicio_MIDAS().Busca_Token(ref aa_EToken_MIDAS);
                                 }
 
                                 if (aa_UsaLN)
                                 {
                                     if (FechaServer >= aa_EToken_LN.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_LN.token == "")
-                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, out aa_EToken_LN);
+                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, ref aa_EToken_LN);
                                 }
 
                                 int MyD_9401_V3 = Connection.Lee_D9401("PS", aa_D9401);
@@ -466,18 +466,18 @@ namespace TELREVIO
                                 if (aa_UsaMIDAS)
                                 {
                                     if (FechaServer >= aa_EToken_MIDAS.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_MIDAS.token == "")
-                                        new PagoServicio_MIDAS().Busca_Token(out aa_EToken_MIDAS);
+                                        new PagoServicio_MIDAS().Busca_Token(ref aa_EToken_MIDAS);
                                 }
 
                                 if (aa_UsaLN)
                                 {
                                     if (FechaServer >= aa_EToken_LN.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_LN.token == "")
-                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, out aa_EToken_LN);
+                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, ref aa_EToken_LN);
                                 }
                                 int MyD_9401_V4 = Connection.Lee_D9401("PT", aa_D9401);
                                 // PT and LPT call the same ticket-payment routine. PT passes false
                                 // in the third argument and LPT passes true.
-                                r01 = Conn_02.Inserta_PagoTicket_V03(aa_MyDB, aa_MyServerPasarela,false, FechaServer, LEntrada_E, aa_EConf_PS, aa_EGlobales_00GN, aa_CodigoValidacionOffline, aa_EGlobales_01GN_H, aa_LEGlobales_01GN, aa_LEGlobales_02GN, aa_LEGlobales_05GN, aa_LEGlobales_13GN, aa_LEGlobales_19GN, aa_LELoteria, aa_LEGrupoLot, aa_LECGeneral, aa_LEReg9047b, aa_EToken_MIDAS, aa_EToken_LN,MyD_9401_V4, out LSalida);
+                                r01 = Conn_02.Inserta_PagoTicket_V03(aa_MyDB, aa_MyServerPasarela,false, FechaServer, LEntrada_E, aa_EConf_PS, aa_EGlobales_00GN, aa_CodigoValidacionOffline, aa_EGlobales_01GN_H, aa_LEGlobales_01GN, aa_LEGlobales_02GN, aa_LEGlobales_05GN, aa_LEGlobales_13GN, aa_LEGlobales_19GN, aa_LELoteria, aa_LEGrupoLot, aa_LECGeneral, aa_LEReg9047b, aa_EToken_MIDAS, aa_EToken_LN,MyD_9401_V4, ref LSalida);
                                 if (aa_MyServerPasarela) r01 = new CNL_CE().LL_Traduce_PT(r01);
                                 break;
                             case "MSG": // Mensaje desde Supervisor o Gerente
@@ -592,7 +592,7 @@ namespace TELREVIO
                                 // "A" tells the station it has pending updates. An empty flag
                                 // means there is nothing to fetch; the reply always carries the
                                 // server time.
-                                if (Connection.hay_que_actualizar_Act(LEntrada_E.Estacion, out MyFecha_Fs, out MyActualiza_Fs))
+                                if (Connection.hay_que_actualizar_Act(LEntrada_E.Estacion, ref MyFecha_Fs, ref MyActualiza_Fs))
                                 {
                                     MyIfActualiza_Fs = "A";
                                 }
@@ -681,7 +681,7 @@ namespace TELREVIO
                                 break;
                             case "LDA":    // lee loteria  del dia con  sus Acumulados 
                                 List<ty_ESorteoAcumulado> MySorteosAcumulados_RED = new List<ty_ESorteoAcumulado>();
-                                r01 = Connection.Lee_LoteriaDelMismoDiaRed(aa_LELoteria, aa_LEGlobales_01GN, aa_LEGlobales_19GN, LEntrada_E, FechaServer, out MySorteosAcumulados_RED);
+                                r01 = Connection.Lee_LoteriaDelMismoDiaRed(aa_LELoteria, aa_LEGlobales_01GN, aa_LEGlobales_19GN, LEntrada_E, FechaServer, ref MySorteosAcumulados_RED);
                                 // The read can return accumulated amounts for the day's draws.
                                 // These are merged into the shared lottery cache, so later
                                 // requests see them without waiting for a reload.
@@ -699,7 +699,7 @@ namespace TELREVIO
 
                             case "LED": // Lee Estacion Default
                                 string Lee_Estacion_Default_cond = "";
-                                r01 = Connection.Lee_Estacion_Default(LEntrada_E.Data, aa_MyGBanca, true, out Lee_Estacion_Default_cond);
+                                r01 = Connection.Lee_Estacion_Default(LEntrada_E.Data, aa_MyGBanca, true, ref Lee_Estacion_Default_cond);
                                 break;
                             case "LCL":  // Lee Cliente
                                 r01 = Connection.Lee_Cliente(FechaServer, LEntrada_E.Data, true);
@@ -814,7 +814,7 @@ namespace TELREVIO
 
                             case "LPT":  // lee pago de ticket
                                 int MyD_9401_V5 = Connection.Lee_D9401("PT", aa_D9401);
-                                r01 = Conn_02.Inserta_PagoTicket_V03(aa_MyDB, aa_MyServerPasarela, true, FechaServer, LEntrada_E, aa_EConf_PS, aa_EGlobales_00GN, aa_CodigoValidacionOffline, aa_EGlobales_01GN_H, aa_LEGlobales_01GN, aa_LEGlobales_02GN, aa_LEGlobales_05GN, aa_LEGlobales_13GN, aa_LEGlobales_19GN, aa_LELoteria, aa_LEGrupoLot, aa_LECGeneral, aa_LEReg9047b, aa_EToken_MIDAS, aa_EToken_LN, MyD_9401_V5, out LSalida);
+                                r01 = Conn_02.Inserta_PagoTicket_V03(aa_MyDB, aa_MyServerPasarela, true, FechaServer, LEntrada_E, aa_EConf_PS, aa_EGlobales_00GN, aa_CodigoValidacionOffline, aa_EGlobales_01GN_H, aa_LEGlobales_01GN, aa_LEGlobales_02GN, aa_LEGlobales_05GN, aa_LEGlobales_13GN, aa_LEGlobales_19GN, aa_LELoteria, aa_LEGrupoLot, aa_LECGeneral, aa_LEReg9047b, aa_EToken_MIDAS, aa_EToken_LN, MyD_9401_V5, ref LSalida);
                                 if (aa_MyServerPasarela)
                                     r01 = new CNL_CE().LL_Traduce_LPT(r01);
                                 break;
@@ -997,13 +997,13 @@ namespace TELREVIO
                                 if (aa_UsaMIDAS)
                                 {
                                     if (FechaServer >= aa_EToken_MIDAS.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_MIDAS.token == "")
-                                        new PagoServicio_MIDAS().Busca_Token(out aa_EToken_MIDAS);
+                                        new PagoServicio_MIDAS().Busca_Token(ref aa_EToken_MIDAS);
                                 }
 
                                 if (aa_UsaLN)
                                 {
                                     if (FechaServer >= aa_EToken_LN.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_LN.token == "")
-                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, out aa_EToken_LN);
+                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, ref aa_EToken_LN);
                                 }
                                 r01 = Connection.lee_PostPagoContrato(FechaServer, LEntrada_E, aa_LEProveedor, aa_LEReg9224c, aa_EConf_PS, aa_LProveedor_PS, aa_LServicio_PS, aa_Areg9500a_PS, aa_EToken_MIDAS, aa_EToken_LN);
                                 break;
@@ -1011,13 +1011,13 @@ namespace TELREVIO
                                 if (aa_UsaMIDAS)
                                 {
                                     if (FechaServer >= aa_EToken_MIDAS.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_MIDAS.token == "")
-                                        new PagoServicio_MIDAS().Busca_Token(out aa_EToken_MIDAS);
+                                        new PagoServicio_MIDAS().Busca_Token(ref aa_EToken_MIDAS);
                                 }
 
                                 if (aa_UsaLN)
                                 {
                                     if (FechaServer >= aa_EToken_LN.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_LN.token == "")
-                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, out aa_EToken_LN);
+                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, ref aa_EToken_LN);
                                 }
                                 r01 = Connection.Consulta_Pago_Servicio_V03(LEntrada_E);
                                 break;
@@ -1057,13 +1057,13 @@ namespace TELREVIO
                                 if (aa_UsaMIDAS)
                                 {
                                     if (FechaServer >= aa_EToken_MIDAS.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_MIDAS.token == "")
-                                        new PagoServicio_MIDAS().Busca_Token(out aa_EToken_MIDAS);
+                                        new PagoServicio_MIDAS().Busca_Token(ref aa_EToken_MIDAS);
                                 }
 
                                 if (aa_UsaLN)
                                 {
                                     if (FechaServer >= aa_EToken_LN.fecha_vence || FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_LN.token == "")
-                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, out aa_EToken_LN);
+                                        new PagoServicio_LN().Busca_Token(FechaServer, aa_LEProveedor, ref aa_EToken_LN);
                                 }
                                 r01 = Connection.lee_ProveedorPaqueticosPagoContrato(FechaServer, LEntrada_E, aa_LEProveedor, aa_EConf_PS, aa_LProveedor_PS, aa_Areg9500a_PS, aa_EToken_MIDAS);
                                 break;
@@ -1165,7 +1165,7 @@ namespace TELREVIO
                 // When the database reports a change, FechaMomento gets the database's change
                 // time. It is written back at the end through Pasa_Actualiza_Pas_U, so the same
                 // change is not picked up again.
-                if (Conn_01.hay_que_actualizar_Pas(ii_Pasarela_Name, out FechaMomento))
+                if (Conn_01.hay_que_actualizar_Pas(ii_Pasarela_Name, ref FechaMomento))
                     MyB = true;
             }
 
@@ -1267,7 +1267,7 @@ namespace TELREVIO
                 // As in the request handler, the day in this condition is read from aa_EToken_LN,
                 // which was just reset to a new E_Token.
                 if (ii_FechaServer >= aa_EToken_MIDAS.fecha_vence || ii_FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_MIDAS.token == "")
-                    new PagoServicio_MIDAS().Busca_Token(out aa_EToken_MIDAS);
+                    new PagoServicio_MIDAS().Busca_Token(ref aa_EToken_MIDAS);
             }
 
             if (aa_UsaLN)
@@ -1275,7 +1275,7 @@ namespace TELREVIO
                 aa_EToken_LN = MyLPS.Leer_reg9500d(ii_FechaServer, "LN");
 
                 if (ii_FechaServer >= aa_EToken_LN.fecha_vence || ii_FechaServer.Date != aa_EToken_LN.fecha.Date || aa_EToken_LN.token == "")
-                    new PagoServicio_LN().Busca_Token(ii_FechaServer, aa_LEProveedor, out aa_EToken_LN);
+                    new PagoServicio_LN().Busca_Token(ii_FechaServer, aa_LEProveedor, ref aa_EToken_LN);
             }
 
             aa_LEPaquetico = new List<E_reg9224q>();
@@ -1309,7 +1309,7 @@ namespace TELREVIO
                 if (aa_EGlobales_00GN.if_conecta_hacienda_00GN)
                     if (aa_EGlobales_01GN_H.consorcio_a_01GN != "")
                     {
-                        string mycond = new CNL_WS_GN().Hacer_Peticion_H(MyH.TipoOperacion, MyJSON, aa_EGlobales_01GN_H, out mycond_hacienda);
+                        string mycond = new CNL_WS_GN().Hacer_Peticion_H(MyH.TipoOperacion, MyJSON, aa_EGlobales_01GN_H, ref mycond_hacienda);
                         // An empty mycond means the call worked, and the response JSON is in
                         // mycond_hacienda. A null or empty code in the response is not stored.
                         if (mycond == "")

@@ -1,0 +1,7 @@
+#!/bin/bash
+# The README's test command: builds the service and its tests and runs them on Mono against a
+# database loaded from db/ (telrevio_test, made afresh by the tests themselves).
+set -e
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet test tests/TELREVIO.Tests/TELREVIO.Tests.csproj --logger "console;verbosity=normal" "$@"
