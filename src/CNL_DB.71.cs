@@ -512,13 +512,13 @@ namespace TELVADEX
 
 
 
-        public string MyConnectionString_01 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_01"];
+        public string MyConnectionString_01 = aa_AppSettings["MyConnectionString_01"];
 
-        public string MyConnectionString_02 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_02"];
+        public string MyConnectionString_02 = aa_AppSettings["MyConnectionString_02"];
 
         public string MyConnectionString_01_OtroConsorcio = "";
         
-        public string MyConnectionString_NL_SP = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_NL_SP"];
+        public string MyConnectionString_NL_SP = aa_AppSettings["MyConnectionString_NL_SP"];
 
 
 

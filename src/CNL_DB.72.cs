@@ -12,8 +12,13 @@ namespace TELVADEX
         /// These are public static fields that are not readonly, so any code can reassign them at
         /// runtime and the change is seen process-wide.
         /// </summary>
-        public static string MyConnectionString_PG_01 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_PG_01"];
-        public static string MyConnectionString_PG_02 = System.Configuration.ConfigurationManager.AppSettings["MyConnectionString_PG_02"];
+        /// <summary>
+        /// appSettings as they stood at start: once System.Web.Services is in use, Mono reads
+        /// ConfigurationManager.AppSettings from the web configuration, empty outside a web host.
+        /// </summary>
+        public static readonly System.Collections.Specialized.NameValueCollection aa_AppSettings = new System.Collections.Specialized.NameValueCollection(System.Configuration.ConfigurationManager.AppSettings);
+        public static string MyConnectionString_PG_01 = aa_AppSettings["MyConnectionString_PG_01"];
+        public static string MyConnectionString_PG_02 = aa_AppSettings["MyConnectionString_PG_02"];
         public static string MyCompania = "WELRATEC";
         public static string MySistema = "BNL";
         /// <summary>

@@ -36,7 +36,7 @@ namespace NS_BELRELOR.WR_UTD
     {
         public Service()
         {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["NS_BELRELOR_WR_UTD_Service"];
+            this.Url = TELVADEX.CNL_DB.aa_AppSettings["NS_BELRELOR_WR_UTD_Service"];
         }
 
         [SoapDocumentMethod("http://tempuri.org/Login", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/",

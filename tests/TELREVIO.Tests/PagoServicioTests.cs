@@ -1,0 +1,145 @@
+using System;
+using System.Configuration;
+using System.Threading;
+using Npgsql;
+using Xunit;
+
+namespace TELREVIO.Tests
+{
+    /// <summary>
+    /// Group F: service payments and top-ups (PS, PSE, CRT, LCP, CPS, CUR, LTR, LPPQ, LTE, LTD) through the
+    /// provider stand-ins of stubs/proveedores (MIDAS :8091, LN :8092, UTD :8093), which the run starts.
+    /// Products of db/60_pagos.sql: CLARO (top-up, MIDAS), AGUA (bill, MIDAS), ALTICE (top-up, UTD),
+    /// EDENORTE (bill, UTD). An account starting with "9" is one the providers refuse.
+    /// </summary>
+    public class PagoServicioTests : Prueba
+    {
+        private static int ww_N;
+
+        /// <summary>The station's own reference of a sale: unique, the stand-ins outlive a run.</summary>
+        private static string Serial() => "S" + DateTime.Now.ToString("yyMMddHHmmssfff") + Interlocked.Increment(ref ww_N).ToString("000");
+
+        /// <summary>The audit service's stamp, ii_Minutos ago (PS refuses when it is over 10 minutes old).</summary>
+        private static void Audita(int ii_Minutos)
+        {
+            using (var c = new NpgsqlConnection(ConfigurationManager.AppSettings["MyConnectionString_PG_01"]))
+            {
+                c.Open();
+                var q = new NpgsqlCommand("update reg9224z set ult_fecha_9224z = getdate() - @m * interval '1 minute'", c);
+                q.Parameters.AddWithValue("m", ii_Minutos);
+                q.ExecuteNonQuery();
+            }
+        }
+
+        private static object Valor(string ii_Sql)
+        {
+            using (var c = new NpgsqlConnection(ConfigurationManager.AppSettings["MyConnectionString_PG_01"]))
+            {
+                c.Open();
+                return new NpgsqlCommand(ii_Sql, c).ExecuteScalar();
+            }
+        }
+
+        private static string Paga(string serial, string prov, string cuenta, string monto, string tipo = "PS") =>
+            Envia(Trama("01", tipo, serial + "|" + prov + "|" + cuenta + "|" + monto + "|" + tipo + "|"));
+
+        private static string Lee(string tipo, string data) => Envia(Trama("11", tipo, data));
+
+        /// <summary>The authorization the provider gave, out of "@00#PS#aut%".</summary>
+        private static string Autorizacion(string r)
+        {
+            Assert.Matches("^@00#PS#[0-9]+%$", r);
+            return r.Substring(7, r.Length - 8);
+        }
+
+        [Fact]
+        public void PsRecargaMidasYPagoUtdSeGrabanYSeEncuentran()
+        {
+            Audita(0);
+            string s1 = Serial(), s2 = Serial();
+            string a1 = Autorizacion(Paga(s1, "CLARO", "8095551234", "150"));
+            string a2 = Autorizacion(Paga(s2, "EDENORTE", "123456", "250.50"));
+
+            Assert.Equal("@00#RT#No Disponible%", Lee("CRT", s1));
+            Assert.Equal("@00#RT#No Disponible%", Lee("CRT", s2));
+            Assert.Equal("@00#OK#" + a1 + "%", Lee("CPS", s1));
+            Assert.Equal("@00#OK#" + a2 + "%", Lee("CPS", s2));
+
+            string cur = Lee("CUR", "");
+            string hoy = DateTime.Now.ToString("dd/MM/yyyy");
+            Assert.StartsWith("@00#R10#9223|SS|", cur);
+            Assert.Contains("|" + hoy + "|PS|X|EDENORTE|123456|250.50|PAGO DE SERVICIOS$9223|SR|", cur);
+            Assert.Contains("|" + hoy + "|RT|X|CLARO|8095551234|150.00|RECARGAS", cur);
+            Assert.Contains("RECARGA CLARO|8095551234|150.00", Lee("LTR", "1|0|0|0"));
+        }
+
+        [Fact]
+        public void PseDaElReciboDelProveedor()
+        {
+            Audita(0);
+            string r = Paga(Serial(), "CLARO", "8095550001", "75", "PSE");
+            Assert.Matches("^@00#PS#[0-9]+\\$CLARO DOMINICANA\\|Recarga sin comision\\|Saldo disponible al instante\\|\\|\\|\\|\\|\\|%$", r);
+        }
+
+        [Fact]
+        public void ElProveedorQueRehusaDaSuError()
+        {
+            Audita(0);
+            string s1 = Serial(), s2 = Serial();
+            Assert.Equal("@01#PS#@05#Intentelo De Nuevo, Cuenta O Contrato No Existe 9095551234%%", Paga(s1, "CLARO", "9095551234", "100"));
+            Assert.Equal("@01#PS#@12#Contrato No Existe 900001#%%", Paga(s2, "EDENORTE", "900001", "100"));
+            Assert.Equal("@01#RT#Error En El Proveedor%", Lee("CRT", s1));
+            Assert.Equal("@01#RT#Error En El Proveedor%", Lee("CRT", s2));
+            Assert.Equal("@01#LCP#Contrato No Existe 9001%", Lee("LCP", "AGUA|9001"));
+        }
+
+        [Fact]
+        public void PsRehusaTramaMontoProveedorLimiteYAuditoria()
+        {
+            Audita(0);
+            Assert.Equal("@01#PS#La Trama No Esta Completa%", Envia(Trama("01", "PS", "S1|CLARO|809|10")));
+            Assert.Equal("@01#PS#El Monto De La Transaccion Debe Ser Mayor Que Cero%", Paga(Serial(), "CLARO", "8095551234", "0"));
+            Assert.Equal("@01#PS#Este Proveedor No Esta DisponibleNOHAY%", Paga(Serial(), "NOHAY", "8095551234", "10"));
+            Assert.StartsWith("@01#PS#En Esta Estacion, Con Esta Transaccion, Excede La Venta Del Dia En: ", Paga(Serial(), "CLARO", "8095551234", "25000"));
+            Audita(11);
+            Assert.Equal("@01#PS#La Auditoria No Esta Trabajando %", Paga(Serial(), "CLARO", "8095551234", "10"));
+            Audita(0);
+            Assert.Equal("@01#RT#No Ejecuto Esta Recarga %", Lee("CRT", "NOEXISTE"));
+            Assert.Equal("@01#PS#No Se Ejecuto Esta Transaccion, Trate De Nuevo %", Lee("CPS", "NOEXISTE"));
+        }
+
+        [Fact]
+        public void LcpDaElContratoYSusFacturas()
+        {
+            // contract 123457: digits sum 22, last 7 -> 2 bills of 500.00 and 525.00 (stand-in's rule)
+            string r = Lee("LCP", "AGUA|123457");
+            Assert.Matches("^@00#LCP#EST0[0-9]{12}\\|TITULAR\\|123457\\|2\\|1025.00\\^[0-9]{8}\\|[0-9]{8}\\|F12345701\\|500.00\\|250.00\\|500.00\\|0.00\\|0.00\\$", r);
+            Assert.Contains("|TITULAR|654321|2|", Lee("LCP", "EDENORTE|654321"));
+        }
+
+        [Fact]
+        public void LppqDaLosPaqueticosDelProveedor()
+        {
+            string r = Lee("LPPQ", "CLARO|8095550000");
+            Assert.Matches("^@00#LPPQ#CLARO\\|CLARO-1\\|1GB 1 DIAS\\|[0-9.]+\\|RD\\$CLARO\\|CLARO-7\\|3GB 7 DIAS\\|[0-9.]+\\|RD\\$CLARO\\|CLARO-30\\|", r);
+            Assert.StartsWith("@00#LPPQ#ALTICE|C3-1|1GB 1 DIAS|", Lee("LPPQ", "ALTICE|8095550000"));
+            Assert.Equal("@01#LPPQ#No Encontro Paqueticos%", Lee("LPPQ", "AGUA|8095550000"));
+        }
+
+        [Fact]
+        public void LteYLtdDanTiposDePagoYDeDocumento()
+        {
+            Assert.Contains("$9224a|CLARO|CLARO RECARGA|10.00|5000.00|10|RT|RT|Recarga Claro|A$", Lee("LTE", ""));
+            Assert.Equal("@00#LTD#0013|PS|PAGO DE SERVICIO|PS|PS|D$0013|RT|RECARGA TELEFONICA|PS|PS|D%", Lee("LTD", "PS"));
+            Assert.Equal("@01#LTD#No Existen TipoDoc, Activa Para Este Dia%", Lee("LTD", "ZZ"));
+        }
+
+        [Fact]
+        public void ElArranqueCargaPaqueticosYTokenDeLn()
+        {
+            Lee("LTD", "PS");
+            Assert.Equal(3L, Valor("select count(*) from reg9224q where proveedor_9224q = 'CLARO' and paquetico_9224q like 'CLARO-%'"));
+            Assert.True((int)Valor("select sorteo_9500d from reg9500d where prov_servicio_9500d = 'LN' and token_9500d <> ''") > 4000);
+        }
+    }
+}
