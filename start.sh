@@ -11,8 +11,9 @@ stop() {
   [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
   rm -f "$RUN"/*.pid
+  if [ "$1" = stop ]; then bash tests/otro_consorcio/start.sh stop; fi
 }
-stop
+stop "$1"
 [ "$1" = stop ] && exit 0
 mkdir -p "$RUN/tmp"
 pg_ctlcluster "$(ls /etc/postgresql | sort -V | tail -1)" main start 2>/dev/null || true
@@ -20,6 +21,8 @@ if ! su postgres -c "psql -tAc \"select 1 from pg_database where datname='telrev
   bash db/load.sh telrevio
 fi
 dotnet build TELREVIO.csproj -v q -nologo
+for s in stubs/*/start.sh; do bash "$s"; done   # the stand-ins of the servers outside the project
+bash tests/otro_consorcio/start.sh              # the other consortium: a second instance, on :8081
 cat > "$RUN/nginx.conf" <<CONF
 worker_processes 1;
 pid $RUN/nginx.pid;

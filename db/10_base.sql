@@ -185,12 +185,12 @@ language sql stable as $$
    order by orden_9007b, loteria_9007
 $$;
 
--- LTLot_Act_Part: every active lottery and day, with its group's interval.
+-- LTLot_Act_Part: every active lottery and day, with its group's interval, in the groups' order.
 create or replace function ltlot_act_part(p_compania varchar) returns setof v_loteria_grupo
 language sql stable as $$
   select * from v_loteria_grupo
    where compania_9007 = p_compania and statu_9007 = 'A' and statu_9007b = 'A'
-   order by grupo_9007, dia_semana_9007, loteria_9007
+   order by orden_9007b, grupo_9007, dia_semana_9007, loteria_9007
 $$;
 
 -- LGrupoLot_TA: the active lottery groups.
@@ -595,7 +595,6 @@ insert into reg04gn (compania_04gn, grupo_04gn) values ('WELRATEC', 'GR1');
 insert into reg05gn (compania_05gn, grupo_lot_05gn, jugada_05gn, codigo_05gn) values ('WELRATEC', 'GR1', 'Q', '01');
 insert into reg06gn (compania_06gn, dia_semana_06gn, hora_inicio_06gn, hora_cierre_06gn)
 select 'WELRATEC', d, '000000', '235959' from generate_series(1, 7) d;
-insert into reg07gn (compania_07gn, grupo_lot_07gn, jugada_07gn) values ('WELRATEC', 'GR1', 'Q');
 insert into reg08gn (compania_08gn, no_puede_anulat_08gn) values ('WELRATEC', '');
 insert into reg09gn (compania_09gn, usuario_09gn, password_09gn) values ('WELRATEC', 'U01', '1234');
 insert into reg13gn (compania_13gn, grupo_h_13gn, jugada_qjm_13gn, jugada_h_13gn) values ('WELRATEC', 'GR1', 'Q', 'Q');

@@ -207,31 +207,41 @@ returns table(loteria_9007 varchar, descr_9007 varchar, orden_9007b integer) lan
   order by b.orden_9007b, l.loteria_9007
 $$;
 
--- LDP / LDG / LDA: the group's active lotteries that draw on weekday p_dia, with their group.
-create or replace function llotdeldialot(p_compania varchar, p_grupo varchar, p_dia integer)
+-- The group of a lottery (its row of any weekday).
+create or replace function lgrupo_de_loteria(p_compania varchar, p_loteria varchar)
+returns varchar language sql stable as $$
+  select grupo_9007 from reg9007 where compania_9007 = p_compania and loteria_9007 = p_loteria
+  order by dia_semana_9007 limit 1
+$$;
+
+-- LDG / LDA: the active lotteries that draw on weekday p_dia in the group of lottery p_loteria (the
+-- network row's lottery), with their group.
+create or replace function llotdeldialot(p_compania varchar, p_loteria varchar, p_dia integer)
 returns setof v_loteria_grupo language sql stable as $$
   select * from v_loteria_grupo
-  where compania_9007 = p_compania and grupo_9007 = p_grupo and dia_semana_9007 = p_dia and statu_9007 = 'A'
+  where compania_9007 = p_compania and dia_semana_9007 = p_dia and statu_9007 = 'A'
+    and grupo_9007 = lgrupo_de_loteria(p_compania, p_loteria)
   order by orden_9007b, loteria_9007
 $$;
 
--- The schedule of the network (reg9007g): a key (a group) open on a weekday between two hours
--- (HHmmss), the group whose result must be in first and the minutes to wait after it.
--- LDG / LDA: the key's window open at p_hora.
+-- The schedule of the network (reg9007g): a lottery open on a weekday between two hours (HHmmss),
+-- the lottery whose result must be in first and the minutes to wait after it.
+-- LDG / LDA: the rows of the group's lotteries open at p_hora.
 create or replace function l9007g_gdh(p_compania varchar, p_grupo varchar, p_dia integer, p_hora varchar)
 returns setof reg9007g language sql stable as $$
   select * from reg9007g
-  where compania_9007g = p_compania and loteria_9007g = p_grupo and dia_semana_9007g = p_dia
+  where compania_9007g = p_compania and dia_semana_9007g = p_dia
+    and loteria_9007g in (select loteria_9007 from reg9007 where compania_9007 = p_compania and grupo_9007 = p_grupo)
     and p_hora between hora_inicio_9007g and hora_cierre_9007g
-  order by hora_inicio_9007g
+  order by hora_inicio_9007g, loteria_9007g
 $$;
 
--- LDA: every key open at p_hora, once each.
+-- LDA: the groups with a lottery open at p_hora, once each.
 create or replace function l9007g_g(p_compania varchar, p_dia integer, p_hora varchar)
 returns table(grupo_9007 varchar) language sql stable as $$
-  select loteria_9007g from reg9007g
+  select lgrupo_de_loteria(p_compania, loteria_9007g) from reg9007g
   where compania_9007g = p_compania and dia_semana_9007g = p_dia and p_hora between hora_inicio_9007g and hora_cierre_9007g
-  group by loteria_9007g order by min(hora_inicio_9007g), loteria_9007g
+  group by 1 order by min(hora_inicio_9007g), 1
 $$;
 
 -- LDP / LDG / LDA: how many of the group's lotteries draw on the weekday.
@@ -241,15 +251,16 @@ returns table("MaxLot" integer) language sql stable as $$
   where compania_9007 = p_compania and grupo_9007 = p_grupo and dia_semana_9007 = p_dia and statu_9007 = 'A'
 $$;
 
--- The group row (LDG / LDA read its consortium; lee_GrupoLoteria reads column 7, empieza_en_9007b).
-create or replace function lgrupolot_dlot(p_compania varchar, p_grupo varchar)
+-- The group row of a lottery (LDG / LDA read its consortium, PT / if_Es_Bingo its group).
+create or replace function lgrupolot_dlot(p_compania varchar, p_loteria varchar)
 returns setof reg9007b language sql stable as $$
-  select * from reg9007b where compania_9007b = p_compania and grupo_9007b = p_grupo
+  select * from reg9007b where compania_9007b = p_compania and grupo_9007b = lgrupo_de_loteria(p_compania, p_loteria)
 $$;
 
+-- The group row (LDA reads its consortium; lee_GrupoLoteria reads column 7, empieza_en_9007b).
 create or replace function lgrupolot_c(p_compania varchar, p_grupo varchar)
 returns setof reg9007b language sql stable as $$
-  select * from lgrupolot_dlot(p_compania, p_grupo)
+  select * from reg9007b where compania_9007b = p_compania and grupo_9007b = p_grupo
 $$;
 
 -- The prices of a lottery group for a station: its bank's prepaid group (grupo_pre_pago_9003).
@@ -376,11 +387,11 @@ insert into reg9007f (compania_9007f, grupo_9007f, fecha_9007f, descr_9007f)
 values ('WELRATEC', 'LLR', timestamp '2023-12-25', 'NAVIDAD'), ('WELRATEC', 'LLR', timestamp '2099-12-24', 'NOCHEBUENA'),
        ('WELRATEC', 'LLR', timestamp '2099-12-31', 'FIN DE ANO');
 
--- network schedule: LLR open all day; GR3 open all day once LR1's result has been in for 30 minutes
+-- network schedule: LR1 (LLR) open all day; LOT3 (GR3) open all day once LR1's result has been in for 30 minutes
 insert into reg9007g (compania_9007g, dia_semana_9007g, loteria_9007g, hora_inicio_9007g, hora_cierre_9007g, loteria_a_9007g,
                       min_desp_premio_9007g)
-select 'WELRATEC', d, g.grupo, '000000', '235959', g.antes, g.minutos
-  from (values ('LLR', '', 0), ('GR3', 'LR1', 30)) g(grupo, antes, minutos), generate_series(1, 7) d;
+select 'WELRATEC', d, g.loteria, '000000', '235959', g.antes, g.minutos
+  from (values ('LR1', '', 0), ('LOT3', 'LR1', 30)) g(loteria, antes, minutos), generate_series(1, 7) d;
 
 -- combined plays of LR1: C1 active, C2 not
 insert into reg9009a (compania_9009a, activo_9009a, loteria_9009a, njugada_9009a, premio_9009a, ninicial_9009a, nfinal_9009a,

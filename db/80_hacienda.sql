@@ -5,7 +5,7 @@
 -- failures in a log (reg9013g). A ticket, a winner or a lottery group of another consortium is read
 -- from that consortium's server (CNL_WS over SOAP), another instance of this service
 -- (tests/otro_consorcio/); the serial is marked in reg9013z while the call is out, and the lottery
--- data it answers is kept in regtj007 (the "Alfa" stations, reg9005a, are the ones that ask it).
+-- data it answers is kept in regtj007 (the "Alfa" stations, regalpha, are the ones that ask it).
 --
 -- Seed (on top of 10_base.sql):
 --   01GN 99   Hacienda (WSNL aa_Consorcio_Hacienda): http://127.0.0.1:8094/, establishment E99,
@@ -13,7 +13,7 @@
 --   01GN C02  the other consortium: http://127.0.0.1:8081/WSNL.asmx, station EST02, user U02
 --             (password 1234 stored as Codifica_PWD_P("1234", key "K7")), gbanca 18
 --   02GN OC   serials and stations starting "OC" belong to C02
---   lottery   group GOC (lottery LOC1, every day) belongs to C02
+--   lottery   group OCG (lottery LOC1, every day) belongs to C02
 --   stations  EST01 and EST02 get Hacienda's local and terminal ids; EST01 is an "Alfa" station
 -- The 00GN flag stays off here: the tests turn it on (tests/TELREVIO.Tests/HaciendaConsorcioTests.cs).
 
@@ -282,13 +282,13 @@ values ('WELRATEC', '99', 'HACIENDA', 18, '', '', '', 300, '', '', 'http://127.0
         'U02', '007C0069007E006B', 'K7', '', '', '127.0.0.1', 8081, '/WSNL.asmx');
 insert into reg02gn (compania_02gn, inicio_serial_02gn, consorcio_a_02gn) values ('WELRATEC', 'OC', 'C02');
 
--- GOC / LOC1: a lottery of C02, drawn every day (a copy of GR1 / LOT1).
+-- OCG / LOC1: a lottery of C02, drawn every day (a copy of GR1 / LOT1).
 insert into reg9007b
-select (jsonb_populate_record(b, '{"grupo_9007b": "GOC", "descr_9007b": "GRUPO OTRO CONSORCIO", "descr_corta_9007b": "GO",
-         "orden_9007b": 9, "grupo_imp_9007b": "GOC", "consorcio_a_9007b": "C02", "grupo_h_9007b": ""}')).*
+select (jsonb_populate_record(b, '{"grupo_9007b": "OCG", "descr_9007b": "GRUPO OTRO CONSORCIO", "descr_corta_9007b": "GO",
+         "orden_9007b": 9, "grupo_imp_9007b": "OCG", "consorcio_a_9007b": "C02", "grupo_h_9007b": ""}')).*
   from reg9007b b where b.compania_9007b = 'WELRATEC' and b.grupo_9007b = 'GR1';
 insert into reg9007
-select (jsonb_populate_record(l, '{"loteria_9007": "LOC1", "descr_9007": "LOTERIA OTRO CONSORCIO", "grupo_9007": "GOC"}')).*
+select (jsonb_populate_record(l, '{"loteria_9007": "LOC1", "descr_9007": "LOTERIA OTRO CONSORCIO", "grupo_9007": "OCG"}')).*
   from reg9007 l where l.compania_9007 = 'WELRATEC' and l.loteria_9007 = 'LOT1';
 
 -- Hacienda's ids of the stations; EST01 asks other consortia for their lottery data.

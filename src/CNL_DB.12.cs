@@ -806,7 +806,7 @@ namespace TELVADEX
 
                         DT01 = new DataTable("DT01" + sDTName);
                         ss00 = "exec LLotDelDiaLot ?,?,?";
-                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, ELoteria_G.grupo_9007, ss02);
+                        Asigna_Parametros_Texto(sqlComm01, ss00, MyCompania, ELoteria_G.loteria_9007, ss02);
                         sqlDa01 = new OleDbDataAdapter();
                         sqlDa01.SelectCommand = sqlComm01;
                         sqlDa01.Fill(DT01);

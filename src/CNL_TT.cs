@@ -2982,7 +2982,7 @@ namespace TELVADEX
 
                             string if_json_trama = JsonConvert.SerializeObject(b13);
 
-                            xBorra_9013y = true;
+                            x_IF_9013w = true;
                             x_CNL_DB.Inserta_9013w(x_Serial, "06");
 
                             bool xHaSeConectoH = false;

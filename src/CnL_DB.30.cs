@@ -86,7 +86,7 @@ namespace TELVADEX
             // This reads the undeposited winners for the station up to the end date, across the
             // given days back and departments. The filled array drives the deposit loop, and
             // ll_rows1 says whether there is anything to deposit.
-            decimal Valor_a_Pagar = lee_ticket_gana_depositar_Manu(SW2_Estacion, DW2_Fecha_Fin, IW2_Deptos, IW2_Dias_Atras, false, 1, "d", ref RETicket_G, ref ll_rows1);
+            decimal Valor_a_Pagar = lee_ticket_gana_depositar_Manu(SW2_Estacion, DW2_Fecha_Fin, IW2_Dias_Atras, IW2_Deptos, false, 1, "d", ref RETicket_G, ref ll_rows1);
 
             // Having no tickets is reported with the success code @00, not as an error.
             if (ll_rows1 < 1)

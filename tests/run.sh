@@ -4,4 +4,5 @@
 set -e
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
+for s in stubs/*/start.sh; do bash "$s"; done   # the stand-ins of the servers outside the project
 dotnet test tests/TELREVIO.Tests/TELREVIO.Tests.csproj --logger "console;verbosity=normal" "$@"

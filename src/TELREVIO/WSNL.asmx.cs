@@ -28,18 +28,18 @@ namespace TELREVIO
         bool aa_MyNecesitaSerial = false; // si perimito colocar serial
 
         // globales de pago de servicios
-        public List<ty_EProveedor> aa_LProveedor_PS = new List<ty_EProveedor>();
-        public List<ty_EServicio> aa_LServicio_PS = new List<ty_EServicio>();
-        public E_reg9500a[] aa_Areg9500a_PS;
-        public E_Conf aa_EConf_PS = new E_Conf();
+        public static List<ty_EProveedor> aa_LProveedor_PS = new List<ty_EProveedor>();
+        public static List<ty_EServicio> aa_LServicio_PS = new List<ty_EServicio>();
+        public static E_reg9500a[] aa_Areg9500a_PS;
+        public static E_Conf aa_EConf_PS = new E_Conf();
         public E_Token aa_EToken_PS = new E_Token();
 
         // M I D A S
-        public bool aa_UsaMIDAS = false;
-        public bool aa_UsaUTD = false;
-        public bool aa_UsaLN = false;
-        public E_Token aa_EToken_LN = new E_Token();
-        public E_Token aa_EToken_MIDAS = new E_Token();
+        public static bool aa_UsaMIDAS = false;
+        public static bool aa_UsaUTD = false;
+        public static bool aa_UsaLN = false;
+        public static E_Token aa_EToken_LN = new E_Token();
+        public static E_Token aa_EToken_MIDAS = new E_Token();
 
 
         // globales de la pagina
@@ -48,7 +48,7 @@ namespace TELREVIO
         /// Per-command values read by Lee_D9401 ("DM", "IT", "PS", "PT"), filled from
         /// Lee_conf_TimeOutXAll on each reload.
         /// </summary>
-        public Dictionary<string, int> aa_D9401 = new Dictionary<string, int>();
+        public static Dictionary<string, int> aa_D9401 = new Dictionary<string, int>();
         private static List<E_Reg9047b> aa_LEReg9047b = new List<E_Reg9047b>(); // registro de seriales
         private static List<NL_Est_LN.E_Reg9224s> aa_LEReg9224s = new List<NL_Est_LN.E_Reg9224s>(); // registro de rifas paqueticos
         private static List<E_reg9224q> aa_LEPaquetico = new List<E_reg9224q>();                  // registro seriales y codigos

@@ -61,7 +61,7 @@ namespace TELREVIO.Tests
             Assert.StartsWith("@00#LGN#0107_9|A10|M01|M02^9005_DF|WELRATEC|EST01|ESTACION 01|", r);
             Assert.Contains("^TLOT$GR1|1|LOT1|LOTERIA 1|0$", r);
             Assert.Contains("^LCFG$50000|50|100|10.00|5000.00^", r);
-            Assert.Contains("^LCSI$18|C01^", r);
+            Assert.Matches(@"\^LCSI\$([^^]*\$)?18\|C01[$^]", r);  // other files' consortiums may follow
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace TELREVIO.Tests
     public class BaseDatos
     {
         public static readonly string Raiz = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
-        public static readonly string Nombre = Regex.Match(ConfigurationManager.AppSettings["MyConnectionString_PG_01"], "Database=(\\w+)").Groups[1].Value;
+        public static readonly string Nombre = Regex.Match(CNL_DB.MyConnectionString_PG_01, "Database=(\\w+)").Groups[1].Value;
 
         public BaseDatos()
         {

@@ -1,7 +1,5 @@
 using System;
-using System.Configuration;
 using System.Diagnostics;
-using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -46,7 +44,7 @@ namespace TELREVIO.Tests
 
         static object Sql(string texto, params object[] v)
         {
-            using (var c = new NpgsqlConnection(ConfigurationManager.AppSettings["MyConnectionString_PG_01"]))
+            using (var c = new NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
             {
                 c.Open();
                 var k = new NpgsqlCommand(texto, c);
@@ -104,15 +102,75 @@ namespace TELREVIO.Tests
             Hacienda(true);
             string s = "H1" + DateTime.Now.ToString("HHmmssfff");
             string[] t = Vende(s, "LOT1", Hoy, 7, 10);
-            Assert.Equal(Autorizacion("T", s, 10), K("serial_g_9013k", s));
+            Assert.Equal(Autorizacion("T", s, 10), t[4]);
+            Assert.Equal("A|" + t[4] + "|10.00", K("statu_9013k || '|' || serial_g_9013k || '|' || valor_g_9013k", s));
 
             Assert.Equal("@00#AT#10.00%", E("01", "AT", s + "|18|ST||" + t[1] + "|" + t[0] + "|01|prueba"));
             Assert.Equal("N|" + s + "|" + Autorizacion("A", s, 10), K("statu_9013k || '|' || serial_anulado_l_9013k || '|' || serial_anulado_g_9013k", s));
             Assert.Equal("01", Sql("select string_agg(tipo_9013w, ',') from reg9013w where serial_9013w = @p0", s));
 
-            // a lottery group that Hacienda does not know is not sold
+            // a lottery group whose plays Hacienda does not know (13GN) is not sold
             Assert.Equal("@28#IT#Hacienda No Esta Configurada En Este Consorcio%",
                 E("01", "IT", "g|EST01|18|" + s + "X|" + Hoy + "||ST|U01|GC1|5||5|0|0|||0|LOT2|0|$q|1|LOT2|07|0|5|1"));
+        }
+
+        [Fact]
+        public void PagoLoApruebaHaciendaConSuIsr()
+        {
+            Hacienda(true);
+            // a ticket for tomorrow, whose result only it has
+            string s = "H2" + DateTime.Now.ToString("HHmmssfff"), manana = DateTime.Today.AddDays(1).ToString("yyyyMMdd");
+            string[] t = Vende(s, "LOT1", manana, 33, 2);
+            Sql("insert into reg9021 (compania_9021, loteria_9021, fecha_9021, sorteo_9021, premio_01_9021, premio_02_9021, premio_03_9021, "
+                + "fecha_mod_9021) values ('WELRATEC', 'LOT1', current_date + interval '36 hours', 1, 33, 44, 55, now())");
+            Assert.Equal("@00#PT#120.00|" + s + "|GR1|" + Autorizacion("P", s, 120) + "%", E("01", "PT", s + "|EST01|18|ST|SP|SD|" + t[1] + "|" + t[0] + "||"));
+            Assert.Equal("P|" + s + "|" + Autorizacion("P", s, 120) + "|120.00|12.00",
+                K("statu_9013k || '|' || serial_pago_l_9013k || '|' || serial_pago_g_9013k || '|' || valor_pago_9013k || '|' || pago_isr_g_9013k", s));
+        }
+
+        [Fact]
+        public void ElCodigoDelDiaSeGuardaYSeUsaSinHacienda()
+        {
+            Sql("delete from reg9013h where fecha_9013h::date = current_date");
+            Hacienda(true);
+            string codigo = Sha("E99|" + DateTime.Now.ToString("yyyy-MM-dd"), 16);
+            Assert.Equal(codigo, Sql("select string_agg(cvol_9013h, ',') from reg9013h where fecha_9013h::date = current_date"));
+            Assert.Equal("", Estatico("aa_CodigoValidacionOffline"));
+            string s = "H3" + DateTime.Now.ToString("HHmmssfff");
+            string[] t = Vende(s, "LOT1", Hoy, 8, 5);
+
+            // Hacienda out of reach: the next load takes the stored code, and the void is authorised with it
+            Sql("update reg01gn set aprobar_p_url_01gn = 'http://127.0.0.1:9/' where consorcio_a_01gn = '99'");
+            Recarga();
+            Assert.Equal(codigo, Estatico("aa_CodigoValidacionOffline"));
+            Assert.Equal("@00#AT#5.00%", E("01", "AT", s + "|18|ST||" + t[1] + "|" + t[0] + "|01|"));
+            Assert.Equal("N|" + new CNL_HA().GeneradorNAUTCalculado_H("E99" + s + codigo, "A"),
+                K("statu_9013k || '|' || serial_anulado_c_9013k", s));
+        }
+
+        // What the other consortium's server answers to the frame this one sends it (station EST02, user U02).
+        static string OtroConsorcio(string tipo, string data) =>
+            new NS_BELRELOR.WS_QJM.WSNL { Url = "http://127.0.0.1:8081/WSNL.asmx" }
+                .RecibeCMD(Trama("11", tipo, data, "EST02", "U02", serial: "OC" + DateTime.Now.Ticks + (NTrama++)));
+
+        [Fact]
+        public void TicketGanadorYLoteriaDeOtroConsorcioLosDaSuServidor()
+        {
+            string d = OtroConsorcio("LTD1", "OC01|ST|000000000001|OC0000000001|18");
+            // the load asks C02 for the draw of its group (LNS, one serial a second): a frame of
+            // another serial before it keeps a reload in the same second from being refused as a repeat
+            Recarga();
+            Assert.StartsWith("@00#LTD#9011D|q|LOC1|", d);
+            Assert.Equal(d, E("11", "LTD1", "OC01|ST|000000000001|OC0000000001|0"));
+
+            string g = E("11", "LGS", "OC0000000001|0");
+            Assert.Equal(OtroConsorcio("LGS", "OC0000000001|18"), g);
+            Assert.StartsWith("@00#LGS#OC01|ST|000000000001|600.00|", g);
+
+            // its lottery group: the draw of yesterday that only its database has, kept here too
+            string r = "9021|1|" + DateTime.Today.AddDays(-1).ToString("yyyyMMdd") + "120000|07|15|23|00";
+            Assert.Contains("^" + r + "^", E("11", "LGA", "OCG"));
+            Assert.Equal(r, Sql("select trama_2_tj007 from regtj007 where grupo_tj007 = 'OCG'"));
         }
     }
 }

@@ -5,15 +5,15 @@ namespace TELREVIO.Tests
     /// <summary>Group E: a station's messages (MSG, CMSG, LMG, LMD, LMI, LMA with PMS).</summary>
     public class MensajeTests : Prueba
     {
-        private static string Manda(string data) => Envia(Trama("01", "MSG", data, "EST02", "U02"));
-        private static string Consulta(string tipo, string data) => Envia(Trama("11", tipo, data, "EST02", "U02"));
+        private static string Manda(string data, string est = "EST02", string usu = "U02") => Envia(Trama("01", "MSG", data, est, usu));
+        private static string Consulta(string tipo, string data, string est = "EST02", string usu = "U02") => Envia(Trama("11", tipo, data, est, usu));
 
-        /// <summary>One LMA; a message ("M") is marked read with PMS and given back as "type|text".</summary>
+        /// <summary>One LMA of EST01; a message ("M") is marked read with PMS and given back as "type|text".</summary>
         private static string LeeYMarca()
         {
-            string[] c = Consulta("LMA", "").TrimEnd('%').Split('#')[2].Split('|');
+            string[] c = Consulta("LMA", "", "EST01", "U01").TrimEnd('%').Split('#')[2].Split('|');
             if (c[0] != "M") return c[0];
-            Assert.Equal("@00#PMS#Todo OK%", Envia(Trama("01", "PMS", c[2], "EST02", "U02")));
+            Assert.Equal("@00#PMS#Todo OK%", Envia(Trama("01", "PMS", c[2], "EST01", "U01")));
             return c[3] + "|" + c[4];
         }
 
@@ -41,15 +41,14 @@ namespace TELREVIO.Tests
             string r = Consulta("LMI", "");
             Assert.StartsWith("@00#LMI#", r);
             Assert.Contains("9215|021|20240502090000|PAPEL AGOTADO|P|$9215|011|20240502080000|IMPRESORA TRABADA|P|", r);
-            Assert.Equal("@01#LMI#No Existen Mensajes%", Envia(Trama("11", "LMI", "", "EST01", "U01")));
         }
 
         [Fact]
         public void LmaDaLosMensajesHastaQuePmsLosMarca()
         {
             for (int i = 0; i < 50 && LeeYMarca() != "NO"; i++) { }
-            Manda("A|012|20240503080000|sin_conexion");
-            Manda("A|021|20240503090000|papel_agotado");
+            Manda("A|012|20240503080000|sin_conexion", "EST01", "U01");
+            Manda("A|021|20240503090000|papel_agotado", "EST01", "U01");
             Assert.Equal("012|SIN CONEXION", LeeYMarca());
             Assert.Equal("021|PAPEL AGOTADO", LeeYMarca());
             Assert.Equal("NO", LeeYMarca());

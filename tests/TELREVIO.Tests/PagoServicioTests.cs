@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Threading;
 using Npgsql;
+using TELVADEX;
 using Xunit;
 
 namespace TELREVIO.Tests
@@ -16,13 +17,13 @@ namespace TELREVIO.Tests
     {
         private static int ww_N;
 
-        /// <summary>The station's own reference of a sale: unique, the stand-ins outlive a run.</summary>
+        /// <summary>A sale's or frame's serial: unique (the stand-ins outlive a run; the resend check refuses a repeated frame serial).</summary>
         private static string Serial() => "S" + DateTime.Now.ToString("yyMMddHHmmssfff") + Interlocked.Increment(ref ww_N).ToString("000");
 
         /// <summary>The audit service's stamp, ii_Minutos ago (PS refuses when it is over 10 minutes old).</summary>
         private static void Audita(int ii_Minutos)
         {
-            using (var c = new NpgsqlConnection(ConfigurationManager.AppSettings["MyConnectionString_PG_01"]))
+            using (var c = new NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
             {
                 c.Open();
                 var q = new NpgsqlCommand("update reg9224z set ult_fecha_9224z = getdate() - @m * interval '1 minute'", c);
@@ -33,7 +34,7 @@ namespace TELREVIO.Tests
 
         private static object Valor(string ii_Sql)
         {
-            using (var c = new NpgsqlConnection(ConfigurationManager.AppSettings["MyConnectionString_PG_01"]))
+            using (var c = new NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
             {
                 c.Open();
                 return new NpgsqlCommand(ii_Sql, c).ExecuteScalar();
@@ -41,9 +42,9 @@ namespace TELREVIO.Tests
         }
 
         private static string Paga(string serial, string prov, string cuenta, string monto, string tipo = "PS") =>
-            Envia(Trama("01", tipo, serial + "|" + prov + "|" + cuenta + "|" + monto + "|" + tipo + "|"));
+            Envia(Trama("01", tipo, serial + "|" + prov + "|" + cuenta + "|" + monto + "|" + tipo + "|", serial: Serial()));
 
-        private static string Lee(string tipo, string data) => Envia(Trama("11", tipo, data));
+        private static string Lee(string tipo, string data) => Envia(Trama("11", tipo, data, serial: Serial()));
 
         /// <summary>The authorization the provider gave, out of "@00#PS#aut%".</summary>
         private static string Autorizacion(string r)
@@ -90,14 +91,14 @@ namespace TELREVIO.Tests
             Assert.Equal("@01#PS#@12#Contrato No Existe 900001#%%", Paga(s2, "EDENORTE", "900001", "100"));
             Assert.Equal("@01#RT#Error En El Proveedor%", Lee("CRT", s1));
             Assert.Equal("@01#RT#Error En El Proveedor%", Lee("CRT", s2));
-            Assert.Equal("@01#LCP#Contrato No Existe 9001%", Lee("LCP", "AGUA|9001"));
+            Assert.Equal("@05#LCP#Contrato No Existe 9001%", Lee("LCP", "AGUA|9001"));
         }
 
         [Fact]
         public void PsRehusaTramaMontoProveedorLimiteYAuditoria()
         {
             Audita(0);
-            Assert.Equal("@01#PS#La Trama No Esta Completa%", Envia(Trama("01", "PS", "S1|CLARO|809|10")));
+            Assert.Equal("@01#PS#La Trama No Esta Completa%", Envia(Trama("01", "PS", "S1|CLARO|809|10", serial: Serial())));
             Assert.Equal("@01#PS#El Monto De La Transaccion Debe Ser Mayor Que Cero%", Paga(Serial(), "CLARO", "8095551234", "0"));
             Assert.Equal("@01#PS#Este Proveedor No Esta DisponibleNOHAY%", Paga(Serial(), "NOHAY", "8095551234", "10"));
             Assert.StartsWith("@01#PS#En Esta Estacion, Con Esta Transaccion, Excede La Venta Del Dia En: ", Paga(Serial(), "CLARO", "8095551234", "25000"));

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using TELVADEX;
 using Xunit;
 
@@ -14,7 +13,7 @@ namespace TELREVIO.Tests
         // The back office records the winning numbers of a draw (no station frame does).
         static void Resultado(string loteria, int p1, int p2, int p3)
         {
-            using (var c = new Npgsql.NpgsqlConnection(ConfigurationManager.AppSettings["MyConnectionString_PG_01"]))
+            using (var c = new Npgsql.NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
             {
                 c.Open();
                 var k = new Npgsql.NpgsqlCommand("insert into reg9021 (compania_9021, loteria_9021, fecha_9021, sorteo_9021, premio_01_9021, " +
@@ -27,7 +26,7 @@ namespace TELREVIO.Tests
 
         static void Sql(string texto)
         {
-            using (var c = new Npgsql.NpgsqlConnection(ConfigurationManager.AppSettings["MyConnectionString_PG_01"]))
+            using (var c = new Npgsql.NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
             {
                 c.Open();
                 new Npgsql.NpgsqlCommand(texto, c).ExecuteNonQuery();
@@ -135,13 +134,15 @@ namespace TELREVIO.Tests
             Assert.Equal("@01#PT#Este Ticket Ya Esta Pago%", E("01", "PT", pt));
             Assert.Equal("@00#CPT#21120.00|" + s + "|GR2|%", E("11", "CPT", s + "|EST01|18|ST|" + t[1]));
 
-            // the 2nd prize (8 a unit) is deposited by hand, the 3rd (4) by the automatic deposit
+            // the 2nd prize (8 a unit) is deposited by hand, the 3rd (4), played yesterday, by the automatic
+            // deposit of one day back (tipo|dias_atras|sec|fecha_fin|deptos)
             Assert.Equal("@01#El Ticket No Esta Depositado %", E("11", "CDM", "SD|ST|" + t2[1]));
             Assert.Equal("@00#Ya Deposito Manualmente%#8.00%", E("01", "DM", "X|SD|" + s + "D|ST|" + t2[1]));
             Assert.Equal("@00#DM#Ya Deposito Manualmente%", E("11", "CDM", "SD|ST|" + t2[1]));
-            Assert.Equal("@00#DA#Ya Deposito Automaticamente%", E("01", "DA", "X|0|SD|" + DateTime.Now.ToString("yyyyMMdd") + "|0"));
+            Sql("update reg9011 set fecha_juego_9011 = fecha_juego_9011 - interval '1 day' where serial_9011 = '" + s + "A'");
+            Assert.Equal("@00#DA#Ya Deposito Automaticamente%", E("01", "DA", "X|1|SD|" + Hoy + "|0"));
             Assert.Equal("@00#DM#Ya Deposito Manualmente%", E("11", "CDM", "SD|ST|" + t3[1]));
-            Assert.Equal("@00#DA#No Tenian Ticket Para Depositar%", E("01", "DA", "X|0|SD|" + DateTime.Now.ToString("yyyyMMdd") + "|0"));
+            Assert.Equal("@00#DA#No Tenian Ticket Para Depositar%", E("01", "DA", "X|1|SD|" + Hoy + "|0"));
         }
     }
 }

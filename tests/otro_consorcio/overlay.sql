@@ -1,6 +1,6 @@
 -- tests/otro_consorcio/overlay.sql: loaded by start.sh (beside it) over database telrevio_oc, which has
--- db/ loaded: makes it C02, "the other consortium" of the seed (01GN C02, 02GN OC and group GOC in
--- db/80_hacienda.sql), whose server this instance is. Here the prefix OC and the group GOC are its
+-- db/ loaded: makes it C02, "the other consortium" of the seed (01GN C02, 02GN OC and group OCG in
+-- db/80_hacienda.sql), whose server this instance is. Here the prefix OC and the group OCG are its
 -- own, so nothing of them is sent on to another consortium. It gets station OC01 (a copy of EST02)
 -- with one ticket, serial OC0000000001: a quiniela 07 for 10.00 on its lottery LOC1 yesterday, whose
 -- result 07-15-23 makes it a winner (first prize, 60 per unit: 600.00; 20_tickets.sql computes it).
@@ -8,14 +8,14 @@
 update reg9002 set descr_9002 = 'CONSORCIO OTRO' where compania_9002 = 'WELRATEC';
 delete from reg01gn where compania_01gn = 'WELRATEC' and consorcio_a_01gn = 'C02';
 delete from reg02gn where compania_02gn = 'WELRATEC' and consorcio_a_02gn = 'C02';
-update reg9007b set consorcio_a_9007b = '', descr_9007b = 'GRUPO GOC DEL CONSORCIO OTRO'
- where compania_9007b = 'WELRATEC' and grupo_9007b = 'GOC';
+update reg9007b set consorcio_a_9007b = '', descr_9007b = 'GRUPO OCG DEL CONSORCIO OTRO'
+ where compania_9007b = 'WELRATEC' and grupo_9007b = 'OCG';
 
 insert into reg9005
 select (jsonb_populate_record(e, '{"estacion_9005": "OC01", "descr_9005": "ESTACION OC01"}')).* from reg9005 e
  where e.compania_9005 = 'WELRATEC' and e.estacion_9005 = 'EST02';
 insert into reg9008c
-select (jsonb_populate_record(c, '{"grupo_9008c": "GOC"}')).* from reg9008c c
+select (jsonb_populate_record(c, '{"grupo_9008c": "OCG"}')).* from reg9008c c
  where c.compania_9008c = 'WELRATEC' and c.grupo_9008c = 'GR1';
 
 select iticket(p_compania => 'WELRATEC', p_estacion => 'OC01', p_sec => 'ST', p_doc => '000000000001',

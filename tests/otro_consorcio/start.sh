@@ -5,7 +5,7 @@
 # 127.0.0.1:9001, from its own copy of the web folder (run/oc/web: WSNL.asmx, bin/ of the build, and a
 # Web.config naming its own database telrevio_oc), over database telrevio_oc: db/ loaded plus
 # overlay.sql (beside this script), which makes it C02 and gives it station OC01 with a ticket and the
-# lottery group GOC.
+# lottery group OCG.
 # In the background and idempotent: when it already answers, nothing is done. It builds the service
 # first when src/TELREVIO/bin has no build. `bash tests/otro_consorcio/start.sh stop` stops it.
 set -e
@@ -19,7 +19,9 @@ stop() {
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
   rm -f "$RUN"/*.pid
 }
-responde() { curl -s -m 60 -o /dev/null -w '%{http_code}' "http://127.0.0.1:8081/WSNL.asmx/RecibeCMD?ID=" | grep -q 200; }
+responde() {
+  python3 -c "import urllib.request; urllib.request.urlopen('http://127.0.0.1:8081/WSNL.asmx/RecibeCMD?ID=', timeout=60)" 2>/dev/null
+}
 if [ "$1" = stop ]; then stop; exit 0; fi
 responde && exit 0
 stop
