@@ -5,4 +5,9 @@ set -e
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 for s in stubs/*/start.sh; do bash "$s"; done   # the stand-ins of the servers outside the project
-dotnet test tests/TELREVIO.Tests/TELREVIO.Tests.csproj --logger "console;verbosity=normal" "$@"
+mkdir -p run
+set +e
+dotnet test tests/TELREVIO.Tests/TELREVIO.Tests.csproj --logger "console;verbosity=normal" "$@" | tee run/tests.log
+rc=${PIPESTATUS[0]}
+awk '/^ *Passed: /{p=$2} /^ *Failed: /{f=$2} END{printf "%d passed, %d failed\n", p, f}' run/tests.log
+exit $rc
