@@ -4247,59 +4247,22 @@ namespace TELVADEX
             }
         }
 
-        // LGLFD: tickets de la estacion en una loteria y fecha. Trama: loteria|fecha (yyyyMMdd)
-        // Cada ticket: sec_ticket|doc_ticket|hora|valor|statu|serial, separados por $
+        // LGLFD / LGLFR: los tickets de la estacion en una loteria y fecha. Trama: loteria|fecha (yyyyMMdd)
+        // LGLFD: sec_ticket|doc_ticket|hora|valor|statu|serial por ticket; LGLFR: statu|cantidad|valor por statu; separados por $
         public string LTikectXLotFecha_Det(bool ii_Directo, DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
         {
-            CNL_DB x_CNL_DB = new CNL_DB();
-            string x_Tipo = ii_EEntrada.Tipo;
-            string[] x_Campos = ii_EEntrada.Data.ToString().Trim().Split('|');
-            if (x_Campos.Length != 2 || x_Campos[1].Trim().Length != 8)
-            {
-                if (ii_Directo) return "@01#" + x_Tipo + "#La Trama No Esta Completa%";
-                return "";
-            }
-            string x_Loteria = x_Campos[0].ToUpper().Trim();
-            string x_Fecha = x_Campos[1].Trim().Substring(0, 4) + "/" + x_Campos[1].Trim().Substring(4, 2) + "/" + x_Campos[1].Trim().Substring(6, 2);
-
-            string x_Resultado = "";
-            DataTable x_DT01 = new DataTable(x_CNL_DB.Lee_DTName("DT01"));
-            try
-            {
-                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
-                {
-                    x_Connection.Open();
-                    OleDbCommand x_Command = x_Connection.CreateCommand();
-                    x_Command.CommandText = "exec LTicketXLotFecha_Det ?,?,?,?";
-                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
-                    x_Command.Parameters.AddWithValue("@estacion", ii_EEntrada.Estacion ?? "");
-                    x_Command.Parameters.AddWithValue("@loteria", x_Loteria);
-                    x_Command.Parameters.AddWithValue("@fecha", x_Fecha);
-                    OleDbDataAdapter x_Adapter = new OleDbDataAdapter();
-                    x_Adapter.SelectCommand = x_Command;
-                    x_Adapter.Fill(x_DT01);
-                }
-                foreach (DataRow x_Row in x_DT01.Rows)
-                {
-                    if (x_Resultado != "") x_Resultado = x_Resultado + "$";
-                    x_Resultado = x_Resultado + x_Row["sec_ticket_9014"].ToString().Trim() + "|" + x_Row["doc_ticket_9014"].ToString().Trim()
-                        + "|" + ((DateTime)x_Row["fecha_act_9014"]).ToString("HH:mm:ss") + "|" + x_Row["valor_ticket_9014"].ToString().Trim()
-                        + "|" + x_Row["statu_9014"].ToString().Trim() + "|" + x_Row["serial_9014"].ToString().Trim();
-                }
-            }
-            catch (Exception eX)
-            {
-                if (ii_Directo) return "@01#" + x_Tipo + "#" + new Lib_BELRELOR().Borra_Char_Esp(eX.Message).Trim() + "%";
-                return "";
-            }
-            if (!ii_Directo) return x_Resultado;
-            if (x_Resultado == "") return "@01#" + x_Tipo + "#No Hay Ticket En Esta Loteria Y Fecha%";
-            return "@00#" + x_Tipo + "#" + x_Resultado + "%";
+            return LTikectXLotFecha("LTicketXLotFecha_Det", ii_Directo, ii_EEntrada, x_Row => x_Row["sec_ticket_9014"].ToString().Trim()
+                + "|" + x_Row["doc_ticket_9014"].ToString().Trim() + "|" + ((DateTime)x_Row["fecha_act_9014"]).ToString("HH:mm:ss")
+                + "|" + x_Row["valor_ticket_9014"].ToString().Trim() + "|" + x_Row["statu_9014"].ToString().Trim() + "|" + x_Row["serial_9014"].ToString().Trim());
         }
 
-        // LGLFR: resumen de los tickets de la estacion en una loteria y fecha. Trama: loteria|fecha (yyyyMMdd)
-        // Cada statu: statu|cantidad|valor, separados por $
         public string LTikectXLotFecha_Res(bool ii_Directo, DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
+        {
+            return LTikectXLotFecha("LTicketXLotFecha_Res", ii_Directo, ii_EEntrada, x_Row => x_Row["statu_9014"].ToString().Trim()
+                + "|" + x_Row["cantidad"].ToString().Trim() + "|" + x_Row["valor"].ToString().Trim());
+        }
+
+        private string LTikectXLotFecha(string ii_Proc, bool ii_Directo, ty_EEntrada ii_EEntrada, Func<DataRow, string> ii_Linea)
         {
             CNL_DB x_CNL_DB = new CNL_DB();
             string x_Tipo = ii_EEntrada.Tipo;
@@ -4320,7 +4283,7 @@ namespace TELVADEX
                 {
                     x_Connection.Open();
                     OleDbCommand x_Command = x_Connection.CreateCommand();
-                    x_Command.CommandText = "exec LTicketXLotFecha_Res ?,?,?,?";
+                    x_Command.CommandText = "exec " + ii_Proc + " ?,?,?,?";
                     x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
                     x_Command.Parameters.AddWithValue("@estacion", ii_EEntrada.Estacion ?? "");
                     x_Command.Parameters.AddWithValue("@loteria", x_Loteria);
@@ -4332,8 +4295,7 @@ namespace TELVADEX
                 foreach (DataRow x_Row in x_DT01.Rows)
                 {
                     if (x_Resultado != "") x_Resultado = x_Resultado + "$";
-                    x_Resultado = x_Resultado + x_Row["statu_9014"].ToString().Trim() + "|" + x_Row["cantidad"].ToString().Trim()
-                        + "|" + x_Row["valor"].ToString().Trim();
+                    x_Resultado = x_Resultado + ii_Linea(x_Row);
                 }
             }
             catch (Exception eX)
@@ -4345,5 +4307,6 @@ namespace TELVADEX
             if (x_Resultado == "") return "@01#" + x_Tipo + "#No Hay Ticket En Esta Loteria Y Fecha%";
             return "@00#" + x_Tipo + "#" + x_Resultado + "%";
         }
+
     }
 }
