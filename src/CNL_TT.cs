@@ -3289,51 +3289,7 @@ namespace TELVADEX
                     x_Adapter.Fill(x_DT02);
                 }
 
-                foreach (DataRow x_Row in x_DT01.Rows)
-                {
-                    ty_ECGeneral x_ECGeneral = new ty_ECGeneral();
-                    x_ECGeneral.LEGMaxCant = new List<ty_EGMaxCant>();
-                    x_ECGeneral.grupo_c_numero = x_Row["grupo_c_numero_9000xa"].ToString().ToUpper().Trim();
-                    x_ECGeneral.MinXTicket = decimal.Parse(x_Row["minimo_x_ticket_9000xa"].ToString());
-                    x_ECGeneral.MaxXTicket = decimal.Parse(x_Row["maximo_x_ticket_9000xa"].ToString());
-                    x_LECGeneral.Add(x_ECGeneral);
-                }
-                foreach (DataRow x_Row in x_DT02.Rows)
-                {
-                    ty_ECGeneral x_ECGeneral = x_CNL_DB.Busca_ECGeneral(x_Row["grupo_c_numero_9000w"].ToString(), x_LECGeneral);
-                    if (x_ECGeneral == null) continue;
-                    ty_EGMaxCant x_EGMaxCant = new ty_EGMaxCant();
-                    x_EGMaxCant.loteria = x_Row["loteria_9000w"].ToString().ToUpper().Trim();
-                    x_EGMaxCant.MaxQuiXTicket = decimal.Parse(x_Row["jugada_max_qui_9000w"].ToString());
-                    x_EGMaxCant.MaxPalXTicket = decimal.Parse(x_Row["jugada_max_pal_9000w"].ToString());
-                    x_EGMaxCant.MaxTriXTicket = decimal.Parse(x_Row["jugada_max_tri_9000w"].ToString());
-                    x_EGMaxCant.MaxTDXTicket = decimal.Parse(x_Row["jugada_max_td_9000w"].ToString());
-                    x_EGMaxCant.MaxP3CXTicket = decimal.Parse(x_Row["jugada_max_p3c_9000w"].ToString());
-                    x_EGMaxCant.MaxP3DXTicket = decimal.Parse(x_Row["jugada_max_p3d_9000w"].ToString());
-                    x_EGMaxCant.MaxP4CXTicket = decimal.Parse(x_Row["jugada_max_p4c_9000w"].ToString());
-                    x_EGMaxCant.MaxP4DXTicket = decimal.Parse(x_Row["jugada_max_p4d_9000w"].ToString());
-                    x_EGMaxCant.MaxCDXTicket = decimal.Parse(x_Row["jugada_max_comb_9000w"].ToString());
-                    x_EGMaxCant.MaxPDXTicket = decimal.Parse(x_Row["jugada_max_pd_9000w"].ToString());
-                    x_EGMaxCant.MaxL04XTicket = decimal.Parse(x_Row["jugada_max_L04_9000w"].ToString());
-                    x_EGMaxCant.MaxL05XTicket = decimal.Parse(x_Row["jugada_max_L05_9000w"].ToString());
-                    x_EGMaxCant.MaxL06XTicket = decimal.Parse(x_Row["jugada_max_L06_9000w"].ToString());
-                    x_EGMaxCant.MaxL07XTicket = decimal.Parse(x_Row["jugada_max_L07_9000w"].ToString());
-                    x_EGMaxCant.MaxL08XTicket = decimal.Parse(x_Row["jugada_max_L08_9000w"].ToString());
-                    x_EGMaxCant.MaxS6XTicket = decimal.Parse(x_Row["jugada_max_s6_9000w"].ToString());
-                    x_EGMaxCant.MaxCCXTicket = decimal.Parse(x_Row["jugada_max_cc_9000w"].ToString());
-                    x_EGMaxCant.MaxJPXTicket = decimal.Parse(x_Row["jugada_max_jp_9000w"].ToString());
-                    x_EGMaxCant.MaxQEXTicket = decimal.Parse(x_Row["jugada_max_q_e_9000w"].ToString());
-                    x_EGMaxCant.MaxPEXTicket = decimal.Parse(x_Row["jugada_max_p_e_9000w"].ToString());
-                    x_EGMaxCant.MaxPDEXTicket = decimal.Parse(x_Row["jugada_max_pd_e_9000w"].ToString());
-                    x_EGMaxCant.MaxTEXTicket = decimal.Parse(x_Row["jugada_max_t_e_9000w"].ToString());
-                    x_EGMaxCant.MaxTDEXTicket = decimal.Parse(x_Row["jugada_max_td_e_9000w"].ToString());
-                    x_EGMaxCant.MaxBEXTicket = decimal.Parse(x_Row["jugada_max_b_e_9000w"].ToString());
-                    x_EGMaxCant.MaxSEXTicket = decimal.Parse(x_Row["jugada_max_s_e_9000w"].ToString());
-                    x_EGMaxCant.MaxBMXTicket = decimal.Parse(x_Row["jugada_max_bm_9000w"].ToString());
-                    x_EGMaxCant.MaxBCXTicket = decimal.Parse(x_Row["jugada_max_bc_9000w"].ToString());
-                    x_EGMaxCant.MaxBIXTicket = decimal.Parse(x_Row["jugada_max_bi_9000w"].ToString());
-                    x_ECGeneral.LEGMaxCant.Add(x_EGMaxCant);
-                }
+                x_LECGeneral = Pasa_VentaMax_X_Ticket(x_DT01, x_DT02);
             }
             catch (Exception)
             {
@@ -3365,54 +3321,62 @@ namespace TELVADEX
                     x_Adapter.Fill(x_DT02);
                 }
 
-                foreach (DataRow x_Row in x_DT01.Rows)
-                {
-                    ty_ECGeneral x_ECGeneral = new ty_ECGeneral();
-                    x_ECGeneral.LEGMaxCant = new List<ty_EGMaxCant>();
-                    x_ECGeneral.grupo_c_numero = x_Row["grupo_c_numero_9000xa"].ToString().ToUpper().Trim();
-                    x_ECGeneral.MinXTicket = decimal.Parse(x_Row["minimo_x_ticket_9000xa"].ToString());
-                    x_ECGeneral.MaxXTicket = decimal.Parse(x_Row["maximo_x_ticket_9000xa"].ToString());
-                    x_LECGeneral.Add(x_ECGeneral);
-                }
-                foreach (DataRow x_Row in x_DT02.Rows)
-                {
-                    ty_ECGeneral x_ECGeneral = x_CNL_DB.Busca_ECGeneral(x_Row["grupo_c_numero_9000w"].ToString(), x_LECGeneral);
-                    if (x_ECGeneral == null) continue;
-                    ty_EGMaxCant x_EGMaxCant = new ty_EGMaxCant();
-                    x_EGMaxCant.loteria = x_Row["loteria_9000w"].ToString().ToUpper().Trim();
-                    x_EGMaxCant.MaxQuiXTicket = decimal.Parse(x_Row["jugada_max_qui_9000w"].ToString());
-                    x_EGMaxCant.MaxPalXTicket = decimal.Parse(x_Row["jugada_max_pal_9000w"].ToString());
-                    x_EGMaxCant.MaxTriXTicket = decimal.Parse(x_Row["jugada_max_tri_9000w"].ToString());
-                    x_EGMaxCant.MaxTDXTicket = decimal.Parse(x_Row["jugada_max_td_9000w"].ToString());
-                    x_EGMaxCant.MaxP3CXTicket = decimal.Parse(x_Row["jugada_max_p3c_9000w"].ToString());
-                    x_EGMaxCant.MaxP3DXTicket = decimal.Parse(x_Row["jugada_max_p3d_9000w"].ToString());
-                    x_EGMaxCant.MaxP4CXTicket = decimal.Parse(x_Row["jugada_max_p4c_9000w"].ToString());
-                    x_EGMaxCant.MaxP4DXTicket = decimal.Parse(x_Row["jugada_max_p4d_9000w"].ToString());
-                    x_EGMaxCant.MaxCDXTicket = decimal.Parse(x_Row["jugada_max_comb_9000w"].ToString());
-                    x_EGMaxCant.MaxPDXTicket = decimal.Parse(x_Row["jugada_max_pd_9000w"].ToString());
-                    x_EGMaxCant.MaxL04XTicket = decimal.Parse(x_Row["jugada_max_l04_9000w"].ToString());
-                    x_EGMaxCant.MaxL05XTicket = decimal.Parse(x_Row["jugada_max_l05_9000w"].ToString());
-                    x_EGMaxCant.MaxL06XTicket = decimal.Parse(x_Row["jugada_max_l06_9000w"].ToString());
-                    x_EGMaxCant.MaxL07XTicket = decimal.Parse(x_Row["jugada_max_l07_9000w"].ToString());
-                    x_EGMaxCant.MaxL08XTicket = decimal.Parse(x_Row["jugada_max_l08_9000w"].ToString());
-                    x_EGMaxCant.MaxS6XTicket = decimal.Parse(x_Row["jugada_max_s6_9000w"].ToString());
-                    x_EGMaxCant.MaxCCXTicket = decimal.Parse(x_Row["jugada_max_cc_9000w"].ToString());
-                    x_EGMaxCant.MaxJPXTicket = decimal.Parse(x_Row["jugada_max_jp_9000w"].ToString());
-                    x_EGMaxCant.MaxQEXTicket = decimal.Parse(x_Row["jugada_max_q_e_9000w"].ToString());
-                    x_EGMaxCant.MaxPEXTicket = decimal.Parse(x_Row["jugada_max_p_e_9000w"].ToString());
-                    x_EGMaxCant.MaxPDEXTicket = decimal.Parse(x_Row["jugada_max_pd_e_9000w"].ToString());
-                    x_EGMaxCant.MaxTEXTicket = decimal.Parse(x_Row["jugada_max_t_e_9000w"].ToString());
-                    x_EGMaxCant.MaxTDEXTicket = decimal.Parse(x_Row["jugada_max_td_e_9000w"].ToString());
-                    x_EGMaxCant.MaxBEXTicket = decimal.Parse(x_Row["jugada_max_b_e_9000w"].ToString());
-                    x_EGMaxCant.MaxSEXTicket = decimal.Parse(x_Row["jugada_max_s_e_9000w"].ToString());
-                    x_EGMaxCant.MaxBMXTicket = decimal.Parse(x_Row["jugada_max_bm_9000w"].ToString());
-                    x_EGMaxCant.MaxBCXTicket = decimal.Parse(x_Row["jugada_max_bc_9000w"].ToString());
-                    x_EGMaxCant.MaxBIXTicket = decimal.Parse(x_Row["jugada_max_bi_9000w"].ToString());
-                    x_ECGeneral.LEGMaxCant.Add(x_EGMaxCant);
-                }
+                x_LECGeneral = Pasa_VentaMax_X_Ticket(x_DT01, x_DT02);
             }
             catch (Exception)
             {
+            }
+            return x_LECGeneral;
+        }
+
+        // Las filas de 9000xa (minimo y maximo por ticket) y de 9000w (maximo por jugada de cada loteria)
+        private List<ty_ECGeneral> Pasa_VentaMax_X_Ticket(DataTable ii_DT9000xa, DataTable ii_DT9000w)
+        {
+            List<ty_ECGeneral> x_LECGeneral = new List<ty_ECGeneral>();
+            foreach (DataRow x_Row in ii_DT9000xa.Rows)
+            {
+                ty_ECGeneral x_ECGeneral = new ty_ECGeneral();
+                x_ECGeneral.LEGMaxCant = new List<ty_EGMaxCant>();
+                x_ECGeneral.grupo_c_numero = x_Row["grupo_c_numero_9000xa"].ToString().ToUpper().Trim();
+                x_ECGeneral.MinXTicket = decimal.Parse(x_Row["minimo_x_ticket_9000xa"].ToString());
+                x_ECGeneral.MaxXTicket = decimal.Parse(x_Row["maximo_x_ticket_9000xa"].ToString());
+                x_LECGeneral.Add(x_ECGeneral);
+            }
+            foreach (DataRow x_Row in ii_DT9000w.Rows)
+            {
+                ty_ECGeneral x_ECGeneral = new CNL_DB().Busca_ECGeneral(x_Row["grupo_c_numero_9000w"].ToString(), x_LECGeneral);
+                if (x_ECGeneral == null) continue;
+                ty_EGMaxCant x_EGMaxCant = new ty_EGMaxCant();
+                x_EGMaxCant.loteria = x_Row["loteria_9000w"].ToString().ToUpper().Trim();
+                x_EGMaxCant.MaxQuiXTicket = decimal.Parse(x_Row["jugada_max_qui_9000w"].ToString());
+                x_EGMaxCant.MaxPalXTicket = decimal.Parse(x_Row["jugada_max_pal_9000w"].ToString());
+                x_EGMaxCant.MaxTriXTicket = decimal.Parse(x_Row["jugada_max_tri_9000w"].ToString());
+                x_EGMaxCant.MaxTDXTicket = decimal.Parse(x_Row["jugada_max_td_9000w"].ToString());
+                x_EGMaxCant.MaxP3CXTicket = decimal.Parse(x_Row["jugada_max_p3c_9000w"].ToString());
+                x_EGMaxCant.MaxP3DXTicket = decimal.Parse(x_Row["jugada_max_p3d_9000w"].ToString());
+                x_EGMaxCant.MaxP4CXTicket = decimal.Parse(x_Row["jugada_max_p4c_9000w"].ToString());
+                x_EGMaxCant.MaxP4DXTicket = decimal.Parse(x_Row["jugada_max_p4d_9000w"].ToString());
+                x_EGMaxCant.MaxCDXTicket = decimal.Parse(x_Row["jugada_max_comb_9000w"].ToString());
+                x_EGMaxCant.MaxPDXTicket = decimal.Parse(x_Row["jugada_max_pd_9000w"].ToString());
+                x_EGMaxCant.MaxL04XTicket = decimal.Parse(x_Row["jugada_max_L04_9000w"].ToString());
+                x_EGMaxCant.MaxL05XTicket = decimal.Parse(x_Row["jugada_max_L05_9000w"].ToString());
+                x_EGMaxCant.MaxL06XTicket = decimal.Parse(x_Row["jugada_max_L06_9000w"].ToString());
+                x_EGMaxCant.MaxL07XTicket = decimal.Parse(x_Row["jugada_max_L07_9000w"].ToString());
+                x_EGMaxCant.MaxL08XTicket = decimal.Parse(x_Row["jugada_max_L08_9000w"].ToString());
+                x_EGMaxCant.MaxS6XTicket = decimal.Parse(x_Row["jugada_max_s6_9000w"].ToString());
+                x_EGMaxCant.MaxCCXTicket = decimal.Parse(x_Row["jugada_max_cc_9000w"].ToString());
+                x_EGMaxCant.MaxJPXTicket = decimal.Parse(x_Row["jugada_max_jp_9000w"].ToString());
+                x_EGMaxCant.MaxQEXTicket = decimal.Parse(x_Row["jugada_max_q_e_9000w"].ToString());
+                x_EGMaxCant.MaxPEXTicket = decimal.Parse(x_Row["jugada_max_p_e_9000w"].ToString());
+                x_EGMaxCant.MaxPDEXTicket = decimal.Parse(x_Row["jugada_max_pd_e_9000w"].ToString());
+                x_EGMaxCant.MaxTEXTicket = decimal.Parse(x_Row["jugada_max_t_e_9000w"].ToString());
+                x_EGMaxCant.MaxTDEXTicket = decimal.Parse(x_Row["jugada_max_td_e_9000w"].ToString());
+                x_EGMaxCant.MaxBEXTicket = decimal.Parse(x_Row["jugada_max_b_e_9000w"].ToString());
+                x_EGMaxCant.MaxSEXTicket = decimal.Parse(x_Row["jugada_max_s_e_9000w"].ToString());
+                x_EGMaxCant.MaxBMXTicket = decimal.Parse(x_Row["jugada_max_bm_9000w"].ToString());
+                x_EGMaxCant.MaxBCXTicket = decimal.Parse(x_Row["jugada_max_bc_9000w"].ToString());
+                x_EGMaxCant.MaxBIXTicket = decimal.Parse(x_Row["jugada_max_bi_9000w"].ToString());
+                x_ECGeneral.LEGMaxCant.Add(x_EGMaxCant);
             }
             return x_LECGeneral;
         }
