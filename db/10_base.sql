@@ -16,6 +16,8 @@
 --   sequences    reg0005 ST (tickets), SP (payments); the stations' reg9019 rows come from 20_tickets.sql
 --   pending      an update for EST02 (reg9005e) and one for gateway TELREVIO-001 (reg0023a)
 --   LEC codes    reg03GN EST01/01
+--   LGNN parts   document types TK, PG of U01 (reg0115, reg0013), direct combinations of GR2 (reg9009ba),
+--                play types per print group (reg9007d), void reasons 01, 02 (reg9206)
 
 -- ================================================================================================
 -- Tables and columns the start and login need beyond 01_tables.sql
@@ -205,6 +207,17 @@ language sql stable as $$
     from reg9021 r join reg9007 l on l.compania_9007 = r.compania_9021 and l.loteria_9007 = r.loteria_9021
    where r.compania_9021 = p_compania and l.grupo_9007 = p_grupo
    order by r.sorteo_9021 desc, r.fecha_9021 desc limit 1
+$$;
+
+-- LIfDigitoNumGanaXGrupo: for a group whose winning numbers are keyed (dig_num_gana_9007b), the date its
+-- last draw was drawn (reg9007k); the start closes the group's lotteries when that date is neither
+-- today nor yesterday. No row (another group): the lottery stays open.
+create or replace function lifdigitonumganaxgrupo(p_compania varchar, p_grupo varchar)
+returns table (fecha_9007k timestamp)
+language sql stable as $$
+  select k.fecha_9007k
+    from reg9007k k join reg9007b g on g.compania_9007b = k.compania_9007k and g.grupo_9007b = k.grupo_9007k
+   where k.compania_9007k = p_compania and k.grupo_9007k = p_grupo and coalesce(g.dig_num_gana_9007b, '') <> ''
 $$;
 
 -- LAcumuladoXGrupo: the group's accumulated prize.
@@ -482,6 +495,38 @@ language sql stable as $$ select * from reg9019 where compania_9019 = p_compania
 create or replace function lestpit(p_compania varchar, p_estacion varchar) returns setof v_estaciond
 language sql stable as $$ select * from v_estaciond where compania_9005 = p_compania and estacion_9005 = p_estacion $$;
 
+-- LTipoDoc_XU: the active document types (reg0013) given to a user in a system (reg0115) (LGNN).
+create or replace function ltipodoc_xu(p_compania varchar, p_sistema varchar, p_usuario varchar) returns setof reg0013
+language sql stable as $$
+  select t.* from reg0115 u
+    join reg0013 t on t.compania_0013 = u.compania_0115 and t.tipo_doc_0013 = u.tipo_doc_0115
+   where u.compania_0115 = p_compania and u.sistema_0115 = p_sistema and u.usuario_0115 = p_usuario and t.activo_0013 = 'A'
+   order by t.tipo_doc_0013
+$$;
+
+-- LCD_DelDiaGru_Part: the direct-combination rules (reg9009ba) of each active lottery that draws on the
+-- day of the week (1 = Sunday), in its group's order (LGNN).
+create or replace function lcd_deldiagru_part(p_compania varchar, p_dia integer)
+returns table (loteria_9007 varchar, grupo_9009ba varchar, njugada_9009ba varchar, premio_9009ba integer,
+               ninicial_9009ba integer, nfinal_9009ba integer, tipo_cpi_9009ba varchar, apostado_9009ba numeric,
+               ganado_9009ba numeric, query_especial_9009ba varchar)
+language sql stable as $$
+  select l.loteria_9007, r.grupo_9009ba, r.njugada_9009ba, r.premio_9009ba, r.ninicial_9009ba, r.nfinal_9009ba,
+         r.tipo_cpi_9009ba, r.apostado_9009ba, r.ganado_9009ba, r.query_especial_9009ba
+    from v_loteria_grupo l
+    join reg9009ba r on r.compania_9009ba = l.compania_9007 and r.grupo_9009ba = l.grupo_9007
+   where l.compania_9007 = p_compania and l.dia_semana_9007 = p_dia and l.statu_9007 = 'A' and l.statu_9007b = 'A'
+   order by l.orden_9007b, l.loteria_9007, r.njugada_9009ba
+$$;
+
+-- LTJPImpTicket: the play types of each ticket print group (reg9007d) (LGNN).
+create or replace function ltjpimpticket(p_compania varchar) returns setof reg9007d
+language sql stable as $$ select * from reg9007d where compania_9007d = p_compania order by grupo_imp_9007d, judada_9007d $$;
+
+-- LMotAnulaT: the active void reasons (LGNN).
+create or replace function lmotanulat(p_compania varchar) returns setof reg9206
+language sql stable as $$ select * from reg9206 where compania_9206 = p_compania and statu_9206 = 'A' order by motivo_anula_9206 $$;
+
 -- L03GN: the description of a station's code (LEC).
 create or replace function l03gn(p_compania varchar, p_estacion varchar, p_codigo varchar) returns setof reg03gn
 language sql stable as $$
@@ -666,6 +711,22 @@ insert into reg9500d (compania_9500d, prov_servicio_9500d, usuario_9500d, key_95
 values ('WELRATEC', 'MIDAS', 'welratec', 'KEYMIDAS', 'http://127.0.0.1:8091', 'clave', timestamp '2024-01-01', timestamp '2024-01-01', '', 0, 0),
        ('WELRATEC', 'LN', 'welratec', 'KEYLN', 'http://127.0.0.1:8092', 'clave', timestamp '2024-01-01', timestamp '2024-01-01', '', 0, 0),
        ('WELRATEC', 'UTD', 'welratec', 'KEYUTD', 'http://127.0.0.1:8093', 'clave', timestamp '2024-01-01', timestamp '2024-01-01', '', 0, 0);
+
+-- LGNN parts: document types of U01 (reg0115 over reg0013; XX is not active), the direct combinations of
+-- GR2, the play types of each print group, the void reasons (03 is not active)
+insert into reg0013 (compania_0013, tipo_doc_0013, descr_0013, modulo_0013, grupo_0013, activo_0013, d_o_c_0013) values
+  ('WELRATEC', 'TK', 'TICKETS', 'NL', 'TK', 'A', 'D'), ('WELRATEC', 'PG', 'PAGOS', 'NL', 'PG', 'A', 'C'),
+  ('WELRATEC', 'XX', 'TIPO INACTIVO', 'NL', 'TK', '', 'D');
+insert into reg0115 (compania_0115, usuario_0115, tipo_doc_0115, sistema_0115) values
+  ('WELRATEC', 'U01', 'TK', 'BNL'), ('WELRATEC', 'U01', 'PG', 'BNL'), ('WELRATEC', 'U01', 'XX', 'BNL'), ('WELRATEC', 'U02', 'TK', 'BNL');
+insert into reg9009ba (compania_9009ba, grupo_9009ba, njugada_9009ba, premio_9009ba, ninicial_9009ba, nfinal_9009ba, tipo_cpi_9009ba,
+                       apostado_9009ba, ganado_9009ba, query_especial_9009ba) values
+  ('WELRATEC', 'GR2', 'P', 2, 0, 99, 'P', 1, 1000, ''), ('WELRATEC', 'GR2', 'Q', 1, 0, 99, 'C', 1, 60, '');
+insert into reg9007d (compania_9007d, judada_9007d, grupo_imp_9007d) values
+  ('WELRATEC', 'Q', 'GR1'), ('WELRATEC', 'P', 'GR1'), ('WELRATEC', 'Q', 'GR2');
+insert into reg9206 (compania_9206, motivo_anula_9206, descr_9206, grupo_9206, statu_9206) values
+  ('WELRATEC', '01', 'ERROR DE DIGITACION', 'T', 'A'), ('WELRATEC', '02', 'Cliente desistio', 'T', 'A'),
+  ('WELRATEC', '03', 'MOTIVO INACTIVO', 'T', '');
 
 -- pending: one update for station EST01 (LFS / PAC) and one for this gateway (start)
 insert into reg9005e (compania_9005e, estacion_9005e, fecha_9005e, tipo_9005e) values ('WELRATEC', 'EST02', timestamp '2024-01-01 08:00:00', 'L');

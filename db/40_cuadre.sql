@@ -197,7 +197,8 @@ end $$;
 -- group of document types (grupo_0013): 'TG'/'OG' expenses (credits) but the early withdrawals (RA),
 -- bank deposits (DEP), lottery payouts (PL, HL) and customer top-ups (RE); 'TO' every credit but RA,
 -- DEP and RE; 'REA', 'DEP',
--- 'PL', 'HL' the credits of that group; 'DSRE'/'DSR' incomes (debits) but top-ups (RE); 'IT' the
+-- 'PL', 'HL' the credits of that group; 'DSRE'/'DSR' incomes (debits) but top-ups (RE) and the
+-- service sales (PS: LIngresoPagoServ / LIngresoBoleto count them from reg9223); 'IT' the
 -- debits of group IT; 'CIGF' the entries themselves (the check of IG).
 create or replace function lingresogasto_filas(p_compania varchar, p_estacion varchar, p_fini timestamp,
         p_ffin timestamp)
@@ -230,7 +231,7 @@ begin
              when upper(p_tipo) = 'TO' and f.grupo not in ('RA', 'DEP', 'RE') then f.valor_cre_9015
              when upper(p_tipo) = 'REA' and f.grupo = 'RA' then f.valor_cre_9015
              when upper(p_tipo) in ('DEP', 'PL', 'HL') and f.grupo = upper(p_tipo) then f.valor_cre_9015
-             when upper(p_tipo) in ('DSRE', 'DSR') and f.grupo <> 'RE' then f.valor_deb_9015
+             when upper(p_tipo) in ('DSRE', 'DSR') and f.grupo not in ('RE', 'PS') then f.valor_deb_9015
              when upper(p_tipo) = 'IT' and f.grupo = 'IT' then f.valor_deb_9015
              else 0 end), 0)::numeric(18,2),
            ''::varchar, ''::varchar, ''::varchar, 0::numeric, 0::numeric
@@ -297,13 +298,26 @@ $$;
 -- ---------------------------------------------------------------------------------------------
 -- sales, voids and payments of a station
 -- ---------------------------------------------------------------------------------------------
--- Each ticket's amount per kind of play, from the per-kind columns of reg9011 that exist.
-create or replace function ventas_x_tipo(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+-- The station's tickets in the day's table (reg9014) as rows of the ledger (reg9011): the "H" (hoy)
+-- readers of the sales take these.
+create or replace function reg9014_como_9011(p_compania varchar, p_estacion varchar)
+returns setof reg9011 language sql stable as $$
+    select r.* from reg9014 t,
+           jsonb_populate_record(null::reg9011, (select jsonb_object_agg(replace(j.key, '_9014', '_9011'), j.value)
+                                                 from jsonb_each(to_jsonb(t)) j)) r
+    where t.compania_9014 = p_compania and t.estacion_9014 = p_estacion
+$$;
+
+-- Each ticket's amount per kind of play, from the per-kind columns of reg9011 that exist (of the
+-- day's table reg9014 when p_hoy).
+create or replace function ventas_x_tipo(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp,
+        p_hoy boolean default false)
 returns table (tipo varchar, grupo_banca_9003 varchar, grupo_9007 varchar, tipo_jugada_esp_9007b varchar, monto numeric)
 language sql stable as $$
     select k.tipo, coalesce(b.grupo_banca_9003, ''), coalesce(l.grupo_9007, ''),
            coalesce(g.tipo_jugada_esp_9007b, ''), sum(coalesce((to_jsonb(t) ->> k.col)::numeric, 0))
-    from reg9011 t
+    from (select * from reg9011 where not p_hoy
+          union all select * from reg9014_como_9011(p_compania, p_estacion) where p_hoy) t
     cross join (values ('q', 'valor_quini_9011'), ('p', 'valor_pale_9011'), ('t', 'valor_tri_9011'),
                        ('td', 'valor_td_9011'), ('p3c', 'valor_p3c_9011'), ('p3d', 'valor_p3d_9011'),
                        ('p4c', 'valor_p4c_9011'), ('p4d', 'valor_p4d_9011'), ('cd', 'valor_comb_9011'),
@@ -872,3 +886,263 @@ returns table (sec_ticket_9018 varchar, doc_ticket_9018 varchar, valor_ganado_90
     where d.compania_9018 = p_compania and d.estacion_9018 = p_estacion
       and coalesce((to_jsonb(d) ->> 'fecha_cre_9018')::timestamp, p_fini) between p_fini and p_ffin
 $$;
+
+-- ---------------------------------------------------------------------------------------------
+-- the readers of the cash balances that take the day's tables, the bank's commissions, the
+-- service sales, the winners and the stored daily closings
+-- ---------------------------------------------------------------------------------------------
+-- LJugadaXTjGbGlTe_H / LTotalVentaCant_H / LTotalVentaNewHoy: as the ledger's readers above, over the
+-- day's table reg9014 (the "H" of the balances of today, CVRRH / CVDRH).
+create or replace function ljugadaxtjgbglte_h(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table (tipo varchar, grupo_banca_9003 varchar, grupo_9007 varchar, tipo_jugada_esp_9007b varchar, monto numeric)
+language sql stable as $$ select * from ventas_x_tipo(p_compania, p_estacion, p_fini, p_ffin, true) $$;
+create or replace function ljugadaxtjgbglte_w9_h(p_compania varchar, p_estacion varchar, p_fini timestamp,
+        p_ffin timestamp, p_fdec numeric)
+returns table (tipo varchar, grupo_banca_9003 varchar, grupo_9007 varchar, tipo_jugada_esp_9007b varchar, monto numeric)
+language sql stable as $$ select * from ventas_x_tipo(p_compania, p_estacion, p_fini, p_ffin, true) $$;
+
+create or replace function ltotalventacant_h(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table (cant bigint) language sql stable as $$
+    select count(*) from reg9014
+    where compania_9014 = p_compania and estacion_9014 = p_estacion
+      and fecha_act_9014 between p_fini and p_ffin and coalesce(statu_9014, '') <> 'N'
+$$;
+
+create or replace function ltotalventanewhoy(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp,
+        p_tipo varchar)
+returns table (v1 numeric, v2 numeric) language sql stable as $$
+    select case when upper(p_tipo) = 'N' then count(*)::numeric else coalesce(sum(valor_ticket_9014), 0) end,
+           case when upper(p_tipo) = 'N' then coalesce(sum(valor_ticket_9014), 0) else count(*)::numeric end
+    from reg9014
+    where compania_9014 = p_compania and estacion_9014 = p_estacion and fecha_act_9014 between p_fini and p_ffin
+      and ((upper(p_tipo) = 'N' and statu_9014 = 'N') or (upper(p_tipo) <> 'N' and coalesce(statu_9014, '') <> 'N'))
+$$;
+create or replace function ltotalventanewhoy_w9(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp,
+        p_tipo varchar, p_fdec numeric)
+returns table (v1 numeric, v2 numeric) language sql stable as $$
+    select * from ltotalventanewhoy(p_compania, p_estacion, p_fini, p_ffin, p_tipo)
+$$;
+
+-- A rate kept as a percentage, as a fraction.
+create or replace function tasa(p_porce numeric) returns numeric language sql immutable as $$
+    select (coalesce(p_porce, 0) / 100)::numeric(18,6)
+$$;
+
+-- LComision compania, estacion, fecha, tipo ('H' today, 'A' the ledger): the commission rates of the
+-- station's bank (reg9003) as fractions: pv sales and pr prize rates per kind of play, pre top-ups,
+-- pbo lottery tickets, ppa payments, ptp / pel / pag / pcb / psg the bills by kind, ic the taxes on
+-- each commission. LL is the bank.
+create or replace function lcomision(p_compania varchar, p_estacion varchar, p_fecha timestamp, p_tipo varchar)
+returns table ("LL" varchar, pvq numeric, pvp numeric, pvt numeric, pvtd numeric, pv3c numeric, pv3d numeric, pv4c numeric,
+        pv4d numeric, pvcd numeric, pvpd numeric, pvl4 numeric, pvl5 numeric, pvl6 numeric, pvl7 numeric,
+        pvl8 numeric, pvs6 numeric, pvcc numeric, pvjp numeric, pvqe numeric, pvpe numeric, pvpde numeric,
+        pvte numeric, pvtde numeric, pvbe numeric, pvse numeric, pvbm numeric, pvbc numeric, pvbi numeric,
+        prq numeric, prp numeric, prt numeric, prtd numeric, pr3c numeric, pr3d numeric, pr4c numeric, pr4d numeric,
+        prcd numeric, prpd numeric, prl4 numeric, prl5 numeric, prl6 numeric, prl7 numeric, prl8 numeric,
+        prs6 numeric, prcc numeric, prjp numeric, prqe numeric, prpe numeric, prpde numeric, prte numeric,
+        prtde numeric, prbe numeric, prse numeric, prbm numeric, prbc numeric, prbi numeric, pre numeric,
+        pbo numeric, ppa numeric, ptp numeric, pel numeric, pag numeric, pcb numeric, psg numeric, icve numeric,
+        icpa numeric, icre numeric, icbo numeric, icps numeric, icel numeric, icag numeric, iccb numeric,
+        icsg numeric)
+language sql stable as $$
+    select b.banca_9003, tasa(b.p_ventas_quiniela_9003), tasa(b.p_ventas_pale_9003), tasa(b.p_ventas_tripleta_9003),
+           tasa(b.p_ventas_td_9003), tasa(b.p_ventas_p3c_9003), tasa(b.p_ventas_p3d_9003), tasa(b.p_ventas_p4c_9003),
+           tasa(b.p_ventas_p4d_9003), tasa(b.p_ventas_combinado_9003), tasa(b.p_ventas_pd_9003),
+           tasa(b.p_ventas_l04_9003), tasa(b.p_ventas_l05_9003), tasa(b.p_ventas_l06_9003),
+           tasa(b.p_ventas_l07_9003), tasa(b.p_ventas_l08_9003), tasa(b.p_ventas_s6_9003), tasa(b.p_ventas_cc_9003),
+           tasa(b.p_ventas_jp_9003), tasa(b.p_ventas_q_e_9003), tasa(b.p_ventas_p_e_9003),
+           tasa(b.p_ventas_pd_e_9003), tasa(b.p_ventas_t_e_9003), tasa(b.p_ventas_td_e_9003),
+           tasa(b.p_ventas_b_e_9003), tasa(b.p_ventas_s_e_9003), tasa(b.p_ventas_bm_9003), tasa(b.p_ventas_bc_9003),
+           tasa(b.p_ventas_bi_9003), tasa(b.p_rifero_quiniela_9003), tasa(b.p_rifero_pale_9003),
+           tasa(b.p_rifero_tripleta_9003), tasa(b.p_rifero_td_9003), tasa(b.p_rifero_p3c_9003),
+           tasa(b.p_rifero_p3d_9003), tasa(b.p_rifero_p4c_9003), tasa(b.p_rifero_p4d_9003),
+           tasa(b.p_rifero_combinado_9003), tasa(b.p_rifero_pd_9003), tasa(b.p_rifero_l04_9003),
+           tasa(b.p_rifero_l05_9003), tasa(b.p_rifero_l06_9003), tasa(b.p_rifero_l07_9003),
+           tasa(b.p_rifero_l08_9003), tasa(b.p_rifero_s6_9003), tasa(b.p_rifero_cc_9003), tasa(b.p_rifero_jp_9003),
+           tasa(b.p_rifero_q_e_9003), tasa(b.p_rifero_p_e_9003), tasa(b.p_rifero_pd_e_9003),
+           tasa(b.p_rifero_t_e_9003), tasa(b.p_rifero_td_e_9003), tasa(b.p_rifero_b_e_9003),
+           tasa(b.p_rifero_s_e_9003), tasa(b.p_rifero_bm_9003), tasa(b.p_rifero_bc_9003), tasa(b.p_rifero_bi_9003),
+           tasa(b.porce_recarga_9003), tasa(b.porce_boleto_9003), tasa(b.porce_pago_9003), tasa(b.porce_tel_ps_9003),
+           tasa(b.porce_electricidad_9003), tasa(b.porce_agua_9003), tasa(b.porce_cable_9003),
+           tasa(b.porce_seguro_9003), tasa(b.imp_comi_venta_9003), tasa(b.imp_comi_pago_9003),
+           tasa(b.imp_comi_recarga_9003), tasa(b.imp_comi_boleto_9003), tasa(b.imp_comi_ps_9003),
+           tasa(b.imp_comi_electricidad_9003), tasa(b.imp_comi_agua_9003), tasa(b.imp_comi_cable_9003),
+           tasa(b.imp_comi_seguro_9003)
+    from reg9005 e
+    join reg9003 b on b.compania_9003 = e.compania_9005 and b.banca_9003 = e.banca_9005
+    where e.compania_9005 = p_compania and e.estacion_9005 = p_estacion
+$$;
+
+-- The station's accepted service sales (reg9223, statu 'X') of the period by kind: the provider's
+-- commission type (tipo_comision_9224a: 're' top-up, 'bo' lottery ticket, 'tp' phone / services,
+-- 'el' electricity, 'ag' water, 'cb' cable, 'sg' insurance) or, without one, its service (RT top-up,
+-- BL lottery ticket, any other bill 'tp').
+create or replace function pago_serv_x_tipo(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table (tipo varchar, cant bigint, total numeric) language sql stable as $$
+    select case when lower(coalesce(a.tipo_comision_9224a, '')) in ('re', 'bo', 'tp', 'el', 'ag', 'cb', 'sg')
+                     then lower(a.tipo_comision_9224a)
+                when a.servicio_9224a = 'RT' then 're' when a.servicio_9224a = 'BL' then 'bo' else 'tp' end::varchar,
+           count(*), sum(coalesce(r.valor_9223, 0))
+    from reg9223 r
+    left join reg9224a a on a.compania_9224a = r.compania_9223 and a.proveedor_9224a = r.proveedor_9223
+    where r.compania_9223 = p_compania and r.estacion_9223 = p_estacion and r.statu_9223 = 'X'
+      and r.fecha_9223 between p_fini and p_ffin
+    group by 1
+$$;
+
+-- LIngresoPagoServ compania, estacion, fecha_ini, fecha_fin: count and amount of the top-ups, phone /
+-- services, electricity, water, cable and insurance sold in the period.
+create or replace function lingresopagoserv(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table ("CRecarga" bigint, "TRecarga" numeric, "CTelPos" bigint, "TTelPos" numeric, "CElectr" bigint,
+               "TElectr" numeric, "CAgua" bigint, "TAgua" numeric, "CCable" bigint, "TCable" numeric,
+               "CSeguro" bigint, "TSeguro" numeric)
+language sql stable as $$
+    select coalesce(sum(cant) filter (where tipo = 're'), 0), coalesce(sum(total) filter (where tipo = 're'), 0),
+           coalesce(sum(cant) filter (where tipo = 'tp'), 0), coalesce(sum(total) filter (where tipo = 'tp'), 0),
+           coalesce(sum(cant) filter (where tipo = 'el'), 0), coalesce(sum(total) filter (where tipo = 'el'), 0),
+           coalesce(sum(cant) filter (where tipo = 'ag'), 0), coalesce(sum(total) filter (where tipo = 'ag'), 0),
+           coalesce(sum(cant) filter (where tipo = 'cb'), 0), coalesce(sum(total) filter (where tipo = 'cb'), 0),
+           coalesce(sum(cant) filter (where tipo = 'sg'), 0), coalesce(sum(total) filter (where tipo = 'sg'), 0)
+    from pago_serv_x_tipo(p_compania, p_estacion, p_fini, p_ffin)
+$$;
+
+-- LIngresoBoleto compania, estacion, fecha_ini, fecha_fin: count and amount of the lottery tickets sold.
+create or replace function lingresoboleto(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table ("CBoleto" bigint, "TBoleto" numeric) language sql stable as $$
+    select coalesce(sum(cant), 0), coalesce(sum(total), 0)
+    from pago_serv_x_tipo(p_compania, p_estacion, p_fini, p_ffin) where tipo = 'bo'
+$$;
+
+-- LTGanoNew compania, estacion, fecha_ini, fecha_fin: count and prizes of the station's winning
+-- tickets (not voided) sold in the period.
+create or replace function ltganonew(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table (cant bigint, total numeric) language sql stable as $$
+    select count(*), coalesce(sum(valor_ganara_9011), 0) from reg9011
+    where compania_9011 = p_compania and estacion_9011 = p_estacion and gano_ticket_9011 = 'X'
+      and coalesce(statu_9011, '') <> 'N' and fecha_act_9011 between p_fini and p_ffin
+$$;
+create or replace function ltganonew_w9(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp,
+        p_fdec numeric)
+returns table (cant bigint, total numeric) language sql stable as $$ select * from ltganonew(p_compania, p_estacion, p_fini, p_ffin) $$;
+
+-- LGano_DCuadre compania, estacion: the prizes of the station's winning tickets sold since its last
+-- cash count (since the start of the day when it has none today).
+create or replace function lgano_dcuadre(p_compania varchar, p_estacion varchar)
+returns table (total numeric) language sql stable as $$
+    select coalesce(sum(valor_ganara_9011), 0) from reg9011
+    where compania_9011 = p_compania and estacion_9011 = p_estacion and gano_ticket_9011 = 'X'
+      and coalesce(statu_9011, '') <> 'N'
+      and fecha_act_9011 > greatest(date_trunc('day', getdate()),
+                                    coalesce((select max(fecha_9037) from reg9037 where compania_9037 = p_compania
+                                              and estacion_9037 = p_estacion and fecha_9037 <= getdate()), '1900-01-01'))
+$$;
+
+-- LT9038a compania, estacion, fecha_ini, fecha_fin: the sum of the station's stored daily closings
+-- (reg9038a) whose day falls in the period, with how many days were closed (TCortes; the caller
+-- shows the sums only when every day of the period was); the rates (PC) are the highest ones.
+create or replace function lt9038a(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table ("TCortes" bigint, "Tq" numeric, "Tp" numeric, "Tt" numeric, "Ttd" numeric, "Tp3c" numeric, "Tp3d" numeric,
+        "Tp4c" numeric, "Tp4d" numeric, "Tcd" numeric, "Tpd" numeric, "Tl4" numeric, "Tl5" numeric, "Tl6" numeric,
+        "Tl7" numeric, "Tl8" numeric, "Ts6" numeric, "Tcc" numeric, "Tjp" numeric, "Tqe" numeric, "Tpe" numeric,
+        "Tpde" numeric, "Tte" numeric, "Ttde" numeric, "Tbe" numeric, "Tse" numeric, "Tbm" numeric, "Tbc" numeric,
+        "Tbi" numeric, "Tqr" numeric, "Tsp" numeric, "Tp1" numeric, "Tp2" numeric, "Tp3" numeric, "Tdc" numeric,
+        "Cq" numeric, "Cp" numeric, "Ct" numeric, "Ctd" numeric, "Cp3c" numeric, "Cp3d" numeric, "Cp4c" numeric,
+        "Cp4d" numeric, "Ccd" numeric, "Cpd" numeric, "Cl4" numeric, "Cl5" numeric, "Cl6" numeric, "Cl7" numeric,
+        "Cl8" numeric, "Cs6" numeric, "Ccc" numeric, "Cjp" numeric, "Cqe" numeric, "Cpe" numeric, "Cpde" numeric,
+        "Cte" numeric, "Ctde" numeric, "Cbe" numeric, "Cse" numeric, "Cbm" numeric, "Cbc" numeric, "Cbi" numeric,
+        "Cqr" numeric, "Csp" numeric, "Cp1" numeric, "Cp2" numeric, "Cp3" numeric, "Cdc" numeric, "PCq" numeric,
+        "PCp" numeric, "PCt" numeric, "PCtd" numeric, "PCp3c" numeric, "PCp3d" numeric, "PCp4c" numeric,
+        "PCp4d" numeric, "PCcd" numeric, "PCpd" numeric, "PCl4" numeric, "PCl5" numeric, "PCl6" numeric,
+        "PCl7" numeric, "PCl8" numeric, "PCs6" numeric, "PCcc" numeric, "PCjp" numeric, "PCqe" numeric,
+        "PCpe" numeric, "PCpde" numeric, "PCte" numeric, "PCtde" numeric, "PCbe" numeric, "PCse" numeric,
+        "PCbm" numeric, "PCbc" numeric, "PCbi" numeric, "PCqr" numeric, "PCsp" numeric, "PCp1" numeric,
+        "PCp2" numeric, "PCp3" numeric, "PCdc" numeric, "TVentas" numeric, "TAnulacion" numeric,
+        "TVentaPrevias" numeric, "TVentaGratis" numeric, "TPago" numeric, "TPagoDeposi" numeric, "TDeposi" numeric,
+        "TRecarga" numeric, "TBoleto" numeric, "TTel_Pos" numeric, "TElectricidad" numeric, "TAgua" numeric,
+        "TCable" numeric, "TSeguro" numeric, "TAIngreso" numeric, "TAGasto" numeric, "TCVentas" bigint,
+        "TCAnula" bigint, "TCVPrevias" bigint, "TCVGratis" bigint, "TCPago" bigint, "TCPDeposi" bigint,
+        "TCDeposi" bigint, "TCRecarga" bigint, "TCBoleto" bigint, "TCTel_Pos" bigint, "TCElectricidad" bigint,
+        "TCAgua" bigint, "TCCable" bigint, "TCSeguro" bigint, "TComiVentas" numeric, "TComiPago" numeric,
+        "TComiRecarga" numeric, "TComiBoleto" numeric, "TComiTel_Pos" numeric, "TComiElectricidad" numeric,
+        "TComiAgua" numeric, "TComiCable" numeric, "TComiSeguro" numeric, "TIComiVenta" numeric,
+        "TIComiPago" numeric, "TIComiRecarga" numeric, "TIComiBoleto" numeric, "TIComiTel_Pos" numeric,
+        "TIComiElectricidad" numeric, "TIComiAgua" numeric, "TIComiCable" numeric, "TIComiSeguro" numeric,
+        "TDepositoBanco" numeric, "TValorPagar" numeric, "TValorGano" numeric, "TCantGano" bigint)
+language sql stable as $$
+    select count(distinct fecha_fin_9038a::date), coalesce(sum(v_q_9038a), 0), coalesce(sum(v_p_9038a), 0),
+           coalesce(sum(v_t_9038a), 0), coalesce(sum(v_td_9038a), 0), coalesce(sum(v_p3c_9038a), 0),
+           coalesce(sum(v_p3d_9038a), 0), coalesce(sum(v_p4c_9038a), 0), coalesce(sum(v_p4d_9038a), 0),
+           coalesce(sum(v_cd_9038a), 0), coalesce(sum(v_pd_9038a), 0), coalesce(sum(v_l4_9038a), 0),
+           coalesce(sum(v_l5_9038a), 0), coalesce(sum(v_l6_9038a), 0), coalesce(sum(v_l7_9038a), 0),
+           coalesce(sum(v_l8_9038a), 0), coalesce(sum(v_s6_9038a), 0), coalesce(sum(v_cc_9038a), 0),
+           coalesce(sum(v_jp_9038a), 0), coalesce(sum(v_q_e_9038a), 0), coalesce(sum(v_p_e_9038a), 0),
+           coalesce(sum(v_pd_e_9038a), 0), coalesce(sum(v_t_e_9038a), 0), coalesce(sum(v_td_e_9038a), 0),
+           coalesce(sum(v_b_e_9038a), 0), coalesce(sum(v_s_e_9038a), 0), coalesce(sum(v_bm_9038a), 0),
+           coalesce(sum(v_bc_9038a), 0), coalesce(sum(v_bi_9038a), 0), coalesce(sum(v_qr_9038a), 0),
+           coalesce(sum(v_sp_9038a), 0), coalesce(sum(v_p1_9038a), 0), coalesce(sum(v_p2_9038a), 0),
+           coalesce(sum(v_p3_9038a), 0), coalesce(sum(v_dc_9038a), 0), coalesce(sum(c_q_9038a), 0),
+           coalesce(sum(c_p_9038a), 0), coalesce(sum(c_t_9038a), 0), coalesce(sum(c_td_9038a), 0),
+           coalesce(sum(c_p3c_9038a), 0), coalesce(sum(c_p3d_9038a), 0), coalesce(sum(c_p4c_9038a), 0),
+           coalesce(sum(c_p4d_9038a), 0), coalesce(sum(c_cd_9038a), 0), coalesce(sum(c_pd_9038a), 0),
+           coalesce(sum(c_l4_9038a), 0), coalesce(sum(c_l5_9038a), 0), coalesce(sum(c_l6_9038a), 0),
+           coalesce(sum(c_l7_9038a), 0), coalesce(sum(c_l8_9038a), 0), coalesce(sum(c_s6_9038a), 0),
+           coalesce(sum(c_cc_9038a), 0), coalesce(sum(c_jp_9038a), 0), coalesce(sum(c_q_e_9038a), 0),
+           coalesce(sum(c_p_e_9038a), 0), coalesce(sum(c_pd_e_9038a), 0), coalesce(sum(c_t_e_9038a), 0),
+           coalesce(sum(c_td_e_9038a), 0), coalesce(sum(c_b_e_9038a), 0), coalesce(sum(c_s_e_9038a), 0),
+           coalesce(sum(c_bm_9038a), 0), coalesce(sum(c_bc_9038a), 0), coalesce(sum(c_bi_9038a), 0),
+           coalesce(sum(c_qr_9038a), 0), coalesce(sum(c_sp_9038a), 0), coalesce(sum(c_p1_9038a), 0),
+           coalesce(sum(c_p2_9038a), 0), coalesce(sum(c_p3_9038a), 0), coalesce(sum(c_dc_9038a), 0),
+           coalesce(max(pc_q_9038a), 0), coalesce(max(pc_p_9038a), 0), coalesce(max(pc_t_9038a), 0),
+           coalesce(max(pc_td_9038a), 0), coalesce(max(pc_p3c_9038a), 0), coalesce(max(pc_p3d_9038a), 0),
+           coalesce(max(pc_p4c_9038a), 0), coalesce(max(pc_p4d_9038a), 0), coalesce(max(pc_cd_9038a), 0),
+           coalesce(max(pc_pd_9038a), 0), coalesce(max(pc_l4_9038a), 0), coalesce(max(pc_l5_9038a), 0),
+           coalesce(max(pc_l6_9038a), 0), coalesce(max(pc_l7_9038a), 0), coalesce(max(pc_l8_9038a), 0),
+           coalesce(max(pc_s6_9038a), 0), coalesce(max(pc_cc_9038a), 0), coalesce(max(pc_jp_9038a), 0),
+           coalesce(max(pc_q_e_9038a), 0), coalesce(max(pc_p_e_9038a), 0), coalesce(max(pc_pd_e_9038a), 0),
+           coalesce(max(pc_t_e_9038a), 0), coalesce(max(pc_td_e_9038a), 0), coalesce(max(pc_b_e_9038a), 0),
+           coalesce(max(pc_s_e_9038a), 0), coalesce(max(pc_bm_9038a), 0), coalesce(max(pc_bc_9038a), 0),
+           coalesce(max(pc_bi_9038a), 0), coalesce(max(pc_qr_9038a), 0), coalesce(max(pc_sp_9038a), 0),
+           coalesce(max(pc_p1_9038a), 0), coalesce(max(pc_p2_9038a), 0), coalesce(max(pc_p3_9038a), 0),
+           coalesce(max(pc_dc_9038a), 0), coalesce(sum(ventas_9038a), 0), coalesce(sum(anulacion_9038a), 0),
+           coalesce(sum(venta_previas_9038a), 0), coalesce(sum(venta_gratis_9038a), 0), coalesce(sum(pago_9038a), 0),
+           coalesce(sum(pago_deposi_9038a), 0), coalesce(sum(deposi_9038a), 0), coalesce(sum(recarga_9038a), 0),
+           coalesce(sum(boleto_9038a), 0), coalesce(sum(tel_ps_9038a), 0), coalesce(sum(electricidad_9038a), 0),
+           coalesce(sum(agua_9038a), 0), coalesce(sum(cable_9038a), 0), coalesce(sum(seguro_9038a), 0),
+           coalesce(sum(ajuste_ingreso_9038a), 0), coalesce(sum(ajuste_gasto_9038a), 0),
+           coalesce(sum(cant_ventas_9038a), 0), coalesce(sum(cant_anula_9038a), 0),
+           coalesce(sum(cant_venta_previas_9038a), 0), coalesce(sum(cant_venta_gratis_9038a), 0),
+           coalesce(sum(cant_pago_9038a), 0), coalesce(sum(cant_pago_deposi_9038a), 0),
+           coalesce(sum(cant_deposi_9038a), 0), coalesce(sum(cant_recarga_9038a), 0),
+           coalesce(sum(cant_boleto_9038a), 0), coalesce(sum(cant_tel_ps_9038a), 0),
+           coalesce(sum(cant_electricidad_9038a), 0), coalesce(sum(cant_agua_9038a), 0),
+           coalesce(sum(cant_cable_9038a), 0), coalesce(sum(cant_seguro_9038a), 0),
+           coalesce(sum(comision_ventas_9038a), 0), coalesce(sum(comision_pago_9038a), 0),
+           coalesce(sum(comision_recarga_9038a), 0), coalesce(sum(comision_boleto_9038a), 0),
+           coalesce(sum(comision_tel_ps_9038a), 0), coalesce(sum(comision_electricidad_9038a), 0),
+           coalesce(sum(comision_agua_9038a), 0), coalesce(sum(comision_cable_9038a), 0),
+           coalesce(sum(comision_seguro_9038a), 0), coalesce(sum(imp_sobre_comi_venta_9038a), 0),
+           coalesce(sum(imp_sobre_comi_pago_9038a), 0), coalesce(sum(imp_sobre_comi_recarga_9038a), 0),
+           coalesce(sum(imp_sobre_comi_boleto_9038a), 0), coalesce(sum(imp_sobre_comi_tel_ps_9038a), 0),
+           coalesce(sum(imp_sobre_comi_electricidad_9038a), 0), coalesce(sum(imp_sobre_comi_agua_9038a), 0),
+           coalesce(sum(imp_sobre_comi_cable_9038a), 0), coalesce(sum(imp_sobre_comi_seguro_9038a), 0),
+           coalesce(sum(deposi_banco_9038a), 0), coalesce(sum(valor_a_pagar_9038a), 0),
+           coalesce(sum(valor_gano_9038a), 0), coalesce(sum(cant_gano_9038a), 0)
+    from reg9038a
+    where compania_9038a = p_compania and estacion_9038a = p_estacion
+      and fecha_fin_9038a::date between p_fini::date and p_ffin::date
+$$;
+
+-- L9038b_BA compania, estacion, fecha: the balance the station carried into that day, what it owed
+-- at its last stored closing (reg9038b, whose amount to pay includes the balance before it) of an
+-- earlier day.
+create or replace function l9038b_ba(p_compania varchar, p_estacion varchar, p_fecha timestamp)
+returns table ("ValorPagar" numeric) language sql stable as $$
+    select coalesce(valor_a_pagar_9038b, 0) from reg9038b
+    where compania_9038b = p_compania and estacion_9038b = p_estacion and fecha_fin_9038b::date < p_fecha::date
+    order by fecha_fin_9038b desc limit 1
+$$;
+create or replace function l9038b_ba_w9(p_compania varchar, p_estacion varchar, p_fecha timestamp, p_fdec numeric)
+returns table ("ValorPagar" numeric) language sql stable as $$ select * from l9038b_ba(p_compania, p_estacion, p_fecha) $$;
+
+-- the bank B01 earns 5% of the top-ups it sells
+update reg9003 set porce_recarga_9003 = 5 where compania_9003 = 'WELRATEC' and banca_9003 = 'B01';

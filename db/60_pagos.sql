@@ -86,6 +86,22 @@ end $$;
 create or replace function lpse(p_compania varchar, p_proveedor varchar) returns setof reg9229c
 language sql stable as $$ select * from reg9229c where compania_9229c = p_compania and proveedor_9229c = p_proveedor $$;
 
+-- I9223b compania, serial, no_trans, no_sorteo, cod_transaccion, no_ticket, boleto, numero_control, codigo_barra:
+-- the lottery ticket an LN sale gave (PagoServicio_LN.Pago_Servicio; CPS reads it back with L9223b).
+create or replace function i9223b(p_compania varchar, p_serial varchar, p_no_trans bigint, p_no_sorteo bigint,
+    p_cod_transaccion varchar, p_no_ticket varchar, p_boleto varchar, p_numero_control varchar, p_codigo_barra varchar)
+returns integer
+language plpgsql as $$
+declare n integer;
+begin
+  insert into reg9223b (compania_9223b, serial_9223b, no_trans_9223b, no_sorteo_9223b, cod_transaccion_9223b, no_ticket_9223b,
+                        boleto_9223b, numero_control_9223b, codigo_barra_9223b)
+  values (p_compania, upper(p_serial), p_no_trans, p_no_sorteo, p_cod_transaccion, p_no_ticket, p_boleto, p_numero_control,
+          p_codigo_barra);
+  get diagnostics n = row_count;
+  return n;
+end $$;
+
 -- ================================================================================================
 -- CRT, CPS, CUR, LTR, LTD
 -- ================================================================================================
@@ -239,3 +255,15 @@ insert into reg9221a (compania_9221a, descr_9221a, proveedor_9221a) values
 -- the audit service's run; it stamps reg9224z while it works
 insert into reg9224z (compania_9224z, ult_fecha_9224z) values ('WELRATEC', getdate());
 insert into reg_lock (compania_lock, contador_lock) values ('WELRATEC', 0);
+
+-- LOTNAC's event type: the draw on sale configured locally. PS sells an LN ticket only when this draw is the
+-- one in the LN token (PagoServicio_LN.Pago_Servicio), and the list holding it is read at the start before
+-- the token is fetched (Chequea_Act), so the row starts with this week's draw: the coming Sunday's, closing
+-- at 20:00, numbered 4000 plus the weeks since Sunday 2000-01-02. Each start's draw lookup
+-- (Busca_Sorteo_LN -> U9229a) then writes the draw the provider gives, which the next start reads.
+insert into reg9229a (compania_9229a, tipo_evento_9229a, descr_9229a, tipo_9229a, proveedor_9229a, url_9229a, user_9229a,
+                      key_9229a, cantidad_min_9229a, cantidad_max_9229a, valor_min_9229a, valor_max_9229a, label_9229a,
+                      formato_9229a, sorteo_9229a, fecha_9229a, evento_9229a)
+select 'WELRATEC', 'BLN', 'BILLETE LOTERIA NACIONAL', 'BL', 'LOTNAC', 'http://127.0.0.1:8092', '', '', 1, 1, 100, 100,
+       'Billete', 'N', 4000 + (d - date '2000-01-02') / 7, d + time '20:00', 'BLN'
+  from (select current_date + (7 - extract(isodow from current_date)::integer) % 7 as d) s;

@@ -1,4 +1,7 @@
+using System;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using TELVADEX;
 using Xunit;
 
 namespace TELREVIO.Tests
@@ -12,10 +15,56 @@ namespace TELREVIO.Tests
         private static string T(string cmd, string tipo, string data, string est = "EST01", string usu = "U01", string clave = "1234")
             => Trama(cmd, tipo, data, est, usu, clave, "A" + (++aa_N));
 
+        static string Sql(string texto)
+        {
+            using (var c = new Npgsql.NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
+            {
+                c.Open();
+                return Convert.ToString(new Npgsql.NpgsqlCommand(texto, c).ExecuteScalar());
+            }
+        }
+
+        // A change of the rows, announced for this gateway (reg0023a) and taken by the next frame once
+        // its 300-second check is due (made due here).
+        static string Refresca(string cambio, string tipo)
+        {
+            Sql(cambio + "; insert into reg0023a values ('WELRATEC', 'TELREVIO-001', localtimestamp(0), 'A')");
+            typeof(WSNL).GetField("aa_Fecha_Chequea", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DateTime(1900, 1, 1));
+            return Envia(T("11", tipo, ""));
+        }
+
         [Fact]
         public void TramaVaciaNoSeEntiende()
         {
             Assert.Equal("@01#NET#No Entiende Esta Trama%", Envia(""));
+        }
+
+        [Fact]
+        public void ElArranqueTomaLosCambiosPendientes()
+        {
+            Assert.StartsWith("@00#LSFS#", Envia(T("11", "LSFS", "")));
+            // the seed's pending change of this gateway was taken by the first load: applied, no longer pending
+            Assert.Equal("0|1", Sql("select (select count(*) from reg0023a where fecha_0023a = '2024-01-01 08:00') || '|' || "
+                + "(select count(*) from reg0023b where fecha_0023b = '2024-01-01 08:00' and pasarela_0023b = 'TELREVIO-001')"));
+        }
+
+        [Fact]
+        public void ElRefrescoTomaLasFilasCambiadas()
+        {
+            try
+            {
+                // GR2's last draw three days back (no winning numbers keyed since): LOT2 is no longer sold
+                string r = Refresca("update reg9007k set fecha_9007k = current_date - 3 where grupo_9007k = 'GR2'", "LGNN");
+                Assert.Contains("^9007_B|LOT1|", r);
+                Assert.DoesNotContain("9007_B|LOT2|", r);
+                // the day's hours (06GN) now start at 240000
+                Assert.Equal("@63#HIE#Debe Esperar La Hora De Inicio%", Refresca("update reg06gn set hora_inicio_06gn = '240000'", "LSFS"));
+            }
+            finally
+            {
+                Assert.Contains("$9007_B|LOT2|", Refresca("update reg9007k set fecha_9007k = current_date - 1 where grupo_9007k = 'GR2'; "
+                                                          + "update reg06gn set hora_inicio_06gn = '000000'", "LGNN"));
+            }
         }
 
         [Fact]
@@ -62,6 +111,11 @@ namespace TELREVIO.Tests
             Assert.Contains("^TLOT$GR1|1|LOT1|LOTERIA 1|0$", r);
             Assert.Contains("^LCFG$50000|50|100|10.00|5000.00^", r);
             Assert.Matches(@"\^LCSI\$([^^]*\$)?18\|C01[$^]", r);  // other files' consortiums may follow
+            string[] p = r.Split('^');
+            Assert.Equal("0013|PG|PAGOS|NL|PG|C$0013|TK|TICKETS|NL|TK|D", p[6]);       // U01's active document types
+            Assert.Equal("9009ba|LOT2|GR2|P|2|0|99|P|1.00|1000.00|$9009ba|LOT2|GR2|Q|1|0|99|C|1.00|60.00|", p[7]);
+            Assert.Equal("9007d|P|GR1$9007d|Q|GR1$9007d|Q|GR2", p[8]);
+            Assert.Equal("9206|01|ERROR DE DIGITACION|T$9206|02|CLIENTE DESISTIO|T", p[14]);  // active void reasons
         }
 
         [Fact]
@@ -79,14 +133,22 @@ namespace TELREVIO.Tests
             Assert.Equal("@00#MSG#Grabo Fecha Ent-Sal%", Envia(T("01", "FES", "20240101080000", "EST02", "U02")));
             Assert.Equal("@01#VED#OTRO MAQUINA ENTRO CON LA ESTACION :EST02%", Envia(T("01", "VED", "", "EST02", "U02")));
             Assert.Equal("@00#MSG#Grabo Fecha Ent-Sal%", Envia(T("01", "FES", "20240101170000", "EST02", "U02")));
-            Assert.StartsWith("@00#VED#", Envia(T("01", "VED", "", "EST02", "U02")));
+            Assert.Equal("@00#VED#01/01/2024 17:00:00%", Envia(T("01", "VED", "", "EST02", "U02")));
         }
 
         [Fact]
         public void PmsYBt14()
         {
-            Assert.Equal("@00#PMS#Todo OK%", Envia(T("01", "PMS", "20240102000000")));
-            Assert.Equal("@00#BT14# OK %", Envia(T("BT14", "BT14", "")));
+            Sql("insert into reg9005m (compania_9005m, estacion_9005m, fecha_9005m, tipo_msg_9005m, descr_9005m) values "
+                + "('WELRATEC', 'EST02', '2024-01-01 09:00', 'C', 'ARRQ LEIDO'), ('WELRATEC', 'EST02', '2024-01-03 09:00', 'C', 'ARRQ NUEVO')");
+            Assert.Equal("@00#PMS#Todo OK%", Envia(T("01", "PMS", "20240102000000", "EST02", "U02")));
+            Assert.Equal("ARRQ NUEVO|ARRQ LEIDO", Sql("select (select string_agg(descr_9005m, ',') from reg9005m where descr_9005m like 'ARRQ%') || '|' || "
+                + "(select string_agg(descr_9005n, ',') from reg9005n where descr_9005n like 'ARRQ%')"));
+            // BT14 clears the station's temporary ticket rows of the days before
+            Sql("insert into reg9014 (compania_9014, estacion_9014, serial_9014, fecha_act_9014) values "
+                + "('WELRATEC', 'EST02', 'ARRQ1', current_date - 1), ('WELRATEC', 'EST02', 'ARRQ2', localtimestamp)");
+            Assert.Equal("@00#BT14# OK %", Envia(T("BT14", "BT14", "", "EST02", "U02")));
+            Assert.Equal("ARRQ2", Sql("select string_agg(serial_9014, ',') from reg9014 where serial_9014 like 'ARRQ%'"));
         }
 
         [Fact]

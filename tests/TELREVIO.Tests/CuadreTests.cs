@@ -1,4 +1,5 @@
 using System;
+using TELVADEX;
 using Xunit;
 
 namespace TELREVIO.Tests
@@ -14,24 +15,53 @@ namespace TELREVIO.Tests
         // the reply's data fields
         static string[] Campos(string r) => r.Substring(r.IndexOf('#', 4) + 1).TrimEnd('%').Split('|');
         static decimal D(string s) => decimal.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
-        // LCE of EST01: [2] sales, [3] voids, [6] payments, [16] incomes, [17] expenses, [18] tickets sold
+        // LCE of EST01: [2] sales, [6] payments, [9] top-ups, [16] incomes, [17] expenses, [18] tickets sold,
+        // [22] payments made, [25] top-ups made, [34] commission on top-ups, [53] prizes of the tickets sold
         static string[] Lce() { string r = E("11", "LCE", "18|0|0|0"); Assert.StartsWith("@00#LCE#GN|", r); return Campos(r); }
         static string Fecha(int seg) => DateTime.Now.AddSeconds(seg).ToString("yyyyMMddHHmmss");
+        // rows no station frame writes (a draw's result, the audit service's stamp, the stored closings)
+        static void Sql(string texto)
+        {
+            using (var c = new Npgsql.NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
+            {
+                c.Open();
+                new Npgsql.NpgsqlCommand(texto, c).ExecuteNonQuery();
+            }
+        }
 
         [Fact]
-        public void LceYLctSumanVentaGastoEIngresoDelDia()
+        public void LceYLctSumanVentaPagoRecargaGastoEIngresoDelDia()
         {
             string[] a = Lce();
             string s = "D1" + DateTime.Now.ToString("HHmmssfff");
             Assert.StartsWith("@00#IT#", E("01", "IT", "g|EST01|18|" + s + "|" + Hoy + "||ST|U01|GC1|10||10|0|0|||0|LOT1|0|$q|1|LOT1|41|0|10|1"));
             Assert.StartsWith("@00#IG#", E("01", "IG", "U01|IG|GA|PAGO_LUZ|C|150||"));
+            // a ticket sold today for LOT1 three days ahead wins (its result is in) and is paid here
+            string r = E("01", "IT", "g|EST01|18|" + s + "G|" + DateTime.Today.AddDays(3).ToString("yyyyMMdd")
+                + "||ST|U01|GC1|1||1|0|0|||0|LOT1|0|$q|1|LOT1|63|0|1|1");
+            Assert.StartsWith("@00#IT#", r);
+            string[] t = r.Substring(7, r.Length - 8).Split('|');
+            Sql("insert into reg9021 (compania_9021, loteria_9021, fecha_9021, sorteo_9021, premio_01_9021, premio_02_9021, "
+                + "premio_03_9021, fecha_mod_9021) values ('WELRATEC', 'LOT1', current_date + 3, 1, 63, 64, 65, now())");
+            string pt = E("01", "PT", s + "G|EST01|18|ST|SP|SD|" + t[1] + "|" + t[0] + "||");
+            Assert.StartsWith("@00#PT#", pt);
+            decimal premio = D(pt.Substring(7).Split('|')[0]);
+            // a top-up of 150 sold here (the audit service ran just now); the bank B01 earns 5% of it
+            Sql("update reg9224z set ult_fecha_9224z = getdate()");
+            Assert.Matches("^@00#PS#[0-9]+%$", E("01", "PS", s + "R|CLARO|8095551234|150|PS|"));
             string[] b = Lce();
-            Assert.Equal(D(a[2]) + 10, D(b[2]));
-            Assert.Equal(long.Parse(a[18]) + 1, long.Parse(b[18]));
+            Assert.Equal(D(a[2]) + 11, D(b[2]));
+            Assert.Equal(long.Parse(a[18]) + 2, long.Parse(b[18]));
+            Assert.Equal(D(a[6]) + premio, D(b[6]));
+            Assert.Equal(long.Parse(a[22]) + 1, long.Parse(b[22]));
+            Assert.Equal(D(a[53]) + premio, D(b[53]));
+            Assert.Equal(D(a[9]) + 150, D(b[9]));
+            Assert.Equal(long.Parse(a[25]) + 1, long.Parse(b[25]));
+            Assert.Equal(D(a[34]) + 7.5m, D(b[34]));
             Assert.Equal(D(a[17]) + 150, D(b[17]));
             Assert.Equal(D(a[16]), D(b[16]));
-            string[] t = Campos(E("11", "LCT", "18|0|0|0"));
-            Assert.Equal(b[2] + "|" + b[17], t[2] + "|" + t[17]);
+            string[] c = Campos(E("11", "LCT", "18|0|0|0"));
+            Assert.Equal(b[2] + "|" + b[6] + "|" + b[9] + "|" + b[17], c[2] + "|" + c[6] + "|" + c[9] + "|" + c[17]);
             Assert.Equal("@01#LCE#La Trama No Esta Completa%", E("11", "LCE", "18|0"));
         }
 
@@ -92,6 +122,45 @@ namespace TELREVIO.Tests
         public void LbvDaLosBloquesDeValorDelGrupo()
         {
             Assert.Equal("@00#LBV#9000v|Q|LOT1|77||||20240101000000|20991231235959|5000.00|1000.00%", E("11", "LBV", ""));
+        }
+
+        [Fact]
+        public void CvrrYCvdrSumanLosCierresGuardadosDelPeriodo()
+        {
+            // EST01's stored closings: the day 2024-03-05 (9038a) and, before it, what it owed on 2024-03-04 (9038b)
+            Sql("insert into reg9038a (compania_9038a, estacion_9038a, fecha_fin_9038a, fecha_ini_9038a, v_q_9038a, c_q_9038a, "
+                + "pc_q_9038a, ventas_9038a, pago_9038a, cant_ventas_9038a, comision_ventas_9038a, valor_a_pagar_9038a) "
+                + "values ('WELRATEC', 'EST01', '2024-03-05', '2024-03-05', 100, 10, 10, 100, 30, 4, 10, 60)");
+            Sql("insert into reg9038b (compania_9038b, estacion_9038b, fecha_fin_9038b, valor_a_pagar_9038b) values ('WELRATEC', 'EST01', '2024-03-04', 77)");
+            string[] r = Campos(C("CVRR", "18|da|20240305|20240305|0|0|0"));
+            Assert.Equal("100.00|0|0|0|30.00", string.Join("|", r, 2, 5));
+            Assert.Equal("4|10.00|77.00|60.00", r[18] + "|" + r[32] + "|" + r[51] + "|" + r[52]);
+            string[] d = Campos(C("CVDR", "18|s|20240305|20240305|0|0|0"));
+            Assert.Equal("100.00|10.0000|10.0000", d[2] + "|" + d[36] + "|" + d[70]);
+            // 2024-03-04 has no 9038a closing, so the two days together are not shown
+            string dos = C("CVRR", "18|s|20240304|20240305|0|0|0");
+            Assert.StartsWith("@00#CVRR#GN|", dos);
+            Assert.Equal(0m, D(Campos(dos)[2]));
+            Assert.Equal("@01#CVDR#Error En La Fecha Ini 2024xx05%", C("CVDR", "18|s|2024xx05|20240305|0|0|0"));
+            Assert.Equal("@01#CVRR#La Trama No Esta Completa%", C("CVRR", "18|s|20240305|0|0|0"));
+        }
+
+        [Fact]
+        public void CvrrhYCvdrhLeenLasVentasDeHoy()
+        {
+            string f = "18|s|" + Hoy + "|" + Hoy + "|0|0|0";
+            string[] a = Campos(C("CVRRH", f)), ad = Campos(C("CVDRH", f));
+            string s = "D3" + DateTime.Now.ToString("HHmmssfff");
+            Assert.StartsWith("@00#IT#", E("01", "IT", "g|EST01|18|" + s + "|" + Hoy + "||ST|U01|GC1|15||15|0|0|||0|LOT1|0|$q|1|LOT1|43|0|15|1"));
+            string[] b = Campos(C("CVRRH", f)), bd = Campos(C("CVDRH", f));
+            // sales, tickets and the 10% commission of GR1
+            Assert.Equal(D(a[2]) + 15, D(b[2]));
+            Assert.Equal(long.Parse(a[18]) + 1, long.Parse(b[18]));
+            Assert.Equal(D(a[32]) + 1.5m, D(b[32]));
+            Assert.True(D(b[3]) >= 0);
+            Assert.Equal(D(ad[2]) + 15, D(bd[2]));
+            Assert.Equal(D(ad[36]) + 1.5m, D(bd[36]));
+            Assert.Equal("@01#CVRRH#La Trama No Esta Completa%", C("CVRRH", "18|s|" + Hoy));
         }
 
         [Fact]

@@ -142,5 +142,24 @@ namespace TELREVIO.Tests
             Assert.Equal(3L, Valor("select count(*) from reg9224q where proveedor_9224q = 'CLARO' and paquetico_9224q like 'CLARO-%'"));
             Assert.True((int)Valor("select sorteo_9500d from reg9500d where prov_servicio_9500d = 'LN' and token_9500d <> ''") > 4000);
         }
+
+        [Fact]
+        public void PsBilleteLnSeVendeSiElSorteoEsElConfiguradoYRehusaOtraCantidad()
+        {
+            Audita(0);
+            string s1 = Serial(), s2 = Serial();
+            string r = Paga(s1, "LOTNAC", "1", "100");
+            // the ticket LN gave (reg9223b), of the draw configured in reg9229a, dated with that draw's day
+            string q = " from reg9229a where proveedor_9229a = 'LOTNAC'";
+            string billete = (string)Valor("select no_sorteo_9223b || '-' || boleto_9223b || '-' || no_ticket_9223b || '-' || numero_control_9223b from reg9223b where serial_9223b = '" + s1 + "'");
+            Assert.StartsWith(Valor("select sorteo_9229a" + q) + "-", billete);
+            Assert.Equal("@00#PS#" + billete + "-" + Valor("select to_char(fecha_9229a, 'DD/MM/YYYY')" + q) + "%", r);
+            Assert.StartsWith("@00#PS#" + billete + "$LOTERIA NACIONAL|Billete al portador|Sorteo No. ", Lee("CPS", s1));
+            Assert.StartsWith("@00#R10#9223|SS|" + Valor("select doc_ps_9223 from reg9223 where serial_9223 = '" + s1 + "'") + "|"
+                              + DateTime.Now.ToString("dd/MM/yyyy") + "|PS|X|LOTNAC|1|100.00|PAGO DE SERVICIOS$", Lee("CUR", ""));
+
+            Assert.Equal("@01#PS#@02#Debe Digitar Uno En El Boleto%%", Paga(s2, "LOTNAC", "2", "100"));
+            Assert.Equal("@01#RT#Error En El Proveedor%", Lee("CRT", s2));
+        }
     }
 }
