@@ -38,7 +38,7 @@ namespace TELVADEX
             rr_EVG.Password = "";
             rr_EVG.Correo = "notificaciones@correo.example";
             rr_EVG.PasswordCorreo = "<PASSWORD_CORREO>";
-            rr_EVG.Host = "smtp.gmail.com";
+            rr_EVG.Host = aa_AppSettings["SmtpHost"];
             rr_EVG.Path = MyPATH;
             rr_EVG.Path_Rp = MyPATH_Rp;
             rr_EVG.Path_WelratecTemp = MyWelratecTemp;

@@ -1542,7 +1542,7 @@ namespace TELVADEX
                     List<string> vloc_Reg9601 = new TELVADEX.CNL_DB().Lee_Reg9601();
                     string vloc_Email_Env = "notificaciones@correo.example";
                     string vloc_Email_Env_Cont = "<SMTP_PASSWORD>";
-                    string vloc_Email_Env_Host = "smtp.gmail.com";
+                    string vloc_Email_Env_Host = CNL_DB.aa_AppSettings["SmtpHost"];
                     // The e-mail body reuses vloc_mensaje1, this time with the managers' prefix in
                     // front of the same upper-cased description.
                     vloc_mensaje1 = ii_MSG_Responsables + vloc_descr_9224a.ToUpper();
