@@ -90,6 +90,10 @@ end $$;
 create or replace function l9401_all(p_compania varchar) returns setof reg9401
 language sql stable as $$ select * from reg9401 where compania_9401 = p_compania order by tipo_peti_9401 $$;
 
+-- L9401: the time-out of one kind of request (Lee_conf_TimeOutXTipo).
+create or replace function l9401(p_compania varchar, p_tipo varchar) returns setof reg9401
+language sql stable as $$ select * from reg9401 where compania_9401 = p_compania and tipo_peti_9401 = p_tipo $$;
+
 -- LL9403: reply types and whether they go to the log.
 create or replace function ll9403(p_compania varchar) returns setof reg9403
 language sql stable as $$ select * from reg9403 where compania_9403 = p_compania order by tipo_repu_9403 $$;
@@ -472,6 +476,14 @@ language sql stable as $$
   select 'A'::varchar, opcion_a_0109 from reg0109
    where compania_0109 = p_compania and sistema_0109 = p_sistema and usuario_0109 = p_usuario
   order by 1, 2
+$$;
+
+-- PClaveReady_Esp: a row when the user holds the permission ii_CMSG, written Tipo-Opcion ("A-PRCT": action
+-- PRCT of reg0109, "M-01": menu option 01 of reg0107), in the system (clave_ready_Esp).
+create or replace function pclaveready_esp(p_compania varchar, p_sistema varchar, p_usuario varchar, p_cmsg varchar, p_tipo varchar)
+returns table ("Tipo" varchar, "Opcion" varchar) language sql stable as $$
+  select * from lclavedxu(p_compania, p_sistema, p_usuario) c
+   where c."Tipo" = split_part(p_cmsg, '-', 1) and c."Opcion" = split_part(p_cmsg, '-', 2)
 $$;
 
 -- LEstacionD: a station with its bank and the sequences of its tickets (aa_) and payments (bb_) (LED).

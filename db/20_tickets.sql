@@ -729,3 +729,15 @@ insert into reg9008c (compania_9008c, grupo_pre_pago_9008c, grupo_9008c, statu_9
     precio_td_9008c, paga_td_9008c)
 select 'WELRATEC', '', g, 'A', 1, 60, 8, 4, 1, 1000, 1000, 100, 0, 1, 1500, 1500, 0, 1, 20000, 1, 50000
   from unnest(array['GR1', 'GR2']) g;
+
+-- LConf_PDesc_Cliente: a customer's discount per play on each lottery group (IT: Lee_Conf_Descuento_Cliente),
+-- "*" for all the groups. The customer has no column in the table the code's SQL names: it is added here.
+alter table reg9201a add column if not exists cliente_9201a varchar;
+alter table reg9201a add column if not exists statu_9201a varchar;
+create or replace function lconf_pdesc_cliente(p_compania varchar, p_cliente varchar, p_grupo varchar)
+returns setof reg9201a language sql stable as $$
+  select * from reg9201a
+   where compania_9201a = p_compania and cliente_9201a = p_cliente and coalesce(statu_9201a, 'A') = 'A'
+     and (p_grupo = '*' or grupo_lot_9201a = p_grupo)
+   order by grupo_lot_9201a
+$$;
