@@ -741,3 +741,27 @@ returns setof reg9201a language sql stable as $$
      and (p_grupo = '*' or grupo_lot_9201a = p_grupo)
    order by grupo_lot_9201a
 $$;
+
+-- LCliente_P compania, cliente: the customer's status and balance (IT sells for a customer out of its balance).
+create or replace function lcliente_p(p_compania varchar, p_cliente varchar)
+returns setof reg9201 language sql stable as $$
+  select * from reg9201 where compania_9201 = p_compania and cliente_9201 = p_cliente
+$$;
+
+-- Customers C002 (5% off the quiniela of group GR2) and C003 (no discount), 1000 of balance each, with
+-- their ticket sequence (reg17gn sec_tck_local TL); the discount of a sale goes to the station's I9015
+-- under the sequence named as the frame's user (U01 at EST01).
+alter table reg9019a add column if not exists cliente_9019a varchar;
+alter table reg9019a add column if not exists secuencia_9019a varchar;
+insert into reg9201 (compania_9201, cliente_9201, nombre_9201, statu_9201, balance_9201, bal_ante_corte_9201, fecha_ing_9201, fecha_nac_9201)
+select 'WELRATEC', c, 'CLIENTE ' || c, 'A', 1000, 0, timestamp '2024-01-01', timestamp '1980-01-01' from unnest(array['C002', 'C003']) c;
+insert into reg9019a (compania_9019a, cliente_9019a, secuencia_9019a, numero_9019a)
+select 'WELRATEC', c, 'TL', 0 from unnest(array['C002', 'C003']) c;
+insert into reg9019 (compania_9019, estacion_9019, secuencia_9019, numero_9019, creado_por_9019, fecha_cre_9019)
+values ('WELRATEC', 'EST01', 'U01', 0, 'WELRATEC', timestamp '2024-01-01');
+insert into reg9201a (compania_9201a, cliente_9201a, grupo_lot_9201a, statu_9201a, p_desc_quiniela_9201a, p_desc_pale_9201a,
+    p_desc_tripleta_9201a, p_desc_td_9201a, p_desc_p3c_9201a, p_desc_p3d_9201a, p_desc_p4c_9201a, p_desc_p4d_9201a,
+    p_desc_combinado_9201a, p_desc_pd_9201a, p_desc_l04_9201a, p_desc_l05_9201a, p_desc_l06_9201a, p_desc_l07_9201a,
+    p_desc_l08_9201a, p_desc_s6_9201a, p_desc_cc_9201a, p_desc_jp_9201a, p_desc_q_e_9201a, p_desc_p_e_9201a, p_desc_pd_e_9201a,
+    p_desc_t_e_9201a, p_desc_td_e_9201a, p_desc_b_e_9201a, p_desc_s_e_9201a, p_desc_bm_9201a, p_desc_bc_9201a, p_desc_bi_9201a)
+values ('WELRATEC', 'C002', 'GR2', 'A', 0.05, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);

@@ -144,5 +144,35 @@ namespace TELREVIO.Tests
             Assert.Equal("@00#DM#Ya Deposito Manualmente%", E("11", "CDM", "SD|ST|" + t3[1]));
             Assert.Equal("@00#DA#No Tenian Ticket Para Depositar%", E("01", "DA", "X|1|SD|" + Hoy + "|0"));
         }
+
+        [Fact]
+        public void DescuentoDelClienteSegunElGrupoDeLaLoteria()
+        {
+            // C002 has 5% off the quiniela in group GR2 (reg9201a): 10.00 on LOT2 -> 0.50 in the reply's last field
+            // and in the station's I9015 entry; C003 has no row and gets none
+            string s = "B6" + DateTime.Now.ToString("HHmmssfff");
+            Func<string, string, string[]> vende = (cliente, n) =>
+            {
+                string r = E("01", "IT", "g|EST01|18|" + s + cliente + "|" + Hoy + "||ST|U01|GC1|10|" + cliente + "|10|0|0|||0|LOT2|0|$q|1|LOT2|" + n + "|0|10|1");
+                Assert.StartsWith("@00#IT#", r);
+                return r.Substring(7, r.Length - 8).Split('|');
+            };
+            Func<string, decimal> i9015 = concepto =>
+            {
+                using (var c = new Npgsql.NpgsqlConnection(CNL_DB.MyConnectionString_PG_01))
+                {
+                    c.Open();
+                    var k = new Npgsql.NpgsqlCommand("select coalesce(sum(valor_cre_9015), 0) from reg9015 where concepto_9015 = @c", c);
+                    k.Parameters.AddWithValue("c", concepto);
+                    return (decimal)k.ExecuteScalar();
+                }
+            };
+            string[] t = vende("C002", "61");
+            Assert.Equal(0.50m, decimal.Parse(t[5], System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(0.50m, i9015("Desc. Ticket C002 ST" + t[1]));
+            string[] t2 = vende("C003", "62");
+            Assert.Equal(0m, decimal.Parse(t2[5], System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(0m, i9015("Desc. Ticket C003 ST" + t2[1]));
+        }
     }
 }
