@@ -37,6 +37,10 @@ namespace TELREVIO.Tests
         public void TramaVaciaNoSeEntiende()
         {
             Assert.Equal("@01#NET#No Entiende Esta Trama%", Envia(""));
+            // commands 02, 03 and 20, and an unknown Tipo, from a logged-in station
+            foreach (string cmd in new[] { "02", "03", "20" })
+                Assert.Equal("@01#NET#No Entiende Esta Trama%", Envia(T(cmd, "LSFS", "")));
+            Assert.Equal("@01#NET#No Entiende Esta Trama%", Envia(T("11", "ZZZ", "")));
         }
 
         [Fact]
