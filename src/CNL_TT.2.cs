@@ -1113,6 +1113,13 @@ namespace TELVADEX
             Array.Sort(rr_AGNumero, (a, b) => a == null ? (b == null ? 0 : 1) : (b == null ? -1 : string.CompareOrdinal(a, b)));
         }
 
+        // Un control mas sobre la jugada: lo disponible es el menor de lo libre en cada control que aplica
+        private static void Limita(ref bool rr_Controla, ref decimal rr_Disponible, decimal ii_Libre)
+        {
+            if (!rr_Controla || ii_Libre < rr_Disponible) rr_Disponible = ii_Libre;
+            rr_Controla = true;
+        }
+
         // Jugadas de numeros: ii_EColocados es la fila de C..._0 (lo ya vendido de esta jugada):
         //   Max_011 estacion, Max_021 loteria, Max_031 estacion-loteria, contra los maximos ii_Max_01..03;
         //   Max_041/Max_042 maximo y vendido del grupo c numero; Max_051/Max_052 maximo y vendido del
@@ -1127,22 +1134,21 @@ namespace TELVADEX
         {
             bool w_Controla = false;
             decimal w_Disponible = 0;
-            decimal w_Libre = 0;
 
-            if (ii_Max_01 > 0) { w_Libre = ii_Max_01 - ii_EColocados.Max_011; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_Max_02 > 0) { w_Libre = ii_Max_02 - ii_EColocados.Max_021; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_Max_03 > 0) { w_Libre = ii_Max_03 - ii_EColocados.Max_031; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
+            if (ii_Max_01 > 0) Limita(ref w_Controla, ref w_Disponible, ii_Max_01 - ii_EColocados.Max_011);
+            if (ii_Max_02 > 0) Limita(ref w_Controla, ref w_Disponible, ii_Max_02 - ii_EColocados.Max_021);
+            if (ii_Max_03 > 0) Limita(ref w_Controla, ref w_Disponible, ii_Max_03 - ii_EColocados.Max_031);
             if (ii_EColocados.Max_041 > 0)
             {
                 rr_Controla_ExcDia_BC = true;
-                w_Libre = ii_EColocados.Max_041 - ii_EColocados.Max_042; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true;
+                Limita(ref w_Controla, ref w_Disponible, ii_EColocados.Max_041 - ii_EColocados.Max_042);
             }
-            if (ii_EColocados.Max_051 > 0) { w_Libre = ii_EColocados.Max_051 - ii_EColocados.Max_052; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_EColocados.Max_061 > 0) { if (!w_Controla || w_Disponible > 0) w_Disponible = 0; w_Controla = true; }
+            if (ii_EColocados.Max_051 > 0) Limita(ref w_Controla, ref w_Disponible, ii_EColocados.Max_051 - ii_EColocados.Max_052);
+            if (ii_EColocados.Max_061 > 0) Limita(ref w_Controla, ref w_Disponible, 0);
             if (ii_EColocados.Max_071 > 0)
             {
                 rr_Controla_ExcDia = true;
-                w_Libre = ii_EColocados.Max_071 - ii_EColocados.Max_072; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true;
+                Limita(ref w_Controla, ref w_Disponible, ii_EColocados.Max_071 - ii_EColocados.Max_072);
             }
             if (!w_Controla) return 0;
             w_Disponible = w_Disponible - ii_Cantidad;
@@ -1181,18 +1187,17 @@ namespace TELVADEX
         {
             bool w_Controla = false;
             decimal w_Disponible = 0;
-            decimal w_Libre = 0;
 
-            if (ii_Max_01 > 0) { w_Libre = ii_Max_01 - ii_EColocados.Max_011; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_Max_02 > 0) { w_Libre = ii_Max_02 - ii_EColocados.Max_021; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_Max_03 > 0) { w_Libre = ii_Max_03 - ii_EColocados.Max_031; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_EColocados.Max_041 >= 0) { w_Libre = ii_EColocados.Max_041; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_EColocados.Max_051 >= 0) { w_Libre = ii_EColocados.Max_051; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true; }
-            if (ii_EColocados.Max_061 > 0) { if (!w_Controla || w_Disponible > 0) w_Disponible = 0; w_Controla = true; }
+            if (ii_Max_01 > 0) Limita(ref w_Controla, ref w_Disponible, ii_Max_01 - ii_EColocados.Max_011);
+            if (ii_Max_02 > 0) Limita(ref w_Controla, ref w_Disponible, ii_Max_02 - ii_EColocados.Max_021);
+            if (ii_Max_03 > 0) Limita(ref w_Controla, ref w_Disponible, ii_Max_03 - ii_EColocados.Max_031);
+            if (ii_EColocados.Max_041 >= 0) Limita(ref w_Controla, ref w_Disponible, ii_EColocados.Max_041);
+            if (ii_EColocados.Max_051 >= 0) Limita(ref w_Controla, ref w_Disponible, ii_EColocados.Max_051);
+            if (ii_EColocados.Max_061 > 0) Limita(ref w_Controla, ref w_Disponible, 0);
             if (ii_EColocados.Max_071 >= 0)
             {
                 rr_Controla_ExcDia = true;
-                w_Libre = ii_EColocados.Max_071; if (!w_Controla || w_Libre < w_Disponible) w_Disponible = w_Libre; w_Controla = true;
+                Limita(ref w_Controla, ref w_Disponible, ii_EColocados.Max_071);
             }
             if (!w_Controla) return 0;
             w_Disponible = w_Disponible - ii_Cantidad;

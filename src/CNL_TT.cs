@@ -3472,6 +3472,97 @@ namespace TELVADEX
             return "";
         }
 
+        // Completa el 9013a del ticket con la respuesta de quien lo autoriza (statu A) o no (N), con el comando
+        // que se le da (en la transaccion del que llama)
+        private void Graba_9013a_OC(OleDbCommand ii_Command, string ii_Serial, string ii_Statu, string ii_Serial_A, string ii_Doc_A,
+            string ii_Autorizacion, int ii_Num_Carta, int ii_Num_Serie, DateTime ii_Fecha_Juego, int ii_NSorteo)
+        {
+            ii_Command.Parameters.Clear();
+            ii_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
+            ii_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
+            ii_Command.Parameters.AddWithValue("@serial", ii_Serial ?? "");
+            ii_Command.Parameters.AddWithValue("@statu", ii_Statu);
+            ii_Command.Parameters.AddWithValue("@serial_a", ii_Serial_A);
+            ii_Command.Parameters.AddWithValue("@doc_ticket_a", ii_Doc_A);
+            ii_Command.Parameters.AddWithValue("@aurorizacion", ii_Autorizacion);
+            ii_Command.Parameters.AddWithValue("@num_carta_a", ii_Num_Carta);
+            ii_Command.Parameters.AddWithValue("@num_serie_a", ii_Num_Serie);
+            ii_Command.Parameters.AddWithValue("@fecha_juego", ii_Fecha_Juego);
+            ii_Command.Parameters.AddWithValue("@n_sorteo", ii_NSorteo);
+            ii_Command.ExecuteNonQuery();
+        }
+
+        // Lo mismo en su propia conexion; si no se puede grabar, la venta sigue su curso
+        private void Graba_9013a_OC(E_ITicket_OC ii_ITicket, string ii_Statu, string ii_Serial_A, string ii_Doc_A,
+            string ii_Autorizacion, int ii_Num_Carta, int ii_Num_Serie, DateTime ii_Fecha_Juego, int ii_NSorteo)
+        {
+            try
+            {
+                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                {
+                    x_Connection.Open();
+                    Graba_9013a_OC(x_Connection.CreateCommand(), ii_ITicket.Serial, ii_Statu, ii_Serial_A, ii_Doc_A, ii_Autorizacion,
+                        ii_Num_Carta, ii_Num_Serie, ii_Fecha_Juego, ii_NSorteo);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        // Quien debia autorizar el ticket no lo hizo: se anula aqui (y en Hacienda, si alla se aprobo) y se
+        // limpian sus marcas 06 de 9013y / 9013w. Devuelve ii_Msg, o el motivo por el que no se pudo anular
+        private string Anula_No_Autorizado_OC(string ii_MyDB, bool ii_IF_9013w, string ii_CodigoValidacionOffline,
+            ty_EGlobales_01GN ii_EGlobales_01GN_H, E_ITicket_OC ii_ITicket, ref E_Reg9411 rr_Reg9411, string ii_Msg)
+        {
+            CNL_DB x_CNL_DB = new CNL_DB();
+            string x_Anula = AnulaTicket_Directo_V03(ii_ITicket.Fecha, ii_ITicket.Usuario, ii_ITicket.Estacion, ii_ITicket.sec_ticket,
+                ii_ITicket.Documento, ii_ITicket.sec_comirifero, false, false, ii_ITicket.Serial, "", "99", "");
+            if (ii_IF_9013w == true)
+            {
+                string x_Hacienda_NT = ""; bool x_HaS3 = false; bool x_HaS4 = false; bool x_HaS5 = false;
+                new CNL_HA().AnulaTicket_HA(ii_MyDB, ii_ITicket.Fecha, ii_ITicket.Serial, ii_ITicket.Serial, "200",
+                    ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ref x_Hacienda_NT, ref rr_Reg9411, ref x_HaS3, ref x_HaS4, ref x_HaS5);
+                x_CNL_DB.Borra_9013w(ii_ITicket.Serial, "01");
+            }
+            if (x_Anula == "") x_CNL_DB.Borra_9013y(ii_ITicket.Serial, "06");
+            x_CNL_DB.Borra_9013w(ii_ITicket.Serial, "06");
+            if (x_Anula != "") ii_Msg = "@99#IT#NNL, No Pudo Anular El Ticket " + x_Anula + "%";
+            rr_Reg9411.repuesta_tipo_9411 = ii_Msg.Substring(1, 2);
+            return ii_Msg;
+        }
+
+        // Pide a la LN la venta del ticket (ii_Servicio: VentaTicket o VentaBingo), enviado en JSON. La respuesta
+        // viene en XML <string> con el JSON de E_Respuesta_IT; rr_Msg queda con el error si no la aprueba
+        private E_Respuesta_IT Pide_Venta_LN(string ii_Servicio, ty_EGlobales_01GN ii_EGlobales_01GN, E_LNEnviaTrama ii_E_LNEnviaTrama,
+            string ii_Serial, ref string rr_CFInal, ref string rr_Msg)
+        {
+            E_Respuesta_IT x_Respuesta_IT = new E_Respuesta_IT();
+            string x_Url = ii_EGlobales_01GN.aprobar_p_url_01GN + ii_Servicio + "/?consorcio=" + ii_EGlobales_01GN.consorcio_alla_01GN
+                + "&usuario=" + ii_EGlobales_01GN.usuario_a_01GN + "&password=" + ii_EGlobales_01GN.password_a_01GN
+                + "&ticket=" + Uri.EscapeDataString(JsonConvert.SerializeObject(ii_E_LNEnviaTrama)) + "&formatosalida=json";
+            string x_TramoXML = "";
+            string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, ii_Serial, "IT", ref x_TramoXML);
+            rr_CFInal = x_Resultado;
+            if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") rr_Msg = "@01#IT#Problema de Comunicacion%";
+            else
+            {
+                try
+                {
+                    System.Xml.XmlDocument x_Xml = new System.Xml.XmlDocument();
+                    x_Xml.LoadXml(x_Resultado);
+                    x_Respuesta_IT = JsonConvert.DeserializeObject<E_Respuesta_IT>(x_Xml.GetElementsByTagName("string")[0].InnerXml);
+                    if (x_Respuesta_IT.CodResp.ToString() != "0") rr_Msg = "@01#IT#" + x_Respuesta_IT.DescResp + "%";
+                }
+                catch (Exception)
+                {
+                    x_Respuesta_IT = new E_Respuesta_IT();
+                    rr_Msg = "@01#IT#No Se Obtuvo Respuesta, Del Suplidor%";
+                }
+            }
+            return x_Respuesta_IT;
+        }
+
         // Ticket ya grabado aqui que se autoriza en otro consorcio (no LN): se le envia la trama IT
         // (y si no responde, la CIT) y con su respuesta se completa el 9013a. Si no lo autoriza, se anula aqui.
         public string Autoriza_OConsorcio_No_LN(string ii_MyDB, ty_EGlobales_00GN ii_EGlobales_00GN, ty_EGlobales_01GN ii_EGlobales_01GN,
@@ -3498,47 +3589,12 @@ namespace TELVADEX
                 else if (x_Partes[0] != "00") x_Msg = x_Respuesta;
             }
 
-            try
-            {
-                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
-                {
-                    x_Connection.Open();
-                    OleDbCommand x_Command = x_Connection.CreateCommand();
-                    x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
-                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
-                    x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
-                    x_Command.Parameters.AddWithValue("@statu", x_Serial_A != "" ? "A" : "N");
-                    x_Command.Parameters.AddWithValue("@serial_a", x_Serial_A);
-                    x_Command.Parameters.AddWithValue("@doc_ticket_a", x_Doc_A);
-                    x_Command.Parameters.AddWithValue("@aurorizacion", "");
-                    x_Command.Parameters.AddWithValue("@num_carta_a", 0);
-                    x_Command.Parameters.AddWithValue("@num_serie_a", 0);
-                    x_Command.Parameters.AddWithValue("@fecha_juego", rr_ITicket.Fecha_Juego_D);
-                    x_Command.Parameters.AddWithValue("@n_sorteo", rr_ITicket.NSorteo);
-                    x_Command.ExecuteNonQuery();
-                }
-            }
-            catch (Exception)
-            {
-            }
+            Graba_9013a_OC(rr_ITicket, x_Serial_A != "" ? "A" : "N", x_Serial_A, x_Doc_A, "", 0, 0, rr_ITicket.Fecha_Juego_D, rr_ITicket.NSorteo);
 
             if (x_Serial_A == "")
             {
                 // No lo autorizo el otro consorcio: se anula el ticket local
-                string x_Anula = AnulaTicket_Directo_V03(rr_ITicket.Fecha, rr_ITicket.Usuario, rr_ITicket.Estacion, rr_ITicket.sec_ticket,
-                    rr_ITicket.Documento, rr_ITicket.sec_comirifero, false, false, rr_ITicket.Serial, "", "99", "");
-                if (ii_IF_9013w == true)
-                {
-                    string x_Hacienda_NT = ""; bool x_HaS3 = false; bool x_HaS4 = false; bool x_HaS5 = false;
-                    new CNL_HA().AnulaTicket_HA(ii_MyDB, rr_ITicket.Fecha, rr_ITicket.Serial, rr_ITicket.Serial, "200",
-                        ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ref x_Hacienda_NT, ref rr_Reg9411, ref x_HaS3, ref x_HaS4, ref x_HaS5);
-                    x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "01");
-                }
-                if (x_Anula == "") x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
-                x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
-                if (x_Anula != "") x_Msg = "@99#IT#NNL, No Pudo Anular El Ticket " + x_Anula + "%";
-                rr_Reg9411.repuesta_tipo_9411 = x_Msg.Substring(1, 2);
-                return x_Msg;
+                return Anula_No_Autorizado_OC(ii_MyDB, ii_IF_9013w, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, rr_ITicket, ref rr_Reg9411, x_Msg);
             }
 
             if (rr_ITicket.if_Borra_9013y == true) x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
@@ -3558,74 +3614,17 @@ namespace TELVADEX
             ref E_ITicket_OC rr_ITicket, ref E_Reg9411 rr_Reg9411, ref string rr_CFInal)
         {
             CNL_DB x_CNL_DB = new CNL_DB();
-            E_Respuesta_IT x_Respuesta_IT = new E_Respuesta_IT();
             string x_Msg = "@01#IT#No Pudo Aprobar, Este Ticket En Esta Loteria%";
-
-            string x_Url = ii_EGlobales_01GN.aprobar_p_url_01GN + "VentaTicket/?consorcio=" + ii_EGlobales_01GN.consorcio_alla_01GN
-                + "&usuario=" + ii_EGlobales_01GN.usuario_a_01GN + "&password=" + ii_EGlobales_01GN.password_a_01GN
-                + "&ticket=" + Uri.EscapeDataString(JsonConvert.SerializeObject(ii_E_LNEnviaTrama)) + "&formatosalida=json";
-            string x_TramoXML = "";
-            string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, rr_ITicket.Serial, "IT", ref x_TramoXML);
-            rr_CFInal = x_Resultado;
-            if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") x_Msg = "@01#IT#Problema de Comunicacion%";
-            else
-            {
-                try
-                {
-                    System.Xml.XmlDocument x_Xml = new System.Xml.XmlDocument();
-                    x_Xml.LoadXml(x_Resultado);
-                    x_Respuesta_IT = JsonConvert.DeserializeObject<E_Respuesta_IT>(x_Xml.GetElementsByTagName("string")[0].InnerXml);
-                    if (x_Respuesta_IT.CodResp.ToString() != "0") x_Msg = "@01#IT#" + x_Respuesta_IT.DescResp + "%";
-                }
-                catch (Exception)
-                {
-                    x_Respuesta_IT = new E_Respuesta_IT();
-                    x_Msg = "@01#IT#No Se Obtuvo Respuesta, Del Suplidor%";
-                }
-            }
+            E_Respuesta_IT x_Respuesta_IT = Pide_Venta_LN("VentaTicket", ii_EGlobales_01GN, ii_E_LNEnviaTrama, rr_ITicket.Serial, ref rr_CFInal, ref x_Msg);
             bool x_Autorizado = x_Respuesta_IT.CodResp.ToString() == "0";
 
-            try
-            {
-                using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
-                {
-                    x_Connection.Open();
-                    OleDbCommand x_Command = x_Connection.CreateCommand();
-                    x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
-                    x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
-                    x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
-                    x_Command.Parameters.AddWithValue("@statu", x_Autorizado ? "A" : "N");
-                    x_Command.Parameters.AddWithValue("@serial_a", x_Respuesta_IT.Referencia ?? "");
-                    x_Command.Parameters.AddWithValue("@doc_ticket_a", x_Respuesta_IT.NumeroTicketPozo ?? "");
-                    x_Command.Parameters.AddWithValue("@aurorizacion", x_Respuesta_IT.Autorizacion ?? "");
-                    x_Command.Parameters.AddWithValue("@num_carta_a", 0);
-                    x_Command.Parameters.AddWithValue("@num_serie_a", 0);
-                    x_Command.Parameters.AddWithValue("@fecha_juego", rr_ITicket.Fecha_Juego_D);
-                    x_Command.Parameters.AddWithValue("@n_sorteo", rr_ITicket.NSorteo);
-                    x_Command.ExecuteNonQuery();
-                }
-            }
-            catch (Exception)
-            {
-            }
+            Graba_9013a_OC(rr_ITicket, x_Autorizado ? "A" : "N", x_Respuesta_IT.Referencia ?? "", x_Respuesta_IT.NumeroTicketPozo ?? "",
+                x_Respuesta_IT.Autorizacion ?? "", 0, 0, rr_ITicket.Fecha_Juego_D, rr_ITicket.NSorteo);
 
             if (!x_Autorizado)
             {
                 // No lo autorizo la LN: se anula el ticket local
-                string x_Anula = AnulaTicket_Directo_V03(rr_ITicket.Fecha, rr_ITicket.Usuario, rr_ITicket.Estacion, rr_ITicket.sec_ticket,
-                    rr_ITicket.Documento, rr_ITicket.sec_comirifero, false, false, rr_ITicket.Serial, "", "99", "");
-                if (ii_IF_9013w == true)
-                {
-                    string x_Hacienda_NT = ""; bool x_HaS3 = false; bool x_HaS4 = false; bool x_HaS5 = false;
-                    new CNL_HA().AnulaTicket_HA(ii_MyDB, rr_ITicket.Fecha, rr_ITicket.Serial, rr_ITicket.Serial, "200",
-                        ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ref x_Hacienda_NT, ref rr_Reg9411, ref x_HaS3, ref x_HaS4, ref x_HaS5);
-                    x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "01");
-                }
-                if (x_Anula == "") x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
-                x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
-                if (x_Anula != "") x_Msg = "@99#IT#NNL, No Pudo Anular El Ticket " + x_Anula + "%";
-                rr_Reg9411.repuesta_tipo_9411 = x_Msg.Substring(1, 2);
-                return x_Msg;
+                return Anula_No_Autorizado_OC(ii_MyDB, ii_IF_9013w, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, rr_ITicket, ref rr_Reg9411, x_Msg);
             }
 
             if (rr_ITicket.if_Borra_9013y == true) x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
@@ -3647,39 +3646,25 @@ namespace TELVADEX
         {
             CNL_DB x_CNL_DB = new CNL_DB();
             Lib_BELRELOR x_Lib_BELRELOR = new Lib_BELRELOR();
-            E_Respuesta_IT x_Respuesta_IT = new E_Respuesta_IT();
             string x_Msg = "@01#IT#No Pudo Aprobar, Este Ticket En Esta Loteria%";
             List<int> x_LCarton = new List<int>();
 
-            string x_Url = ii_EGlobales_01GN.aprobar_p_url_01GN + "VentaBingo/?consorcio=" + ii_EGlobales_01GN.consorcio_alla_01GN
-                + "&usuario=" + ii_EGlobales_01GN.usuario_a_01GN + "&password=" + ii_EGlobales_01GN.password_a_01GN
-                + "&ticket=" + Uri.EscapeDataString(JsonConvert.SerializeObject(ii_E_LNEnviaTrama)) + "&formatosalida=json";
-            string x_TramoXML = "";
-            string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, rr_ITicket.Serial, "IT", ref x_TramoXML);
-            rr_CFInal = x_Resultado;
-            if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") x_Msg = "@01#IT#Problema de Comunicacion%";
-            else
+            E_Respuesta_IT x_Respuesta_IT = Pide_Venta_LN("VentaBingo", ii_EGlobales_01GN, ii_E_LNEnviaTrama, rr_ITicket.Serial, ref rr_CFInal, ref x_Msg);
+            if (x_Respuesta_IT.CodResp.ToString() == "0")
             {
                 try
                 {
-                    System.Xml.XmlDocument x_Xml = new System.Xml.XmlDocument();
-                    x_Xml.LoadXml(x_Resultado);
-                    x_Respuesta_IT = JsonConvert.DeserializeObject<E_Respuesta_IT>(x_Xml.GetElementsByTagName("string")[0].InnerXml);
-                    if (x_Respuesta_IT.CodResp.ToString() != "0") x_Msg = "@01#IT#" + x_Respuesta_IT.DescResp + "%";
-                    else
+                    // Carton: 5 lineas de 5 numeros
+                    string x_Lineas = x_Respuesta_IT.CartaBingo.linea1 + " " + x_Respuesta_IT.CartaBingo.linea2 + " " + x_Respuesta_IT.CartaBingo.linea3
+                        + " " + x_Respuesta_IT.CartaBingo.linea4 + " " + x_Respuesta_IT.CartaBingo.linea5;
+                    foreach (string x_Num in x_Lineas.Split(new char[] { ' ', ',', '-', '|' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        // Carton: 5 lineas de 5 numeros
-                        string x_Lineas = x_Respuesta_IT.CartaBingo.linea1 + " " + x_Respuesta_IT.CartaBingo.linea2 + " " + x_Respuesta_IT.CartaBingo.linea3
-                            + " " + x_Respuesta_IT.CartaBingo.linea4 + " " + x_Respuesta_IT.CartaBingo.linea5;
-                        foreach (string x_Num in x_Lineas.Split(new char[] { ' ', ',', '-', '|' }, StringSplitOptions.RemoveEmptyEntries))
-                        {
-                            x_LCarton.Add(x_Lib_BELRELOR.val_qui_I(x_Num));
-                        }
-                        if (x_LCarton.Count != 25)
-                        {
-                            x_Respuesta_IT.CodResp = "-1";
-                            x_Msg = "@01#IT#El Carton De Bingo No Esta Completo%";
-                        }
+                        x_LCarton.Add(x_Lib_BELRELOR.val_qui_I(x_Num));
+                    }
+                    if (x_LCarton.Count != 25)
+                    {
+                        x_Respuesta_IT.CodResp = "-1";
+                        x_Msg = "@01#IT#El Carton De Bingo No Esta Completo%";
                     }
                 }
                 catch (Exception)
@@ -3727,19 +3712,8 @@ namespace TELVADEX
                     }
                     if (x_Autorizado)
                     {
-                        x_Command.Parameters.Clear();
-                        x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
-                        x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
-                        x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
-                        x_Command.Parameters.AddWithValue("@statu", "A");
-                        x_Command.Parameters.AddWithValue("@serial_a", x_Respuesta_IT.Referencia ?? "");
-                        x_Command.Parameters.AddWithValue("@doc_ticket_a", x_Respuesta_IT.NumeroTicketPozo ?? "");
-                        x_Command.Parameters.AddWithValue("@aurorizacion", x_Respuesta_IT.Autorizacion ?? "");
-                        x_Command.Parameters.AddWithValue("@num_carta_a", x_Carta.NumeroCarta);
-                        x_Command.Parameters.AddWithValue("@num_serie_a", x_Carta.NumeroSerie);
-                        x_Command.Parameters.AddWithValue("@fecha_juego", x_Carta.FechaSorteo);
-                        x_Command.Parameters.AddWithValue("@n_sorteo", x_Carta.NumeroSorteo);
-                        x_Command.ExecuteNonQuery();
+                        Graba_9013a_OC(x_Command, rr_ITicket.Serial, "A", x_Respuesta_IT.Referencia ?? "", x_Respuesta_IT.NumeroTicketPozo ?? "",
+                            x_Respuesta_IT.Autorizacion ?? "", x_Carta.NumeroCarta, x_Carta.NumeroSerie, x_Carta.FechaSorteo, x_Carta.NumeroSorteo);
                         x_Transaction.Commit();
                     }
                 }
@@ -3753,43 +3727,8 @@ namespace TELVADEX
             if (!x_Autorizado)
             {
                 // No se vendio en la LN: se anula el ticket local
-                string x_Anula = AnulaTicket_Directo_V03(rr_ITicket.Fecha, rr_ITicket.Usuario, rr_ITicket.Estacion, rr_ITicket.sec_ticket,
-                    rr_ITicket.Documento, rr_ITicket.sec_comirifero, false, false, rr_ITicket.Serial, "", "99", "");
-                if (ii_IF_9013w == true)
-                {
-                    string x_Hacienda_NT = ""; bool x_HaS3 = false; bool x_HaS4 = false; bool x_HaS5 = false;
-                    new CNL_HA().AnulaTicket_HA(ii_MyDB, rr_ITicket.Fecha, rr_ITicket.Serial, rr_ITicket.Serial, "200",
-                        ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ref x_Hacienda_NT, ref rr_Reg9411, ref x_HaS3, ref x_HaS4, ref x_HaS5);
-                    x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "01");
-                }
-                if (x_Anula == "") x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
-                x_CNL_DB.Borra_9013w(rr_ITicket.Serial, "06");
-                try
-                {
-                    using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
-                    {
-                        x_Connection.Open();
-                        OleDbCommand x_Command = x_Connection.CreateCommand();
-                        x_Command.CommandText = " U9013a ?,?,?,?,?,?,?,?,?,?";
-                        x_Command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
-                        x_Command.Parameters.AddWithValue("@serial", rr_ITicket.Serial ?? "");
-                        x_Command.Parameters.AddWithValue("@statu", "N");
-                        x_Command.Parameters.AddWithValue("@serial_a", "");
-                        x_Command.Parameters.AddWithValue("@doc_ticket_a", "");
-                        x_Command.Parameters.AddWithValue("@aurorizacion", "");
-                        x_Command.Parameters.AddWithValue("@num_carta_a", 0);
-                        x_Command.Parameters.AddWithValue("@num_serie_a", 0);
-                        x_Command.Parameters.AddWithValue("@fecha_juego", rr_ITicket.Fecha_Juego_D);
-                        x_Command.Parameters.AddWithValue("@n_sorteo", rr_ITicket.NSorteo);
-                        x_Command.ExecuteNonQuery();
-                    }
-                }
-                catch (Exception)
-                {
-                }
-                if (x_Anula != "") x_Msg = "@99#IT#NNL, No Pudo Anular El Ticket " + x_Anula + "%";
-                rr_Reg9411.repuesta_tipo_9411 = x_Msg.Substring(1, 2);
-                return x_Msg;
+                Graba_9013a_OC(rr_ITicket, "N", "", "", "", 0, 0, rr_ITicket.Fecha_Juego_D, rr_ITicket.NSorteo);
+                return Anula_No_Autorizado_OC(ii_MyDB, ii_IF_9013w, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, rr_ITicket, ref rr_Reg9411, x_Msg);
             }
 
             if (rr_ITicket.if_Borra_9013y == true) x_CNL_DB.Borra_9013y(rr_ITicket.Serial, "06");
