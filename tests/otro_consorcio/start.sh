@@ -13,19 +13,13 @@ cd "$(dirname "$0")/../.."
 ROOT=$PWD
 RUN=$ROOT/run/oc
 DB=telrevio_oc
-export MONO_IOMAP=all
-stop() {
-  [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
-  [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
-  rm -f "$RUN"/*.pid
-}
+stop() { bash host.sh stop "$RUN"; }
 responde() {
   python3 -c "import urllib.request; urllib.request.urlopen('http://127.0.0.1:8081/WSNL.asmx/RecibeCMD?ID=', timeout=60)" 2>/dev/null
 }
 if [ "$1" = stop ]; then stop; exit 0; fi
 responde && exit 0
 stop
-mkdir -p "$RUN/tmp"
 pg_ctlcluster "$(ls /etc/postgresql | sort -V | tail -1)" main start 2>/dev/null || true
 bash db/load.sh $DB
 PGPASSWORD=telrevio psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U telrevio -d $DB -f tests/otro_consorcio/overlay.sql > /dev/null
@@ -35,30 +29,7 @@ mkdir -p "$RUN/web"
 cp -r src/TELREVIO/WSNL.asmx src/TELREVIO/bin "$RUN/web/"
 sed -e "s/Initial Catalog=telrevio;/Initial Catalog=$DB;/g" -e "s/Database=telrevio;/Database=$DB;/g" \
   src/TELREVIO/Web.config > "$RUN/web/Web.config"
-cat > "$RUN/nginx.conf" <<CONF
-worker_processes 1;
-pid $RUN/nginx.pid;
-error_log $RUN/nginx.log;
-events { worker_connections 64; }
-http {
-  access_log off;
-  client_body_temp_path $RUN/tmp; fastcgi_temp_path $RUN/tmp; proxy_temp_path $RUN/tmp;
-  uwsgi_temp_path $RUN/tmp; scgi_temp_path $RUN/tmp;
-  server {
-    listen 127.0.0.1:8081;
-    root $RUN/web;
-    location / {
-      include /etc/nginx/fastcgi_params;
-      fastcgi_param PATH_INFO "";
-      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
-      fastcgi_pass 127.0.0.1:9001;
-    }
-  }
-}
-CONF
-nohup fastcgi-mono-server4 /applications=/:"$RUN/web" /socket=tcp:127.0.0.1:9001 > "$RUN/fastcgi.log" 2>&1 &
-echo $! > "$RUN/fastcgi.pid"
-nginx -c "$RUN/nginx.conf"
+bash host.sh "$RUN/web" 8081 9001 "$RUN"
 # The first request loads the configuration (Chequea_Act) and compiles the page: it can take a while.
 for i in $(seq 60); do responde && exit 0; sleep 2; done
 echo "the other consortium's instance did not answer on 8081 (see $RUN/fastcgi.log)" >&2
