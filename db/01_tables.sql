@@ -3082,13 +3082,17 @@ create table reg9017 (
 create unique index reg9017_insert_key on reg9017 (compania_9017, estacion_9017, sec_pago_9017, doc_pago_9017);
 
 create table reg9019a (
-    compania_9019a varchar,
-    numero_9019a   integer
+    compania_9019a    varchar,
+    cliente_9019a     varchar,
+    secuencia_9019a   varchar,
+    numero_9019a      integer
 );
 
 create table reg9019b (
-    compania_9019b varchar,
-    numero_9019b   integer
+    compania_9019b    varchar,
+    responsable_9019b varchar,
+    secuencia_9019b   varchar,
+    numero_9019b      integer
 );
 
 create table reg9020a (

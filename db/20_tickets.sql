@@ -751,8 +751,6 @@ $$;
 -- Customers C002 (5% off the quiniela of group GR2) and C003 (no discount), 1000 of balance each, with
 -- their ticket sequence (reg17gn sec_tck_local TL); the discount of a sale goes to the station's I9015
 -- under the sequence named as the frame's user (U01 at EST01).
-alter table reg9019a add column if not exists cliente_9019a varchar;
-alter table reg9019a add column if not exists secuencia_9019a varchar;
 insert into reg9201 (compania_9201, cliente_9201, nombre_9201, statu_9201, balance_9201, bal_ante_corte_9201, fecha_ing_9201, fecha_nac_9201)
 select 'WELRATEC', c, 'CLIENTE ' || c, 'A', 1000, 0, timestamp '2024-01-01', timestamp '1980-01-01' from unnest(array['C002', 'C003']) c;
 insert into reg9019a (compania_9019a, cliente_9019a, secuencia_9019a, numero_9019a)

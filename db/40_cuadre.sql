@@ -26,10 +26,6 @@ alter table reg9037 add column if not exists creado_por_9037 varchar;
 alter table reg9037 add column if not exists fecha_cre_9037 timestamp;
 create unique index if not exists is_reg9037 on reg9037 (compania_9037, estacion_9037, sec_tra_9037, doc_tra_9037);
 
-alter table reg9019b add column if not exists responsable_9019b varchar;
-alter table reg9019b add column if not exists secuencia_9019b varchar;
-alter table reg9019a add column if not exists cliente_9019a varchar;
-alter table reg9019a add column if not exists secuencia_9019a varchar;
 
 alter table reg9007e add column if not exists porce_pago_9007e numeric(18,4);
 alter table reg9007e add column if not exists imp_comi_venta_9007e numeric(18,4);
