@@ -1164,32 +1164,30 @@ namespace TELVADEX
         }
 
         /// <summary>
+        /// The date that a check frame (three fields, as in Chequea_Ingreso_Gasto) carries in its third
+        /// field; "" when read, or the error frame of ii_Tipo.
+        /// </summary>
+        private string Lee_Fecha_Del_Chequeo(ty_EEntrada ii_EEntrada, string ii_Tipo, ref DateTime rr_Fecha)
+        {
+            string[] Field = ii_EEntrada.Data.ToString().Trim().Split('|');
+            if (Field.Length != 3)
+                return "@01#" + ii_Tipo + "#La Trama No Esta Completa%";
+            if (!new Lib_BELRELOR().Busca_Fecha_DeString_Android(Field[2], ref rr_Fecha))
+                return "@01#" + ii_Tipo + "#Problema Al Traducir Fecha Act%";
+            return "";
+        }
+
+        /// <summary>
         /// Finds the cash delivery (reg9037) that the station recorded at the given date and
         /// returns its document. As in Chequea_Ingreso_Gasto, only the third of the three fields,
         /// the date, is used for the lookup.
         /// </summary>
         public string Chequea_EntregaEfectivoXEstacion(DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
         {
-            Lib_BELRELOR Lib_BELRELOR = new Lib_BELRELOR();
-
             string ii_Estacion = ii_EEntrada.Estacion;
-            string Salida = "";
-            string ls = ii_EEntrada.Data.ToString().Trim();
-
-            string[] Field = ls.Split('|');
-
-            if (Field.Length != 3)
-            {
-                Salida = "@01#CE#La Trama No Esta Completa%";
-                return Salida;
-            }
-
             DateTime ldEn = new DateTime();
-            if (!Lib_BELRELOR.Busca_Fecha_DeString_Android(Field[2], ref ldEn))
-            {
-                Salida = "@01#CE#Problema Al Traducir Fecha Act%";
-                return Salida;
-            }
+            string Salida = Lee_Fecha_Del_Chequeo(ii_EEntrada, "CE", ref ldEn);
+            if (Salida != "") return Salida;
 
             string lsDocumento = "";
             // Type "I" asks LReg9037 for the delivery at that date, not the one before it ("A").
@@ -1282,26 +1280,10 @@ namespace TELVADEX
         /// </summary>
         public string Chequea_Cuadre_CambioTurno(DateTime ii_Fecha, ty_EEntrada ii_EEntrada)
         {
-            Lib_BELRELOR Lib_BELRELOR = new Lib_BELRELOR();
-
             string ii_Estacion = ii_EEntrada.Estacion;
-            string Salida = "";
-            string ls = ii_EEntrada.Data.ToString().Trim();
-
-            string[] Field = ls.Split('|');
-
-            if (Field.Length != 3)
-            {
-                Salida = "@01#ICCT#La Trama No Esta Completa%";
-                return Salida;
-            }
-
             DateTime ldEn = new DateTime();
-            if (!Lib_BELRELOR.Busca_Fecha_DeString_Android(Field[2], ref ldEn))
-            {
-                Salida = "@01#ICCT#Problema Al Traducir Fecha Act%";
-                return Salida;
-            }
+            string Salida = Lee_Fecha_Del_Chequeo(ii_EEntrada, "ICCT", ref ldEn);
+            if (Salida != "") return Salida;
 
             if (!lee_Cuadre_CambioTurno(ii_Estacion, ldEn))
             {
