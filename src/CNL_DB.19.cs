@@ -605,8 +605,7 @@ namespace TELVADEX
             string MyQuery = "";
             DataTable DT = new DataTable(Lee_DTName("DT01"));
             string Resultado = "";
-            string MiStr_2 = "";
-
+            
             try
             {
 
@@ -629,14 +628,9 @@ namespace TELVADEX
                     if (n01 <= 0) { return ("@01#LMI#No Existen Mensajes%"); };
 
 
-                    int MyN_1 = 6;
-                    string[] MyResult_1 = new string[MyN_1];
-                    string tg = "";
-                    bool FLAG = false;
-                    FLAG = true;
                     for (int i = 0; i < n01; i++)
                     {
-                        MyResult_1 = new string[MyN_1];
+                        string[] MyResult_1 = new string[6];
                         MyResult_1[0] = "9215";
                         MyResult_1[1] = DT.Rows[i]["tipo_msg_9215"].ToString().ToUpper().Trim();
                         // The date goes as 14 digits, yyyyMMddHHmmss.
@@ -644,20 +638,8 @@ namespace TELVADEX
                         MyResult_1[3] = DT.Rows[i]["descr_9215"].ToString().ToUpper().Trim();
                         MyResult_1[4] = DT.Rows[i]["realizacion_9215"].ToString().ToUpper().Trim();
                         MyResult_1[5] = DT.Rows[i]["repuesta_9215"].ToString().ToUpper().Trim();
-                        MiStr_2 = "";
-                        for (int j = 0; j < MyN_1; j++)
-                        {
-                            tg = "|";
-                            if (j == 0) { tg = "$"; };
-                            if (FLAG == true)
-                            {
-                                FLAG = false;
-                                tg = "";
-                            }
-
-                            MiStr_2 += tg + MyResult_1[j];
-                        }
-                        Resultado += MiStr_2;
+                        // Fields joined by '|', records by '$'
+                        Resultado += (Resultado == "" ? "" : "$") + string.Join("|", MyResult_1);
                     }
 
 
