@@ -792,9 +792,6 @@ namespace TELVADEX
 
                     int n_campos = 108;
                     string[] s_campos = new string[n_campos];
-                    string tiempo_actual02 = "";
-                    string sep = "";
-                    bool primera_vez = true;
                     List<string> LGrupo = new List<string>();
 
                     foreach (ty_ELoteria ELoteria_G in ii_LELoteria)
@@ -992,17 +989,8 @@ namespace TELVADEX
                             s_campos[106] = da01.ToString();
                             s_campos[107] = i_MaxLot.ToString();
 
-                            // Fields joined with "|", each record after the first starting with
-                            // "$"; the first field of the whole result has no prefix.
-                            tiempo_actual02 = "";
-                            for (int i = 0; i < n_campos; i++)
-                            {
-                                sep = "|";
-                                if (i == 0) sep = "$";
-                                if (primera_vez) { primera_vez = false; sep = ""; }
-                                tiempo_actual02 = tiempo_actual02 + sep + s_campos[i];
-                            }
-                            new_b = new_b + tiempo_actual02;
+                            // Fields joined with "|", records with "$"
+                            new_b = new_b + (new_b == "" ? "" : "$") + string.Join("|", s_campos);
                         }
                     }
                 }
