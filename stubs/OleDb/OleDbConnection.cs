@@ -3,6 +3,10 @@
 // machine (Mono's OleDbConnection throws NotImplementedException), so the OLE DB connection string
 // is translated into an Npgsql one and every call is handed on to an NpgsqlConnection.
 // Only the members the code uses are here; the rest come from DbConnection.
+// As OLE DB's pool does, a connection that the code drops without closing gives its PostgreSQL
+// connection back once the runtime has collected it (Abiertas), and an Open that finds no free
+// connection has the runtime collect the dropped ones and tries again before it fails.
+using System.Collections.Generic;
 using System.Data.Common;
 using Npgsql;
 
@@ -90,10 +94,47 @@ namespace System.Data.OleDb
 
         public override ConnectionState State { get { return Pg.State; } }
 
+        // The open connections: each NpgsqlConnection, and its OleDbConnection held weakly.
+        private static readonly List<KeyValuePair<WeakReference, NpgsqlConnection>> aa_Abiertas = new List<KeyValuePair<WeakReference, NpgsqlConnection>>();
+
         public override void Open()
         {
-            try { Pg.Open(); }
+            try
+            {
+                if (Abiertas(false) >= new NpgsqlConnectionStringBuilder(Pg.ConnectionString).MaxPoolSize) Abiertas(true);
+                try { Pg.Open(); }
+                catch (PostgresException ex) when (ex.SqlState == "53300")   // too_many_connections
+                {
+                    Abiertas(true);
+                    Pg.Open();
+                }
+            }
             catch (NpgsqlException ex) { throw OleDbException.Desde(ex); }
+            lock (aa_Abiertas) aa_Abiertas.Add(new KeyValuePair<WeakReference, NpgsqlConnection>(new WeakReference(this), Pg));
+        }
+
+        // Closes the connections whose OleDbConnection the runtime has collected (after a collection
+        // when ii_Recoge) and forgets the closed ones; answers how many of this pool stay open.
+        private int Abiertas(bool ii_Recoge)
+        {
+            if (ii_Recoge)
+            {
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
+            int lAbiertas = 0;
+            lock (aa_Abiertas)
+            {
+                aa_Abiertas.RemoveAll(a =>
+                {
+                    if (!a.Key.IsAlive)
+                        try { a.Value.Close(); } catch (Exception) { }
+                    return a.Value.State == ConnectionState.Closed;
+                });
+                foreach (var a in aa_Abiertas)
+                    if (a.Value.ConnectionString == Pg.ConnectionString) lAbiertas++;
+            }
+            return lAbiertas;
         }
 
         public override void Close()

@@ -88,5 +88,16 @@ namespace TELREVIO.Tests
             db.Lee_Sec_Est_E("EST02", "SD", ref despues, ref tipo);
             Assert.Equal(antes, despues);
         }
+
+        [Fact]
+        public void ConexionesSinCerrarVuelvenAlPool()
+        {
+            // issue 19: leeNumGanadoresXGrupo returns "No Existen Premios" with its connection open;
+            // more such frames than the pool and the server allow, then one more, all read
+            string data = "LOT1|" + DateTime.Today.AddDays(-1).ToString("yyyyMMdd");
+            int max = int.Parse((string)Sql("show max_connections"));
+            for (int i = 0; i <= max + 1; i++)
+                Assert.Equal("@02#LNGG#No Existen Premios%", Envia(Trama("11", "LNGG", data)));
+        }
     }
 }
