@@ -8,7 +8,7 @@ ROOT=$PWD
 RUN=$ROOT/run
 stop() {
   bash host.sh stop "$RUN"
-  if [ "$1" = stop ]; then bash tests/otro_consorcio/start.sh stop; fi
+  if [ "$1" = stop ]; then bash stubs/otro_consorcio/start.sh stop; fi
 }
 stop "$1"
 [ "$1" = stop ] && exit 0
@@ -17,7 +17,14 @@ if ! su postgres -c "psql -tAc \"select 1 from pg_database where datname='telrev
   bash db/load.sh telrevio
 fi
 dotnet build TELREVIO.csproj -v q -nologo
-for s in stubs/*/start.sh; do bash "$s"; done   # the stand-ins of the servers outside the project
-bash tests/otro_consorcio/start.sh              # the other consortium: a second instance, on :8081
+# the stand-ins of the servers outside the project, the other consortium's instance (:8081) among them
+for s in stubs/*/start.sh; do bash "$s"; done
 bash host.sh "$ROOT/src/TELREVIO" 8080 9000 "$RUN"
-echo "RecibeCMD: http://127.0.0.1:8080/WSNL.asmx/RecibeCMD?ID=..."
+# The first request loads the configuration (Chequea_Act) and compiles the page: wait until it answers.
+URL=http://127.0.0.1:8080/WSNL.asmx/RecibeCMD?ID=
+for i in $(seq 60); do
+  python3 -c "import urllib.request; urllib.request.urlopen('$URL', timeout=60)" 2>/dev/null && break
+  [ "$i" = 60 ] && { echo "the service did not answer on 8080 (see $RUN/fastcgi.log)" >&2; exit 1; }
+  sleep 2
+done
+echo "RecibeCMD: ${URL}..."

@@ -4,7 +4,7 @@
 -- what it approved is kept per ticket serial in reg9013k, the requests on their way in reg9013w, the
 -- failures in a log (reg9013g). A ticket, a winner or a lottery group of another consortium is read
 -- from that consortium's server (CNL_WS over SOAP), another instance of this service
--- (tests/otro_consorcio/); the serial is marked in reg9013z while the call is out, and the lottery
+-- (stubs/otro_consorcio/); the serial is marked in reg9013z while the call is out, and the lottery
 -- data it answers is kept in regtj007 (the "Alfa" stations, regalpha, are the ones that ask it).
 --
 -- Seed (on top of 10_base.sql):

@@ -14,7 +14,7 @@ namespace TELREVIO.Tests
     {
         public ServidoresH()
         {
-            foreach (string s in new[] { "stubs/hacienda/start.sh", "tests/otro_consorcio/start.sh" })
+            foreach (string s in new[] { "stubs/hacienda/start.sh", "stubs/otro_consorcio/start.sh" })
             {
                 var p = Process.Start(new ProcessStartInfo("bash", s)
                 { WorkingDirectory = BaseDatos.Raiz, UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
@@ -30,7 +30,7 @@ namespace TELREVIO.Tests
     /// Hacienda and other consortia (group H). With if_conecta_hacienda_00GN set, the start asks Hacienda
     /// (stubs/hacienda/hacienda.py) for the day's code and IT, AT and PT ask it to approve; a ticket, a
     /// winner or a lottery group of consortium C02 is read from its server, the instance that
-    /// tests/otro_consorcio/start.sh runs on 127.0.0.1:8081.
+    /// stubs/otro_consorcio/start.sh runs on 127.0.0.1:8081.
     /// The 00GN flag is global and cached: a test that needs it sets it and reloads the configuration the
     /// way the program does when the data changes (a pending change for this gateway in reg0023a, taken
     /// when the 5-minute check comes due: the test makes it due), and puts both back when it ends.

@@ -1,4 +1,4 @@
--- tests/otro_consorcio/overlay.sql: loaded by start.sh (beside it) over database telrevio_oc, which has
+-- stubs/otro_consorcio/overlay.sql: loaded by start.sh (beside it) over database telrevio_oc, which has
 -- db/ loaded: makes it C02, "the other consortium" of the seed (01GN C02, 02GN OC and group OCG in
 -- db/80_hacienda.sql), whose server this instance is. Here the prefix OC and the group OCG are its
 -- own, so nothing of them is sent on to another consortium. It gets station OC01 (a copy of EST02)

@@ -7,7 +7,7 @@
 # overlay.sql (beside this script), which makes it C02 and gives it station OC01 with a ticket and the
 # lottery group OCG.
 # In the background and idempotent: when it already answers, nothing is done. It builds the service
-# first when src/TELREVIO/bin has no build. `bash tests/otro_consorcio/start.sh stop` stops it.
+# first when src/TELREVIO/bin has no build. `bash stubs/otro_consorcio/start.sh stop` stops it.
 set -e
 cd "$(dirname "$0")/../.."
 ROOT=$PWD
@@ -22,7 +22,7 @@ responde && exit 0
 stop
 pg_ctlcluster "$(ls /etc/postgresql | sort -V | tail -1)" main start 2>/dev/null || true
 bash db/load.sh $DB
-PGPASSWORD=telrevio psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U telrevio -d $DB -f tests/otro_consorcio/overlay.sql > /dev/null
+PGPASSWORD=telrevio psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U telrevio -d $DB -f stubs/otro_consorcio/overlay.sql > /dev/null
 [ -f src/TELREVIO/bin/TELREVIO.dll ] || dotnet build TELREVIO.csproj -v q -nologo
 rm -rf "$RUN/web"
 mkdir -p "$RUN/web"
