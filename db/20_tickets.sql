@@ -598,6 +598,29 @@ returns integer language sql as $$
   returning 1
 $$;
 
+-- LSecDGrupo compania, grupo: the sequences of a group (PT at a station other than the ticket's reads
+-- group PTO: the sequence of that station's cash-out line of the payment).
+create or replace function lsecdgrupo(p_compania varchar, p_grupo varchar) returns setof reg0005
+language sql stable as $$
+  select * from reg0005 where compania_0005 = p_compania and grupo_0005 = p_grupo order by secuencia_0005
+$$;
+
+-- I9015b compania, estacion, sec, doc, and the ticket's station, sec, doc and the user: marks the
+-- paying station's line (I9015) as the payment of another station's ticket.
+create or replace function i9015b(p_compania varchar, p_estacion varchar, p_sec varchar, p_doc varchar,
+        p_estacion_t varchar, p_sec_t varchar, p_doc_t varchar, p_usuario varchar)
+returns integer language sql as $$
+  insert into reg9015b (compania_9015b, estacion_9015b, sec_tra_9015b, doc_tra_9015b)
+  values (p_compania, p_estacion, p_sec, p_doc)
+  returning 1
+$$;
+
+-- Conf_Reg0121 compania, sistema, estacion: the collectors' users assigned to the station.
+create or replace function conf_reg0121(p_compania varchar, p_sistema varchar, p_estacion varchar) returns setof reg0121
+language sql stable as $$
+  select * from reg0121 where compania_0121 = p_compania and sistema_0121 = p_sistema and estacion_0121 = p_estacion
+$$;
+
 -- U9011_S compania, estacion, sec, doc, statu: the ticket's new status (P / M / O / T paid, D
 -- deposited), in the ledger and in the day's table; the count of tickets changed.
 create or replace function u9011_s(p_compania varchar, p_estacion varchar, p_sec varchar, p_doc varchar, p_statu varchar)
@@ -688,6 +711,11 @@ values ('WELRATEC', 'SD', 'DEPOSITOS', 'A', 'DP', 'A', '', 0);
 insert into reg9019 (compania_9019, estacion_9019, secuencia_9019, numero_9019, creado_por_9019, fecha_cre_9019)
 select 'WELRATEC', e, s, 0, 'WELRATEC', timestamp '2024-01-01 00:00:00'
   from unnest(array['EST01', 'EST02']) e, unnest(array['ST', 'SP', 'SD']) s;
+-- PO: the cash-out of a payment of another station's ticket (group PTO, read by LSecDGrupo).
+insert into reg0005 (compania_0005, secuencia_0005, descr_0005, tipo_0005, grupo_0005, tipo_doc_0005, activo_0005, obligatorio_0005, numero_0005)
+values ('WELRATEC', 'PO', 'PAGOS DE OTRA ESTACION', 'A', 'PTO', 'PO', 'A', '', 0);
+insert into reg9019 (compania_9019, estacion_9019, secuencia_9019, numero_9019, creado_por_9019, fecha_cre_9019)
+select 'WELRATEC', e, 'PO', 0, 'WELRATEC', timestamp '2024-01-01 00:00:00' from unnest(array['EST01', 'EST02']) e;
 
 -- The last draw of each group: 100, drawn before today (a ticket is for draw 101).
 insert into reg9007k (compania_9007k, grupo_9007k, n_sorteo_9007k, fecha_9007k)

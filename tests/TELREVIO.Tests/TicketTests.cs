@@ -146,6 +146,22 @@ namespace TELREVIO.Tests
         }
 
         [Fact]
+        public void PagaEnEst01UnGanadorVendidoEnEst02()
+        {
+            // issue 20: the paying station's cash-out takes the sequence of group PTO (LSecDGrupo)
+            string s = "B6" + DateTime.Now.ToString("HHmmssfff");
+            string r = Envia(Trama("01", "IT", "g|EST02|18|" + s + "|" + Hoy + "||ST|U02|GC1|1||1|0|0|||0|LOT2|0|$q|1|LOT2|12|0|1|1", "EST02", "U02"));
+            Assert.StartsWith("@00#IT#", r);
+            string[] t = r.Substring(7).Split('|');
+            Resultado("LOT2", 12, 34, 56);
+            string pt = s + "|EST02|18|ST|SP|SD|" + t[1] + "|" + t[0] + "||";
+            Assert.Equal("@00#LPT#60.00|0.00|GR2%", E("11", "LPT", pt));
+            Assert.Equal("@00#PT#60.00|" + s + "|GR2|%", E("01", "PT", pt));
+            Assert.Equal("@01#PT#Este Ticket Ya Esta Pago%", E("01", "PT", pt));
+            Assert.Equal("@00#CPT#60.00|" + s + "|GR2|%", E("11", "CPT", s + "|EST02|18|ST|" + t[1]));
+        }
+
+        [Fact]
         public void DescuentoDelClienteSegunElGrupoDeLaLoteria()
         {
             // C002 has 5% off the quiniela in group GR2 (reg9201a): 10.00 on LOT2 -> 0.50 in the reply's last field
