@@ -233,6 +233,13 @@ returns table (nl integer, max_011 numeric, max_021 numeric, max_031 numeric, ma
                max_051 numeric, max_052 numeric, max_061 numeric, max_071 numeric, max_072 numeric)
 language sql stable as $$ select * from controles_jugada(p_compania, p_estacion, p_loteria, p_grupo_c, p_fecha, 'td', array[p_n1, p_n2, p_n3]) $$;
 
+-- CBM_0 compania, estacion, loteria, grupo_c_numero, fecha: a bingo play has no numbers of its own
+-- (the LN gives its card): its units sold are not counted, no control.
+create or replace function cbm_0(p_compania varchar, p_estacion varchar, p_loteria varchar, p_grupo_c varchar, p_fecha timestamp)
+returns table (nl integer, max_011 numeric, max_021 numeric, max_031 numeric, max_041 numeric, max_042 numeric,
+               max_051 numeric, max_052 numeric, max_061 numeric, max_071 numeric, max_072 numeric)
+language sql stable as $$ select * from controles_jugada(p_compania, p_estacion, p_loteria, p_grupo_c, p_fecha, 'bm', '{}') $$;
+
 -- ITicket: the header of a sold ticket, in the day's table and in the ledger. Values in the order
 -- Inserta_Ticket_V03 sends them: key, dates, lottery, draw, serial, prefix, document type, client,
 -- time, reprint mark, plays, quiniela price, optional, the amount of each kind of play, total, cash,
@@ -486,6 +493,84 @@ create or replace function i9010a(p_compania varchar, p_estacion varchar, p_sec 
 returns integer language sql as $$
   insert into reg9010a values (p_compania, p_estacion, p_sec, p_doc, p_motivo, p_comentario, p_usuario, getdate()) returning 1
 $$;
+
+-- I9013a: the sale of a serial that another consortium (or the LN) is asked to authorise, kept with
+-- statu P while it is asked (IT, in its transaction): who authorises it and the rest of the row.
+create or replace function i9013a(p_compania varchar, p_serial varchar, p_statu varchar, p_consorcio_a varchar,
+        p_gbanca_a integer, p_estacion_a varchar, p_sec_ticket_a varchar, p_doc_ticket_a varchar, p_serial_a varchar,
+        p_serial_anulado varchar, p_aurorizacion varchar, p_num_carta_a integer, p_num_serie_a integer,
+        p_fecha_juego timestamp, p_n_sorteo integer, p_descuento numeric)
+returns integer language sql as $$
+  insert into reg9013a (compania_9013a, serial_9013a, statu_9013a, consorcio_a_9013a, gbanca_a_9013a, estacion_a_9013a,
+      sec_ticket_a_9013a, doc_ticket_a_9013a, serial_a_9013a, serial_anulado_9013a, aurorizacion_9013a, num_carta_a_9013a,
+      num_serie_a_9013a, fecha_juego_9013a, n_sorteo_9013a, descuento_9013a)
+  values (p_compania, p_serial, p_statu, p_consorcio_a, p_gbanca_a, p_estacion_a, p_sec_ticket_a, p_doc_ticket_a, p_serial_a,
+      p_serial_anulado, p_aurorizacion, p_num_carta_a, p_num_serie_a, p_fecha_juego, p_n_sorteo, p_descuento)
+  returning 1
+$$;
+
+-- U9013a compania, serial, statu, serial_a, doc_ticket_a, autorizacion, num_carta, num_serie, fecha_juego,
+-- n_sorteo: the answer of who authorises it (A authorised, N not) and what it gave.
+create or replace function u9013a(p_compania varchar, p_serial varchar, p_statu varchar, p_serial_a varchar,
+        p_doc_ticket_a varchar, p_aurorizacion varchar, p_num_carta_a integer, p_num_serie_a integer,
+        p_fecha_juego timestamp, p_n_sorteo integer)
+returns integer language plpgsql as $$
+declare n integer;
+begin
+  update reg9013a set statu_9013a = p_statu, serial_a_9013a = p_serial_a, doc_ticket_a_9013a = p_doc_ticket_a,
+      aurorizacion_9013a = p_aurorizacion, num_carta_a_9013a = p_num_carta_a, num_serie_a_9013a = p_num_serie_a,
+      fecha_juego_9013a = p_fecha_juego, n_sorteo_9013a = p_n_sorteo
+  where compania_9013a = p_compania and serial_9013a = p_serial;
+  get diagnostics n = row_count;
+  return n;
+end $$;
+
+-- U9013a_Desc compania, serial, descuento: the customer's discount of the sale.
+create or replace function u9013a_desc(p_compania varchar, p_serial varchar, p_descuento numeric)
+returns integer language plpgsql as $$
+declare n integer;
+begin
+  update reg9013a set descuento_9013a = p_descuento where compania_9013a = p_compania and serial_9013a = p_serial;
+  get diagnostics n = row_count;
+  return n;
+end $$;
+
+-- 9014wa: the card of a bingo play (bm, bc, bi) that the LN sold: its number, series and reference,
+-- and its 25 numbers, row by row. IBM_C / IBC_C / IBI_C compania, estacion, sec, doc, grupo_c_numero,
+-- fecha_juego, linea, loteria, num_carta, num_serie, referencia, the 25 numbers, valor, precio.
+create table if not exists reg9014wa (
+    compania_9014wa       varchar,
+    estacion_9014wa       varchar,
+    sec_ticket_9014wa     varchar,
+    doc_ticket_9014wa     varchar,
+    grupo_c_numero_9014wa varchar,
+    fecha_juego_9014wa    timestamp,
+    nlinea_9014wa         integer,
+    tipo_9014wa           varchar,
+    loteria_9014wa        varchar,
+    num_carta_9014wa      integer,
+    num_serie_9014wa      integer,
+    referencia_9014wa     varchar,
+    numeros_9014wa        integer[],
+    valor_9014wa          numeric(18,2),
+    precio_9014wa         numeric(18,2)
+);
+do $$
+declare t varchar;
+begin
+  foreach t in array array['bm', 'bc', 'bi'] loop
+    execute format($f$
+      create or replace function %I(p_compania varchar, p_estacion varchar, p_sec varchar, p_doc varchar, p_grupo_c varchar,
+          p_fecha_juego timestamp, p_linea integer, p_loteria varchar, p_num_carta integer, p_num_serie integer,
+          p_referencia varchar, %s, p_valor numeric, p_precio numeric)
+      returns integer language sql as $b$
+        insert into reg9014wa values (p_compania, p_estacion, p_sec, p_doc, p_grupo_c, p_fecha_juego, p_linea, %L, p_loteria,
+            p_num_carta, p_num_serie, p_referencia, array[%s], p_valor, p_precio)
+        returning 1
+      $b$ $f$, 'i' || t || '_c', (select string_agg('p_n' || i || ' integer', ', ') from generate_series(1, 25) i), t,
+      (select string_agg('p_n' || i, ', ') from generate_series(1, 25) i));
+  end loop;
+end $$;
 
 -- U9013a_N compania, serial, serial_anulado: the other consortium's ticket of the serial, voided.
 create or replace function u9013a_n(p_compania varchar, p_serial varchar, p_serial_anulado varchar)

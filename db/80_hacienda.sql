@@ -12,8 +12,11 @@
 --             Basic HACIENDA:CLAVEH, client certificate /tmp/telrevio-hacienda/cliente.pfx (CLAVEPFX)
 --   01GN C02  the other consortium: http://127.0.0.1:8081/WSNL.asmx, station EST02, user U02
 --             (password 1234 stored as Codifica_PWD_P("1234", key "K7")), gbanca 18
+--             (number group GC1)
+--   01GN 50   the LN's lottery service: http://127.0.0.1:8092/ (stubs/proveedores/ln.py)
 --   02GN OC   serials and stations starting "OC" belong to C02
---   lottery   group OCG (lottery LOC1, every day) belongs to C02
+--   lottery   group OCG (lottery LOC1, every day) belongs to C02; LNG (LN1) and the bingo BNG (BNG1,
+--             07GN) to the LN
 --   stations  EST01 and EST02 get Hacienda's local and terminal ids; EST01 is an "Alfa" station
 -- The 00GN flag stays off here: the tests turn it on (tests/TELREVIO.Tests/HaciendaConsorcioTests.cs).
 
@@ -278,7 +281,7 @@ insert into reg01gn (compania_01gn, consorcio_a_01gn, descr_01gn, gbanca_a_01gn,
                      c_aprobar_ip_01gn, c_aprobar_puerto_01gn, c_aprobar_url_01gn)
 values ('WELRATEC', '99', 'HACIENDA', 18, '', '', '', 300, '', '', 'http://127.0.0.1:8094/', 'E99',
         'HACIENDA', 'CLAVEH', 'CLAVEPFX', '/tmp/telrevio-hacienda/cliente.pfx', '', '127.0.0.1', 8094, ''),
-       ('WELRATEC', 'C02', 'CONSORCIO OTRO', 18, 'EST02', 'ST', 'SP', 300, '', '', 'http://127.0.0.1:8081/WSNL.asmx', 'C02',
+       ('WELRATEC', 'C02', 'CONSORCIO OTRO', 18, 'EST02', 'ST', 'SP', 300, 'GC1', '', 'http://127.0.0.1:8081/WSNL.asmx', 'C02',
         'U02', '007C0069007E006B', 'K7', '', '', '127.0.0.1', 8081, '/WSNL.asmx');
 insert into reg02gn (compania_02gn, inicio_serial_02gn, consorcio_a_02gn) values ('WELRATEC', 'OC', 'C02');
 
@@ -290,6 +293,36 @@ select (jsonb_populate_record(b, '{"grupo_9007b": "OCG", "descr_9007b": "GRUPO O
 insert into reg9007
 select (jsonb_populate_record(l, '{"loteria_9007": "LOC1", "descr_9007": "LOTERIA OTRO CONSORCIO", "grupo_9007": "OCG"}')).*
   from reg9007 l where l.compania_9007 = 'WELRATEC' and l.loteria_9007 = 'LOT1';
+-- The LN (01GN 50, WSNL aa_Consorcio_LN): its lottery service (stand-in stubs/proveedores/ln.py) sells
+-- its lotteries (VentaTicket) and bingo cards (VentaBingo) and gives the bingo draws (SorteosBingo).
+insert into reg01gn (compania_01gn, consorcio_a_01gn, descr_01gn, gbanca_a_01gn, estacion_a_01gn, sec_ticket_01gn, sec_pago_01gn,
+                     max_apago_seg_01gn, grupo_c_numero_01gn, necesita_de_01gn, aprobar_p_url_01gn, consorcio_alla_01gn,
+                     usuario_a_01gn, password_a_01gn, key_a_01gn, cert_file_name_01gn, tiene_num_gana_a_01gn,
+                     c_aprobar_ip_01gn, c_aprobar_puerto_01gn, c_aprobar_url_01gn)
+values ('WELRATEC', '50', 'LOTERIA NACIONAL', 18, '', 'ST', 'SP', 300, 'GC1', '', 'http://127.0.0.1:8092/', 'C01',
+        'welratec', 'xclavex', '', '', '', '127.0.0.1', 8092, '');
+-- LNG / LN1: a lottery of the LN; BNG / BNG1: its bingo (a group in 07GN: draw BM), copies of GR1 / LOT1.
+insert into reg9007b
+select (jsonb_populate_record(b, jsonb_build_object('grupo_9007b', g, 'descr_9007b', 'GRUPO ' || g, 'grupo_imp_9007b', g,
+         'orden_9007b', o, 'consorcio_a_9007b', '50', 'grupo_h_9007b', ''))).*
+  from reg9007b b, (values ('LNG', 10), ('BNG', 11)) x(g, o) where b.compania_9007b = 'WELRATEC' and b.grupo_9007b = 'GR1';
+insert into reg9007
+select (jsonb_populate_record(l, jsonb_build_object('loteria_9007', n, 'descr_9007', 'LOTERIA ' || n, 'grupo_9007', g,
+         'activa_bm_9007', case when g = 'BNG' then 'A' else '' end))).*
+  from reg9007 l, (values ('LN1', 'LNG'), ('BNG1', 'BNG')) x(n, g) where l.compania_9007 = 'WELRATEC' and l.loteria_9007 = 'LOT1';
+insert into reg9007k select (jsonb_populate_record(k, '{"grupo_9007k": "LNG"}')).*
+  from reg9007k k where k.compania_9007k = 'WELRATEC' and k.grupo_9007k = 'GR1';
+insert into reg05gn (compania_05gn, grupo_lot_05gn, jugada_05gn, codigo_05gn)
+values ('WELRATEC', 'LNG', 'Q', 'Q1'), ('WELRATEC', 'LNG', 'P', 'P1'), ('WELRATEC', 'BNG', 'BM', 'BM1');
+insert into reg07gn (compania_07gn, grupo_lot_07gn, jugada_07gn) values ('WELRATEC', 'BNG', 'BM');
+update reg9005 set activa_bm_9005 = 'A' where compania_9005 = 'WELRATEC' and estacion_9005 in ('EST01', 'EST02');
+
+-- LOC1, LN1 and BNG1 are sold as LOT1 is: the same limits at the stations and in number group GC1
+-- (IT: Chequea_Jugadas).
+insert into reg9027 select (jsonb_populate_record(r, jsonb_build_object('loteria_9027', n))).*
+  from reg9027 r, unnest(array['LOC1', 'LN1', 'BNG1']) n where r.compania_9027 = 'WELRATEC' and r.loteria_9027 = 'LOT1';
+insert into reg9000w select (jsonb_populate_record(w, jsonb_build_object('loteria_9000w', n))).*
+  from reg9000w w, unnest(array['LOC1', 'LN1', 'BNG1']) n where w.compania_9000w = 'WELRATEC' and w.loteria_9000w = 'LOT1';
 
 -- Hacienda's ids of the stations; EST01 asks other consortia for their lottery data.
 update reg9005 set local_id_9005 = 'L' || right(estacion_9005, 2), terminal_id_9005 = right(estacion_9005, 2)::integer

@@ -1218,6 +1218,7 @@ namespace TELREVIO
             }
             // The odb loader also uses 07GN and the cached draw list. The pg loader needs only
             // 00GN and 01GN.
+            aa_LESorteo = Conn_01.Lee_Sorteos_LN_URL(aa_LEGlobales_01GN, ii_FechaServer);
             if (aa_MyDB == "odb")
                 aa_LELoteria = Conn_01.Lee_Loteria_Del_Dia_Local_odb(aa_EGlobales_00GN, aa_LEGlobales_01GN, aa_LEGlobales_07GN, aa_LESorteo, ii_FechaServer);
 

@@ -32,3 +32,10 @@ insert into reg9021 (compania_9021, loteria_9021, fecha_9021, sorteo_9021, premi
                      premio_04_9021, premio_05_9021, premio_06_9021, premio_07_9021, premio_08_9021, premio_09_9021,
                      premio_10_9021, fecha_mod_9021)
 values ('WELRATEC', 'LOC1', current_date - interval '12 hours', 1, 7, 15, 23, 0, 0, 0, 0, 0, 0, 0, current_date - interval '12 hours');
+
+-- The group's last draw is that one (IT sells the next: Grupo_Lot_Activo).
+insert into reg9007k (compania_9007k, grupo_9007k, n_sorteo_9007k, fecha_9007k)
+values ('WELRATEC', 'OCG', 1, current_date - interval '12 hours');
+-- Its own rule for LOC1: at most 10 of a quiniela number in a ticket (another consortium's sale over
+-- it is refused here, and voided there).
+update reg9000w set jugada_max_qui_9000w = 10 where compania_9000w = 'WELRATEC' and loteria_9000w = 'LOC1';

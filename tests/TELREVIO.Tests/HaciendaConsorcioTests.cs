@@ -172,5 +172,46 @@ namespace TELREVIO.Tests
             Assert.Contains("^" + r + "^", E("11", "LGA", "OCG"));
             Assert.Equal(r, Sql("select trama_2_tj007 from regtj007 where grupo_tj007 = 'OCG'"));
         }
+
+        // A sale at EST01 whose 20th field asks the authorisation ("X") of whom the lottery belongs to.
+        static string Autorizada(string s, string loteria, decimal valor, string autoriza, params string[] jugadas) =>
+            E("01", "IT", "g|EST01|18|" + s + "|" + Hoy + "||ST|U01|GC1|" + valor + "||" + valor + "|0|0|||0|" + loteria + "|0|" + autoriza
+                          + "$" + string.Join("$", jugadas));
+
+        [Fact]
+        public void VentaEnLoteriaDeOtroConsorcioLaHaceSuServidor()
+        {
+            // issue 24: C02 sells it at its station EST02 (01GN), and answers its serial and document
+            string s = "H5" + DateTime.Now.ToString("HHmmssfff");
+            string[] t = Autorizada(s, "LOC1", 2, "X", "q|1|LOC1|12|0|1|1", "q|2|LOC1|34|0|1|1").Split('|');
+            Assert.StartsWith("@00#IT#", t[0]);
+            Assert.Equal("A|" + t[4] + "|" + t[6], Sql("select statu_9013a || '|' || serial_a_9013a || '|' || doc_ticket_a_9013a from reg9013a where serial_9013a = @p0", s));
+            Assert.StartsWith("@00#CIT#" + t[4] + "|" + t[6] + "|", OtroConsorcio("CIT", s + "|18|" + new Lib_BELRELOR().Codigica_String(s)));
+
+            // over C02's own limit (10 of a number in a ticket of LOC1): its refusal, and the sale voided here
+            Assert.Equal("@15#IT#04 MT|LOC1|Q|12|Maximo Permitido Por Ticket-->10.00%", Autorizada(s + "R", "LOC1", 11, "X", "q|1|LOC1|12|0|11|1"));
+            Assert.Equal("N", Sql("select statu_9014 from reg9014 where serial_9014 = @p0", s + "R"));
+        }
+
+        [Fact]
+        public void VentaEnLoteriaDeLaLnLaApruebaSuServicio()
+        {
+            // issue 24: VentaTicket of the LN (stubs/proveedores/ln.py) gives its reference
+            string s = "H6" + DateTime.Now.ToString("HHmmssfff");
+            Assert.StartsWith("@00#IT#", Autorizada(s, "LN1", 3, "X", "q|1|LN1|12|0|1|1", "p|2|LN1|12|34|2|1"));
+            Assert.Matches("^A\\|LN[0-9]+$", (string)Sql("select statu_9013a || '|' || serial_a_9013a from reg9013a where serial_9013a = @p0", s));
+        }
+
+        [Fact]
+        public void BingoLoVendeLaLnYSeGuardaSuCarton()
+        {
+            // issue 24: a bingo group (07GN) always goes to the LN (VentaBingo), and its card is kept
+            string s = "H7" + DateTime.Now.ToString("HHmmssfff");
+            string[] t = Autorizada(s, "BNG1", 5, "", "bm|1|BNG1|5|5").TrimEnd('%').Split('|');
+            Assert.StartsWith("@00#IT#", t[0]);
+            Assert.Equal(25, t[11].Split(',').Length);
+            Assert.Equal(t[11], Sql("select array_to_string(array(select to_char(n, 'FM00') from unnest(numeros_9014wa) n), ',') "
+                + "from reg9014wa where estacion_9014wa = 'EST01' and doc_ticket_9014wa = @p0", t[1]));
+        }
     }
 }
