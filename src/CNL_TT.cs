@@ -4134,6 +4134,20 @@ namespace TELVADEX
                 string x_Fecha_Ticket = x_Fecha_Act.ToString("yyyy/MM/dd HH:mm:ss");
                 string x_Codigo = x_Lib_BELRELOR.Busca_Codigo_Serial_Ticket(x_GBanca, x_Estacion, x_Sec_Ticket, x_Documento, x_Fecha_Ticket, 12);
                 decimal x_Descuento = x_CNL_DB.Lee_9013a(x_Serial).descuento_9013a;
+                // En la venta local el descuento del cliente es el que IT grabo en I9015 (Desc. Ticket cliente sec+doc)
+                if (x_Descuento == 0)
+                {
+                    using (OleDbConnection x_Connection = new OleDbConnection(aa_EVGlobales.ConnectionString_01))
+                    {
+                        x_Connection.Open();
+                        OleDbCommand x_Command = x_Connection.CreateCommand();
+                        x_Command.CommandText = "select isnull(sum(valor_cre_9015), 0) from reg9015 where compania_9015 = ? and estacion_9015 = ? and concepto_9015 = ?";
+                        x_Command.Parameters.AddWithValue("@Compania", aa_EVGlobales.Compania ?? "");
+                        x_Command.Parameters.AddWithValue("@Estacion", x_Estacion);
+                        x_Command.Parameters.AddWithValue("@Concepto", "Desc. Ticket " + x_DT01.Rows[0]["cliente_9014"].ToString().Trim() + " " + x_Sec_Ticket + x_Documento);
+                        x_Descuento = (decimal)x_Command.ExecuteScalar();
+                    }
+                }
 
                 if (ii_MyServerPasarela == true)
                 {

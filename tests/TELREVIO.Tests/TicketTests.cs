@@ -190,5 +190,18 @@ namespace TELREVIO.Tests
             Assert.Equal(0m, decimal.Parse(t2[5], System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal(0m, i9015("Desc. Ticket C003 ST" + t2[1]));
         }
+
+        [Fact]
+        public void CitDaElDescuentoDeLaVentaComoIt()
+        {
+            // a sale of 10 on LOT2: C002 has 0.50 off (as the station's I9015 keeps it; IT's reply writes 0.5000), no customer none
+            foreach (string[] v in new[] { new[] { "C002", "0.50" }, new[] { "", "0" } })
+            {
+                string s = "B7" + v[0] + DateTime.Now.ToString("HHmmssfff");
+                string it = E("01", "IT", "g|EST01|18|" + s + "|" + Hoy + "||ST|U01|GC1|10|" + v[0] + "|10|0|0|||0|LOT2|0|$q|1|LOT2|64|0|10|1");
+                Assert.StartsWith("@00#IT#", it);
+                Assert.Equal("@00#CIT#" + it.Substring(7, it.LastIndexOf('|') - 6) + v[1] + "%", E("11", "CIT", s + "|18|" + Lib.Codigica_String(s)));
+            }
+        }
     }
 }
