@@ -235,6 +235,11 @@ insert into reg0005 (compania_0005, secuencia_0005, descr_0005, tipo_0005, tipo_
 insert into reg9019 (compania_9019, estacion_9019, secuencia_9019, numero_9019, creado_por_9019, fecha_cre_9019)
 select 'WELRATEC', e, s, 0, 'WELRATEC', timestamp '2024-01-01 00:00:00'
   from unnest(array['EST01', 'EST02']) e, unnest(array['SR', 'SS']) s;
+-- a payment paid from a customer's balance (Data's sixth field) is charged to the station and to the
+-- customer C001 under 17GN's sec_ps_local PL
+insert into reg9019 (compania_9019, estacion_9019, secuencia_9019, numero_9019, creado_por_9019, fecha_cre_9019)
+select 'WELRATEC', e, 'PL', 0, 'WELRATEC', timestamp '2024-01-01 00:00:00' from unnest(array['EST01', 'EST02']) e;
+insert into reg9019a (compania_9019a, cliente_9019a, secuencia_9019a, numero_9019a) values ('WELRATEC', 'C001', 'PL', 0);
 insert into reg0013 (compania_0013, tipo_doc_0013, descr_0013, modulo_0013, grupo_0013, activo_0013, d_o_c_0013) values
   ('WELRATEC', 'RT', 'RECARGA TELEFONICA', 'PS', 'PS', 'A', 'D'),
   ('WELRATEC', 'PS', 'PAGO DE SERVICIO', 'PS', 'PS', 'A', 'D'),

@@ -1396,11 +1396,10 @@ namespace TELVADEX
                                 // through.
                                 if (WCliente != "" && WCliente != "CG")
                                 {
-                                    // This call replaces WSalida. A successful charge returns "",
-                                    // and the check below uses that empty result to tell success
-                                    // from failure.
-                                    WSalida = Inserta_Transaccion_Cliente(ii_Fecha_Server, ii_EEntrada, ii_EGlobales_17GN.sec_ps_local_17GN, WCliente, WCelular, WMonto, "C", "", false);
-                                    if(WSalida.ToString().Trim() != "")
+                                    // A successful charge answers "@00#RBC#<code>%"; the payment's
+                                    // frame in WSalida stays as the reply.
+                                    string WSalida_Cli = Inserta_Transaccion_Cliente(ii_Fecha_Server, ii_EEntrada, ii_EGlobales_17GN.sec_ps_local_17GN, WCliente, WCelular, WMonto, "C", "", false);
+                                    if(!WSalida_Cli.StartsWith("@00"))
                                     {
                                         WSalida = "@01#PS#" + "Tiene Problemas al Descontar Balance a Cliente" + "%";
                                     }    

@@ -41,8 +41,8 @@ namespace TELREVIO.Tests
             }
         }
 
-        private static string Paga(string serial, string prov, string cuenta, string monto, string tipo = "PS") =>
-            Envia(Trama("01", tipo, serial + "|" + prov + "|" + cuenta + "|" + monto + "|" + tipo + "|", serial: Serial()));
+        private static string Paga(string serial, string prov, string cuenta, string monto, string tipo = "PS", string cliente = "") =>
+            Envia(Trama("01", tipo, serial + "|" + prov + "|" + cuenta + "|" + monto + "|" + tipo + "|" + cliente, serial: Serial()));
 
         private static string Lee(string tipo, string data) => Envia(Trama("11", tipo, data, serial: Serial()));
 
@@ -72,6 +72,19 @@ namespace TELREVIO.Tests
             Assert.Contains("|" + hoy + "|PS|X|EDENORTE|123456|250.50|PAGO DE SERVICIOS$9223|SR|", cur);
             Assert.Contains("|" + hoy + "|RT|X|CLARO|8095551234|150.00|RECARGAS", cur);
             Assert.Contains("RECARGA CLARO|8095551234|150.00", Lee("LTR", "1|0|0|0"));
+        }
+
+        [Fact]
+        public void PsPagadoConElBalanceDelClienteLoDescuenta()
+        {
+            // C001 pays a top-up out of its balance (Data's sixth field): refused while it is short, charged once topped up
+            Audita(0);
+            Func<decimal> balance = () => decimal.Parse(Lee("LCL", "C001").Split('|')[29], System.Globalization.CultureInfo.InvariantCulture);
+            decimal antes = balance();
+            Assert.Equal("@28#IT#El Balance De Este Cliente Solo Es De " + antes + " %", Paga(Serial(), "CLARO", "8095551234", (antes + 1).ToString(), cliente: "C001"));
+            Assert.StartsWith("@00#RBC#", Envia(Trama("01", "RBC", "C001|C001|E|100", "EST02", "U02", serial: Serial())));
+            Autorizacion(Paga(Serial(), "CLARO", "8095551234", "60", cliente: "C001"));
+            Assert.Equal(antes + 40, balance());
         }
 
         [Fact]
