@@ -31,6 +31,25 @@ begin
     return n;
 end $$;
 
+-- I9005m compania, estacion, fecha, tipo_msg, descr: a message queued for the station (LMA), e.g. the
+-- notices of a provider inactivated (PagoServicio.actualiza_lectura_general_MSG_IR)
+create or replace function i9005m(p_compania varchar, p_estacion varchar, p_fecha timestamp, p_tipo_msg varchar,
+                                  p_descr varchar)
+returns integer language plpgsql as $$
+declare n integer;
+begin
+    insert into reg9005m (compania_9005m, estacion_9005m, fecha_9005m, tipo_msg_9005m, descr_9005m)
+    values (p_compania, p_estacion, p_fecha, p_tipo_msg, p_descr);
+    get diagnostics n = row_count;
+    return n;
+end $$;
+
+-- L9005_SE compania: the company's stations, to which a general message is queued
+create or replace function l9005_se(p_compania varchar)
+returns setof reg9005 language sql stable as $$
+    select * from reg9005 where compania_9005 = p_compania order by estacion_9005
+$$;
+
 -- LMSG_ETF compania, estacion, tipo_msg, fecha: the station's message of that type at that date (CMSG)
 create or replace function lmsg_etf(p_compania varchar, p_estacion varchar, p_tipo_msg varchar, p_fecha timestamp)
 returns setof reg9215 language sql stable as $$

@@ -66,6 +66,20 @@ begin
   return n;
 end $$;
 
+-- ISRT compania, proveedor: the provider's sales inactivated (UTD's DB33); LProveedores leaves it out.
+create or replace function isrt(p_compania varchar, p_proveedor varchar) returns integer
+language plpgsql as $$
+declare n integer;
+begin
+  update reg9224a set statu_9224a = 'I' where compania_9224a = p_compania and proveedor_9224a = p_proveedor;
+  get diagnostics n = row_count;
+  return n;
+end $$;
+
+-- L9224a_DProv compania, proveedor: the provider, whose description the notice of its inactivation names.
+create or replace function l9224a_dprov(p_compania varchar, p_proveedor varchar) returns setof reg9224a
+language sql stable as $$ select * from reg9224a where compania_9224a = p_compania and proveedor_9224a = p_proveedor $$;
+
 -- I9015: the station's transaction line of a sale (also of tickets and policies): concept, the
 -- provider's mark (fijo), debit or credit side, the amounts.
 create or replace function i9015(p_compania varchar, p_estacion varchar, p_sec varchar, p_doc varchar, p_fecha varchar,

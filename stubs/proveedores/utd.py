@@ -16,6 +16,8 @@ and, on GET, the MIDAS family of calls (midas.py) that PagoServicio_UTD makes on
 (the post-paid contract query .../CONTRACT/cons/DOP).
 Refusals: a user or account starting with "9" cannot log in ("10"); a call without a session gets
 "14"; a contract or product starting with "9" is unknown ("12"); a reference already sold gets "09".
+A Buy of a contract starting with "33" gets "DB33", the product taken off sale for now (on it the
+program inactivates the provider and queues a notice for every station's LMA).
 Usage: python3 utd.py [PORT]   (default 8093, bound to 127.0.0.1)
 """
 import hashlib
@@ -78,6 +80,8 @@ class Manejador(MIDAS):
         if metodo in ("Buy", "BuyPaquetico"):
             if a.get("product", "").startswith("9") or a.get("contract", "").startswith("9"):
                 return {"Code": "12", "Message": "Contrato No Existe " + a.get("contract", "")}
+            if a.get("contract", "").startswith("33"):
+                return {"Code": "DB33", "Message": "Producto Inactivo " + a.get("product", "")}
             try:
                 monto = float(a.get("amount", "0").replace(",", "."))
             except ValueError:

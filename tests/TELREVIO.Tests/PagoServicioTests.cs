@@ -88,6 +88,18 @@ namespace TELREVIO.Tests
         }
 
         [Fact]
+        public void Db33DeUtdAvisaALasEstaciones()
+        {
+            // UTD's stand-in answers DB33 to a contract starting with 33: ALTICE is inactivated and its notice queued for every station
+            Envia(Trama("01", "PMS", DateTime.Now.ToString("yyyyMMddHHmmss"), serial: Serial()));
+            Audita(0);
+            Assert.StartsWith("@01#PS#", Paga(Serial(), "ALTICE", "3300000001", "100"));
+            Valor("update reg9224a set statu_9224a = 'A' where proveedor_9224a = 'ALTICE'");   // on sale again for the other tests
+            Assert.EndsWith("|AV|POR EL MOMENTO, NO VENDER RECARGA DE ALTICE RECARGA%", Lee("LMA", ""));
+            Assert.Equal(3L, Valor("select count(distinct estacion_9005m) from reg9005m where tipo_msg_9005m = 'AV'"));
+        }
+
+        [Fact]
         public void PseDaElReciboDelProveedor()
         {
             Audita(0);
