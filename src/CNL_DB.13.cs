@@ -909,8 +909,8 @@ namespace TELVADEX
         /// <summary>
         /// Draw number and jackpot that the LNSJP command answers to another consortium for a
         /// jackpot group (ii_Data holds the group): the last draw of the group from BNumSorteoAnte
-        /// and the jackpot from LAcumuladoJP, the same reads as Lee_Acumulado_JP. False when the
-        /// jackpot cannot be read.
+        /// and the group's jackpot from LAcumuladoJP, the same reads as Lee_Acumulado_JP. False when the
+        /// group has no jackpot or it cannot be read.
         /// </summary>
         public bool Pasa_NumSorteo_JP(string ii_Data, out int rr_NumSorteo, out decimal rr_Acumulado)
         {
@@ -930,9 +930,12 @@ namespace TELVADEX
                     OleDbDataAdapter myCP0 = new OleDbDataAdapter();
                     myCP0.SelectCommand = myConn0;
                     myCP0.Fill(TB_Grid);
-                    if (TB_Grid.Rows.Count <= 0) return false;
-                    // As in Lee_Acumulado_JP, only the first jackpot row is used.
-                    rr_Acumulado = (decimal)TB_Grid.Rows[0]["acumulado_act_9008f"];
+                    // The jackpot of the group that Data names; a group without one is refused.
+                    int fila = -1;
+                    for (int i = 0; i < TB_Grid.Rows.Count; i++)
+                        if (TB_Grid.Rows[i]["grupo_9007b"].ToString().ToUpper().Trim() == grupo_9007b) fila = i;
+                    if (fila < 0) return false;
+                    rr_Acumulado = (decimal)TB_Grid.Rows[fila]["acumulado_act_9008f"];
 
                     myConn0.CommandText = "exec BNumSorteoAnte ?,?";
                     myConn0.Parameters.Clear();

@@ -86,6 +86,14 @@ namespace TELREVIO.Tests
         }
 
         [Fact]
+        public void LnsjpDeUnGrupoSinAcumuladoNoLoLee()
+        {
+            // LLR's own draw and jackpot: AcumuladosYNumeroDeSorteo; GR1 has no jackpot, ZZZ is no group
+            Assert.Equal("@01#LNSJP#No Pudo Leer NumSorteo%", T("LNSJP", "GR1"));
+            Assert.Equal("@01#LNSJP#No Pudo Leer NumSorteo%", T("LNSJP", "ZZZ"));
+        }
+
+        [Fact]
         public void JugadaCombinada()
         {
             Assert.Equal("@00#LCJ#9009a|LR1|C1|1|00|49|C|1|60|%", T("LCJ", "LR1|C1"));
