@@ -73,10 +73,14 @@ returns setof reg9021 language sql stable as $$
   order by fecha_9021 desc, sorteo_9021 desc
 $$;
 
--- LGA: the group's last six draws, the latest first.
+-- LGA: the group's last six draws, the latest first. A number not drawn reads 0.
 create or replace function lnumganaxgru_u06(p_compania varchar, p_grupo varchar)
 returns setof reg9021 language sql stable as $$
-  select r.* from reg9021 r
+  select r.compania_9021, r.loteria_9021, r.fecha_9021, r.sorteo_9021, coalesce(r.premio_01_9021, 0),
+         coalesce(r.premio_02_9021, 0), coalesce(r.premio_03_9021, 0), coalesce(r.premio_04_9021, 0),
+         coalesce(r.premio_05_9021, 0), coalesce(r.premio_06_9021, 0), coalesce(r.premio_07_9021, 0),
+         coalesce(r.premio_08_9021, 0), coalesce(r.premio_09_9021, 0), coalesce(r.premio_10_9021, 0), r.fecha_mod_9021
+  from reg9021 r
   where r.compania_9021 = p_compania
     and r.loteria_9021 in (select loteria_9007 from reg9007 where compania_9007 = p_compania and grupo_9007 = p_grupo)
   order by r.fecha_9021 desc, r.sorteo_9021 desc

@@ -94,6 +94,20 @@ namespace TELREVIO.Tests
         }
 
         [Fact]
+        public void LgaYLgapDanElSorteoDeTresNumeros()
+        {
+            // the back office records a result of LOT2 (GR2) with its three numbers only: prizes 4 to 10 stay empty
+            using (var c = new Npgsql.NpgsqlConnection(TELVADEX.CNL_DB.MyConnectionString_PG_01))
+            {
+                c.Open();
+                new Npgsql.NpgsqlCommand("insert into reg9021 (compania_9021, loteria_9021, fecha_9021, sorteo_9021, premio_01_9021, premio_02_9021, "
+                    + "premio_03_9021, fecha_mod_9021) values ('WELRATEC', 'LOT2', timestamp '2023-11-06 13:00', 22, 4, 5, 6, now())", c).ExecuteNonQuery();
+            }
+            Assert.Contains("9021|22|20231106130000|04|05|06|00", T("LGA", "GR2"));
+            Assert.Contains("9021|22|20231106130000|04|05|06|00", T("LGAP", "GR2"));
+        }
+
+        [Fact]
         public void JugadaCombinada()
         {
             Assert.Equal("@00#LCJ#9009a|LR1|C1|1|00|49|C|1|60|%", T("LCJ", "LR1|C1"));
