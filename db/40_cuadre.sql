@@ -422,12 +422,150 @@ returns table (total numeric) language sql stable as $$
 $$;
 
 -- ---------------------------------------------------------------------------------------------
--- a station's totals for a period (the collector's closing reads L9038aR / L9038bR / L9038aD / L9038bD)
+-- a station's totals for a period (the collector's closing reads L9038aR / L9038bR / L9038aD / L9038bD),
+-- from the readers of the station's own count (LCE)
 -- ---------------------------------------------------------------------------------------------
+-- A rate kept as a percentage, as a fraction.
+create or replace function tasa(p_porce numeric) returns numeric language sql immutable as $$
+    select (coalesce(p_porce, 0) / 100)::numeric(18,6)
+$$;
+
+-- LComision compania, estacion, fecha, tipo ('H' today, 'A' the ledger): the commission rates of the
+-- station's bank (reg9003) as fractions: pv sales and pr prize rates per kind of play, pre top-ups,
+-- pbo lottery tickets, ppa payments, ptp / pel / pag / pcb / psg the bills by kind, ic the taxes on
+-- each commission. LL is the bank.
+create or replace function lcomision(p_compania varchar, p_estacion varchar, p_fecha timestamp, p_tipo varchar)
+returns table ("LL" varchar, pvq numeric, pvp numeric, pvt numeric, pvtd numeric, pv3c numeric, pv3d numeric, pv4c numeric,
+        pv4d numeric, pvcd numeric, pvpd numeric, pvl4 numeric, pvl5 numeric, pvl6 numeric, pvl7 numeric,
+        pvl8 numeric, pvs6 numeric, pvcc numeric, pvjp numeric, pvqe numeric, pvpe numeric, pvpde numeric,
+        pvte numeric, pvtde numeric, pvbe numeric, pvse numeric, pvbm numeric, pvbc numeric, pvbi numeric,
+        prq numeric, prp numeric, prt numeric, prtd numeric, pr3c numeric, pr3d numeric, pr4c numeric, pr4d numeric,
+        prcd numeric, prpd numeric, prl4 numeric, prl5 numeric, prl6 numeric, prl7 numeric, prl8 numeric,
+        prs6 numeric, prcc numeric, prjp numeric, prqe numeric, prpe numeric, prpde numeric, prte numeric,
+        prtde numeric, prbe numeric, prse numeric, prbm numeric, prbc numeric, prbi numeric, pre numeric,
+        pbo numeric, ppa numeric, ptp numeric, pel numeric, pag numeric, pcb numeric, psg numeric, icve numeric,
+        icpa numeric, icre numeric, icbo numeric, icps numeric, icel numeric, icag numeric, iccb numeric,
+        icsg numeric)
+language sql stable as $$
+    select b.banca_9003, tasa(b.p_ventas_quiniela_9003), tasa(b.p_ventas_pale_9003), tasa(b.p_ventas_tripleta_9003),
+           tasa(b.p_ventas_td_9003), tasa(b.p_ventas_p3c_9003), tasa(b.p_ventas_p3d_9003), tasa(b.p_ventas_p4c_9003),
+           tasa(b.p_ventas_p4d_9003), tasa(b.p_ventas_combinado_9003), tasa(b.p_ventas_pd_9003),
+           tasa(b.p_ventas_l04_9003), tasa(b.p_ventas_l05_9003), tasa(b.p_ventas_l06_9003),
+           tasa(b.p_ventas_l07_9003), tasa(b.p_ventas_l08_9003), tasa(b.p_ventas_s6_9003), tasa(b.p_ventas_cc_9003),
+           tasa(b.p_ventas_jp_9003), tasa(b.p_ventas_q_e_9003), tasa(b.p_ventas_p_e_9003),
+           tasa(b.p_ventas_pd_e_9003), tasa(b.p_ventas_t_e_9003), tasa(b.p_ventas_td_e_9003),
+           tasa(b.p_ventas_b_e_9003), tasa(b.p_ventas_s_e_9003), tasa(b.p_ventas_bm_9003), tasa(b.p_ventas_bc_9003),
+           tasa(b.p_ventas_bi_9003), tasa(b.p_rifero_quiniela_9003), tasa(b.p_rifero_pale_9003),
+           tasa(b.p_rifero_tripleta_9003), tasa(b.p_rifero_td_9003), tasa(b.p_rifero_p3c_9003),
+           tasa(b.p_rifero_p3d_9003), tasa(b.p_rifero_p4c_9003), tasa(b.p_rifero_p4d_9003),
+           tasa(b.p_rifero_combinado_9003), tasa(b.p_rifero_pd_9003), tasa(b.p_rifero_l04_9003),
+           tasa(b.p_rifero_l05_9003), tasa(b.p_rifero_l06_9003), tasa(b.p_rifero_l07_9003),
+           tasa(b.p_rifero_l08_9003), tasa(b.p_rifero_s6_9003), tasa(b.p_rifero_cc_9003), tasa(b.p_rifero_jp_9003),
+           tasa(b.p_rifero_q_e_9003), tasa(b.p_rifero_p_e_9003), tasa(b.p_rifero_pd_e_9003),
+           tasa(b.p_rifero_t_e_9003), tasa(b.p_rifero_td_e_9003), tasa(b.p_rifero_b_e_9003),
+           tasa(b.p_rifero_s_e_9003), tasa(b.p_rifero_bm_9003), tasa(b.p_rifero_bc_9003), tasa(b.p_rifero_bi_9003),
+           tasa(b.porce_recarga_9003), tasa(b.porce_boleto_9003), tasa(b.porce_pago_9003), tasa(b.porce_tel_ps_9003),
+           tasa(b.porce_electricidad_9003), tasa(b.porce_agua_9003), tasa(b.porce_cable_9003),
+           tasa(b.porce_seguro_9003), tasa(b.imp_comi_venta_9003), tasa(b.imp_comi_pago_9003),
+           tasa(b.imp_comi_recarga_9003), tasa(b.imp_comi_boleto_9003), tasa(b.imp_comi_ps_9003),
+           tasa(b.imp_comi_electricidad_9003), tasa(b.imp_comi_agua_9003), tasa(b.imp_comi_cable_9003),
+           tasa(b.imp_comi_seguro_9003)
+    from reg9005 e
+    join reg9003 b on b.compania_9003 = e.compania_9005 and b.banca_9003 = e.banca_9005
+    where e.compania_9005 = p_compania and e.estacion_9005 = p_estacion
+$$;
+
+-- The station's accepted service sales (reg9223, statu 'X') of the period by kind: the provider's
+-- commission type (tipo_comision_9224a: 're' top-up, 'bo' lottery ticket, 'tp' phone / services,
+-- 'el' electricity, 'ag' water, 'cb' cable, 'sg' insurance) or, without one, its service (RT top-up,
+-- BL lottery ticket, any other bill 'tp').
+create or replace function pago_serv_x_tipo(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table (tipo varchar, cant bigint, total numeric) language sql stable as $$
+    select case when lower(coalesce(a.tipo_comision_9224a, '')) in ('re', 'bo', 'tp', 'el', 'ag', 'cb', 'sg')
+                     then lower(a.tipo_comision_9224a)
+                when a.servicio_9224a = 'RT' then 're' when a.servicio_9224a = 'BL' then 'bo' else 'tp' end::varchar,
+           count(*), sum(coalesce(r.valor_9223, 0))
+    from reg9223 r
+    left join reg9224a a on a.compania_9224a = r.compania_9223 and a.proveedor_9224a = r.proveedor_9223
+    where r.compania_9223 = p_compania and r.estacion_9223 = p_estacion and r.statu_9223 = 'X'
+      and r.fecha_9223 between p_fini and p_ffin
+    group by 1
+$$;
+
+-- LIngresoPagoServ compania, estacion, fecha_ini, fecha_fin: count and amount of the top-ups, phone /
+-- services, electricity, water, cable and insurance sold in the period.
+create or replace function lingresopagoserv(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table ("CRecarga" bigint, "TRecarga" numeric, "CTelPos" bigint, "TTelPos" numeric, "CElectr" bigint,
+               "TElectr" numeric, "CAgua" bigint, "TAgua" numeric, "CCable" bigint, "TCable" numeric,
+               "CSeguro" bigint, "TSeguro" numeric)
+language sql stable as $$
+    select coalesce(sum(cant) filter (where tipo = 're'), 0), coalesce(sum(total) filter (where tipo = 're'), 0),
+           coalesce(sum(cant) filter (where tipo = 'tp'), 0), coalesce(sum(total) filter (where tipo = 'tp'), 0),
+           coalesce(sum(cant) filter (where tipo = 'el'), 0), coalesce(sum(total) filter (where tipo = 'el'), 0),
+           coalesce(sum(cant) filter (where tipo = 'ag'), 0), coalesce(sum(total) filter (where tipo = 'ag'), 0),
+           coalesce(sum(cant) filter (where tipo = 'cb'), 0), coalesce(sum(total) filter (where tipo = 'cb'), 0),
+           coalesce(sum(cant) filter (where tipo = 'sg'), 0), coalesce(sum(total) filter (where tipo = 'sg'), 0)
+    from pago_serv_x_tipo(p_compania, p_estacion, p_fini, p_ffin)
+$$;
+
+-- LIngresoBoleto compania, estacion, fecha_ini, fecha_fin: count and amount of the lottery tickets sold.
+create or replace function lingresoboleto(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table ("CBoleto" bigint, "TBoleto" numeric) language sql stable as $$
+    select coalesce(sum(cant), 0), coalesce(sum(total), 0)
+    from pago_serv_x_tipo(p_compania, p_estacion, p_fini, p_ffin) where tipo = 'bo'
+$$;
+
+-- LReg9017_Esp compania, estacion, fecha_ini, fecha_fin, tipo, fdec: the payments of the period of
+-- one kind: 'HM'/'LM'/'SM' tickets of this station paid here, 'HO'/'OM' tickets of another station
+-- paid here, 'HT' tickets of this station paid elsewhere.
+create or replace function lreg9017_esp(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp,
+        p_tipo varchar, p_fdec numeric)
+returns table (total numeric, valor_ganado_9017 numeric, valor_l08_9011 numeric, sec_ticket_r_9017 varchar,
+               doc_ticket_r_9017 varchar)
+language sql stable as $$
+    select sum(p.valor_ganado_9017) over (), p.valor_ganado_9017, 0::numeric, p.sec_ticket_r_9017, p.doc_ticket_r_9017
+    from reg9017 p
+    where p.compania_9017 = p_compania and p.fecha_9017 between p_fini and p_ffin and coalesce(p.status_9017, '') <> 'N'
+      and case when upper(p_tipo) in ('HO', 'OM') then p.estacion_9017 = p_estacion and coalesce(nullif(p.estacion_r_9017, ''), p.estacion_9017) <> p_estacion
+               when upper(p_tipo) = 'HT' then p.estacion_9017 <> p_estacion and p.estacion_r_9017 = p_estacion
+               else p.estacion_9017 = p_estacion and coalesce(nullif(p.estacion_r_9017, ''), p.estacion_9017) = p_estacion end
+$$;
+
+-- LReg9018 compania, estacion, fecha_ini, fecha_fin, tipo: the winning tickets the station
+-- deposited in the period, one row each.
+create or replace function lreg9018(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp, p_tipo varchar)
+returns table (sec_ticket_9018 varchar, doc_ticket_9018 varchar, valor_ganado_9018 numeric) language sql stable as $$
+    select d.sec_ticket_9018, d.doc_ticket_9018, d.valor_ganado_9018 from reg9018 d
+    where d.compania_9018 = p_compania and d.estacion_9018 = p_estacion
+      and coalesce((to_jsonb(d) ->> 'fecha_cre_9018')::timestamp, p_fini) between p_fini and p_ffin
+$$;
+
+-- The station's service sales of a period as its count reads them (LIngresoPagoServ, LIngresoBoleto),
+-- each with the bank's commission (LComision) and the tax on it, as Calcula_Comisiones works them.
+create or replace function servicios_estacion(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
+returns table (recarga numeric, boleto numeric, tel_pos numeric, electricidad numeric, agua numeric, cable numeric,
+               seguro numeric, crecarga bigint, cboleto bigint, ctel_pos bigint, celectricidad bigint, cagua bigint,
+               ccable bigint, cseguro bigint, comirecarga numeric, comiboleto numeric, comitel_pos numeric,
+               comielectricidad numeric, comiagua numeric, comicable numeric, comiseguro numeric, icomirecarga numeric,
+               icomiboleto numeric, icomitel_pos numeric, icomielectricidad numeric, icomiagua numeric,
+               icomicable numeric, icomiseguro numeric)
+language sql stable as $$
+    select s."TRecarga", b."TBoleto", s."TTelPos", s."TElectr", s."TAgua", s."TCable", s."TSeguro",
+           s."CRecarga", b."CBoleto", s."CTelPos", s."CElectr", s."CAgua", s."CCable", s."CSeguro",
+           s."TRecarga" * c.pre, b."TBoleto" * c.pbo, s."TTelPos" * c.ptp, s."TElectr" * c.pel, s."TAgua" * c.pag,
+           s."TCable" * c.pcb, s."TSeguro" * c.psg,
+           s."TRecarga" * c.pre * c.icre, b."TBoleto" * c.pbo * c.icbo, s."TTelPos" * c.ptp * c.icps,
+           s."TElectr" * c.pel * c.icel, s."TAgua" * c.pag * c.icag, s."TCable" * c.pcb * c.iccb,
+           s."TSeguro" * c.psg * c.icsg
+    from lingresopagoserv(p_compania, p_estacion, p_fini, p_ffin) s, lingresoboleto(p_compania, p_estacion, p_fini, p_ffin) b,
+         lcomision(p_compania, p_estacion, p_ffin, 'H') c
+$$;
+
 create or replace function cuadre_estacion(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
 returns table (responsable varchar, ventas numeric, comiventas numeric, cventas bigint, anulacion numeric,
                canula bigint, pago numeric, cpago bigint, comipago numeric, aingreso numeric, agasto numeric,
-               depositobanco numeric, valorgano numeric, cantgano bigint)
+               depositobanco numeric, valorgano numeric, cantgano bigint, pagodeposi numeric, cpdeposi bigint,
+               deposi numeric, cdeposi bigint)
 language sql stable as $$
     select coalesce((select max(u.responsable_0202) from reg0202 u
                      join reg0121 x on x.compania_0121 = u.compania_0202 and x.usuario_0121 = u.usuario_0202
@@ -453,12 +591,20 @@ language sql stable as $$
            (select count(*) from lreg9017_pl(p_compania, p_estacion, p_fini, p_ffin)),
            coalesce((select sum(valor_ganado_9017 * porce_pago_9007e / 100) from lreg9017_pl(p_compania, p_estacion, p_fini, p_ffin)), 0),
            (select total from lingresogasto(p_compania, p_estacion, p_fini, p_ffin, 'DSRE')),
-           (select total from lingresogasto(p_compania, p_estacion, p_fini, p_ffin, 'TG')),
+           (select total from lingresogasto(p_compania, p_estacion, p_fini, p_ffin, 'TG'))
+             - (select coalesce(sum(valor_ganado_9017), 0) from lreg9017_esp(p_compania, p_estacion, p_fini, p_ffin, 'OM', 0)),
            (select total from lingresogasto(p_compania, p_estacion, p_fini, p_ffin, 'DEP')),
            coalesce((select sum(valor_ganara_9011) from reg9011 where compania_9011 = p_compania and estacion_9011 = p_estacion
                        and gano_ticket_9011 = 'X' and coalesce(statu_9011, '') <> 'N' and fecha_act_9011 between p_fini and p_ffin), 0),
            (select count(*) from reg9011 where compania_9011 = p_compania and estacion_9011 = p_estacion
-                       and gano_ticket_9011 = 'X' and coalesce(statu_9011, '') <> 'N' and fecha_act_9011 between p_fini and p_ffin)
+                       and gano_ticket_9011 = 'X' and coalesce(statu_9011, '') <> 'N' and fecha_act_9011 between p_fini and p_ffin),
+           -- the count's deposit payouts: its own tickets and (out of the expenses above) other stations' paid here
+           (select coalesce(sum(valor_ganado_9017), 0) from lreg9017_esp(p_compania, p_estacion, p_fini, p_ffin, 'LM', 0))
+             + (select coalesce(sum(valor_ganado_9017), 0) from lreg9017_esp(p_compania, p_estacion, p_fini, p_ffin, 'OM', 0)),
+           (select count(*) from lreg9017_esp(p_compania, p_estacion, p_fini, p_ffin, 'LM', 0))
+             + (select count(*) from lreg9017_esp(p_compania, p_estacion, p_fini, p_ffin, 'OM', 0)),
+           (select coalesce(sum(valor_ganado_9018), 0) from lreg9018(p_compania, p_estacion, p_fini, p_ffin, 'R')),
+           (select count(*) from lreg9018(p_compania, p_estacion, p_fini, p_ffin, 'R'))
 $$;
 
 -- the closing row that lee_Cierre_9038aR / 9038bR read
@@ -475,25 +621,32 @@ create type ty_cierre9038 as (responsable varchar, "Ventas" numeric, "Anulacion"
     "IComiSeguro" numeric, "DepositoBanco" numeric, "SaldoAnte" numeric, "ValorPagar" numeric, "ValorGano" numeric,
     "CantGano" bigint, "Venta_Esp" numeric);
 
--- L9038aR compania, estacion, fecha: the station's closing of that day.
+-- L9038aR compania, estacion, fecha: the station's closing of that day (the station's count reads no
+-- previous or free sales: 0, as LCE).
 create or replace function l9038ar(p_compania varchar, p_estacion varchar, p_fecha timestamp)
 returns setof ty_cierre9038
 language sql stable as $$
-    select c.responsable, c.ventas, c.anulacion, 0::numeric, 0::numeric, c.pago, 0::numeric, 0::numeric, 0::numeric,
-           0::numeric, 0::numeric, 0::numeric, 0::numeric, 0::numeric, 0::numeric, c.aingreso, c.agasto,
-           c.cventas, c.canula, 0::bigint, 0::bigint, c.cpago, 0::bigint, 0::bigint, 0::bigint, 0::bigint, 0::bigint,
-           0::bigint, 0::bigint, 0::bigint, 0::bigint, c.comiventas, c.comipago, 0::numeric, 0::numeric, 0::numeric,
-           0::numeric, 0::numeric, 0::numeric, 0::numeric, 0::numeric, 0::numeric, 0::numeric, 0::numeric,
-           0::numeric, 0::numeric, 0::numeric, 0::numeric, 0::numeric, c.depositobanco,
+    select c.responsable, c.ventas, c.anulacion, 0::numeric, 0::numeric, c.pago, c.pagodeposi, c.deposi, s.recarga,
+           s.boleto, s.tel_pos, s.electricidad, s.agua, s.cable, s.seguro, c.aingreso, c.agasto,
+           c.cventas, c.canula, 0::bigint, 0::bigint, c.cpago, c.cpdeposi, c.cdeposi, s.crecarga, s.cboleto, s.ctel_pos,
+           s.celectricidad, s.cagua, s.ccable, s.cseguro, c.comiventas, c.comipago, s.comirecarga, s.comiboleto,
+           s.comitel_pos, s.comielectricidad, s.comiagua, s.comicable, s.comiseguro, 0::numeric, 0::numeric,
+           s.icomirecarga, s.icomiboleto, s.icomitel_pos, s.icomielectricidad, s.icomiagua, s.icomicable, s.icomiseguro,
+           c.depositobanco,
            coalesce((select v_recibido_9037 - v_en_caja_9037 from lreg9037(p_compania, p_estacion, date_trunc('day', p_fecha), 'A')), 0),
-           c.ventas + c.aingreso - c.agasto - c.pago - c.comiventas - c.comipago - c.depositobanco,
+           c.ventas + c.aingreso - c.agasto - c.pago - c.comiventas - c.comipago - c.depositobanco
+             + s.recarga + s.boleto + s.tel_pos + s.electricidad + s.agua + s.cable + s.seguro
+             - (s.comirecarga + s.comiboleto + s.comitel_pos + s.comielectricidad + s.comiagua + s.comicable + s.comiseguro)
+             + (s.icomirecarga + s.icomiboleto + s.icomitel_pos + s.icomielectricidad + s.icomiagua + s.icomicable + s.icomiseguro),
            c.valorgano, c.cantgano, 0::numeric
-    from cuadre_estacion(p_compania, p_estacion, date_trunc('day', p_fecha), date_trunc('day', p_fecha) + interval '1 day' - interval '1 second') c
+    from cuadre_estacion(p_compania, p_estacion, date_trunc('day', p_fecha), date_trunc('day', p_fecha) + interval '1 day' - interval '1 second') c,
+         servicios_estacion(p_compania, p_estacion, date_trunc('day', p_fecha), date_trunc('day', p_fecha) + interval '1 day' - interval '1 second') s
 $$;
 
 create or replace function l9038br(p_compania varchar, p_estacion varchar, p_fecha timestamp)
 returns setof ty_cierre9038 language sql stable as $$ select * from l9038ar(p_compania, p_estacion, p_fecha) $$;
 
+-- the _W9 forms alike: FDec only divides a payout or deposit by its ticket's L08, which these readers have as 0
 create or replace function l9038ar_w9(p_compania varchar, p_estacion varchar, p_fecha timestamp, p_fdec numeric)
 returns setof ty_cierre9038 language sql stable as $$ select * from l9038ar(p_compania, p_estacion, p_fecha) $$;
 
@@ -612,45 +765,50 @@ returns setof ty_cierre9038d language sql stable as $$
            coalesce(max(v.pc) filter (where v.tipo = 'dc'), 0),
            c.ventas,
            c.comiventas,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
+           s.recarga,
+           s.boleto,
+           s.tel_pos,
+           s.electricidad,
+           s.agua,
+           s.cable,
+           s.seguro,
            c.pago,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
+           s.crecarga,
+           s.cboleto,
+           s.ctel_pos,
+           s.celectricidad,
+           s.cagua,
+           s.ccable,
+           s.cseguro,
            c.cpago,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
+           s.comirecarga,
+           s.comiboleto,
+           s.comitel_pos,
+           s.comielectricidad,
+           s.comiagua,
+           s.comicable,
+           s.comiseguro,
            c.comipago,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
-           0,
+           s.icomirecarga,
+           s.icomiboleto,
+           s.icomitel_pos,
+           s.icomielectricidad,
+           s.icomiagua,
+           s.icomicable,
+           s.icomiseguro,
            0
     from cuadre_estacion(p_compania, p_estacion, date_trunc('day', p_fecha), date_trunc('day', p_fecha) + interval '1 day' - interval '1 second') c
+    cross join servicios_estacion(p_compania, p_estacion, date_trunc('day', p_fecha), date_trunc('day', p_fecha) + interval '1 day' - interval '1 second') s
     left join lateral (select v0.tipo, v0.monto, coalesce((to_jsonb(e) ->> (case v0.tipo when 'q' then 'p_ventas_quiniela_9007e' when 'p' then 'p_ventas_pale_9007e' when 't' then 'p_ventas_tripleta_9007e' when 'cd' then 'p_ventas_combinado_9007e' when 'l4' then 'p_ventas_l04_9007e' when 'l5' then 'p_ventas_l05_9007e' when 'l6' then 'p_ventas_l06_9007e' when 'l7' then 'p_ventas_l07_9007e' when 'l8' then 'p_ventas_l08_9007e' when 'qe' then 'p_ventas_q_e_9007e' when 'pe' then 'p_ventas_p_e_9007e' when 'pde' then 'p_ventas_pd_e_9007e' when 'te' then 'p_ventas_t_e_9007e' when 'tde' then 'p_ventas_td_e_9007e' when 'be' then 'p_ventas_b_e_9007e' when 'se' then 'p_ventas_s_e_9007e' else 'p_ventas_' || v0.tipo || '_9007e' end))::numeric, 0) as pc
                        from ventas_x_tipo(p_compania, p_estacion, date_trunc('day', p_fecha),
                                           date_trunc('day', p_fecha) + interval '1 day' - interval '1 second') v0
                        left join reg9007e e on e.compania_9007e = p_compania and e.grupo_banca_9007e = v0.grupo_banca_9003
                                            and e.grupo_loteria_9007e = v0.grupo_9007) v on true
-    group by c.responsable, c.ventas, c.comiventas, c.pago, c.cpago, c.comipago
+    group by c.responsable, c.ventas, c.comiventas, c.pago, c.cpago, c.comipago, s.recarga, s.boleto, s.tel_pos,
+             s.electricidad, s.agua, s.cable, s.seguro, s.crecarga, s.cboleto, s.ctel_pos, s.celectricidad, s.cagua,
+             s.ccable, s.cseguro, s.comirecarga, s.comiboleto, s.comitel_pos, s.comielectricidad, s.comiagua,
+             s.comicable, s.comiseguro, s.icomirecarga, s.icomiboleto, s.icomitel_pos, s.icomielectricidad,
+             s.icomiagua, s.icomicable, s.icomiseguro
 $$;
 
 create or replace function l9038bd(p_compania varchar, p_estacion varchar, p_fecha timestamp)
@@ -661,7 +819,7 @@ create or replace function l9038bd_w9(p_compania varchar, p_estacion varchar, p_
 returns setof ty_cierre9038d language sql stable as $$ select * from l9038ad(p_compania, p_estacion, p_fecha) $$;
 
 -- ---------------------------------------------------------------------------------------------
--- the day's sales of one lottery or one kind of game, winners, payments by kind
+-- the day's sales of one lottery or one kind of game, winners
 -- ---------------------------------------------------------------------------------------------
 -- Sales (not voided) of a station in a period whose lottery group is of the given special kind
 -- (tipo_jugada_esp_9007b: 'p3' Pega 3, 'dc' Domino, 'lp' Loto Pool, 'bg' Bingo).
@@ -704,22 +862,6 @@ returns table (total numeric) language sql stable as $$
 $$;
 create or replace function lreg9025xest(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
 returns table (total numeric) language sql stable as $$ select * from lreg9025xestlot(p_compania, p_estacion, '%', p_fini, p_ffin) $$;
-
--- LReg9017_Esp compania, estacion, fecha_ini, fecha_fin, tipo, fdec: the payments of the period of
--- one kind: 'HM'/'LM'/'SM' tickets of this station paid here, 'HO'/'OM' tickets of another station
--- paid here, 'HT' tickets of this station paid elsewhere.
-create or replace function lreg9017_esp(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp,
-        p_tipo varchar, p_fdec numeric)
-returns table (total numeric, valor_ganado_9017 numeric, valor_l08_9011 numeric, sec_ticket_r_9017 varchar,
-               doc_ticket_r_9017 varchar)
-language sql stable as $$
-    select sum(p.valor_ganado_9017) over (), p.valor_ganado_9017, 0::numeric, p.sec_ticket_r_9017, p.doc_ticket_r_9017
-    from reg9017 p
-    where p.compania_9017 = p_compania and p.fecha_9017 between p_fini and p_ffin and coalesce(p.status_9017, '') <> 'N'
-      and case when upper(p_tipo) in ('HO', 'OM') then p.estacion_9017 = p_estacion and coalesce(nullif(p.estacion_r_9017, ''), p.estacion_9017) <> p_estacion
-               when upper(p_tipo) = 'HT' then p.estacion_9017 <> p_estacion and p.estacion_r_9017 = p_estacion
-               else p.estacion_9017 = p_estacion and coalesce(nullif(p.estacion_r_9017, ''), p.estacion_9017) = p_estacion end
-$$;
 
 -- ---------------------------------------------------------------------------------------------
 -- collector: its stations, the cash it withdrew
@@ -874,18 +1016,9 @@ update reg9003 set grupo_c_numero_9003 = 'GC1' where compania_9003 = 'WELRATEC' 
 insert into reg9000v values ('WELRATEC', 'GC1', 'Q', 'LOT1', '77', '', '', '', timestamp '2024-01-01 00:00:00',
                              timestamp '2099-12-31 23:59:59', 5000, 1000);
 
--- LReg9018 compania, estacion, fecha_ini, fecha_fin, tipo: the winning tickets the station
--- deposited in the period, one row each.
-create or replace function lreg9018(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp, p_tipo varchar)
-returns table (sec_ticket_9018 varchar, doc_ticket_9018 varchar, valor_ganado_9018 numeric) language sql stable as $$
-    select d.sec_ticket_9018, d.doc_ticket_9018, d.valor_ganado_9018 from reg9018 d
-    where d.compania_9018 = p_compania and d.estacion_9018 = p_estacion
-      and coalesce((to_jsonb(d) ->> 'fecha_cre_9018')::timestamp, p_fini) between p_fini and p_ffin
-$$;
-
 -- ---------------------------------------------------------------------------------------------
--- the readers of the cash balances that take the day's tables, the bank's commissions, the
--- service sales, the winners and the stored daily closings
+-- the readers of the cash balances that take the day's tables, the winners and the stored daily
+-- closings
 -- ---------------------------------------------------------------------------------------------
 -- LJugadaXTjGbGlTe_H / LTotalVentaCant_H / LTotalVentaNewHoy: as the ledger's readers above, over the
 -- day's table reg9014 (the "H" of the balances of today, CVRRH / CVDRH).
@@ -917,96 +1050,6 @@ create or replace function ltotalventanewhoy_w9(p_compania varchar, p_estacion v
         p_tipo varchar, p_fdec numeric)
 returns table (v1 numeric, v2 numeric) language sql stable as $$
     select * from ltotalventanewhoy(p_compania, p_estacion, p_fini, p_ffin, p_tipo)
-$$;
-
--- A rate kept as a percentage, as a fraction.
-create or replace function tasa(p_porce numeric) returns numeric language sql immutable as $$
-    select (coalesce(p_porce, 0) / 100)::numeric(18,6)
-$$;
-
--- LComision compania, estacion, fecha, tipo ('H' today, 'A' the ledger): the commission rates of the
--- station's bank (reg9003) as fractions: pv sales and pr prize rates per kind of play, pre top-ups,
--- pbo lottery tickets, ppa payments, ptp / pel / pag / pcb / psg the bills by kind, ic the taxes on
--- each commission. LL is the bank.
-create or replace function lcomision(p_compania varchar, p_estacion varchar, p_fecha timestamp, p_tipo varchar)
-returns table ("LL" varchar, pvq numeric, pvp numeric, pvt numeric, pvtd numeric, pv3c numeric, pv3d numeric, pv4c numeric,
-        pv4d numeric, pvcd numeric, pvpd numeric, pvl4 numeric, pvl5 numeric, pvl6 numeric, pvl7 numeric,
-        pvl8 numeric, pvs6 numeric, pvcc numeric, pvjp numeric, pvqe numeric, pvpe numeric, pvpde numeric,
-        pvte numeric, pvtde numeric, pvbe numeric, pvse numeric, pvbm numeric, pvbc numeric, pvbi numeric,
-        prq numeric, prp numeric, prt numeric, prtd numeric, pr3c numeric, pr3d numeric, pr4c numeric, pr4d numeric,
-        prcd numeric, prpd numeric, prl4 numeric, prl5 numeric, prl6 numeric, prl7 numeric, prl8 numeric,
-        prs6 numeric, prcc numeric, prjp numeric, prqe numeric, prpe numeric, prpde numeric, prte numeric,
-        prtde numeric, prbe numeric, prse numeric, prbm numeric, prbc numeric, prbi numeric, pre numeric,
-        pbo numeric, ppa numeric, ptp numeric, pel numeric, pag numeric, pcb numeric, psg numeric, icve numeric,
-        icpa numeric, icre numeric, icbo numeric, icps numeric, icel numeric, icag numeric, iccb numeric,
-        icsg numeric)
-language sql stable as $$
-    select b.banca_9003, tasa(b.p_ventas_quiniela_9003), tasa(b.p_ventas_pale_9003), tasa(b.p_ventas_tripleta_9003),
-           tasa(b.p_ventas_td_9003), tasa(b.p_ventas_p3c_9003), tasa(b.p_ventas_p3d_9003), tasa(b.p_ventas_p4c_9003),
-           tasa(b.p_ventas_p4d_9003), tasa(b.p_ventas_combinado_9003), tasa(b.p_ventas_pd_9003),
-           tasa(b.p_ventas_l04_9003), tasa(b.p_ventas_l05_9003), tasa(b.p_ventas_l06_9003),
-           tasa(b.p_ventas_l07_9003), tasa(b.p_ventas_l08_9003), tasa(b.p_ventas_s6_9003), tasa(b.p_ventas_cc_9003),
-           tasa(b.p_ventas_jp_9003), tasa(b.p_ventas_q_e_9003), tasa(b.p_ventas_p_e_9003),
-           tasa(b.p_ventas_pd_e_9003), tasa(b.p_ventas_t_e_9003), tasa(b.p_ventas_td_e_9003),
-           tasa(b.p_ventas_b_e_9003), tasa(b.p_ventas_s_e_9003), tasa(b.p_ventas_bm_9003), tasa(b.p_ventas_bc_9003),
-           tasa(b.p_ventas_bi_9003), tasa(b.p_rifero_quiniela_9003), tasa(b.p_rifero_pale_9003),
-           tasa(b.p_rifero_tripleta_9003), tasa(b.p_rifero_td_9003), tasa(b.p_rifero_p3c_9003),
-           tasa(b.p_rifero_p3d_9003), tasa(b.p_rifero_p4c_9003), tasa(b.p_rifero_p4d_9003),
-           tasa(b.p_rifero_combinado_9003), tasa(b.p_rifero_pd_9003), tasa(b.p_rifero_l04_9003),
-           tasa(b.p_rifero_l05_9003), tasa(b.p_rifero_l06_9003), tasa(b.p_rifero_l07_9003),
-           tasa(b.p_rifero_l08_9003), tasa(b.p_rifero_s6_9003), tasa(b.p_rifero_cc_9003), tasa(b.p_rifero_jp_9003),
-           tasa(b.p_rifero_q_e_9003), tasa(b.p_rifero_p_e_9003), tasa(b.p_rifero_pd_e_9003),
-           tasa(b.p_rifero_t_e_9003), tasa(b.p_rifero_td_e_9003), tasa(b.p_rifero_b_e_9003),
-           tasa(b.p_rifero_s_e_9003), tasa(b.p_rifero_bm_9003), tasa(b.p_rifero_bc_9003), tasa(b.p_rifero_bi_9003),
-           tasa(b.porce_recarga_9003), tasa(b.porce_boleto_9003), tasa(b.porce_pago_9003), tasa(b.porce_tel_ps_9003),
-           tasa(b.porce_electricidad_9003), tasa(b.porce_agua_9003), tasa(b.porce_cable_9003),
-           tasa(b.porce_seguro_9003), tasa(b.imp_comi_venta_9003), tasa(b.imp_comi_pago_9003),
-           tasa(b.imp_comi_recarga_9003), tasa(b.imp_comi_boleto_9003), tasa(b.imp_comi_ps_9003),
-           tasa(b.imp_comi_electricidad_9003), tasa(b.imp_comi_agua_9003), tasa(b.imp_comi_cable_9003),
-           tasa(b.imp_comi_seguro_9003)
-    from reg9005 e
-    join reg9003 b on b.compania_9003 = e.compania_9005 and b.banca_9003 = e.banca_9005
-    where e.compania_9005 = p_compania and e.estacion_9005 = p_estacion
-$$;
-
--- The station's accepted service sales (reg9223, statu 'X') of the period by kind: the provider's
--- commission type (tipo_comision_9224a: 're' top-up, 'bo' lottery ticket, 'tp' phone / services,
--- 'el' electricity, 'ag' water, 'cb' cable, 'sg' insurance) or, without one, its service (RT top-up,
--- BL lottery ticket, any other bill 'tp').
-create or replace function pago_serv_x_tipo(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
-returns table (tipo varchar, cant bigint, total numeric) language sql stable as $$
-    select case when lower(coalesce(a.tipo_comision_9224a, '')) in ('re', 'bo', 'tp', 'el', 'ag', 'cb', 'sg')
-                     then lower(a.tipo_comision_9224a)
-                when a.servicio_9224a = 'RT' then 're' when a.servicio_9224a = 'BL' then 'bo' else 'tp' end::varchar,
-           count(*), sum(coalesce(r.valor_9223, 0))
-    from reg9223 r
-    left join reg9224a a on a.compania_9224a = r.compania_9223 and a.proveedor_9224a = r.proveedor_9223
-    where r.compania_9223 = p_compania and r.estacion_9223 = p_estacion and r.statu_9223 = 'X'
-      and r.fecha_9223 between p_fini and p_ffin
-    group by 1
-$$;
-
--- LIngresoPagoServ compania, estacion, fecha_ini, fecha_fin: count and amount of the top-ups, phone /
--- services, electricity, water, cable and insurance sold in the period.
-create or replace function lingresopagoserv(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
-returns table ("CRecarga" bigint, "TRecarga" numeric, "CTelPos" bigint, "TTelPos" numeric, "CElectr" bigint,
-               "TElectr" numeric, "CAgua" bigint, "TAgua" numeric, "CCable" bigint, "TCable" numeric,
-               "CSeguro" bigint, "TSeguro" numeric)
-language sql stable as $$
-    select coalesce(sum(cant) filter (where tipo = 're'), 0), coalesce(sum(total) filter (where tipo = 're'), 0),
-           coalesce(sum(cant) filter (where tipo = 'tp'), 0), coalesce(sum(total) filter (where tipo = 'tp'), 0),
-           coalesce(sum(cant) filter (where tipo = 'el'), 0), coalesce(sum(total) filter (where tipo = 'el'), 0),
-           coalesce(sum(cant) filter (where tipo = 'ag'), 0), coalesce(sum(total) filter (where tipo = 'ag'), 0),
-           coalesce(sum(cant) filter (where tipo = 'cb'), 0), coalesce(sum(total) filter (where tipo = 'cb'), 0),
-           coalesce(sum(cant) filter (where tipo = 'sg'), 0), coalesce(sum(total) filter (where tipo = 'sg'), 0)
-    from pago_serv_x_tipo(p_compania, p_estacion, p_fini, p_ffin)
-$$;
-
--- LIngresoBoleto compania, estacion, fecha_ini, fecha_fin: count and amount of the lottery tickets sold.
-create or replace function lingresoboleto(p_compania varchar, p_estacion varchar, p_fini timestamp, p_ffin timestamp)
-returns table ("CBoleto" bigint, "TBoleto" numeric) language sql stable as $$
-    select coalesce(sum(cant), 0), coalesce(sum(total), 0)
-    from pago_serv_x_tipo(p_compania, p_estacion, p_fini, p_ffin) where tipo = 'bo'
 $$;
 
 -- LTGanoNew compania, estacion, fecha_ini, fecha_fin: count and prizes of the station's winning

@@ -188,5 +188,25 @@ namespace TELREVIO.Tests
             Assert.Matches("^@00#REL#[^#]+#R01#EST01\\|.*\\$EST02\\|", C("REL", "18|" + Hoy + "|0|0|0"));
             Assert.Equal("@01#CVR#La Trama No Esta Completa%", C("CVR", "18|s"));
         }
+
+        [Fact]
+        public void CvrYCvdDelColectorMuestranLasRecargasYFacturasDeLaEstacion()
+        {
+            string[] Cvr() => Campos(E("c11", "CVR", "18|s|" + Hoy + "|0|0|0", "EST02", "COL01"));
+            string[] Cvd() => Campos(E("c11", "CVD", "18|d|" + Hoy + "|0|0|0", "EST02", "COL01"));
+            string[] Lce02() => Campos(E("11", "LCE", "18|0|0|0", "EST02", "U02"));
+            string[] a = Cvr(), ad = Cvd(), al = Lce02();
+            string s = "D4" + DateTime.Now.ToString("HHmmssfff");
+            Sql("update reg9224z set ult_fecha_9224z = getdate()");
+            Assert.Matches("^@00#PS#[0-9]+%$", E("01", "PS", s + "R|CLARO|8095551234|77|PS|", "EST02", "U02"));
+            Assert.Matches("^@00#PS#[0-9]+%$", E("01", "PS", s + "F|EDENORTE|123456|250.50|PS|", "EST02", "U02"));
+            string[] b = Cvr(), bd = Cvd(), bl = Lce02();
+            // CVR: [9] top-ups, [11] bills, [25] / [27] their counts, [34] / [36] their commissions, [52] to pay, as LCE
+            foreach (int i in new[] { 9, 11, 25, 27, 34, 36, 52 })
+                Assert.Equal(D(bl[i]) - D(al[i]), D(b[i]) - D(a[i]));
+            Assert.Equal(new[] { 77m, 250.50m, 3.85m }, new[] { D(b[9]) - D(a[9]), D(b[11]) - D(a[11]), D(b[34]) - D(a[34]) });
+            // CVD: [106] top-ups, [108] bills, [120] the top-ups' commission
+            Assert.Equal(new[] { 77m, 250.50m, 3.85m }, new[] { D(bd[106]) - D(ad[106]), D(bd[108]) - D(ad[108]), D(bd[120]) - D(ad[120]) });
+        }
     }
 }
