@@ -181,8 +181,13 @@ namespace TELREVIO.Tests
         [Fact]
         public void VentaEnLoteriaDeOtroConsorcioLaHaceSuServidor()
         {
-            // issue 24: C02 sells it at its station EST02 (01GN), and answers its serial and document
+            // issue 24: C02 sells it at its station EST02 (01GN), and answers its serial and document. The load
+            // (LOC1 is kept only if C02 answered its draw) and the sale ask C02 for the draw (LNS, one serial a
+            // second): a frame of another serial before each keeps it from repeating the last one C02 took
             string s = "H5" + DateTime.Now.ToString("HHmmssfff");
+            OtroConsorcio("LSFS", "");
+            Recarga();
+            OtroConsorcio("LSFS", "");
             string[] t = Autorizada(s, "LOC1", 2, "X", "q|1|LOC1|12|0|1|1", "q|2|LOC1|34|0|1|1").Split('|');
             Assert.StartsWith("@00#IT#", t[0]);
             Assert.Equal("A|" + t[4] + "|" + t[6], Sql("select statu_9013a || '|' || serial_a_9013a || '|' || doc_ticket_a_9013a from reg9013a where serial_9013a = @p0", s));
