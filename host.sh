@@ -1,6 +1,6 @@
 #!/bin/bash
 # Serves a web folder of this service (WSNL.asmx, Web.config, bin/) with Mono's ASP.NET
-# (fastcgi-mono-server4) behind nginx, both on 127.0.0.1, in the background:
+# (fastcgi-mono-server4) behind nginx, both on 127.0.0.1, in the background, and waits until it answers:
 #   bash host.sh WEB PORT FASTCGI_PORT RUN   (nginx.conf, pid files and logs go into RUN)
 #   bash host.sh stop RUN
 set -e
@@ -38,3 +38,10 @@ CONF
 nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FCGI > "$RUN/fastcgi.log" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 nginx -c "$RUN/nginx.conf"
+# The first request loads the configuration (Chequea_Act) and compiles the page: it can take a while.
+for i in $(seq 60); do
+  python3 -c "import urllib.request; urllib.request.urlopen('http://127.0.0.1:$PORT/WSNL.asmx/RecibeCMD?ID=', timeout=60)" 2>/dev/null && exit 0
+  sleep 2
+done
+echo "the service did not answer on $PORT (see $RUN/fastcgi.log)" >&2
+exit 1

@@ -19,12 +19,5 @@ fi
 dotnet build TELREVIO.csproj -v q -nologo
 # the stand-ins of the servers outside the project, the other consortium's instance (:8081) among them
 for s in stubs/*/start.sh; do bash "$s"; done
-bash host.sh "$ROOT/src/TELREVIO" 8080 9000 "$RUN"
-# The first request loads the configuration (Chequea_Act) and compiles the page: wait until it answers.
-URL=http://127.0.0.1:8080/WSNL.asmx/RecibeCMD?ID=
-for i in $(seq 60); do
-  python3 -c "import urllib.request; urllib.request.urlopen('$URL', timeout=60)" 2>/dev/null && break
-  [ "$i" = 60 ] && { echo "the service did not answer on 8080 (see $RUN/fastcgi.log)" >&2; exit 1; }
-  sleep 2
-done
-echo "RecibeCMD: ${URL}..."
+bash host.sh "$ROOT/src/TELREVIO" 8080 9000 "$RUN"   # returns once RecibeCMD answers
+echo "RecibeCMD: http://127.0.0.1:8080/WSNL.asmx/RecibeCMD?ID=..."

@@ -30,7 +30,3 @@ cp -r src/TELREVIO/WSNL.asmx src/TELREVIO/bin "$RUN/web/"
 sed -e "s/Initial Catalog=telrevio;/Initial Catalog=$DB;/g" -e "s/Database=telrevio;/Database=$DB;/g" \
   src/TELREVIO/Web.config > "$RUN/web/Web.config"
 bash host.sh "$RUN/web" 8081 9001 "$RUN"
-# The first request loads the configuration (Chequea_Act) and compiles the page: it can take a while.
-for i in $(seq 60); do responde && exit 0; sleep 2; done
-echo "the other consortium's instance did not answer on 8081 (see $RUN/fastcgi.log)" >&2
-exit 1
