@@ -347,8 +347,8 @@ namespace TELVADEX
                 if (LoteriaDiaSemana != NroDia)// Si el dia de la loteria es otro, se mueve la fecha
                 {
                     N = aLib_BELRELOR.DifDiaSemana(LoteriaDiaSemana, NroDia);
-                    rr_Fecha_New = ii_Fecha_Work.AddDays(N);
-                    NroDia = aLib_BELRELOR.Busca_DiaSemana(ii_Fecha_Work);
+                    rr_Fecha_New = rr_Fecha_New.AddDays(N);
+                    NroDia = aLib_BELRELOR.Busca_DiaSemana(rr_Fecha_New);
                     LoteriaDiaSemana = NroDia;
                     DiaCambio = true;
                 }
