@@ -563,9 +563,9 @@ namespace TELVADEX
             }
             catch (Exception ex)
             {
+                return "@01#LDG#Error " + ex.Message.ToString() + "%";
             }
-            // Reached only after an exception. It returns "@00" with whatever records were
-            // finished before the failure, possibly none.
+            // Not reached: every path of the try block and the catch returns.
             return "@00#LDG#" + lunf + "%";
         }
 
@@ -631,6 +631,7 @@ namespace TELVADEX
                 }
                 catch (Exception ex)
                 {
+                    return "@01#LDA#Error " + ex.Message.ToString() + "%";
                 }
             }
 
