@@ -85,10 +85,10 @@ namespace TELVADEX
                     string NumGan = "";
                     // Ten premio columns are read, so the count is capped at 10 before the extra
                     // number is added. With cantidad 10 and an extra number the loop asks for
-                    // index 10 and throws IndexOutOfRange, which the outer catch turns into an @01
-                    // frame.
+                    // index 10, so the extra number is only added while fewer than ten numbers are
+                    // read.
                     if (cantidad_num_9007 > 10) { cantidad_num_9007 = 10; }
-                    if (num_extra_9007 > 0) cantidad_num_9007++;
+                    if (num_extra_9007 > 0 && cantidad_num_9007 < 10) cantidad_num_9007++;
                     // Each number is zero-padded to two digits and separated by spaces. For
                     // example, 3, 17 and 8 give "03 17 08".
                     for (int n = 0; n < cantidad_num_9007; n++) { NumGan += itemsPremio[n].ToString("00") + " "; }
@@ -133,6 +133,7 @@ namespace TELVADEX
             {
                 return "@01#LNGG#" + oo.Message + "%";
             }
+            finally { conexion.Close(); }
 
            
         }
@@ -246,7 +247,7 @@ namespace TELVADEX
                                };
                         string NumGan = "";
                         if (cantidad_num_9007 > 10) { cantidad_num_9007 = 10; }
-                        if (num_extra_9007 > 0) cantidad_num_9007++;
+                        if (num_extra_9007 > 0 && cantidad_num_9007 < 10) cantidad_num_9007++;
                         for (int n = 0; n < cantidad_num_9007; n++) { NumGan += itemsPremio[n].ToString("00") + " "; }
 
                         ENumGanaores.NumGan_P  = NumGan.Trim();
@@ -297,7 +298,7 @@ namespace TELVADEX
                                 // without five fields are dropped.
                                 if (Retorno.Substring(0, 3) == "@00")
                                 {
-                                    string[] ListaParametros1 = Retorno.Split('#');
+                                    string[] ListaParametros1 = Retorno.Trim().TrimEnd('%').Split('#');
                                     int Lc1 = ListaParametros1.Length;
                                     if (Lc1 == 3)
                                     {
@@ -375,6 +376,7 @@ namespace TELVADEX
             {
                 return "@01#LNG#" + oo.Message + "%";
             }
+            finally { conexion.Close(); }
 
 
         }
@@ -506,6 +508,7 @@ namespace TELVADEX
             {
                 return "@01#LAL#" + oo.Message + "%";
             }
+            finally { conexion.Close(); }
 
 
         }
@@ -635,6 +638,7 @@ namespace TELVADEX
             {
                 return "@01#LAJP#" + oo.Message + "%";
             }
+            finally { conexion.Close(); }
 
 
         }
@@ -760,6 +764,7 @@ namespace TELVADEX
             {
                 return "@01#LALR#" + oo.Message + "%";
             }
+            finally { conexion.Close(); }
 
 
         }
@@ -829,7 +834,7 @@ namespace TELVADEX
                 }
             }
             catch {  }
-            if (ii_Directo) return "@00#LDR#" + myLinea + "%"; else return "";
+            if (ii_Directo) return "@01#LDR#No Pudo Leer Las Loterias Del Dia%"; else return "";
            
         }
 
@@ -901,9 +906,9 @@ namespace TELVADEX
                 }
             }
             catch { }
-            // As in the daily lottery list, an exception yields an @00 frame carrying the records
-            // built so far, or "" when not direct.
-            if (ii_Directo) return "@00#LCD#" + myLinea + "%"; else return "";
+            // As in the daily lottery list, an exception yields an @01 frame, or "" when not
+            // direct.
+            if (ii_Directo) return "@01#LCD#No Pudo Leer Las Combinaciones Directas%"; else return "";
         }   // function
 
         /// <summary>
