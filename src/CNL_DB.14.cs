@@ -74,9 +74,8 @@ public partial class CNL_DB
 						return sTmp;
 				} 
 			} catch  {	}
-			// If an error occurs after some rows were built, a direct caller still gets an "@00"
-			// reply with whatever sTmp held at that point, possibly empty.
-			if ( ii_Directo )			return "@00#LCD#"+sTmp + "%";
+			// On error, a direct caller gets an "@01#LCD#" error reply, and "" otherwise.
+			if ( ii_Directo )			return "@01#LCD#Tiene Problema Al Leer Combinacion Directa%";
 			else return "";
 		}  //			
 		
@@ -183,9 +182,8 @@ public partial class CNL_DB
 						return sTmp;
 				} 
 			} catch (Exception  )	{		}
-			// On error, a direct caller still receives an "@00#LCFG#" reply with the rows built so
-			// far.
-			if ( ii_Directo )			return "@00#LCFG#"+sTmp + "%";
+			// On error, a direct caller receives an "@01#LCFG#" error reply.
+			if ( ii_Directo )			return "@01#LCFG#Tiene Problema Al Leer Configuracion General%";
 			else return "";
 		}  //
 		
@@ -301,9 +299,8 @@ public partial class CNL_DB
 				// The provider code has single quotes doubled before it is inserted into the exec
 				// text.
 				string sqlString  =  " exec LProveedor_Esp '" + MyCompania + "','"+(ii_Proveedor ?? "").Replace("'","''")+"'"; 
-				// The Npgsql query passes only the company, not the provider, so on that path the
-				// first row returned is used.
-				string sqlString_pg= " select * from LProveedor_Esp('"+MyCompania+ "')";
+				// The Npgsql query passes the company and the provider, like the exec text.
+				string sqlString_pg= " select * from LProveedor_Esp('"+MyCompania+ "','"+(ii_Proveedor ?? "").Replace("'","''")+"')";
 				dt01 = Traduce_Db_lee(ii_MyDB,sqlString,sqlString_pg);
 
 				long ii = dt01.Rows.Count;
