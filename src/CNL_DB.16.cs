@@ -202,9 +202,8 @@ namespace TELVADEX
 			{
 			}
 
-			// On this path the reply is built from whatever RetData holds, prefixed "@00#LTJ#",
-			// and not from an error text.
-			if (ii_Directo) return ("@00#LTJ#" + RetData + "%"); 
+			// On this path the reply is an error text, prefixed "@01#LTJ#".
+			if (ii_Directo) return ("@01#LTJ#Tiene Problema Al Leer Tipo Jugada Config por Grupo de Impresion" + "%"); 
 			return "";
 		}
 
