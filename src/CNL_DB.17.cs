@@ -441,11 +441,15 @@ namespace TELVADEX
                 // exception text.
                 return "@01#LTD#" + loggingException.Message + "%";
             }
+            finally
+            {
+                OleDbMyConnectionBD.Dispose();
+            }
         }
 
         /// <summary>
         /// Sends the ticket-detail request to the supplier set up in the globals and passes its
-        /// reply back. Only a reply too short to check is rewritten into an error frame.
+        /// reply back. Only a reply starting with "EE" or too short to check is rewritten into an error frame.
         /// </summary>
         public string Lee_ticket_Detalle_OConsorcio(DateTime ii_Fecha, ty_EEntrada ii_EEntrada, ty_EGlobales_01GN ii_EGlobales_01GN)
 
@@ -536,9 +540,10 @@ namespace TELVADEX
                 if (Resultado_Consorcio.Substring(0, 2) == "EE")
                 {
                     xResul = "@01#" + ii_EEntrada.Tipo + "#" + Resultado_Consorcio + "%";
+                    return xResul;
                 }
 
-                // Any reply that is not "@01", including ones that start with "EE", is returned to
+                // Any other reply that is not "@01" is returned to
                 // the caller unchanged.
                 return Resultado_Consorcio;
             }
