@@ -349,6 +349,10 @@ namespace TELVADEX
             {
                 return ("@01#LTD#" + e02.Message + "%");
             }
+            finally
+            {
+                MyConn01.Dispose();
+            }
 
         }
 
@@ -798,7 +802,7 @@ namespace TELVADEX
                             // digit-only strings of equal length it orders them like their numeric
                             // values, so "093000" sorts before "140000".
                             MyN_2 = MyHora_Leida.CompareTo(MyHora_Menor);
-                            if (MyN_2 > 0)
+                            if (MyN_2 < 0)
                             {
                                 // Actualiza
                                 Datos_tmp = MyHora_Leida;
@@ -808,9 +812,9 @@ namespace TELVADEX
 
                         }
 
-                        // The value returned is whatever MyHora_Leida holds after the last row is
-                        // processed. With a single row, that depends on the swap above.
-                        return MyHora_Leida;
+                        // The value returned is the earliest closing hour read across all rows,
+                        // kept in MyHora_Menor by the swap above.
+                        return MyHora_Menor;
                     }
                     catch (Exception) { };
                 }
