@@ -238,6 +238,11 @@ namespace TELVADEX
                                 }
                                 if (rr_tipo_mensaje_E != "CUS")
                                 {
+                                    if (rr_EReg0201_E.password_0201 != nva_pwd)
+                                    {
+                                        rr_EEntrada.SError = "@01#" + rr_tipo_mensaje_E + "#Clave Incorrecta %";
+                                        return rr_EEntrada;
+                                    }
                                     rr_EReg0201_E.estacion_0201 = rr_sistema_E;
                                 }
                                 else
@@ -322,6 +327,7 @@ namespace TELVADEX
                                     }
                                     catch (Exception)
                                     {
+                                        throw;
                                     }
 
 
@@ -559,6 +565,11 @@ namespace TELVADEX
                                 }
                                 if (rr_tipo_mensaje_E != "CUS")
                                 {
+                                    if (rr_EReg0201_E.password_0201 != nva_pwd)
+                                    {
+                                        rr_EEntrada.SError = "@01#" + rr_tipo_mensaje_E + "#Clave Incorrecta %";
+                                        return rr_EEntrada;
+                                    }
                                     rr_EReg0201_E.estacion_0201 = rr_sistema_E;
                                 }
                                 else
@@ -636,6 +647,7 @@ namespace TELVADEX
                                     }
                                     catch (Exception)
                                     {
+                                        throw;
                                     }
 
 
@@ -969,6 +981,11 @@ namespace TELVADEX
                                             return rr_EEntrada;
                                         }
                                     }
+                                }
+                                else if ((rr_tipo_mensaje_E == "LFS") && (rr_EReg0201_E.password_0201 != nva_pwd))
+                                {
+                                    rr_EEntrada.SError = "@01#" + rr_tipo_mensaje_E + "#Clave Incorrecta %";
+                                    return rr_EEntrada;
                                 }
 
 
