@@ -93,13 +93,14 @@ namespace TELVADEX
 
                         while (i < ltickets)
                         {
+                            vvTotalVend = 0;
                             try
                             {
                                 vvTotalVend = Decimal.Parse(lMyLReg9017_PL.Rows[i]["valor_ganado_9017"].ToString().Trim());
                                 vPorcep = Decimal.Parse(lMyLReg9017_PL.Rows[i]["porce_pago_9007e"].ToString().Trim());
                                 vImpComiPagop = Decimal.Parse(lMyLReg9017_PL.Rows[i]["imp_comi_pago_9007e"].ToString().Trim());
                             }
-                            catch (Exception e8) { vvTotalVend = 0; vPorcep = 0; vImpComiPagop = 0; }
+                            catch (Exception e8) { vPorcep = 0; vImpComiPagop = 0; }
 
                             // The divisor stays 1 unless the 900 mode is on. In that mode a stored
                             // value of 0 or less, or one that cannot be parsed, also gives 1, so
