@@ -245,13 +245,14 @@ namespace TELVADEX
                 rr_ETicket_GD[0] = le_det;
             }
 
-            // This replaces the type sent to the procedure. After this line ii_Tipo is no longer
-            // "d", so with ii_Work_Con_900 set, the per-ticket array keeps only the placeholder.
+            // This replaces the type sent to the procedure. ii_Tipo itself is kept, so detail mode
+            // still fills the per-ticket array when ii_Work_Con_900 is set.
+            string lv_Tipo = ii_Tipo;
             if (ii_Work_Con_900)
-                ii_Tipo = "9";
+                lv_Tipo = "9";
 
             string lv_sql = " LReg9018 '" + MyCompania + "','" + Sql_Texto(ii_Estacion) + "','" + ii_Fecha_Ini.ToString("yyyy/MM/dd HH:mm:ss") +
-                "','" + ii_Fecha_Fin.ToString("yyyy/MM/dd HH:mm:ss") + "','" + Sql_Texto(ii_Tipo.ToUpper()) + "'";
+                "','" + ii_Fecha_Fin.ToString("yyyy/MM/dd HH:mm:ss") + "','" + Sql_Texto(lv_Tipo.ToUpper()) + "'";
 
 
             DataTable lr_dt = new DataTable(Lee_DTName("DT01"));
@@ -548,9 +549,10 @@ namespace TELVADEX
                     }
                     catch (Exception e)
                     {
-                        // If the first query fails, ll_num stays 0 and only the second source is
-                        // read. The -1 set here is reset to 0 once the second query succeeds.
+                        // If the first query fails, the call ends here with -1 and the second
+                        // source is not read.
                         ld_total = -1;
+                        return ld_total;
                     }
                 }
 
@@ -922,7 +924,7 @@ namespace TELVADEX
                             // check. The decimal cast then throws, and the catch returns false
                             // with zeros. The cast also requires both columns to come back as
                             // decimal.
-                            if (lr_dt.Rows[0][0] != null)
+                            if (lr_dt.Rows[0][0] != DBNull.Value)
                             {
                                 rr_cant = (decimal)lr_dt.Rows[0][0];
                                 rr_valor = (decimal)lr_dt.Rows[0][1];
@@ -1000,7 +1002,7 @@ namespace TELVADEX
 
                         try
                         {
-                            if (lr_dt.Rows[0][0] != null)
+                            if (lr_dt.Rows[0][0] != DBNull.Value)
                             {
                                 rr_cant = (decimal)lr_dt.Rows[0][0];
                                 rr_valor = (decimal)lr_dt.Rows[0][1];
