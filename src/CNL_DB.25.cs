@@ -523,7 +523,7 @@ namespace TELVADEX
                             decimal Result = 0;
                             for (int i = 0; i < SourceFil; i++)
                             {//inicio for FD_Convert_Ticket_Loteria_Pools
-                                if (oDtSource.Rows[i]["Valor"] != null)
+                                if (oDtSource.Rows[i]["Valor"] != null && oDtSource.Rows[i]["Valor"] != DBNull.Value)
                                 {
                                     Result = (decimal)oDtSource.Rows[i]["Valor"];
                                     ResultSumado = ResultSumado + Result;
@@ -595,7 +595,7 @@ namespace TELVADEX
                             decimal Result = 0;
                             for (int i = 0; i < SourceFil; i++)
                             {//inicio for FD_Convert_Ticket_Loteria_Pools
-                                if (oDtSource.Rows[i]["ValorGanado"] != null)
+                                if (oDtSource.Rows[i]["ValorGanado"] != null && oDtSource.Rows[i]["ValorGanado"] != DBNull.Value)
                                 {
                                     Result = (decimal)oDtSource.Rows[i]["ValorGanado"];
                                     ResultSumado = ResultSumado + Result;
@@ -777,7 +777,7 @@ namespace TELVADEX
                             // Column 0 is read as the amount (Valor) and column 1 as the count
                             // (Cantidad). The procedure must keep that column order, because the
                             // columns are read by index, not by name.
-                            if (oDtSource.Rows[i][0] != null)//Valor
+                            if (oDtSource.Rows[i][0] != null && oDtSource.Rows[i][0] != DBNull.Value)//Valor
                             {
                                 // The value is parsed from its text form with the current culture.
                                 // The text the provider produces for the column must therefore be
@@ -785,7 +785,7 @@ namespace TELVADEX
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][0].ToString());
                                 rr_tt_valor = rr_tt_valor + Resultado999;
                             }
-                            if (oDtSource.Rows[i][1] != null)//Cantidad
+                            if (oDtSource.Rows[i][1] != null && oDtSource.Rows[i][1] != DBNull.Value)//Cantidad
                             {
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][1].ToString());
                                 rr_tt_cant = rr_tt_cant + Resultado999;
@@ -891,12 +891,12 @@ namespace TELVADEX
                         {
                             // Column 0 is the amount and column 1 the count, read by position. The
                             // column order of the procedure result must not change.
-                            if (oDtSource.Rows[i][0] != null)//Valor
+                            if (oDtSource.Rows[i][0] != null && oDtSource.Rows[i][0] != DBNull.Value)//Valor
                             {
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][0].ToString());
                                 rr_tt_valor = rr_tt_valor + Resultado999;
                             }
-                            if (oDtSource.Rows[i][1] != null)//Cantidad
+                            if (oDtSource.Rows[i][1] != null && oDtSource.Rows[i][1] != DBNull.Value)//Cantidad
                             {
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][1].ToString());
                                 rr_tt_cant = rr_tt_cant + Resultado999;
@@ -1000,12 +1000,12 @@ namespace TELVADEX
                         {
                             // Amount in column 0 and count in column 1, read by position from the
                             // procedure result.
-                            if (oDtSource.Rows[i][0] != null)//Valor
+                            if (oDtSource.Rows[i][0] != null && oDtSource.Rows[i][0] != DBNull.Value)//Valor
                             {
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][0].ToString());
                                 rr_tt_valor = rr_tt_valor + Resultado999;
                             }
-                            if (oDtSource.Rows[i][1] != null)//Cantidad
+                            if (oDtSource.Rows[i][1] != null && oDtSource.Rows[i][1] != DBNull.Value)//Cantidad
                             {
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][1].ToString());
                                 rr_tt_cant = rr_tt_cant + Resultado999;
@@ -1113,12 +1113,12 @@ namespace TELVADEX
                         {
                             // Amount in column 0 and count in column 1, read by position. The
                             // procedure must keep this order.
-                            if (oDtSource.Rows[i][0] != null)//Valor
+                            if (oDtSource.Rows[i][0] != null && oDtSource.Rows[i][0] != DBNull.Value)//Valor
                             {
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][0].ToString());
                                 rr_tt_valor = rr_tt_valor + Resultado999;
                             }
-                            if (oDtSource.Rows[i][1] != null)//Cantidad
+                            if (oDtSource.Rows[i][1] != null && oDtSource.Rows[i][1] != DBNull.Value)//Cantidad
                             {
                                 Resultado999 = decimal.Parse(oDtSource.Rows[i][1].ToString());
                                 rr_tt_cant = rr_tt_cant + Resultado999;
