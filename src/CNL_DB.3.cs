@@ -199,7 +199,7 @@ namespace TELVADEX
                                     {
                                         Ser03_BD = DT_DBLot.Rows[Cta_Lote]["mac_address_0203"].ToString().Trim().ToUpper();
                                         If_Activa_Auto = DT_DBLot.Rows[Cta_Lote]["activa_auto_0203"].ToString().Trim().ToUpper();
-                                        if (P_Tipo == "LFS" || P_Tipo == "LSD")
+                                        if (P_Tipo == "LFS")
                                         {
                                             if (Ser03 != Ser03_BD)
                                             {
@@ -226,7 +226,7 @@ namespace TELVADEX
                                 try
                                 {
                                     // Actualiza la tabla 1st contador de fecha de llamada
-                                    SQry = " update from reg0203a set ufecha_0203a = now() "
+                                    SQry = " update reg0203a set ufecha_0203a = now() "
                                             + " where compania_0203a = @compania and "
                                             + " consorcio_0203a = @consorcio";
                                     MyCMD_110.CommandText = SQry;
@@ -236,7 +236,7 @@ namespace TELVADEX
                                     i = MyCMD_110.ExecuteNonQuery();
                                     if (i < 1)
                                     {
-                                        SQry = " insert into reg0201a values (@compania,@consorcio,now() );";
+                                        SQry = " insert into reg0203a (compania_0203a, consorcio_0203a, ufecha_0203a) values (@compania,@consorcio,now() );";
                                         MyCMD_110.CommandText = SQry;
                                         i = MyCMD_110.ExecuteNonQuery();
                                     }
@@ -260,14 +260,15 @@ namespace TELVADEX
                                     {
                                         try
                                         {
-                                            SQry = " update from reg0203 set"
-                                                + " password_0201 = @usuario,"
-                                                + " mac_address_0201 = @mac,"
-                                                + " activa_auto_0201 = ''"
-                                                + " where compania_0203 = @compania, usuario_0203 = @usuario";
+                                            SQry = " update reg0203 set"
+                                                + " password_0203 = @password,"
+                                                + " mac_address_0203 = @mac,"
+                                                + " activa_auto_0203 = ''"
+                                                + " where compania_0203 = @compania and usuario_0203 = @usuario";
                                             MyCMD_110.CommandText = SQry;
                                             MyCMD_110.Parameters.Clear();
                                             MyCMD_110.Parameters.AddWithValue("@usuario", P_Usuario);
+                                            MyCMD_110.Parameters.AddWithValue("@password", PWD_AUTORIZADOR);
                                             MyCMD_110.Parameters.AddWithValue("@mac", Ser03);
                                             MyCMD_110.Parameters.AddWithValue("@compania", MyCompania ?? "");
                                             i = MyCMD_110.ExecuteNonQuery();
@@ -295,6 +296,11 @@ namespace TELVADEX
                                     }
 
 
+                                }
+                                else if ((P_Tipo == "LFS") && (rr_EReg0201_E.password_0201 != PWD_AUTORIZADOR))
+                                {
+                                    Salida_00.SError = "@01#" + P_Tipo + "#Clave Incorrecta %";
+                                    return Salida_00;
                                 }
 
                                 Transaction_110.Commit();
