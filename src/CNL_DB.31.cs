@@ -260,7 +260,7 @@ namespace TELVADEX
         /// <summary>
         /// Runs the procedure for the company in one transaction. Returns false when the execution
         /// or rollback path is taken. If the connection cannot even be opened, the error is logged
-        /// and the method returns true.
+        /// and the method returns false.
         /// </summary>
         public bool Pasa_9014_9011_T()
         {
@@ -323,6 +323,7 @@ namespace TELVADEX
             catch (Exception Ex)
             {
                 new Lib_BELRELOR().GrabaFile_Disco("CA", Ex.Message);
+                return false;
             }
 
             return true;
@@ -330,8 +331,8 @@ namespace TELVADEX
 
         /// <summary>
         /// Deletes the company's records for the given day through the procedure. Returns false
-        /// when execution fails. If the connection cannot be opened, the method returns true
-        /// without logging.
+        /// when execution fails. If the connection cannot be opened, the error is logged and the
+        /// method returns false.
         /// </summary>
         public bool Borra_9014_Consorcio_Ext(DateTime ii_Fecha)
         {
@@ -390,8 +391,10 @@ namespace TELVADEX
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
+                new Lib_BELRELOR().GrabaFile_Disco("CA", Ex.Message);
+                return false;
             }
             return true;
         }
