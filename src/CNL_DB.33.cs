@@ -428,7 +428,7 @@ namespace TELVADEX
                             m.c_be = decimal.Parse(h.Rows[0]["c_be"].ToString().Trim());
                             m.c_se = decimal.Parse(h.Rows[0]["c_se"].ToString().Trim());
                             m.c_bm = decimal.Parse(h.Rows[0]["c_bm"].ToString().Trim());
-                            m.c_bc = decimal.Parse(h.Rows[0]["c_bi"].ToString().Trim());
+                            m.c_bc = decimal.Parse(h.Rows[0]["c_bc"].ToString().Trim());
                             m.c_bi = decimal.Parse(h.Rows[0]["c_bi"].ToString().Trim());
                             m.c_qr = decimal.Parse(h.Rows[0]["c_qr"].ToString().Trim());
                             m.c_sp = decimal.Parse(h.Rows[0]["c_sp"].ToString().Trim());
