@@ -514,11 +514,11 @@ namespace TELVADEX
                 {
                     return msg_0;
                 }
-                // A reply starting with "EE" is not returned here: it still goes on to be saved
-                // and is returned unchanged, and the @01 text built into msgr is never sent.
+                // A reply starting with "EE" is returned wrapped as an @01 reply and is not saved.
                 if (msg_0.Substring(0, 2) == "EE")
                 {
                     msgr = "@01#" + ii_EEntrada.Tipo + "#" + msg_0 + "%";
+                    return msgr;
                 }
                 // The supplier reply is saved locally for this group and type; a save result that
                 // does not start with "@00" replaces the reply, so the caller sees the save
