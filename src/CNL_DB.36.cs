@@ -313,7 +313,6 @@ namespace TELVADEX
                     }
                     else
                     {
-                        MyResult = true;
                         for (int i = 0; i < MyReg; i++)
                         {
                             rr_EPremio.fecha = Convert.ToDateTime(MyDT.Rows[i]["fecha_9021"].ToString().Trim());
@@ -329,6 +328,7 @@ namespace TELVADEX
                             rr_EPremio.premio_09 = int.Parse(MyDT.Rows[i]["premio_09_9021"].ToString().Trim());
                             rr_EPremio.premio_10 = int.Parse(MyDT.Rows[i]["premio_10_9021"].ToString().Trim());
                         }
+                        MyResult = true;
                     }
                     return MyResult;
                 }
