@@ -848,9 +848,9 @@ namespace TELVADEX
 						long DT01Rows1 = DataTable_01.Rows.Count;
 						if (!(DT01Rows1 > 0))
 						{
-							// No groups returns null, not a fragment. Callers that concatenate the
-							// result get no filter at all.
-							return null;
+							// No groups returns the placeholder fragment, so callers that
+							// concatenate the result match no group.
+							return " and grupo_banca_9003 in ('ZZXX')";
 						}
 								
 						String ii_GrupoBanca;
@@ -871,6 +871,7 @@ namespace TELVADEX
 			}
 			catch (Exception zz)
 			{
+				SqlFind = "'ZZXX'";
 			}
 			return " and grupo_banca_9003 in (" + SqlFind + ")" ;
 		}
