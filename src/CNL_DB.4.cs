@@ -205,8 +205,9 @@ namespace TELVADEX
             ty_EGlobales_08GN EGlobales_08GN = new ty_EGlobales_08GN();
             try
             {
+                ii_Grupo_Lot = (ii_Grupo_Lot ?? "").Replace("'", "''");
                 string nombrebd = $"LGlobales_08GN '{MyCompania}','" + ii_Grupo_Lot + "'";
-                string jmemo = $"select * from LGlobales_08GN '{MyCompania}')"; 
+                string jmemo = $"select * from LGlobales_08GN('{MyCompania}','" + ii_Grupo_Lot + "')"; 
                 DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
 
                 long RegistrosDT1 = DTCN.Rows.Count;
@@ -233,7 +234,7 @@ namespace TELVADEX
         }
         public ty_EGlobales_15GN Lee_Globales_15GN_odb_pg(string ii_MyDB, string ii_consorcio, string ii_grupo_lot)
         {
-            ii_consorcio = ii_consorcio.ToString().Trim(); ii_grupo_lot = ii_grupo_lot.ToString().Trim();
+            ii_consorcio = ii_consorcio.ToString().Trim().Replace("'", "''"); ii_grupo_lot = ii_grupo_lot.ToString().Trim().Replace("'", "''");
             ty_EGlobales_15GN EGlobales_15GN = new ty_EGlobales_15GN();
 
             try
@@ -419,6 +420,7 @@ namespace TELVADEX
 
                 try
                 {
+                    ii_Estacion = (ii_Estacion ?? "").Replace("'", "''");
                     string nombrebd = $"L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString();
                     string jmemo = $"select * from L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString()+ ")"; 
                     DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
