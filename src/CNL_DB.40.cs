@@ -718,6 +718,7 @@ namespace TELVADEX
                             // The message is cleaned with Borra_Char_Esp but not passed back to
                             // the caller.
                             MyErrMsg = new Lib_BELRELOR().Borra_Char_Esp(ex.Message);
+                            return false;
                         }
                         myTran.Commit();
                     }
@@ -731,6 +732,7 @@ namespace TELVADEX
                         {
 
                         }
+                        return false;
                     }
                 }
             }
