@@ -608,11 +608,12 @@ namespace TELVADEX
                         {
                         
 
-                            // The update is keyed by station and sequence. The bound values follow
-                            // the placeholder order: number, modified-by, date, station, sequence.
+                            // The update is keyed by company, station and sequence. The bound values
+                            // follow the placeholder order: number, modified-by, date, company,
+                            // station, sequence.
                             query = "update reg9019 set numero_9019 = ?," +
                                 "modifi_por_9019 = ?," +
-                                "fecha_mod_9019 = ? where estacion_9019 = ? and " +
+                                "fecha_mod_9019 = ? where compania_9019 = ? and estacion_9019 = ? and " +
                                 "secuencia_9019 = ?";
                             Cmd.Parameters.AddWithValue("@numero", ii_E9019.numero_9019);
                             Cmd.Parameters.AddWithValue("@modifi_por", ii_usuario ?? "");
@@ -621,6 +622,7 @@ namespace TELVADEX
                             // stored text will not contain slashes. The value is local time, day
                             // precision, sent as text.
                             Cmd.Parameters.AddWithValue("@fecha_mod", System.DateTime.Now.ToString("yyyy/MM/dd"));
+                            Cmd.Parameters.AddWithValue("@compania", MyCompania ?? "");
                             Cmd.Parameters.AddWithValue("@estacion", ii_E9019.estacion_9019 ?? "");
                             Cmd.Parameters.AddWithValue("@secuencia", ii_E9019.secuencia_9019 ?? "");
                         }
@@ -817,14 +819,14 @@ namespace TELVADEX
                         {
 
 
-                            // Five positional placeholders, bound below in the same order:
-                            // station, day, time, user, date. Unlike reg9019, station is among the
-                            // updated columns.
+                            // Seven positional placeholders, bound below in the same order:
+                            // station, day, time, user, date, then company and station for the
+                            // key. Unlike reg9019, station is among the updated columns.
                             query = "update reg9029 set estacion_9029 = ?," +
                                     "dia_9029 = ?," +
                                     "hora_9029 = ?," +
                                     "modifi_por_9029 = ?," +
-                                    "fecha_mod_9029 = ?";
+                                    "fecha_mod_9029 = ? where compania_9029 = ? and estacion_9029 = ?";
                             Cmd.Parameters.AddWithValue("@estacion", ii_E9029.estacion_9029 ?? "");
                             Cmd.Parameters.AddWithValue("@dia", ii_E9029.dia_9029);
                             Cmd.Parameters.AddWithValue("@hora", ii_E9029.hora_9029 ?? "");
@@ -832,6 +834,8 @@ namespace TELVADEX
                             // The same culture-dependent "yyyy/MM/dd" text as the other writes, so
                             // the stored separator follows the server culture.
                             Cmd.Parameters.AddWithValue("@fecha_mod", System.DateTime.Now.ToString("yyyy/MM/dd"));
+                            Cmd.Parameters.AddWithValue("@compania_w", MyCompania ?? "");
+                            Cmd.Parameters.AddWithValue("@estacion_w", ii_E9029.estacion_9029 ?? "");
                         }
                         else
                         {
@@ -1017,18 +1021,20 @@ namespace TELVADEX
                         {
 
 
-                            // Placeholder order is station, day, time, user, date, and the
-                            // AddWithValue calls below follow it.
+                            // Placeholder order is station, day, time, user, date, company, station,
+                            // and the AddWithValue calls below follow it.
                             query = "update reg9031 set estacion_9031 = ?," +
                                 "dia_9031 = ?," +
                                 "hora_9031 = ?," +
                                 "modifi_por_9031 = ?," +
-                                "fecha_mod_9031 = ?";
+                                "fecha_mod_9031 = ? where compania_9031 = ? and estacion_9031 = ?";
                             Cmd.Parameters.AddWithValue("@estacion", ii_E9031.estacion_9031 ?? "");
                             Cmd.Parameters.AddWithValue("@dia", ii_E9031.dia_9031);
                             Cmd.Parameters.AddWithValue("@hora", ii_E9031.hora_9031 ?? "");
                             Cmd.Parameters.AddWithValue("@modifi_por", ii_usuario ?? "");
                             Cmd.Parameters.AddWithValue("@fecha_mod", System.DateTime.Now.ToString("yyyy/MM/dd"));
+                            Cmd.Parameters.AddWithValue("@compania_w", MyCompania ?? "");
+                            Cmd.Parameters.AddWithValue("@estacion_w", ii_E9031.estacion_9031 ?? "");
                         }
                         else
                         {
@@ -1214,18 +1220,20 @@ namespace TELVADEX
                         {
 
 
-                            // Positional order is station, day, interval, user, date, and the
-                            // bindings below must keep it.
+                            // Positional order is station, day, interval, user, date, company,
+                            // station, and the bindings below must keep it.
                             query = "update reg9033 set estacion_9033 = ?," +
                                 "dia_9033 = ?," +
                                 "intervalo_9033 = ?," +
                                 "modifi_por_9033 = ?," +
-                                "fecha_mod_9033 = ?";
+                                "fecha_mod_9033 = ? where compania_9033 = ? and estacion_9033 = ?";
                             Cmd.Parameters.AddWithValue("@estacion", ii_E9033.estacion_9033 ?? "");
                             Cmd.Parameters.AddWithValue("@dia", ii_E9033.dia_9033);
                             Cmd.Parameters.AddWithValue("@intervalo", ii_E9033.intervalo_9033 ?? "");
                             Cmd.Parameters.AddWithValue("@modifi_por", ii_usuario ?? "");
                             Cmd.Parameters.AddWithValue("@fecha_mod", System.DateTime.Now.ToString("yyyy/MM/dd"));
+                            Cmd.Parameters.AddWithValue("@compania_w", MyCompania ?? "");
+                            Cmd.Parameters.AddWithValue("@estacion_w", ii_E9033.estacion_9033 ?? "");
                         }
                         else
                         {
@@ -1413,17 +1421,19 @@ namespace TELVADEX
                         {
 
 
-                            // Positional order is station, day, interval, user, date.
+                            // Positional order is station, day, interval, user, date, company, station.
                             query = "update reg9035 set estacion_9035 = ?," +
                                 "dia_9035 = ?," +
                                 "intervalo_9035 = ?," +
                                 "modifi_por_9035 = ?," +
-                                "fecha_mod_9035 = ?";
+                                "fecha_mod_9035 = ? where compania_9035 = ? and estacion_9035 = ?";
                             Cmd.Parameters.AddWithValue("@estacion", ii_E9035.estacion_9035 ?? "");
                             Cmd.Parameters.AddWithValue("@dia", ii_E9035.dia_9035);
                             Cmd.Parameters.AddWithValue("@intervalo", ii_E9035.intervalo_9035 ?? "");
                             Cmd.Parameters.AddWithValue("@modifi_por", ii_usuario ?? "");
                             Cmd.Parameters.AddWithValue("@fecha_mod", System.DateTime.Now.ToString("yyyy/MM/dd"));
+                            Cmd.Parameters.AddWithValue("@compania_w", MyCompania ?? "");
+                            Cmd.Parameters.AddWithValue("@estacion_w", ii_E9035.estacion_9035 ?? "");
                         }
                         else
                         {
