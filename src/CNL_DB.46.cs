@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Web;
 
 
@@ -49,6 +50,8 @@ namespace TELVADEX {
                         cmd.Parameters.AddWithValue("@estacion", ii_E9038.estacion_9038a ?? "");
                         ls_insert = ls_insert + ",'" + DateTime.Parse(ii_E9038.fecha_fin_9038a).ToString("yyyy-MM-dd HH:mm:ss") + "' ";
                         ls_insert = ls_insert + ",'" + DateTime.Parse(ii_E9038.fecha_ini_9038a).ToString("yyyy-MM-dd HH:mm:ss") + "' ";
+                        CultureInfo lc_Cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+                        System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
                         ls_insert = ls_insert + "," + ii_E9038.v_q_9038a + " ";
                         ls_insert = ls_insert + "," + ii_E9038.v_p_9038a + " ";
                         ls_insert = ls_insert + "," + ii_E9038.v_t_9038a + " ";
@@ -206,6 +209,7 @@ namespace TELVADEX {
                         ls_insert = ls_insert + "," + ii_E9038.valor_gano_9038a + " ";
                         ls_insert = ls_insert + "," + ii_E9038.cant_gano_9038a + " ";
                         ls_insert = ls_insert + "," + ii_E9038.retiro_ante_9038a + " ";
+                        System.Threading.Thread.CurrentThread.CurrentCulture = lc_Cultura;
 
                         ls_insert = ls_insert + ",?";
                         cmd.Parameters.AddWithValue("@usuario", ii_usuario ?? "");
