@@ -335,6 +335,7 @@ namespace TELVADEX
                             OleDbtrans.Rollback();
                         }
                         catch (Exception ex2) { }
+                        return false;
                     }
                 }
             }
@@ -418,6 +419,7 @@ namespace TELVADEX
                             OleDbtrans.Rollback();
                         }
                         catch (Exception ex2) { }
+                        return false;
                     }
                 }
             }
