@@ -190,6 +190,7 @@ namespace TELVADEX {
                     try {
                         cmd.Rollback();
                     } catch (Exception) {}
+                    return false;
                 
                 }
             }
@@ -244,7 +245,7 @@ namespace TELVADEX {
             return false;
         }
 
-        return true;
+        return false;
     }
 
     /// <summary>
@@ -449,7 +450,10 @@ namespace TELVADEX {
 
                 try {
                     //Borra De la Tabla REG0114 los datos del Usuario
-                    Delete_Reg0114 (ii_LEReg0114[0].usuario_0114);
+                    strsql = " DELETE REG0114 WHERE USUARIO_0114=?";
+                    sql_cmd.CommandText = strsql;
+                    sql_cmd.Parameters.AddWithValue("?", ii_LEReg0114[0].usuario_0114 ?? "");
+                    xerrores_db = sql_cmd.ExecuteNonQuery();
 
                     foreach (ty_EReg0114 x0114 in ii_LEReg0114) {
                         // The positional VALUES list follows the column order of REG0114: company,
@@ -483,6 +487,7 @@ namespace TELVADEX {
                     try {
                         cmd.Rollback();
                     } catch (Exception) {}
+                    return false;
                 
                 }
             }
@@ -538,7 +543,7 @@ namespace TELVADEX {
             return false;
         }
 
-        return true;
+        return false;
     }
 
     /// <summary>
