@@ -39,13 +39,13 @@ namespace TELVADEX
                  q2 = mtable.Rows.Count;
                  if (q2 >0)
                     {
-                        // Each column is narrowed to Int16 before being widened back to int. A
-                        // value above 32767 throws, the catch swallows it, and any outputs already
-                        // assigned above that line keep their new values.
-                        ii_cantidad = Convert.ToInt16(mtable.Rows[0][0]);
-                        paga_quini_1p = Convert.ToInt16(mtable.Rows[0][1]);
-                        paga_quini_2p = Convert.ToInt16(mtable.Rows[0][2]);
-                        paga_quini_3p = Convert.ToInt16(mtable.Rows[0][3]);                        
+                        // Each column is converted to int. A value that does not fit throws, the
+                        // catch swallows it, and any outputs already assigned above that line keep
+                        // their new values.
+                        ii_cantidad = Convert.ToInt32(mtable.Rows[0][0]);
+                        paga_quini_1p = Convert.ToInt32(mtable.Rows[0][1]);
+                        paga_quini_2p = Convert.ToInt32(mtable.Rows[0][2]);
+                        paga_quini_3p = Convert.ToInt32(mtable.Rows[0][3]);                        
                     }
 
 
