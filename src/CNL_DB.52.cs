@@ -316,7 +316,7 @@ namespace TELVADEX
                             // rec is reset before each column so a skipped read adds 0, not the
                             // previous column's value.
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // The count column is unboxed as Int32 before widening to decimal.
                                 // Unboxing needs the exact stored type, so a bigint or numeric
@@ -331,7 +331,7 @@ namespace TELVADEX
                             tt_cant_quiniela = tt_cant_quiniela + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 rec = (decimal)dataTable01.Rows[t][1];
                             }
@@ -422,7 +422,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Here column 0 is the amount and column 1 is the count, the
                                 // reverse of the quiniela reader.
@@ -431,7 +431,7 @@ namespace TELVADEX
                             tt_valor_pale = tt_valor_pale + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // The count must be stored as Int32 for this unbox. Any other type
                                 // throws, and the amount from this row has already been added to
@@ -522,7 +522,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Column 0 is the amount and column 1 the count, as in pale, not
                                 // as in quiniela.
@@ -531,7 +531,7 @@ namespace TELVADEX
                             tt_valor_pd = tt_valor_pd + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // The count column must be a boxed Int32, or the cast throws and
                                 // the method returns false with partial totals.
@@ -622,7 +622,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Column 0 is the amount and column 1 the count.
                                 rec = (decimal)(dataTable01.Rows[t][0]);
@@ -630,7 +630,7 @@ namespace TELVADEX
                             tt_valor_tripleta = tt_valor_tripleta + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // The count must unbox as Int32. A different column type throws,
                                 // and amounts added so far stay in the ref totals.
@@ -716,7 +716,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Column 0 is the amount and column 1 the count.
                                 rec = (decimal)(dataTable01.Rows[t][0]);
@@ -724,7 +724,7 @@ namespace TELVADEX
                             tt_valor = tt_valor + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // Int32 unbox: any other stored count type aborts the loop through
                                 // the catch, returning false.
@@ -809,7 +809,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Column 0 is the amount and column 1 the count.
                                 rec = (decimal)(dataTable01.Rows[t][0]);
@@ -817,7 +817,7 @@ namespace TELVADEX
                             tt_valor = tt_valor + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // Int32 unbox of the count: a mismatched column type ends in a
                                 // false return with partial totals.
@@ -902,7 +902,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Column 0 is the amount and column 1 the count.
                                 rec = (decimal)(dataTable01.Rows[t][0]);
@@ -910,7 +910,7 @@ namespace TELVADEX
                             tt_valor = tt_valor + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // The count must be a boxed Int32, or this call returns false
                                 // after partial accumulation.
@@ -995,7 +995,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Column 0 is the amount and column 1 the count.
                                 rec = (decimal)(dataTable01.Rows[t][0]);
@@ -1003,7 +1003,7 @@ namespace TELVADEX
                             tt_valor = tt_valor + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // Int32 unbox of the count. Another type throws, is caught, and
                                 // the method returns false.
@@ -1091,7 +1091,7 @@ namespace TELVADEX
                         for (Int32 t = 0; t < rrcont; t++)
                         {
                             rec = 0;
-                            if (dataTable01.Rows[t][0] != null)
+                            if (dataTable01.Rows[t][0] != DBNull.Value)
                             {
                                 // Column 0 is the amount and column 1 the count.
                                 rec = (decimal)(dataTable01.Rows[t][0]);
@@ -1099,7 +1099,7 @@ namespace TELVADEX
                             tt_valor = tt_valor + rec;
 
                             rec = 0;
-                            if (dataTable01.Rows[t][1] != null)
+                            if (dataTable01.Rows[t][1] != DBNull.Value)
                             {
                                 // The count must be stored as Int32. Otherwise the catch returns
                                 // false, and totals added before the failure remain.
