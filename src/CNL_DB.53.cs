@@ -113,12 +113,12 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
 
           // Unboxing requires column 0 to come back as a decimal. Any other stored type throws,
           // and the method then returns false.
-          tt_j01 = 0;  if (oDSet01.Rows[i][0] != null) { tt_j01 = (decimal)oDSet01.Rows[i][0]; }
+          tt_j01 = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_j01 = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_j01;
 
           // Column 1 must unbox as an int. The int is widened to decimal so it can be added to
           // tt_cant.
-          tt_j01 = 0;  if (oDSet01.Rows[i][1] != null) { tt_j01 = (int)oDSet01.Rows[i][1]; }
+          tt_j01 = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_j01 = (int)oDSet01.Rows[i][1]; }
           // If an exception occurs partway through the loop, totals from earlier rows are already
           // added and are not undone, even though the method returns false.
           tt_cant = tt_cant + tt_j01;
@@ -201,10 +201,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       // column 1 must be an int, or the unboxing throws and the method returns false.
       for (int i = 0; i < rows; i++)
       {
-          tt_j02 = 0;  if (oDSet01.Rows[i][0] != null) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
+          tt_j02 = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_j02;
 
-          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null) { tt_j02 = (int)oDSet01.Rows[i][1]; }
+          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_j02 = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_j02;
       }
 
@@ -281,10 +281,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
 
-          tt_j02 = 0;  if (oDSet01.Rows[i][0] != null) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
+          tt_j02 = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_j02;
 
-          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null) { tt_j02 = (int)oDSet01.Rows[i][1]; }
+          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_j02 = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_j02; 
           
       }
@@ -361,10 +361,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
 
           // 0.00M and 0 are the same decimal value for the sum. Both forms only reset the scratch
           // value before each column is read.
-          tt_j02 = 0.00M;  if (oDSet01.Rows[i][0] != null) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
+          tt_j02 = 0.00M;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_j02;
 
-          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null) { tt_j02 = (int)oDSet01.Rows[i][1]; }
+          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_j02 = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_j02;
 
       }
@@ -442,10 +442,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
 
           // Column 0 must unbox as a decimal and column 1 as an int, or the method returns false
           // with any earlier rows already added.
-          tt_j06 = 0.00M;  if (oDSet01.Rows[i][0] != null) { tt_j06 = (decimal)oDSet01.Rows[i][0]; }
+          tt_j06 = 0.00M;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_j06 = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_j06;
 
-          tt_j06 = 0;  if (oDSet01.Rows[i][1] != null) { tt_j06 = (int)oDSet01.Rows[i][1]; }
+          tt_j06 = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_j06 = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_j06; 
           
       }
@@ -519,10 +519,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
 
-          tt_j02 = 0.00M;  if (oDSet01.Rows[i][0] != null) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
+          tt_j02 = 0.00M;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_j02 = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_j02;
 
-          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null) { tt_j02 = (int)oDSet01.Rows[i][1]; }
+          tt_j02 = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_j02 = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_j02;
           
       }
@@ -566,7 +566,7 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
            case    15 : if(ii_Work_Con_900 == false) //---------$N para GENERAL o CALLE, $900 para LOTTOSYNC o MULTILOTTOSYNC
                         ls_query = " LL08JugadaHoy ?,?,?,?,?,?";
                         else
-                        ls_query = " LL08JugadaHoy ?,?,?,?,?,?,"+MyFDec.ToString();
+                        ls_query = " LL08JugadaHoy_W9 ?,?,?,?,?,?,"+MyFDec.ToString();
                         break;
           default       :
                         ls_query = " LL08JugadaHoy ?,?,?,?,?,?";
@@ -598,10 +598,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
           // The amount and count are both added to the caller's totals as decimals.
-          tt_j08 = 0.00M;  if (oDSet01.Rows[i][0] != null) { tt_j08 = (decimal)oDSet01.Rows[i][0]; }
+          tt_j08 = 0.00M;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_j08 = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_j08;
 
-          tt_j08 = 0;  if (oDSet01.Rows[i][1] != null) { tt_j08 = (int)oDSet01.Rows[i][1]; }
+          tt_j08 = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_j08 = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_j08; 
           
       }
@@ -677,10 +677,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_jpj;
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null) { tt_jpj = (int)oDSet01.Rows[i][1]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_jpj = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_jpj;
           
       }
@@ -755,10 +755,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_jpj;
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null) { tt_jpj = (int)oDSet01.Rows[i][1]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_jpj = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_jpj;
           
       }
@@ -832,10 +832,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_jpj;
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null) { tt_jpj = (int)oDSet01.Rows[i][1]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_jpj = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_jpj;
           
       }
@@ -909,10 +909,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_jpj;
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null) { tt_jpj = (int)oDSet01.Rows[i][1]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_jpj = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_jpj;
           
       }
@@ -986,10 +986,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
       {
 
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_jpj;
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null) { tt_jpj = (int)oDSet01.Rows[i][1]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_jpj = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_jpj;
           
       }
@@ -1067,10 +1067,10 @@ using(System.Data.OleDb.OleDbConnection MyConnection = new System.Data.OleDb.Ole
 
           // Column 0 must unbox as a decimal and column 1 as an int. Rows added before a failure
           // remain in the totals.
-          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][0] != null && oDSet01.Rows[i][0] != DBNull.Value) { tt_jpj = (decimal)oDSet01.Rows[i][0]; }
           tt_valor = tt_valor + tt_jpj;
 
-          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null) { tt_jpj = (int)oDSet01.Rows[i][1]; }
+          tt_jpj = 0;  if (oDSet01.Rows[i][1] != null && oDSet01.Rows[i][1] != DBNull.Value) { tt_jpj = (int)oDSet01.Rows[i][1]; }
           tt_cant = tt_cant + tt_jpj;
           
       }
