@@ -104,7 +104,7 @@ namespace TELVADEX
                     for (int iJ = 0; iJ < iNumJug; iJ++)
                     {
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][0] != null)
+                        if (tableA.Rows[iJ][0] != DBNull.Value)
                         {
                             iVal_tt_apu = (decimal)tableA.Rows[iJ][0];
                         }
@@ -114,7 +114,7 @@ namespace TELVADEX
                         tt_valor = tt_valor + iVal_tt_apu;
 
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][1] != null)
+                        if (tableA.Rows[iJ][1] != DBNull.Value)
                         {
                             iVal_tt_apu = (int)tableA.Rows[iJ][1];
                         }
@@ -203,14 +203,14 @@ namespace TELVADEX
                     for (int iJ = 0; iJ < iNumJug; iJ++)
                     {
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][0] != null)
+                        if (tableA.Rows[iJ][0] != DBNull.Value)
                         {
                             iVal_tt_apu = (decimal)tableA.Rows[iJ][0];
                         }
                         tt_valor = tt_valor + iVal_tt_apu;
 
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][1] != null)
+                        if (tableA.Rows[iJ][1] != DBNull.Value)
                         {
                             iVal_tt_apu = (int)tableA.Rows[iJ][1];
                         }
@@ -299,14 +299,14 @@ namespace TELVADEX
                     for (int iJ = 0; iJ < iNumJug; iJ++)
                     {
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][0] != null)
+                        if (tableA.Rows[iJ][0] != DBNull.Value)
                         {
                             iVal_tt_apu = (decimal)tableA.Rows[iJ][0];
                         }
                         tt_valor = tt_valor + iVal_tt_apu;
 
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][1] != null)
+                        if (tableA.Rows[iJ][1] != DBNull.Value)
                         {
                             iVal_tt_apu = (int)tableA.Rows[iJ][1];
                         }
@@ -395,14 +395,14 @@ namespace TELVADEX
                     for (int iJ = 0; iJ < iNumJug; iJ++)
                     {
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][0] != null)
+                        if (tableA.Rows[iJ][0] != DBNull.Value)
                         {
                             iVal_tt_apu = (decimal)tableA.Rows[iJ][0];
                         }
                         tt_valor = tt_valor + iVal_tt_apu;
 
                         iVal_tt_apu = 0;
-                        if (tableA.Rows[iJ][1] != null)
+                        if (tableA.Rows[iJ][1] != DBNull.Value)
                         {
                             iVal_tt_apu = (int)tableA.Rows[iJ][1];
                         }
@@ -490,7 +490,7 @@ namespace TELVADEX
             }
             catch (Exception)
             {
-
+                iFun_Return = false;
             }
 
 
@@ -561,6 +561,7 @@ namespace TELVADEX
                     rRegLot.numeros_max_9007 = int.Parse(tableA.Rows[iJ]["numeros_max_9007"].ToString());
                     rRegLot.cantidad_num_9007 = int.Parse(tableA.Rows[iJ]["cantidad_num_9007"].ToString());
                     rRegLot.num_extra_9007 = int.Parse(tableA.Rows[iJ]["num_extra_9007"].ToString());
+                    rRegLot.consorcio_a_9007b = tableA.Rows[iJ]["consorcio_a_9007b"].ToString().ToUpper().Trim();
                     if (rRegLot.consorcio_a_9007b == "NA") rRegLot.consorcio_a_9007b = "";
                     rRegLot.activa_qui_9007 = tableA.Rows[iJ]["activa_qui_9007"].ToString().ToUpper().Trim();
                     rRegLot.activa_pale_9007 = tableA.Rows[iJ]["activa_pale_9007"].ToString().ToUpper().Trim();
