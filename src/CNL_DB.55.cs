@@ -223,7 +223,7 @@ namespace TELVADEX
                             // Sums column 2 across all rows; the expense reader sums column 0 of
                             // the same procedure, so the selected kind changes which column holds
                             // the amount.
-                            if (DT01.Rows[i][2] != null)
+                            if (DT01.Rows[i][2] != DBNull.Value)
                             {
                                 TtNivel = TtNivel + (decimal)DT01.Rows[i][2];
                             }
@@ -293,7 +293,7 @@ namespace TELVADEX
                         {
                             // The amount is read from column 0 here, not column 2 as for other
                             // income, although both call the same procedure.
-                            if (DT01.Rows[i][0] != null)
+                            if (DT01.Rows[i][0] != DBNull.Value)
                             {
                                 TtNivel = TtNivel + (decimal)DT01.Rows[i][0];
                             }
@@ -655,7 +655,7 @@ namespace TELVADEX
                             for (int i = 0; i < nF; i++)
                             {
                                 TtNivel = 0;
-                                if (DT01.Rows[i][0] != null)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
                                     TtNivel = (int)DT01.Rows[i][0];
                                 }
@@ -665,7 +665,7 @@ namespace TELVADEX
                                 tt_cant_quiniela = tt_cant_quiniela + TtNivel;
 
                                 TtNivel = 0;
-                                if (DT01.Rows[i][1] != null)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
                                     TtNivel = (decimal)DT01.Rows[i][1];
                                 }
@@ -764,7 +764,7 @@ namespace TELVADEX
                                 for (int i = 0; i < nF; i++)
                                 {
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][0] != null)
+                                    if (DT01.Rows[i][0] != DBNull.Value)
                                     {
                                         TtNivel = (decimal)DT01.Rows[i][0];
                                     }
@@ -775,7 +775,7 @@ namespace TELVADEX
                                     tt_valor_pale = tt_valor_pale + TtNivel;
 
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][1] != null)
+                                    if (DT01.Rows[i][1] != DBNull.Value)
                                     {
                                         TtNivel = (int)DT01.Rows[i][1];
                                     }
@@ -869,14 +869,14 @@ namespace TELVADEX
                                 for (int i = 0; i < nF; i++)
                                 {
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][0] != null)
+                                    if (DT01.Rows[i][0] != DBNull.Value)
                                     {
                                         TtNivel = (decimal)DT01.Rows[i][0];
                                     }
                                     tt_valor_pd = tt_valor_pd + TtNivel;
 
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][1] != null)
+                                    if (DT01.Rows[i][1] != DBNull.Value)
                                     {
                                         TtNivel = (int)DT01.Rows[i][1];
                                     }
@@ -968,14 +968,14 @@ namespace TELVADEX
                             for (int i = 0; i < nF; i++)
                             {
                                 TtNivel = 0;
-                                if (DT01.Rows[i][0] != null)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
                                     TtNivel = (decimal)DT01.Rows[i][0];
                                 }
                                 tt_valor_tripleta = tt_valor_tripleta + TtNivel;
 
                                 TtNivel = 0;
-                                if (DT01.Rows[i][1] != null)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
                                     TtNivel = (int)DT01.Rows[i][1];
                                 }
@@ -1068,14 +1068,14 @@ namespace TELVADEX
                                 for (int i = 0; i < nF; i++)
                                 {
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][0] != null)
+                                    if (DT01.Rows[i][0] != DBNull.Value)
                                     {
                                         TtNivel = (decimal)DT01.Rows[i][0];
                                     }
                                     tt_valor = tt_valor + TtNivel;
 
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][1] != null)
+                                    if (DT01.Rows[i][1] != DBNull.Value)
                                     {
                                         TtNivel = (int)DT01.Rows[i][1];
                                     }
@@ -1168,14 +1168,14 @@ namespace TELVADEX
                                 for (int i = 0; i < nF; i++)
                                 {
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][0] != null)
+                                    if (DT01.Rows[i][0] != DBNull.Value)
                                     {
                                         TtNivel = (decimal)DT01.Rows[i][0];
                                     }
                                     tt_valor = tt_valor + TtNivel;
 
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][1] != null)
+                                    if (DT01.Rows[i][1] != DBNull.Value)
                                     {
                                         TtNivel = (int)DT01.Rows[i][1];
                                     }
@@ -1267,14 +1267,14 @@ namespace TELVADEX
                                 for (int i = 0; i < nF; i++)
                                 {
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][0] != null)
+                                    if (DT01.Rows[i][0] != DBNull.Value)
                                     {
                                         TtNivel = (decimal)DT01.Rows[i][0];
                                     }
                                     tt_valor = tt_valor + TtNivel;
 
                                     TtNivel = 0;
-                                    if (DT01.Rows[i][1] != null)
+                                    if (DT01.Rows[i][1] != DBNull.Value)
                                     {
                                         TtNivel = (int)DT01.Rows[i][1];
                                     }
@@ -1367,14 +1367,14 @@ namespace TELVADEX
                             for (int i = 0; i < nF; i++)
                             {
                                 TtNivel = 0;
-                                if (DT01.Rows[i][0] != null)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
                                     TtNivel = (decimal)DT01.Rows[i][0];
                                 }
                                 tt_valor = tt_valor + TtNivel;
 
                                 TtNivel = 0;
-                                if (DT01.Rows[i][1] != null)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
                                     TtNivel = (int)DT01.Rows[i][1];
                                 }
