@@ -748,6 +748,7 @@ namespace TELVADEX
                         }
                         catch (Exception ex1)
                         { }
+                        return false;
                     }
                 }
             }
