@@ -506,7 +506,8 @@ namespace TELVADEX
 
         /// <summary>
         /// True when the stored procedure LPAGOT returns at least one row for company, station and
-        /// ticket document. An empty station or ticket, no rows, or any error all give false.
+        /// ticket document. An empty station or ticket, or no rows, give false. Any error gives
+        /// true, so an unconfirmed ticket is treated as already paid.
         /// </summary>
         public Boolean Existe_PagoTicket(String ii_estacion, String ii_Doc_Ticket)
         {
@@ -546,7 +547,7 @@ namespace TELVADEX
                     return true;
            
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { return true; }
 
             return false;
             
@@ -801,7 +802,7 @@ namespace TELVADEX
                         // The loop reads indexes 1 through 100, so ii_E9000m needs at least 101
                         // elements, and element 0 is never read. A shorter array throws
                         // IndexOutOfRangeException. That is caught by the catch at line 641, which
-                        // rolls back and then still returns "".
+                        // rolls back and returns an error text.
                         for (int i = 1; i <= 100; i++)
                         {                            
                             // The five positional arguments go to I9000m in the order company,
@@ -850,6 +851,7 @@ namespace TELVADEX
                             tr.Rollback();
                         }
                         catch (Exception e2) { } 
+                        return "Error: " + e1.ToString();
                     }
                    
                 }
