@@ -819,19 +819,26 @@ namespace TELVADEX
 
             E_reg9001d reg9001dResponsable = Lee_Responsable(lEReg0202_E.responsable_0202);
 
+            decimal lMonto;
+            if (!decimal.TryParse(ii_Monto, out lMonto))
+            {
+                Salida = "@01#IG#El Monto De La Transaccion No Es Valido%";
+                return Salida;
+            }
+
             if (ii_Debe_O_Haber == "D")
             {
                 lSec_Control_Resp = ii_EGlobales_17GN.sec_entre_efe_resp_est_17GN;
 
-                // decimal.Parse throws on a malformed amount, and nothing before this has
-                // validated ii_Monto. A debit must stay within the current balance and leave at
+                // ii_Monto was parsed into lMonto above, and a malformed amount was already
+                // answered with an error frame. A debit must stay within the current balance and leave at
                 // least the minimum cash. A credit must not push the balance past the maximum.
-                if (decimal.Parse(ii_Monto)> reg9001dResponsable.BalAct)
+                if (lMonto> reg9001dResponsable.BalAct)
                     {
                     Salida = "@01#IG#El Responsable No Cuenta Con Balance Para Esta Transaccion%";
                     return Salida;
                     }
-                decimal llBal = reg9001dResponsable.BalAct - decimal.Parse(ii_Monto);
+                decimal llBal = reg9001dResponsable.BalAct - lMonto;
                 if (llBal < reg9001dResponsable.min_efectivo_9001d)
                     {
                     Salida = "@01#IG#El Responsable No Alcanza el Balance Minimo Permitido, Llame a la Central%";
@@ -841,7 +848,7 @@ namespace TELVADEX
             else
             {
                 lSec_Control_Resp = ii_EGlobales_17GN.sec_reci_efe_est_resp_17GN;
-                decimal llBal = decimal.Parse(ii_Monto) + reg9001dResponsable.BalAct;
+                decimal llBal = lMonto + reg9001dResponsable.BalAct;
                 if (llBal > reg9001dResponsable.max_efectivo_9001d)
                     {
                     Salida = "@01#IG#El Responsable Excede el Balance Maximo Permitido, Llame a la Central%";
