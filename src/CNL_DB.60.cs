@@ -6,6 +6,7 @@ using Npgsql;
 using System.Collections.Generic;
 using NpgsqlTypes;
 using System.Data.Odbc;
+using System.Globalization;
 
 namespace TELVADEX
 {
@@ -479,8 +480,8 @@ namespace TELVADEX
                                   "'" + ii_Fecha_Ini.ToString("yyyy/MM/dd") + "'," +
                                   "'" + ii_Fecha_Fin.ToString("yyyy/MM/dd") + "'," +
 
-                                  ii_LimGlobal.ToString() + "," +
-                                  ii_LimLocal.ToString() + "," +
+                                  ii_LimGlobal.ToString(CultureInfo.InvariantCulture) + "," +
+                                  ii_LimLocal.ToString(CultureInfo.InvariantCulture) + "," +
 
                                   "?";
 
@@ -582,8 +583,8 @@ namespace TELVADEX
                                   "'" + ii_Fecha_Ini.ToString("yyyy/MM/dd") + "'," +
                                   "'" + ii_Fecha_Fin.ToString("yyyy/MM/dd") + "'," +
 
-                                  ii_LimGlobal.ToString() + "," +
-                                  ii_LimLocal.ToString() + "," +
+                                  ii_LimGlobal.ToString(CultureInfo.InvariantCulture) + "," +
+                                  ii_LimLocal.ToString(CultureInfo.InvariantCulture) + "," +
 
                                   "?";
 
@@ -664,11 +665,11 @@ namespace TELVADEX
                     try
                     {
                         // Unlike the I9000 calls, this one is prefixed with EXEC. The limit is
-                        // embedded as a culture-formatted literal between the lottery and user
+                        // embedded as an invariant-culture literal between the lottery and user
                         // markers.
                         i_Comando = " EXEC U9007_P4C ?," +
                                   "?," +
-                                  ii_Limite.ToString() + "," +
+                                  ii_Limite.ToString(CultureInfo.InvariantCulture) + "," +
                                   "?";
 
                         i_Existe = 0;
@@ -748,7 +749,7 @@ namespace TELVADEX
                     {
                         i_Comando = " EXEC U9007_P4D ?," +
                                   "?," +
-                                  ii_Limite.ToString() + "," +
+                                  ii_Limite.ToString(CultureInfo.InvariantCulture) + "," +
                                   "?";
 
                         i_Existe = 0;
