@@ -269,6 +269,9 @@ namespace TELVADEX {
                 ls_return = "@01#LNG#" + err.Message + "%";
                 return ls_return;
             }
+            finally {
+                myConn.Dispose();
+            }
 
         }
         
