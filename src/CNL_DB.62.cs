@@ -342,8 +342,8 @@ namespace TELVADEX
                         if (li_rows_dt_ex < 1)
                         {
                             ldt_DT.Clear(); //-> CLEAR
-                            // An empty string means no winning tickets. It also comes back if an
-                            // error occurs before any row is appended.
+                            // An empty string means no winning tickets. It also comes back if any
+                            // error occurs.
                             return "";
                         }
 
@@ -365,7 +365,7 @@ namespace TELVADEX
 
                             ls_tipo_jugada = ldt_DT.Rows[i]["tipo_jugada_9011"].ToString().Trim().ToUpper();
                             // The cast needs a non-null datetime column. A failure partway through
-                            // the loop leaves the rows already appended in the result.
+                            // the loop discards the rows already appended.
                             ld_fecha_act = (DateTime)ldt_DT.Rows[i]["fecha_act_9011"];
                             ld_valor_L08_9011 = (decimal)ldt_DT.Rows[i]["valor_L08_9011"];
                             ld_valor_ticket_9011 = (decimal)ldt_DT.Rows[i]["valor_ticket_9011"];
@@ -408,6 +408,7 @@ namespace TELVADEX
                     }
                     catch (Exception ss)
                     {
+                        ls_ticket_gano = "";
                     }
                 }
             }
@@ -415,8 +416,8 @@ namespace TELVADEX
             {
             }
 
-            // The text may be partial if an exception stopped the loop. Rows added before the
-            // failure stay in it.
+            // The text is empty if an exception stopped the loop. Rows added before the
+            // failure are dropped.
             return ls_ticket_gano;
         }
 
@@ -633,7 +634,7 @@ namespace TELVADEX
                         " grupo_c_numero_9028a = ? and " +
                         " loteria_9028a = ? and " +
                         " num_01_9028a = " + ii_num_01.ToString() + " and " +
-                        " fecha_ini_9028a >= ? and "+
+                        " fecha_ini_9028a <= ? and "+
                         " fecha_fin_9028a >= ?";
 
             string ls_DT = Lee_DTName("DT01");
@@ -725,7 +726,7 @@ namespace TELVADEX
                         " loteria_9028b = ? and " +
                         " num_01_9028b = " + ii_num_01.ToString() + " and " +
                         " num_02_9028b = " + ii_num_02.ToString() + " and " +
-                        " fecha_ini_9028b >= ? and "+
+                        " fecha_ini_9028b <= ? and "+
                         " fecha_fin_9028b >= ?";
 
             string ls_DT = Lee_DTName("DT01");
@@ -813,7 +814,7 @@ namespace TELVADEX
                         " loteria_9028f = ? and " +
                         " num_01_9028f = " + ii_num_01.ToString() + " and " +
                         " num_02_9028f = " + ii_num_02.ToString() + " and " +
-                        " fecha_ini_9028f >= ? and "+
+                        " fecha_ini_9028f <= ? and "+
                         " fecha_fin_9028f >= ?";
 
             string ls_DT = Lee_DTName("DT01");
