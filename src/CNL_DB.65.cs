@@ -199,7 +199,7 @@ namespace TELVADEX
                 return false;
             }
 
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -303,7 +303,7 @@ namespace TELVADEX
                 return false;
             }
 
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace TELVADEX
                 return false;
             }
 
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -514,7 +514,7 @@ namespace TELVADEX
             {
                 return false;
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace TELVADEX
                 return false;
             }
 
-            return true;
+            return false;
         }
 
         // - metodo que graba el grupo de precio y pago Super 6 - //
