@@ -281,7 +281,7 @@ namespace TELVADEX
             {
                 
             }
-            return L_9025_11;
+            return new List<ty_9025_11>();
         }
         /// <summary>
         /// Runs one insert or update on a command that the caller has already bound to a connection
