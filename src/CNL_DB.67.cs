@@ -165,6 +165,7 @@ namespace TELVADEX
                     }
                     catch (Exception Ex)
                     {
+                        throw;
                     }
                 }
 
@@ -255,7 +256,7 @@ namespace TELVADEX
                 rr_Loteria.numeros_max_9007 = int.Parse(MyTable.Rows[0]["numeros_max_9007"].ToString().ToUpper().Trim());
                 rr_Loteria.cantidad_num_9007 = int.Parse(MyTable.Rows[0]["cantidad_num_9007"].ToString().ToUpper().Trim());
                 rr_Loteria.empieza_en_9007b = 1;
-                if (MyTable.Rows[0]["empieza_en_9007b"] != null)
+                if (MyTable.Rows[0]["empieza_en_9007b"] != DBNull.Value)
                     rr_Loteria.empieza_en_9007b = int.Parse(MyTable.Rows[0]["empieza_en_9007b"].ToString().ToUpper().Trim());
                 return true;
             }
