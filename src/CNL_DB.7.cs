@@ -1035,8 +1035,9 @@ namespace TELVADEX
                     //====================== FIN DEL TRY
                     return lE_Reg;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    rr_Error = new Lib_BELRELOR().Borra_Char_Esp(ex.Message);
                 }
                 return lE_Reg;
             }
