@@ -258,7 +258,7 @@ namespace TELVADEX
                         // double.Parse follows the current culture. On failure the fields already
                         // assigned stay filled, while the method returns false.
                         rr_ASeguro.Valor = double.Parse(dt1.Rows[j]["valor_9227"].ToString().ToUpper());
-                        rr_ASeguro.Cliente = dt1.Rows[j]["poliza_9227"].ToString().ToUpper();
+                        rr_ASeguro.Poliza = dt1.Rows[j]["poliza_9227"].ToString().ToUpper();
                         rr_ASeguro.Respuesta = dt1.Rows[j]["respuesta_9227"].ToString().ToUpper();
                         rr_ASeguro.Afiliacion = dt1.Rows[j]["afiliacion_9227"].ToString().ToUpper();
                         rr_ASeguro.Serial = dt1.Rows[j]["serial_9227"].ToString().ToUpper();
