@@ -90,7 +90,7 @@ namespace TELVADEX
             }
             catch
             {
-
+                return (false);
             }
             return (true);
         }
