@@ -330,10 +330,10 @@ namespace TELVADEX
                         // in ii_Now is dropped.
                         cmd.Parameters.AddWithValue("@Fecha", ii_Now.ToString("yyyy/MM/dd HH:mm:ss"));
 
-                        // The loop header never advances intento, and only the duplicate-insert
-                        // branch changes it. An error matched as lock/deadlock re-runs the same
+                        // The loop header advances intento on each pass, so at most 50 attempts
+                        // are made. An error matched as lock/deadlock re-runs the same
                         // command on the same transaction.
-                        for (int intento = 0; intento < 50;)
+                        for (int intento = 0; intento < 50; intento++)
                         {
                             try
                             {
