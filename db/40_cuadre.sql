@@ -995,6 +995,7 @@ insert into reg0202 (compania_0202, usuario_0202, password_0202, responsable_020
 select 'WELRATEC', u, upper(encode(sha256(convert_to('1234', 'UTF8')), 'hex')), 'R01', '', timestamp '2024-01-01 00:00:00'
   from unnest(array['U01', 'U02']) u;
 update reg9001d set min_efectivo_9001d = 0, max_efectivo_9001d = 10000, porce_venta_9001d = 0, bal_ante_corte_9001d = 0,
+       latitud_9001d = 0, longitud_9001d = 0, altitud_9001d = 0,
        max_gastos_sin_apro_9001d = 0, dia_sin_cuadra_9001d = 0, fecha_ing_9001d = coalesce(fecha_ing_9001d, timestamp '2024-01-01 00:00:00'),
        fecha_nac_9001d = coalesce(fecha_nac_9001d, timestamp '1980-01-01 00:00:00'),
        corte_ante_9001d = coalesce(corte_ante_9001d, timestamp '2024-01-01 00:00:00')

@@ -658,11 +658,11 @@ namespace TELVADEX
                         rRegresa.bal_ante_corte_9001d = (decimal)DT_TabTemp.Rows[iRow]["bal_ante_corte_9001d"];            // bal_ante_corte_9001d        numeric(18,2) no
                         rRegresa.banco_9001d = DT_TabTemp.Rows[iRow]["banco_9001d"].ToString().Trim();                     // banco_9001d                 nvarchar(50)  no
                         rRegresa.num_cuenta_9001d = DT_TabTemp.Rows[iRow]["num_cuenta_9001d"].ToString().Trim();           // num_cuenta_9001d            nvarchar(50)  no
-                        // Latitude, longitude and altitude are read from bal_ante_corte_9001d, so
-                        // they hold the balance-before-cut value, not the coordinates.
-                        rRegresa.latitud_9001d = (decimal)DT_TabTemp.Rows[iRow]["bal_ante_corte_9001d"];                   // latitud_9001d               numeric(12,8) no
-                        rRegresa.longitud_9001d = (decimal)DT_TabTemp.Rows[iRow]["bal_ante_corte_9001d"];                  // longitud_9001d              numeric(12,8) no
-                        rRegresa.altitud_9001d = (decimal)DT_TabTemp.Rows[iRow]["bal_ante_corte_9001d"];                   // altitud_9001d               numeric(12,8) no
+                        // Latitude, longitude and altitude are read from their own coordinate
+                        // columns.
+                        rRegresa.latitud_9001d = (decimal)DT_TabTemp.Rows[iRow]["latitud_9001d"];                   // latitud_9001d               numeric(12,8) no
+                        rRegresa.longitud_9001d = (decimal)DT_TabTemp.Rows[iRow]["longitud_9001d"];                  // longitud_9001d              numeric(12,8) no
+                        rRegresa.altitud_9001d = (decimal)DT_TabTemp.Rows[iRow]["altitud_9001d"];                   // altitud_9001d               numeric(12,8) no
                         rRegresa.poligono_9001d = DT_TabTemp.Rows[iRow]["poligono_9001d"].ToString().Trim();               // poligono_9001d              nvarchar(150) no
                         rRegresa.comentario_1_9001d = DT_TabTemp.Rows[iRow]["comentario_1_9001d"].ToString().Trim();       // comentario_1_9001d          nvarchar(100) no
                         rRegresa.comentario_2_9001d = DT_TabTemp.Rows[iRow]["comentario_2_9001d"].ToString().Trim();       // comentario_2_9001d          nvarchar(100) no
