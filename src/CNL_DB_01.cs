@@ -349,11 +349,10 @@ namespace TELVADEX
             }
             
 
-            // Reached only after an exception; in direct mode the rows built so far are still sent
-            // with the success code "@00".
+            // Reached only after an exception; in direct mode the error code "@01" is sent.
             if (ii_Directo)
             {
-              return "@00#LPC#" + sparam + "%";
+              return "@01#LPC#No Pudo Leer Las Loterias Procesadas%";
             }
             return "";
         }
