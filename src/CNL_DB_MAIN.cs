@@ -89,7 +89,7 @@ namespace TELVADEX
                             // Column 0 is the amount and feeds tt_valor. The unboxing cast needs
                             // it to arrive as a Decimal exactly, or it throws. For example, with
                             // tt_valor at 100 and rows of 25.50 and 10, tt_valor ends at 135.50.
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
@@ -97,7 +97,7 @@ namespace TELVADEX
                             // Column 1 is the count and must arrive as an Int32. It is widened to
                             // Decimal before it is added to tt_cant, so tt_cant holds a whole
                             // number only if it started as one.
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -170,12 +170,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -245,12 +245,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -320,12 +320,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -395,12 +395,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -470,12 +470,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -545,12 +545,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -591,7 +591,7 @@ namespace TELVADEX
                     if (ii_Work_Con_900 == false)
                     { cabecera_sql = " LL08JugadaTotal ?,?,?,?"; }
                     else
-                    { cabecera_sql = " LL08JugadaTotal ?,?,?,?," + MyFDec.ToString(); }                    
+                    { cabecera_sql = " LL08JugadaTotal_W9 ?,?,?,?," + MyFDec.ToString(); }                    
                     break;
                 default:
                     cabecera_sql = " LL08JugadaTotal ?,?,?,?";
@@ -620,12 +620,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -696,12 +696,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -772,12 +772,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -846,12 +846,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -922,12 +922,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -998,12 +998,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
@@ -1073,12 +1073,12 @@ namespace TELVADEX
                         for (Int32 j = 0; j < cant; j++)
                         {
                             MyValor = 0;
-                            if (dt.Rows[j][0] != null)
+                            if (dt.Rows[j][0] != null && dt.Rows[j][0] != DBNull.Value)
                             { MyValor = (Decimal)dt.Rows[j][0]; }
                             tt_valor = tt_valor + MyValor;
 
                             MyValor = 0;
-                            if (dt.Rows[j][1] != null)
+                            if (dt.Rows[j][1] != null && dt.Rows[j][1] != DBNull.Value)
                             { MyValor = (Int32)dt.Rows[j][1]; }
                             tt_cant = tt_cant + MyValor;
 
