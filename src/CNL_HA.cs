@@ -197,9 +197,8 @@ namespace TELVADEX
 
 
                 // Success also ends here, returning the server's message text. For offline codes
-                // MensajeRespuesta was never set, so it is null at this point and ToString throws
-                // into the catch.
-                return w_Respuesta.MensajeRespuesta.ToString().Trim();
+                // MensajeRespuesta was never set, so an empty string is returned.
+                return (w_Respuesta.MensajeRespuesta ?? "").ToString().Trim();
             }
             catch (Exception w_Ex)
             {
@@ -389,7 +388,7 @@ namespace TELVADEX
                     return ""; 
                 }
 
-                return w_Respuesta.MensajeRespuesta.ToString().Trim();
+                return (w_Respuesta.MensajeRespuesta ?? "").ToString().Trim();
             }
             catch (Exception w_Ex)
             {
@@ -2673,6 +2672,10 @@ namespace TELVADEX
             {
                 return w_ex.Message;
             }
+            finally
+            {
+                rr_conn.Dispose();
+            }
         }
 
         /// <summary>
@@ -3081,9 +3084,9 @@ namespace TELVADEX
                     return "No Pudo Interpretar Trama De Hacienda";
                 }
 
-                    // The null check below comes too late, because ToString has already run on the
-                    // value from the answer.
-                    rr_NumeroAutentificacion = w_Respuesta.NumeroAutentificacion.ToString().Trim();
+                    // A missing value from the answer is read as an empty string before the check
+                    // below.
+                    rr_NumeroAutentificacion = (w_Respuesta.NumeroAutentificacion ?? "").ToString().Trim();
 
                     // An empty authorisation is stored as "NA", so the row is no longer pending
                     // and is not picked up again.
@@ -3195,7 +3198,7 @@ namespace TELVADEX
 
                 w_Respuesta = Newtonsoft.Json.JsonConvert.DeserializeObject<NL_Est_HA.E_Respuesta_Anula_H>(rjson);
 
-                rr_NumeroAutentificacion = w_Respuesta.NumeroAutentificacion.ToString().Trim();
+                rr_NumeroAutentificacion = (w_Respuesta.NumeroAutentificacion ?? "").ToString().Trim();
 
                 if (rr_NumeroAutentificacion == null || rr_NumeroAutentificacion == "") rr_NumeroAutentificacion = "NA";
 
@@ -3366,7 +3369,7 @@ namespace TELVADEX
 
                 w_Respuesta = Newtonsoft.Json.JsonConvert.DeserializeObject<NL_Est_HA.E_Respuesta_PagoGana_H>(rjson);
 
-                rr_NumeroAutentificacion = w_Respuesta.NumeroAutentificacion.ToString().Trim();
+                rr_NumeroAutentificacion = (w_Respuesta.NumeroAutentificacion ?? "").ToString().Trim();
 
                 if (rr_NumeroAutentificacion == null || rr_NumeroAutentificacion == "") rr_NumeroAutentificacion = "NA";
 
