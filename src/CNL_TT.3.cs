@@ -624,7 +624,7 @@ namespace TELVADEX
                 {
                     cxtr = SeqPT + "FechaTick " + ldFecapostado.ToString("dd/MM/yyyy HH:mm:ss") + " #" + Pedido;
                     campo2 = "'" + aa_EVGlobales.Compania + "','" + Sql_Texto(lsEstacion) + "','" + Sql_Texto(Sorteo) + "'";
-                    campo3 = "'" + lsFecha + "','" + Sql_Texto(sTipoDocumento) + "','X','" + Sql_Texto(Tag) + "','" + Sql_Texto(GrupoLoteria) + "','" + Sql_Texto(Boleto)
+                    campo3 = "'" + lsFecha8 + "','" + Sql_Texto(sTipoDocumento) + "','X','" + Sql_Texto(Tag) + "','" + Sql_Texto(GrupoLoteria) + "','" + Sql_Texto(Boleto)
                     + "','" + Sql_Texto(cxtr) + "'," + ldSoloPlay.ToString() + ",'" + Sql_Texto(ii_EEntrada.Usuario) + "','" + lsFecha + "'";
                 }
                 else
@@ -912,7 +912,7 @@ namespace TELVADEX
 
                                         if (cont_grabe >= aa_EVGlobales.max_count_sec)
                                         {
-                                            long ii = oCNL_DB.Lee_Sec_Max(ref dbCmd, "9018", lsEstacion, FechaUS);
+                                            long ii = oCNL_DB.Lee_Sec_Max(ref dbCmd, "9018", Tag, FechaUS);
                                             if (ii > lgSecDeposito) { lgSecDeposito = ii; }
                                         }
 
