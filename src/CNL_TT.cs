@@ -2694,7 +2694,7 @@ namespace TELVADEX
                                         return ("@16#IT#Error Al Grabar 9202 , Trate De Nuevo%");
 
                                     }
-                                    else if (xIns < 0 && xDul < 0)
+                                    else if (xIns < 0 || xDul < 0)
                                     {
                                         string yoMe = eX4.Message;
                                         string[] xBuscar = new string[3];
