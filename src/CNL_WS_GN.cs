@@ -84,15 +84,16 @@ namespace TELVADEX
 
                         // The mark is cleared only when an answer arrived. An empty result keeps
                         // the serial recorded.
+                        vL_respuesta = true;
                         if ((vL_resultado != "") & (vL_db))
                             new CNL_DB().Delete_9013z(ii_serial);
-                        vL_respuesta = true;
                         return vL_resultado;
                     }
                     catch (Exception ex2)
                     {
                         // Errors from the database or from request creation are prefixed "EE" and
-                        // stripped of special characters. The loop then tries again.
+                        // stripped of special characters. The loop then tries again unless the
+                        // request was already sent.
                         rr_SError = "EE" + ex2.Message.Trim();
                         rr_SError = new Lib_BELRELOR().Borra_Char_Esp(rr_SError);
                     }
@@ -103,7 +104,8 @@ namespace TELVADEX
                 rr_SError = "EE" + ex3.Message.Trim();
                 rr_SError = new Lib_BELRELOR().Borra_Char_Esp(rr_SError);
             }
-            // Reached only when every pass failed before the request. The error text is returned
+            // Reached when every pass failed before the request, or when clearing the mark
+            // failed. The error text is returned
             // as the result.
             return rr_SError;
         }
