@@ -862,6 +862,7 @@ namespace TELVADEX
                 if (MyResp.Substring(0, 2) == "EE")
                 {
                     SResp = "@01#" + ii_EEntrada.Tipo + "#" + MyResp + "%";
+                    return SResp;
                 }
                 string Sec_Ticket;
                 string DocTicket;
