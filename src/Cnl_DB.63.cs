@@ -21,7 +21,7 @@ namespace TELVADEX
 
             // The three numbers go straight into the SQL text. The five "?" markers are bound in
             // this order: company, group, lottery, then the same date twice. A row matches only if
-            // both its start and its end date are on or after that date.
+            // that date lies between its start and its end date.
             string SQuery = "select grupo_c_numero_9028c, loteria_9028c, "
                           + " num_01_9028c, num_02_9028c, num_03_9028c, "
                           + " fecha_ini_9028c, fecha_fin_9028c, valor_max_9028c "
@@ -32,7 +32,7 @@ namespace TELVADEX
                           + " num_01_9028c = " + ii_num_01.ToString() + " and "
                           + " num_02_9028c = " + ii_num_02.ToString() + " and "
                           + " num_03_9028c = " + ii_num_03.ToString() + " and "
-                          + " fecha_ini_9028c >= ? and "
+                          + " fecha_ini_9028c <= ? and "
                           + " fecha_fin_9028c >= ?"
                           ;
 
@@ -113,7 +113,7 @@ namespace TELVADEX
                           + " num_01_9028c = " + ii_num_01.ToString() + " and "
                           + " num_02_9028c = " + ii_num_02.ToString() + " and "
                           + " num_03_9028c = " + ii_num_03.ToString() + " and "
-                          + " fecha_ini_9028c >= ? and "
+                          + " fecha_ini_9028c <= ? and "
                           + " fecha_fin_9028c >= ?"
                           ;
 
@@ -189,7 +189,7 @@ namespace TELVADEX
                           + " num_01_9028d = " + ii_num_01.ToString() + " and "
                           + " num_02_9028d = " + ii_num_02.ToString() + " and "
                           + " num_03_9028d = " + ii_num_03.ToString() + " and "
-                          + " fecha_ini_9028d >= ? and "
+                          + " fecha_ini_9028d <= ? and "
                           + " fecha_fin_9028d >= ?"
                           ;
 
@@ -262,7 +262,7 @@ namespace TELVADEX
                           + " num_01_9028e = " + ii_num_01.ToString() + " and "
                           + " num_02_9028e = " + ii_num_02.ToString() + " and "
                           + " num_03_9028e = " + ii_num_03.ToString() + " and "
-                          + " fecha_ini_9028e >= ? and "
+                          + " fecha_ini_9028e <= ? and "
                           + " fecha_fin_9028e >= ?"
                           ;
 
@@ -958,9 +958,9 @@ namespace TELVADEX
                                 int k_pos_insert = k_message.IndexOf(k_VGlobales.SInsert);
                                 int k_pos_duplicate = k_message.IndexOf(k_VGlobales.SDuplicate);
                                 int k_pos_indice = k_message.IndexOf("IA_REG9201");
-                                // The test is "> 0", so a marker found at the very start of the
-                                // message does not count as a match.
-                                if (k_pos_insert > 0 || k_pos_duplicate > 0)
+                                // The test is ">= 0", so a marker found at the very start of the
+                                // message also counts as a match.
+                                if (k_pos_insert >= 0 || k_pos_duplicate >= 0)
                                 {
                                     try
                                     {
