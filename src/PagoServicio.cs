@@ -1836,11 +1836,12 @@ namespace TELVADEX
 
                         try
                         {
-                            // This delete has no company filter, so it clears reg9224q for every
-                            // company. The delete and the inserts share one transaction, so any
-                            // failure rolls back to the previous offers.
-                            string vloc_Cmd = " delete reg9224q ";
+                            // This delete is limited to the current company, so it clears only
+                            // that company's rows in reg9224q. The delete and the inserts share one
+                            // transaction, so any failure rolls back to the previous offers.
+                            string vloc_Cmd = " delete reg9224q  where compania_9224q = ?";
                             vloc_Comm.CommandText = vloc_Cmd;
+                            Agrega_Param(vloc_Comm, aa_EVGlobales.Compania);
                             vloc_ll = vloc_Comm.ExecuteNonQuery();
                             foreach (E_reg9224q vl_reg9224q in vloc_Serv)
                             {
