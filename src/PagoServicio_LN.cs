@@ -487,8 +487,8 @@ namespace TELVADEX
 
                             SerialT                     = Entradas[4].Trim();
 
-                            // PQC passes a freshly built record here, not one read from storage,
-                            // so the provider URL receives that record's empty serial.
+                            // PQC passes the stored record read for SerialT.
+                            ER9223                      = new CNL_DB().Lee_Pago_Servicio(SerialT);
                             ER9223                      = EnviaPendiente_PagoServicio(
                                                                 aa_EToken, ER9223, IP,
                                                                 ref respuesta
