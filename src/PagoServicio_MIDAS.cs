@@ -438,8 +438,8 @@ namespace TELVADEX
                             canal_VELP = " Consulta Paquetico :";
                             usuario = subString[3].Trim();
                             Serial_Estacion = subString[4].Trim();
-                            // Here reg9223 is still the empty record created at the top, not one
-                            // read from storage.
+                            // Here reg9223 is the record read from storage for the serial.
+                            reg9223 = new CNL_DB().Lee_Pago_Servicio(Serial_Estacion);
                             reg9223 = EnviaPendiente_PagoServicio(aa_EToken, reg9223, usuario, ref cmd_r);
                             cmd = cmd_r.ToString().Trim();
                             if (cmd == "")
