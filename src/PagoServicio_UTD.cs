@@ -407,8 +407,8 @@ namespace TELVADEX
                                     c_cmd = "Hasta El Momento, No Tiene Respuesta#" + serial;
                                     repuesta = "";
                                     decimal v_monto = 0;
-                                    // Consulta_PagoServicio returns false on every path of its
-                                    // shown body, so this branch does not copy repuesta_mini into
+                                    // Consulta_PagoServicio returns true once the provider has
+                                    // answered, and this branch then copies repuesta_mini into
                                     // the answer.
                                     if (Consulta_PagoServicio(aa_EToken, e.proveedor_9223, e.serial_9223,
                                     e.fecha_respu_9223.ToString("yyyy-MM-dd"),
@@ -1244,6 +1244,7 @@ namespace TELVADEX
                 cod_s = buffer_at.Code;
                 cod_s = b.Diferente_00(cod_s);
                 respu = buffer_at.Message;
+                ok = true;
 
                 
                 string TipoServicio_t = "";
