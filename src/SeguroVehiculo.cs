@@ -318,21 +318,22 @@ namespace TELVADEX
                         // as the new last value.
                         ll_Secuencia = ll_Secuencia + 1;
                         ls_Sec_2 = "'" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Centro) + "','" + ls_EProveedor.secuencia_9224a + "'";
-                        // Several columns hold "station-sequence" built from the unpadded number.
-                        // Example: station "A01" with sequence 42 gives "A01-42". Unset dates are
-                        // sent as 1900/01/01 and unset numbers as 0.
-                        ls_Sec_3 = "'" + ls_Sec_4 + "','" + ls_Fecha + "','','" + Sql_Txt(ls_Identificacion) + "','" + Sql_Txt(ls_Aseguradora) + "','" + Sql_Txt(ls_Plan) + "','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','',0,'"
-                            + Sql_Txt(ls_Monto) + "','','','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','',0,'','','','1900/01/01','','"
-                            + Sql_Txt(ls_Nombre_N) + " " + Sql_Txt(ls_Apellidos_N) + "','','1900/01/01','1900/01/01','1900/01/01','" + Sql_Txt(ls_Tipo) + "','" + Sql_Txt(ls_Marca) + "','" + Sql_Txt(ls_Modelo) + "','"
-                            + Sql_Txt(ls_Ano) + "','" + Sql_Txt(ls_Motor) + "','" + Sql_Txt(ls_Placa) + "','" + Sql_Txt(ls_Color) + "',0,0,0,'" + Sql_Txt(ls_Cod_Plan_Asg) + "','1900/01/01','1900/01/01','','" + Sql_Txt(ii_EEntrada.Usuario) + "'";
                         // Runs the header insert (IR9227) until it succeeds. A failure whose
                         // message contains both the configured insert text and the duplicate text,
                         // but not "IB_REG9227", goes back to the top of the loop and runs the
-                        // insert again. Any other failure rolls back and returns.
+                        // insert again with the next sequence number. Any other failure rolls back
+                        // and returns.
                         do
                         {
                             ll_Reg = 0;
                             lb_Ok = false;
+                            // Several columns hold "station-sequence" built from the unpadded number.
+                            // Example: station "A01" with sequence 42 gives "A01-42". Unset dates are
+                            // sent as 1900/01/01 and unset numbers as 0.
+                            ls_Sec_3 = "'" + ls_Sec_4 + "','" + ls_Fecha + "','','" + Sql_Txt(ls_Identificacion) + "','" + Sql_Txt(ls_Aseguradora) + "','" + Sql_Txt(ls_Plan) + "','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','',0,'"
+                                + Sql_Txt(ls_Monto) + "','','','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','',0,'','','','1900/01/01','','"
+                                + Sql_Txt(ls_Nombre_N) + " " + Sql_Txt(ls_Apellidos_N) + "','','1900/01/01','1900/01/01','1900/01/01','" + Sql_Txt(ls_Tipo) + "','" + Sql_Txt(ls_Marca) + "','" + Sql_Txt(ls_Modelo) + "','"
+                                + Sql_Txt(ls_Ano) + "','" + Sql_Txt(ls_Motor) + "','" + Sql_Txt(ls_Placa) + "','" + Sql_Txt(ls_Color) + "',0,0,0,'" + Sql_Txt(ls_Cod_Plan_Asg) + "','1900/01/01','1900/01/01','','" + Sql_Txt(ii_EEntrada.Usuario) + "'";
                             // The document number is the sequence padded to 12 digits. Example: 42
                             // becomes "000000000042". The same value keys the detail rows, the
                             // U9227_UT update and I9015.
@@ -354,7 +355,7 @@ namespace TELVADEX
                                 // An error naming "IB_REG9227" is never retried here. It rolls
                                 // back and asks the user to try again with a "duplicated serial"
                                 // message. Any other failure gets the generic header message.
-                                if (nmerr_2 >= 0 && nmerr_3 >= 0 && nmerr_3a < 0) continue;
+                                if (nmerr_2 >= 0 && nmerr_3 >= 0 && nmerr_3a < 0) { ll_Secuencia = ll_Secuencia + 1; continue; }
                                 try { dbTSql_2.Rollback(); } catch (Exception) { }
                                 if (nmerr_3a >= 0)
                                 {
