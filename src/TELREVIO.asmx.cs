@@ -362,14 +362,14 @@ namespace TELVADEX
                             // parsing it back. For example, 2024-03-05 at 10:15 becomes 2024-03-05
                             // 23:59:59. Convert.ToDateTime reads this with the current culture.
                             DateTime fecha_fin = Convert.ToDateTime(ii_Fecha_Fin.ToString("yyyy/MM/dd 23:59:59"));
-                            // These three reads take ii_Fecha_Fin with its time as passed for the
+                            // These three reads take the midnight of ii_Fecha_Fin's date for the
                             // start, and end-of-day for the end. A time component on the argument
-                            // therefore cuts off the earlier part of the day. They run while the
+                            // therefore does not narrow the day. They run while the
                             // connection above is still open, and an exception from any of them
                             // also ends in null.
-                            ls_status.Venta_P3 = lee_total_venta_p3(ii_Estacion, ii_Fecha_Fin, fecha_fin);
-                            ls_status.Venta_DC = lee_total_venta_Domino(ii_Estacion, ii_Fecha_Fin, fecha_fin);
-                            ls_status.Venta_LP = lee_total_venta_Loto_Pool(ii_Estacion, ii_Fecha_Fin, fecha_fin);
+                            ls_status.Venta_P3 = lee_total_venta_p3(ii_Estacion, ii_Fecha_Fin.Date, fecha_fin);
+                            ls_status.Venta_DC = lee_total_venta_Domino(ii_Estacion, ii_Fecha_Fin.Date, fecha_fin);
+                            ls_status.Venta_LP = lee_total_venta_Loto_Pool(ii_Estacion, ii_Fecha_Fin.Date, fecha_fin);
                             return ls_status;
                         }
                         catch (Exception eqx)
