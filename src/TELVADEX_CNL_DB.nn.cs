@@ -3,6 +3,7 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Web;
 
 namespace TELVADEX
@@ -304,7 +305,7 @@ namespace TELVADEX
                                + ",'" + Texto_Sql(ii_E9225a.telefono_9225a) + "'"
                                + ",'" + Texto_Sql(ii_E9225a.email_9225a) + "'"
                                 + ",'" + Texto_Sql(ii_usuario) + "'"
-                                + "'" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")
+                                + ",'" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")
                                 + "'";
                         ll_rows = 0;
                         commandTrans.CommandText = sql;
@@ -786,24 +787,24 @@ namespace TELVADEX
                             // percentage, then created-by, creation date, modified-by, modified
                             // date.
                             ls_sql = " INSERT INTO REG0024 VALUES('" + Texto_Sql(MyCompania.ToString()) + "'" 
-                                    + "," + String.Format(ii_reg0024.r1_ini_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r1_fin_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.porce_1_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r2_ini_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r2_fin_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.porce_2_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r3_ini_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r3_fin_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.porce_3_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r4_ini_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r4_fin_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.porce_4_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r5_ini_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r5_fin_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.porce_5_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r6_ini_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.r6_fin_0024.ToString(),"#############0.00") + ""
-                                    + "," + String.Format(ii_reg0024.porce_6_0024.ToString(),"#############0.00") + ""
+                                    + "," + ii_reg0024.r1_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r1_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.porce_1_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r2_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r2_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.porce_2_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r3_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r3_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.porce_3_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r4_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r4_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.porce_4_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r5_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r5_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.porce_5_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r6_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.r6_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + "," + ii_reg0024.porce_6_0024.ToString(CultureInfo.InvariantCulture) + ""
                                                                  + ",'" + Texto_Sql(ii_usuario) + "'"
                                                                  + ",'" + Fecha01 + "'"
                                                                  + ",'" + Texto_Sql(ii_usuario) + "'"
@@ -811,24 +812,24 @@ namespace TELVADEX
                         }
                         else
                         {
-                            ls_sql = " UPDATE REG0024 SET  r1_ini_0024\t=" +  String.Format(ii_reg0024.r1_ini_0024.ToString(),"#############0.00") + ""
-                                    + ", r1_fin_0024\t=" + String.Format(ii_reg0024.r1_fin_0024.ToString(),"#############0.00") + ""
-                                    + ", porce_1_0024\t=" + String.Format(ii_reg0024.porce_1_0024.ToString(),"#############0.00") + ""
-                                    + ", r2_ini_0024\t=" + String.Format(ii_reg0024.r2_ini_0024.ToString(),"#############0.00") + ""
-                                    + ", r2_fin_0024\t=" + String.Format(ii_reg0024.r2_fin_0024.ToString(),"#############0.00") + ""
-                                    + ", porce_2_0024\t=" + String.Format(ii_reg0024.porce_2_0024.ToString(),"#############0.00") + ""
-                                    + ", r3_ini_0024\t=" + String.Format(ii_reg0024.r3_ini_0024.ToString(),"#############0.00") + ""
-                                    + ", r3_fin_0024\t=" + String.Format(ii_reg0024.r3_fin_0024.ToString(),"#############0.00") + ""
-                                    + ", porce_3_0024\t=" + String.Format(ii_reg0024.porce_3_0024.ToString(),"#############0.00") + ""
-                                    + ", r4_ini_0024\t=" + String.Format(ii_reg0024.r4_ini_0024.ToString(),"#############0.00") + ""
-                                    + ", r4_fin_0024\t=" + String.Format(ii_reg0024.r4_fin_0024.ToString(),"#############0.00") + ""
-                                    + ", porce_4_0024\t=" + String.Format(ii_reg0024.porce_4_0024.ToString(),"#############0.00") + ""
-                                    + ", r5_ini_0024\t=" + String.Format(ii_reg0024.r5_ini_0024.ToString(),"#############0.00") + ""
-                                    + ", r5_fin_0024\t=" + String.Format(ii_reg0024.r5_fin_0024.ToString(),"#############0.00") + ""
-                                    + ", porce_5_0024\t=" + String.Format(ii_reg0024.porce_5_0024.ToString(),"#############0.00") + ""
-                                    + ", r6_ini_0024\t=" + String.Format(ii_reg0024.r6_ini_0024.ToString(),"#############0.00") + ""
-                                    + ", r6_fin_0024\t=" + String.Format(ii_reg0024.r6_fin_0024.ToString(),"#############0.00") + ""
-                                    + ", porce_6_0024\t=" + String.Format(ii_reg0024.porce_6_0024.ToString(),"#############0.00") + ""
+                            ls_sql = " UPDATE REG0024 SET  r1_ini_0024\t=" +  ii_reg0024.r1_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r1_fin_0024\t=" + ii_reg0024.r1_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", porce_1_0024\t=" + ii_reg0024.porce_1_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r2_ini_0024\t=" + ii_reg0024.r2_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r2_fin_0024\t=" + ii_reg0024.r2_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", porce_2_0024\t=" + ii_reg0024.porce_2_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r3_ini_0024\t=" + ii_reg0024.r3_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r3_fin_0024\t=" + ii_reg0024.r3_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", porce_3_0024\t=" + ii_reg0024.porce_3_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r4_ini_0024\t=" + ii_reg0024.r4_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r4_fin_0024\t=" + ii_reg0024.r4_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", porce_4_0024\t=" + ii_reg0024.porce_4_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r5_ini_0024\t=" + ii_reg0024.r5_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r5_fin_0024\t=" + ii_reg0024.r5_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", porce_5_0024\t=" + ii_reg0024.porce_5_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r6_ini_0024\t=" + ii_reg0024.r6_ini_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", r6_fin_0024\t=" + ii_reg0024.r6_fin_0024.ToString(CultureInfo.InvariantCulture) + ""
+                                    + ", porce_6_0024\t=" + ii_reg0024.porce_6_0024.ToString(CultureInfo.InvariantCulture) + ""
                                     + ", modifi_por_0024= '" + Texto_Sql(ii_usuario) + "'"
                                     + ", fecha_mod_0024= '" + Fecha01 + "'"
                                     + " Where compania_0024 = '" + Texto_Sql(MyCompania) + "'";
