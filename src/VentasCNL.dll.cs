@@ -74,7 +74,7 @@ namespace TELVADEX
                                 // A DBNull cell is not null, so it passes this check. Its empty
                                 // text makes Decimal.Parse throw, and the method then returns
                                 // false with the totals summed up to that row.
-                                if (dataTable.Rows[_x_02][0] != null)
+                                if (dataTable.Rows[_x_02][0] != DBNull.Value)
                                 {
                                     // Decimal.Parse uses the current culture, so the server's
                                     // decimal separator must match the text the provider produces
@@ -82,7 +82,7 @@ namespace TELVADEX
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][0].ToString());
                                     rr_tt_valor = rr_tt_valor + _M_02;
                                 }
-                                if (dataTable.Rows[_x_02][1] != null)
+                                if (dataTable.Rows[_x_02][1] != DBNull.Value)
                                 {
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][1].ToString());
                                     rr_tt_cant = rr_tt_cant + _M_02;
@@ -157,12 +157,12 @@ namespace TELVADEX
                             _M_02 = 0;
                             for (int _x_02 = 0; _x_02 < _t_02; _x_02++)
                             {
-                                if (dataTable.Rows[_x_02][0] != null)
+                                if (dataTable.Rows[_x_02][0] != DBNull.Value)
                                 {
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][0].ToString());
                                     rr_tt_valor = rr_tt_valor + _M_02;
                                 }
-                                if (dataTable.Rows[_x_02][1] != null)
+                                if (dataTable.Rows[_x_02][1] != DBNull.Value)
                                 {
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][1].ToString());
                                     rr_tt_cant = rr_tt_cant + _M_02;
@@ -235,12 +235,12 @@ namespace TELVADEX
                             _M_02 = 0;
                             for (int _x_02 = 0; _x_02 < _t_02; _x_02++)
                             {
-                                if (dataTable.Rows[_x_02][0] != null)
+                                if (dataTable.Rows[_x_02][0] != DBNull.Value)
                                 {
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][0].ToString());
                                     rr_tt_valor = rr_tt_valor + _M_02;
                                 }
-                                if (dataTable.Rows[_x_02][1] != null)
+                                if (dataTable.Rows[_x_02][1] != DBNull.Value)
                                 {
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][1].ToString());
                                     rr_tt_cant = rr_tt_cant + _M_02;
@@ -313,12 +313,12 @@ namespace TELVADEX
                             _M_02 = 0;
                             for (int _x_02 = 0; _x_02 < _t_02; _x_02++)
                             {
-                                if (dataTable.Rows[_x_02][0] != null)
+                                if (dataTable.Rows[_x_02][0] != DBNull.Value)
                                 {
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][0].ToString());
                                     rr_tt_valor = rr_tt_valor + _M_02;
                                 }
-                                if (dataTable.Rows[_x_02][1] != null)
+                                if (dataTable.Rows[_x_02][1] != DBNull.Value)
                                 {
                                     _M_02 = Decimal.Parse(dataTable.Rows[_x_02][1].ToString());
                                     rr_tt_cant = rr_tt_cant + _M_02;
@@ -343,8 +343,8 @@ namespace TELVADEX
 
         /// <summary>
         /// Returns a '$'-separated list of winning tickets with their prize amounts. It also fills
-        /// the count and value totals through ref. It returns "" when nothing matched or when
-        /// opening the connection fails.
+        /// the count and value totals through ref. It returns "" with both totals at 0 when nothing
+        /// matched, when opening the connection fails or when a row cannot be read.
         /// </summary>
         public String lee_Ticket_Ganadores_XTrama(String ii_Estacion, String ii_Loteria,
                              DateTime ii_Fecha_Ini, DateTime ii_Fecha_Fin,
@@ -433,7 +433,7 @@ namespace TELVADEX
                                     // Example: with a stored factor of 200 and ii_FDec of 100,
                                     // DD_S_Factor is 2, so a 50.00 bet and a 400.00 prize are
                                     // reported as 25.00 and 200.00. A zero ii_FDec here throws
-                                    // DivideByZeroException, which the inner catch swallows.
+                                    // DivideByZeroException, which the inner catch turns into "".
                                     DD_S_Factor = _N_Factor / ii_FDec;
                                 }
 
@@ -492,6 +492,9 @@ namespace TELVADEX
                     }
                     catch (Exception)
                     {
+                        rr_cant_ticket_gano = 0;
+                        rr_valor_ticket_gano = 0;
+                        return "";
                     }
                 }
             }
@@ -849,7 +852,7 @@ namespace TELVADEX
                         Int64 _t_02 = dataTable.Rows.Count;
                         if (_t_02 > 0)
                         {
-                            if (dataTable.Rows[0][0] != null)
+                            if (dataTable.Rows[0][0] != DBNull.Value)
                             {
                                 rr_tt_valor = Decimal.Parse(dataTable.Rows[0][0].ToString());
                             }
@@ -857,7 +860,7 @@ namespace TELVADEX
                             // negative total reports 0 tickets.
                             if (rr_tt_valor > 0)
                             {
-                                if (dataTable.Rows[0][1] != null)
+                                if (dataTable.Rows[0][1] != DBNull.Value)
                                 {
                                     rr_tt_cant = Decimal.Parse(dataTable.Rows[0][1].ToString());
                                 }
@@ -926,13 +929,13 @@ namespace TELVADEX
                         Int64 _t_02 = dataTable.Rows.Count;
                         if (_t_02 > 0)
                         {
-                            if (dataTable.Rows[0][0] != null)
+                            if (dataTable.Rows[0][0] != DBNull.Value)
                             {
                                 rr_tt_valor = Decimal.Parse(dataTable.Rows[0][0].ToString());
                             }
                             if (rr_tt_valor > 0)
                             {
-                                if (dataTable.Rows[0][1] != null)
+                                if (dataTable.Rows[0][1] != DBNull.Value)
                                 {
                                     rr_tt_cant = Decimal.Parse(dataTable.Rows[0][1].ToString());
                                 }
@@ -1001,13 +1004,13 @@ namespace TELVADEX
                         Int64 _t_02 = dataTable.Rows.Count;
                         if (_t_02 > 0)
                         {
-                            if (dataTable.Rows[0][0] != null)
+                            if (dataTable.Rows[0][0] != DBNull.Value)
                             {
                                 rr_tt_valor = Decimal.Parse(dataTable.Rows[0][0].ToString());
                             }
                             if (rr_tt_valor > 0)
                             {
-                                if (dataTable.Rows[0][1] != null)
+                                if (dataTable.Rows[0][1] != DBNull.Value)
                                 {
                                     rr_tt_cant = Decimal.Parse(dataTable.Rows[0][1].ToString());
                                 }
@@ -1076,13 +1079,13 @@ namespace TELVADEX
                         Int64 _t_02 = dataTable.Rows.Count;
                         if (_t_02 > 0)
                         {
-                            if (dataTable.Rows[0][0] != null)
+                            if (dataTable.Rows[0][0] != DBNull.Value)
                             {
                                 rr_tt_valor = Decimal.Parse(dataTable.Rows[0][0].ToString());
                             }
                             if (rr_tt_valor > 0)
                             {
-                                if (dataTable.Rows[0][1] != null)
+                                if (dataTable.Rows[0][1] != DBNull.Value)
                                 {
                                     rr_tt_cant = Decimal.Parse(dataTable.Rows[0][1].ToString());
                                 }
