@@ -814,8 +814,8 @@ DateTime int_Fecha_F)
         }
         /// <summary>
         /// Builds an SQL IN clause from the user's message types, e.g. " in ('A','B')". With no
-        /// types found it becomes " in ('ZZXX')" so that the clause stays valid. It returns null
-        /// when no rows come back, and "" for an empty user.
+        /// types found, no rows or an error it becomes " in ('ZZXX')" so that the clause stays valid.
+        /// It returns "" for an empty user.
         /// </summary>
         public string BuscaTipoMensajeXUsuario(string ii_Usuario)
         {
@@ -841,7 +841,7 @@ DateTime int_Fecha_F)
                     SQLAdap_01.SelectCommand = SQLComm_01;
                     SQLAdap_01.Fill(MyDataTable);
                     long Max_Rows = MyDataTable.Rows.Count;
-                    if (Max_Rows <= 0) return null;
+                    if (Max_Rows <= 0) return " in ('ZZXX')";
                     string MyData_01;
                     string comma;
                     comma = "";
@@ -857,7 +857,7 @@ DateTime int_Fecha_F)
                 MyData = MyData.ToString().Trim();
                 if (MyData == "") MyData = "'ZZXX'";
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { MyData = "'ZZXX'"; }
             return " in (" + MyData + ")";
         }
         /// <summary>
@@ -1126,8 +1126,8 @@ DateTime int_Fecha_F)
             }
 
             catch (Exception ex) { return false; }
-            // Reached after the outer error path rolled back, yet it still reports true.
-            return true;
+            // Reached after the outer error path rolled back, so it reports false.
+            return false;
         }
         /// <summary>
         /// Returns the user's bank groups as upper-cased values; returns null when there are no
