@@ -83,14 +83,14 @@ namespace TELVADEX
                             // Column 0 is the amount and is added to rr_tt_valor. Each cell goes
                             // through its string form and is parsed with the current culture, so a
                             // cell holding 1500.50 adds 1500.50.
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
                             // Column 1 is the ticket count and is added to rr_tt_cant, so a cell
                             // holding 12 makes the count 12.
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -161,12 +161,12 @@ namespace TELVADEX
                         {
                             // Column 0 feeds the amount and column 1 the count, as in the other
                             // readers.
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -234,12 +234,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -306,12 +306,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -378,12 +378,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -450,12 +450,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -523,12 +523,12 @@ namespace TELVADEX
                         for (int i = 0; i < n; i++)
                         {
                             // Column 0 feeds the amount and column 1 the count.
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -595,12 +595,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -668,12 +668,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -740,12 +740,12 @@ namespace TELVADEX
                         for (int i = 0; i < n; i++)
                         {
                             // Column 0 feeds the amount and column 1 the count.
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -811,12 +811,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;
@@ -884,12 +884,12 @@ namespace TELVADEX
 
                         for (int i = 0; i < n; i++)
                         {
-                            if (_dt.Rows[i][0] != null)
+                            if (_dt.Rows[i][0] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][0].ToString());
                                 rr_tt_valor += valor;
                             }
-                            if (_dt.Rows[i][1] != null)
+                            if (_dt.Rows[i][1] != DBNull.Value)
                             {
                                 valor = decimal.Parse(_dt.Rows[i][1].ToString());
                                 rr_tt_cant += valor;

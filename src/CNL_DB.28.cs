@@ -144,7 +144,7 @@ namespace TELVADEX
                             // or the two totals swap.
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     // ToString and decimal.Parse both use the current culture, so
                                     // the decimal separator agrees on the round trip. A cell whose
@@ -154,7 +154,7 @@ namespace TELVADEX
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     // If this parse throws, rr_tt_valor already holds column 0
                                     // while rr_tt_cant is still zero, and the method returns false
@@ -260,13 +260,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -368,13 +368,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -474,13 +474,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -580,13 +580,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -687,13 +687,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -793,13 +793,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -899,13 +899,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -1005,13 +1005,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -1111,13 +1111,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -1218,13 +1218,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
@@ -1325,13 +1325,13 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != null)
+                                if (DT01.Rows[(int)i][0] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != null)
+                                if (DT01.Rows[(int)i][1] != DBNull.Value)
                                 {
                                     var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;

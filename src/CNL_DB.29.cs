@@ -79,8 +79,8 @@ namespace TELVADEX {
 						// declared in the opposite order (count first), so keep them aligned when
 						// editing. Values pass through ToString and decimal.Parse, which both use
 						// the current culture.
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -126,8 +126,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -170,8 +170,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -214,8 +214,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -258,8 +258,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -302,8 +302,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -346,8 +346,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -390,8 +390,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -434,8 +434,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -478,8 +478,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -522,8 +522,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
@@ -566,8 +566,8 @@ namespace TELVADEX {
 					Decimal	Lcam_dec ;
 					Lcam_dec = (decimal) 0 ;
 					for(int i = 0; i < n; i++) {
-						if (MyData.Rows[i][0] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
-						if (MyData.Rows[i][1] != null) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
+						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
+						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
 						return true ;
 					}
 				}
