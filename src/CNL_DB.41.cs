@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Data.OleDb;
 using Npgsql;
 
@@ -110,47 +111,47 @@ namespace TELVADEX
 										   AddParameter(myCommand, ii_estacion.activa_bm_9005) + "," +
 										   AddParameter(myCommand, ii_estacion.activa_bc_9005) + "," +
 										   AddParameter(myCommand, ii_estacion.activa_bi_9005) + "," +
-										   String.Format(ii_estacion.cant_max_quini_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_pale_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_tri_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_td_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_p3c_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_p3d_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_p4c_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_p4d_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_comb_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_pd_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_L04_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_L05_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_L06_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_L07_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_L08_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_s6_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_cc_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_jp_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_q_e_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_p_e_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_pd_e_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_t_e_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_td_e_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_b_e_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_s_e_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_bm_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_bc_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.valor_max_bi_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_vt_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_rt_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_bt_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_ps_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_el_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_ag_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_cb_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_va_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_se_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.min_ec_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_ec_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.max_pt_9005.ToString(), "#############0.00") + "," +
-										   String.Format(ii_estacion.limite_cre_9005.ToString(), "#############0.00") + "," +
+										   ii_estacion.cant_max_quini_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_pale_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_tri_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_td_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_p3c_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_p3d_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_p4c_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_p4d_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_comb_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_pd_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_L04_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_L05_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_L06_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_L07_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_L08_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_s6_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_cc_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_jp_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_q_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_p_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_pd_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_t_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_td_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_b_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_s_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_bm_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_bc_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.valor_max_bi_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_vt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_rt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_bt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_ps_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_el_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_ag_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_cb_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_va_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_se_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.min_ec_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_ec_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.max_pt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.limite_cre_9005.ToString(CultureInfo.InvariantCulture) + "," +
 
 										   AddParameter(myCommand, ii_estacion.encabezado_01_9005) + "," +
 										   AddParameter(myCommand, ii_estacion.encabezado_02_9005) + "," +
@@ -234,47 +235,47 @@ namespace TELVADEX
 										   "activa_bm_9005= " + AddParameter(myCommand, ii_estacion.activa_bm_9005) + "," +
 										   "activa_bc_9005= " + AddParameter(myCommand, ii_estacion.activa_bc_9005) + "," +
 										   "activa_bi_9005= " + AddParameter(myCommand, ii_estacion.activa_bi_9005) + "," +
-										   "cant_max_quini_9005= " + String.Format(ii_estacion.cant_max_quini_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_pale_9005= " + String.Format(ii_estacion.valor_max_pale_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_tri_9005= " + String.Format(ii_estacion.valor_max_tri_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_td_9005= " + String.Format(ii_estacion.valor_max_td_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_p3c_9005= " + String.Format(ii_estacion.valor_max_p3c_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_p3d_9005= " + String.Format(ii_estacion.valor_max_p3d_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_p4c_9005= " + String.Format(ii_estacion.valor_max_p4c_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_p4d_9005= " + String.Format(ii_estacion.valor_max_p4d_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_comb_9005= " + String.Format(ii_estacion.valor_max_comb_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_pd_9005= " + String.Format(ii_estacion.valor_max_pd_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_L04_9005= " + String.Format(ii_estacion.valor_max_L04_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_L05_9005= " + String.Format(ii_estacion.valor_max_L05_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_L06_9005= " + String.Format(ii_estacion.valor_max_L06_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_L07_9005= " + String.Format(ii_estacion.valor_max_L07_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_L08_9005= " + String.Format(ii_estacion.valor_max_L08_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_s6_9005= " + String.Format(ii_estacion.valor_max_s6_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_cc_9005= " + String.Format(ii_estacion.valor_max_cc_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_jp_9005= " + String.Format(ii_estacion.valor_max_jp_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_q_e_9005= " + String.Format(ii_estacion.valor_max_q_e_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_p_e_9005= " + String.Format(ii_estacion.valor_max_p_e_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_pd_e_9005= " + String.Format(ii_estacion.valor_max_pd_e_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_t_e_9005= " + String.Format(ii_estacion.valor_max_t_e_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_td_e_9005= " + String.Format(ii_estacion.valor_max_td_e_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_b_e_9005= " + String.Format(ii_estacion.valor_max_b_e_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_s_e_9005= " + String.Format(ii_estacion.valor_max_s_e_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_bm_9005= " + String.Format(ii_estacion.valor_max_bm_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_bc_9005= " + String.Format(ii_estacion.valor_max_bc_9005.ToString(), "#############0.00") + "," +
-										   "valor_max_bi_9005= " + String.Format(ii_estacion.valor_max_bi_9005.ToString(), "#############0.00") + "," +
-										   "max_vt_9005= " + String.Format(ii_estacion.max_vt_9005.ToString(), "#############0.00") + "," +
-										   "max_rt_9005= " + String.Format(ii_estacion.max_rt_9005.ToString(), "#############0.00") + "," +
-										   "max_bt_9005= " + String.Format(ii_estacion.max_bt_9005.ToString(), "#############0.00") + "," +
-										   "max_ps_9005= " + String.Format(ii_estacion.max_ps_9005.ToString(), "#############0.00") + "," +
-										   "max_el_9005= " + String.Format(ii_estacion.max_el_9005.ToString(), "#############0.00") + "," +
-										   "max_ag_9005= " + String.Format(ii_estacion.max_ag_9005.ToString(), "#############0.00") + "," +
-										   "max_cb_9005= " + String.Format(ii_estacion.max_cb_9005.ToString(), "#############0.00") + "," +
-										   "max_va_9005= " + String.Format(ii_estacion.max_va_9005.ToString(), "#############0.00") + "," +
-										   "max_se_9005= " + String.Format(ii_estacion.max_se_9005.ToString(), "#############0.00") + "," +
-										   "min_ec_9005= " + String.Format(ii_estacion.min_ec_9005.ToString(), "#############0.00") + "," +
-										   "max_ec_9005= " + String.Format(ii_estacion.max_ec_9005.ToString(), "#############0.00") + "," +
-										   "max_pt_9005= " + String.Format(ii_estacion.max_pt_9005.ToString(), "#############0.00") + "," +
-										   "limite_cre_9005= " + String.Format(ii_estacion.limite_cre_9005.ToString(), "#############0.00") + "," +
+										   "cant_max_quini_9005= " + ii_estacion.cant_max_quini_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_pale_9005= " + ii_estacion.valor_max_pale_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_tri_9005= " + ii_estacion.valor_max_tri_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_td_9005= " + ii_estacion.valor_max_td_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_p3c_9005= " + ii_estacion.valor_max_p3c_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_p3d_9005= " + ii_estacion.valor_max_p3d_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_p4c_9005= " + ii_estacion.valor_max_p4c_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_p4d_9005= " + ii_estacion.valor_max_p4d_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_comb_9005= " + ii_estacion.valor_max_comb_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_pd_9005= " + ii_estacion.valor_max_pd_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_L04_9005= " + ii_estacion.valor_max_L04_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_L05_9005= " + ii_estacion.valor_max_L05_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_L06_9005= " + ii_estacion.valor_max_L06_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_L07_9005= " + ii_estacion.valor_max_L07_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_L08_9005= " + ii_estacion.valor_max_L08_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_s6_9005= " + ii_estacion.valor_max_s6_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_cc_9005= " + ii_estacion.valor_max_cc_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_jp_9005= " + ii_estacion.valor_max_jp_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_q_e_9005= " + ii_estacion.valor_max_q_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_p_e_9005= " + ii_estacion.valor_max_p_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_pd_e_9005= " + ii_estacion.valor_max_pd_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_t_e_9005= " + ii_estacion.valor_max_t_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_td_e_9005= " + ii_estacion.valor_max_td_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_b_e_9005= " + ii_estacion.valor_max_b_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_s_e_9005= " + ii_estacion.valor_max_s_e_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_bm_9005= " + ii_estacion.valor_max_bm_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_bc_9005= " + ii_estacion.valor_max_bc_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "valor_max_bi_9005= " + ii_estacion.valor_max_bi_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_vt_9005= " + ii_estacion.max_vt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_rt_9005= " + ii_estacion.max_rt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_bt_9005= " + ii_estacion.max_bt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_ps_9005= " + ii_estacion.max_ps_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_el_9005= " + ii_estacion.max_el_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_ag_9005= " + ii_estacion.max_ag_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_cb_9005= " + ii_estacion.max_cb_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_va_9005= " + ii_estacion.max_va_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_se_9005= " + ii_estacion.max_se_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "min_ec_9005= " + ii_estacion.min_ec_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_ec_9005= " + ii_estacion.max_ec_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "max_pt_9005= " + ii_estacion.max_pt_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "limite_cre_9005= " + ii_estacion.limite_cre_9005.ToString(CultureInfo.InvariantCulture) + "," +
 
 										   "encabezado_01_9005= " + AddParameter(myCommand, ii_estacion.encabezado_01_9005) + "," +
 										   "encabezado_02_9005= " + AddParameter(myCommand, ii_estacion.encabezado_02_9005) + "," +
