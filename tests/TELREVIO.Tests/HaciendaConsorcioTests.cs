@@ -181,7 +181,7 @@ namespace TELREVIO.Tests
         [Fact]
         public void VentaEnLoteriaDeOtroConsorcioLaHaceSuServidor()
         {
-            // issue 24: C02 sells it at its station EST02 (01GN), and answers its serial and document. The load
+            // C02 sells it at its station EST02 (01GN), and answers its serial and document. The load
             // (LOC1 is kept only if C02 answered its draw) and the sale ask C02 for the draw (LNS, one serial a
             // second): a frame of another serial before each keeps it from repeating the last one C02 took
             string s = "H5" + DateTime.Now.ToString("HHmmssfff");
@@ -201,7 +201,7 @@ namespace TELREVIO.Tests
         [Fact]
         public void VentaEnLoteriaDeLaLnLaApruebaSuServicio()
         {
-            // issue 24: VentaTicket of the LN (stubs/proveedores/ln.py) gives its reference
+            // VentaTicket of the LN (stubs/proveedores/ln.py) gives its reference
             string s = "H6" + DateTime.Now.ToString("HHmmssfff");
             Assert.StartsWith("@00#IT#", Autorizada(s, "LN1", 3, "X", "q|1|LN1|12|0|1|1", "p|2|LN1|12|34|2|1"));
             Assert.Matches("^A\\|LN[0-9]+$", (string)Sql("select statu_9013a || '|' || serial_a_9013a from reg9013a where serial_9013a = @p0", s));
@@ -210,7 +210,7 @@ namespace TELREVIO.Tests
         [Fact]
         public void BingoLoVendeLaLnYSeGuardaSuCarton()
         {
-            // issue 24: a bingo group (07GN) always goes to the LN (VentaBingo), and its card is kept
+            // a bingo group (07GN) always goes to the LN (VentaBingo), and its card is kept
             string s = "H7" + DateTime.Now.ToString("HHmmssfff");
             string[] t = Autorizada(s, "BNG1", 5, "", "bm|1|BNG1|5|5").TrimEnd('%').Split('|');
             Assert.StartsWith("@00#IT#", t[0]);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TELREVIO.Tests
 {
-    /// <summary>Issue 4: the Lib_BELRELOR members a job's result rests on, with the rules their callers rely on.</summary>
+    /// <summary>The Lib_BELRELOR members a job's result rests on, with the rules their callers rely on.</summary>
     public class LibTests
     {
         private readonly Lib_BELRELOR lib = new Lib_BELRELOR();

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TELREVIO.Tests
 {
-    /// <summary>Issue 8: the OLE DB stand-in (stubs/OleDb over Npgsql), through the project's own methods.</summary>
+    /// <summary>The OLE DB stand-in (stubs/OleDb over Npgsql), through the project's own methods.</summary>
     public class OleDbTests : Prueba
     {
         private static object Sql(string texto)
@@ -92,7 +92,7 @@ namespace TELREVIO.Tests
         [Fact]
         public void ConexionesSinCerrarVuelvenAlPool()
         {
-            // issue 19: leeNumGanadoresXGrupo returns "No Existen Premios" with its connection open;
+            // leeNumGanadoresXGrupo returns "No Existen Premios";
             // more such frames than the pool and the server allow, then one more, all read
             string data = "LOT1|" + DateTime.Today.AddDays(-1).ToString("yyyyMMdd");
             int max = int.Parse((string)Sql("show max_connections"));

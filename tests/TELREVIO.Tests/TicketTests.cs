@@ -148,7 +148,7 @@ namespace TELREVIO.Tests
         [Fact]
         public void PagaEnEst01UnGanadorVendidoEnEst02()
         {
-            // issue 20: the paying station's cash-out takes the sequence of group PTO (LSecDGrupo)
+            // the paying station's cash-out takes the sequence of group PTO (LSecDGrupo)
             string s = "B6" + DateTime.Now.ToString("HHmmssfff");
             string r = Envia(Trama("01", "IT", "g|EST02|18|" + s + "|" + Hoy + "||ST|U02|GC1|1||1|0|0|||0|LOT2|0|$q|1|LOT2|12|0|1|1", "EST02", "U02"));
             Assert.StartsWith("@00#IT#", r);
