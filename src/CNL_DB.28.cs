@@ -144,22 +144,22 @@ namespace TELVADEX
                             // or the two totals swap.
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
                                     // ToString and decimal.Parse both use the current culture, so
                                     // the decimal separator agrees on the round trip. A cell whose
                                     // text does not parse throws, and the catch below turns that
                                     // into a false return.
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
                                     // If this parse throws, rr_tt_valor already holds column 0
                                     // while rr_tt_cant is still zero, and the method returns false
                                     // with that partial result.
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -260,15 +260,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -368,15 +368,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -474,15 +474,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -580,15 +580,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -687,15 +687,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -793,15 +793,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -899,15 +899,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -1005,15 +1005,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -1111,15 +1111,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -1218,15 +1218,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 
@@ -1325,15 +1325,15 @@ namespace TELVADEX
 
                             for (var i = 0; i < n; i++)
                             {
-                                if (DT01.Rows[(int)i][0] != DBNull.Value)
+                                if (DT01.Rows[i][0] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][0].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][0].ToString());
                                     rr_tt_valor = rr_tt_valor + var_xx;
                                 }
 
-                                if (DT01.Rows[(int)i][1] != DBNull.Value)
+                                if (DT01.Rows[i][1] != DBNull.Value)
                                 {
-                                    var_xx = decimal.Parse(DT01.Rows[(int)i][1].ToString());
+                                    var_xx = decimal.Parse(DT01.Rows[i][1].ToString());
                                     rr_tt_cant = rr_tt_cant + var_xx;
                                 }
 

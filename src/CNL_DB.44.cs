@@ -220,7 +220,7 @@ namespace TELVADEX
                     miE_Reg9047b = new E_Reg9047b();
                     lv_Existe_en_db = false;
 
-                    lv_Consorcio_01 = dtLEst.Rows[(int)i]["consorcio_9002"].ToString().Trim();
+                    lv_Consorcio_01 = dtLEst.Rows[i]["consorcio_9002"].ToString().Trim();
                     lv_serial = this.Lee_Serial_DDia_Esp(lv_Consorcio_01);
 
                     // A serial already stored locally wins, and no remote call is made for that
