@@ -4,7 +4,7 @@
 The program (src/CNL_WS_GN.cs, Hacer_Peticion_H) POSTs one JSON request to the URL of the 01GN row of
 the Hacienda consortium (aprobar_p_url_01GN, seeded http://127.0.0.1:8094/) plus the operation name,
 with HTTP Basic authentication (usuario_a_01GN:password_a_01GN), and reads the JSON records
-NL_Est_HA.E_Respuesta_* of src/BW-9000wk.cs. This stand-in answers, over plain HTTP on 127.0.0.1,
+NL_Est_HA.E_Respuesta_* of src/EntidadesHacienda.cs. This stand-in answers, over plain HTTP on 127.0.0.1,
 the four operations the jobs send:
 
   POST /Inicio       start of the day   -> CodigoValidacionOffline of (EstablecimientoID, DiaOperacion)

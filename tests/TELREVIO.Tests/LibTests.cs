@@ -33,7 +33,7 @@ namespace TELREVIO.Tests
             Assert.Equal(100, lib.LLeva_int_pasa_cero_a("00", 100, 1));
             Assert.Equal(0, lib.LLeva_int_pasa_cero_a("00", 100, 0));
             Assert.Equal(7, lib.LLeva_int_pasa_cero_a("07", 100, 1));
-            // stored numbers come back as played (CNL_DB.19 builds the winning play this way)
+            // stored numbers come back as played (CNL_DB.DetalleTicketDia builds the winning play this way)
             Assert.Equal("00", lib.Pasa_Max_a_Cero(100, 100, 1, "00"));
             Assert.Equal("07", lib.Pasa_Max_a_Cero(7, 100, 1, "00"));
             Assert.Equal("0", lib.Pasa_Max_a_Cero(10, 10, 1, "0"));
