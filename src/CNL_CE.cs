@@ -229,13 +229,13 @@ namespace TELVADEX
             // total when fractions are present.
             decimal totalValor = LL_trabaja_jugada(aE_IT, ELoteria.loteria_9007, ref trama_Jugada);
             //*************************************************************
-            string WCMD_GO_BI;
+            string WData;
             // The body is a fixed sequence of '|' fields that ends with a '|', so the play section
             // appended next (each play opening with '$') follows directly. The total is written
             // three times, and two empty fields sit between "0" and the third copy of the total.
             // The receiver reads these by position, so adding or removing a field moves every
             // later one.
-            WCMD_GO_BI = "g|" +
+            WData = "g|" +
                                          aE_IT.estacion + "|" +
                    ii_GBanca.ToString() + "|" +
                        aE_IT.seriallocal + "|" +
@@ -253,7 +253,7 @@ namespace TELVADEX
                                    totalValor.ToString() + "|" +// Monto_Jugado
                            ELoteria.loteria_9007 + "|" +
                                   N_Sorteo.ToString() + "|";
-            WCMD_GO_BI = WCMD_GO_BI + trama_Jugada;
+            WData = WData + trama_Jugada;
             //*************************************************************
             //*************************************************************
             //*************************************************************
@@ -266,7 +266,7 @@ namespace TELVADEX
                                                                        WHora + "#" +
                                                                        aa_EVGlobales.Compania + "#" +
                                                                        aE_IT.estacion + "#" +
-                                                                       WCMD_GO_BI + "%";
+                                                                       WData + "%";
             return W_Trama;
         }
         /// <summary>
@@ -524,7 +524,7 @@ namespace TELVADEX
                 rr_Error = aa_error;
                 return "";
             }
-            string WCMD_GO_BI = aE_LSD.estacion.ToString() + "|" +
+            string WData = aE_LSD.estacion.ToString() + "|" +
                                 ii_Version_Act.ToString() + "|" +
                                 ii_GBanca.ToString();
             //*************************************************************
@@ -535,7 +535,7 @@ namespace TELVADEX
                                                                        WHora + "#" +
                                                                        aa_EVGlobales.Compania + "#" +
                                                                        aE_LSD.estacion + "#" +
-                                                                       WCMD_GO_BI + "%";
+                                                                       WData + "%";
             return W_Trama;
         }
         /// <summary>
@@ -581,8 +581,8 @@ namespace TELVADEX
                 return "";
             }
             string WTicket_Codi = aLib_BELRELOR.Codigica_String(aE_CIT.seriallocal);
-            string WCMD_GO_BI;
-            WCMD_GO_BI = aE_CIT.seriallocal.Trim() + "|" + ii_GBanca.ToString() + "|" + WTicket_Codi.ToString();
+            string WData;
+            WData = aE_CIT.seriallocal.Trim() + "|" + ii_GBanca.ToString() + "|" + WTicket_Codi.ToString();
             //*************************************************************
             //Creaccion de la trama
             string W_Trama = "@" + aE_CIT.cmd + "#" + aE_CIT.tipo + "#" + WCId + "|" + aE_CIT.serialdia + "#" +
@@ -592,7 +592,7 @@ namespace TELVADEX
                                                                        WHora + "#" +
                                                                        aa_EVGlobales.Compania + "#" +
                                                                        aE_CIT.estacion + "#" +
-                                                                       WCMD_GO_BI + "%";
+                                                                       WData + "%";
             return W_Trama;
         }
         /// <summary>
@@ -637,7 +637,7 @@ namespace TELVADEX
                 return "";
             }
             string WTicket_Codi = aLib_BELRELOR.Codigica_String(aE_CIT.seriallocal);
-            string WCMD_GO_BI = aE_CIT.seriallocal.Trim() + "|" + ii_GBanca.ToString();
+            string WData = aE_CIT.seriallocal.Trim() + "|" + ii_GBanca.ToString();
             //*************************************************************
             //Creaccion de la trama
             string W_Trama = "@" + aE_CIT.cmd + "#" + aE_CIT.tipo + "#" + WCId + "|" + aE_CIT.serialdia + "#" +
@@ -647,7 +647,7 @@ namespace TELVADEX
                                                                       WHora + "#" +
                                                                       aa_EVGlobales.Compania + "#" +
                                                                       aE_CIT.estacion + "#" +
-                                                                      WCMD_GO_BI + "%";
+                                                                      WData + "%";
             return W_Trama;
         }
         //******************************************************************
@@ -671,25 +671,25 @@ namespace TELVADEX
                 return "";
             }
             //************************************************************************
-            string queEs = "";
-            string serialEspecial = "";
-            string documentoSorteo = "";
-            decimal monto_Jugado = 0;
-            decimal monto_Preinos = 0;
-            string loteriaMT = "";
-            DateTime fechaSorteo = new DateTime(1900, 1, 1);
-            DateTime fechaDeVenta = new DateTime(1900, 1, 1);
-            string estatus = "";
-            int sitmag = 0;
-            decimal Impuesto = 1;
-            string CFH = "";
-            string validado = aCNL_DB.Lee_ticket_XSerial_Dir(aE_AT.seriallocal, ref queEs, ref serialEspecial
-                                                           , ref documentoSorteo, ref monto_Jugado, ref monto_Preinos, ref loteriaMT, ref fechaSorteo
-                                                           , ref fechaDeVenta, ref estatus, ref sitmag, ref Impuesto, ref CFH);
-            // The date passed on as "Fecha_venta" is taken from fechaSorteo, not from
-            // fechaDeVenta. The code generated from it depends on that choice.
-            string Fecha_venta = fechaSorteo.ToString("yyyy/MM/dd HH:mm:ss");
-            string WCSTR = aLib_BELRELOR.Busca_Codigo_Serial_Ticket(ii_GBanca, aE_AT.estacion, serialEspecial, documentoSorteo, Fecha_venta, 12);
+            string estacionTicket = "";
+            string secuenciaTicket = "";
+            string documentoTicket = "";
+            decimal valorGano = 0;
+            decimal impuestoTicket = 0;
+            string statuTicket = "";
+            DateTime fechaAct = new DateTime(1900, 1, 1);
+            DateTime fechaJuego = new DateTime(1900, 1, 1);
+            string loteriaTicket = "";
+            int nSorteo = 0;
+            decimal valorL08 = 1;
+            string regTicket = "";
+            string validado = aCNL_DB.Lee_ticket_XSerial_Dir(aE_AT.seriallocal, ref estacionTicket, ref secuenciaTicket
+                                                           , ref documentoTicket, ref valorGano, ref impuestoTicket, ref statuTicket, ref fechaAct
+                                                           , ref fechaJuego, ref loteriaTicket, ref nSorteo, ref valorL08, ref regTicket);
+            // The date passed on as "Fecha_venta" is taken from fechaAct, not from
+            // fechaJuego. The code generated from it depends on that choice.
+            string Fecha_venta = fechaAct.ToString("yyyy/MM/dd HH:mm:ss");
+            string WCodigoSerial = aLib_BELRELOR.Busca_Codigo_Serial_Ticket(ii_GBanca, aE_AT.estacion, secuenciaTicket, documentoTicket, Fecha_venta, 12);
             //------------
             string estatusFisico = "", impresora = "", puerto = "", cajero = "", documento = "";
             bool pitOK = aCNL_DB.Lee_Est_PIT(aE_AT.estacion, ref estatusFisico, ref impresora, ref puerto, ref cajero, ref documento);
@@ -713,14 +713,14 @@ namespace TELVADEX
             // The serial sent in the body is a new one built from the station and the current
             // server time, not the ticket's own serial. For example, "7301" + "210907" + "095952".
             string WTSeriallocal = aE_AT.estacion + WFecha + WHora;
-            string WCMD_GO_BI = WTSeriallocal + "|" + ii_GBanca.ToString() + "|" + estatusFisico + "|" +
+            string WData = WTSeriallocal + "|" + ii_GBanca.ToString() + "|" + estatusFisico + "|" +
                                                                                       impresora + "|" +
-                                                                                      documentoSorteo + "|" +
-                                                                                      WCSTR + "|" +
+                                                                                      documentoTicket + "|" +
+                                                                                      WCodigoSerial + "|" +
                                                                                       "99";
             // The body has six fields ending with "99". "AT" alone adds an empty seventh field,
             // and CAT and CATE send six.
-            if (aE_AT.tipo == "AT") WCMD_GO_BI = WCMD_GO_BI+"|";
+            if (aE_AT.tipo == "AT") WData = WData+"|";
             //*************************************************************
             //Creaccion de la trama
             string W_Trama = "@" + aE_AT.cmd + "#" + aE_AT.tipo + "#" + WCId + "|" + aE_AT.serialdia + "#" +
@@ -730,7 +730,7 @@ namespace TELVADEX
                                                                         WHora + "#" +
                                                                         aa_EVGlobales.Compania + "#" +
                                                                         aE_AT.estacion + "#" +
-                                                                        WCMD_GO_BI + "%";
+                                                                        WData + "%";
             return W_Trama;
         }
         /// <summary>
@@ -773,23 +773,23 @@ namespace TELVADEX
                 return "";
             }
             //************************************************************************
-            string queEs = "";
-            string serialEspecial = "";
-            string documentoSorteo = "";
-            decimal monto_Jugado = 0;
-            decimal monto_Preinos = 0;
-            string loteriaMT = "";
-            DateTime fechaSorteo = new DateTime(1900, 1, 1);
-            DateTime fechaDeVenta = new DateTime(1900, 1, 1);
-            string estatus = "";
-            int sitmag = 0;
-            decimal Impuesto = 1;
-            string CFH = "";
-            string validado = aCNL_DB.Lee_ticket_XSerial_Dir(aE_PT.seriallocal, ref queEs, ref serialEspecial
-                                                           , ref documentoSorteo, ref monto_Jugado, ref monto_Preinos, ref loteriaMT, ref fechaSorteo
-                                                           , ref fechaDeVenta, ref estatus, ref sitmag, ref Impuesto, ref CFH);
-            string Fecha_venta = fechaSorteo.ToString("yyyy/MM/dd HH:mm:ss");
-            string WCSTR = aLib_BELRELOR.Busca_Codigo_Serial_Ticket(ii_GBanca, aE_PT.estacion, serialEspecial, documentoSorteo, Fecha_venta, 12);
+            string estacionTicket = "";
+            string secuenciaTicket = "";
+            string documentoTicket = "";
+            decimal valorGano = 0;
+            decimal impuestoTicket = 0;
+            string statuTicket = "";
+            DateTime fechaAct = new DateTime(1900, 1, 1);
+            DateTime fechaJuego = new DateTime(1900, 1, 1);
+            string loteriaTicket = "";
+            int nSorteo = 0;
+            decimal valorL08 = 1;
+            string regTicket = "";
+            string validado = aCNL_DB.Lee_ticket_XSerial_Dir(aE_PT.seriallocal, ref estacionTicket, ref secuenciaTicket
+                                                           , ref documentoTicket, ref valorGano, ref impuestoTicket, ref statuTicket, ref fechaAct
+                                                           , ref fechaJuego, ref loteriaTicket, ref nSorteo, ref valorL08, ref regTicket);
+            string Fecha_venta = fechaAct.ToString("yyyy/MM/dd HH:mm:ss");
+            string WCodigoSerial = aLib_BELRELOR.Busca_Codigo_Serial_Ticket(ii_GBanca, aE_PT.estacion, secuenciaTicket, documentoTicket, Fecha_venta, 12);
             //------------
             string estatusFisico = "", impresora = "", puerto = "", cajero = "", documento = "";
             bool pitOK = aCNL_DB.Lee_Est_PIT(aE_PT.estacion, ref estatusFisico, ref impresora, ref puerto, ref cajero, ref documento);
@@ -809,11 +809,11 @@ namespace TELVADEX
                 return "";
             }
             string WTSeriallocal = aE_PT.estacion  + WFecha + WHora ;
-            string WCMD_GO_BI = WTSeriallocal + "|" + queEs + "|" + ii_GBanca.ToString() + "|" + estatusFisico + "|" +
+            string WData = WTSeriallocal + "|" + estacionTicket + "|" + ii_GBanca.ToString() + "|" + estatusFisico + "|" +
                                                                                       puerto + "|" +
                                                                                       cajero + "|" +
-                                                                                      documentoSorteo + "|" +
-                                                                                      WCSTR + "|"+"|";
+                                                                                      documentoTicket + "|" +
+                                                                                      WCodigoSerial + "|"+"|";
             //*************************************************************
             //Creaccion de la trama
             string W_Trama = "@" + aE_PT.cmd + "#" + aE_PT.tipo + "#" + WCId + "|" + aE_PT.serialdia + "#" +
@@ -823,12 +823,12 @@ namespace TELVADEX
                                                                         WHora + "#" +
                                                                         aa_EVGlobales.Compania + "#" +
                                                                         aE_PT.estacion + "#" +
-                                                                        WCMD_GO_BI + "%";
+                                                                        WData + "%";
             return W_Trama;
         }
         /// <summary>
         /// Builds the check-payment request. It does not read the station data. The body is new
-        /// serial|queEs|bank|special serial|document, and it sends the stored special serial
+        /// serial|estacionTicket|bank|special serial|document, and it sends the stored special serial
         /// directly instead of the generated code.
         /// </summary>
         public string LL_Chequea_Pago_Ticket(string ii_json_CMD,// Chain Value of the json Data
@@ -850,23 +850,23 @@ namespace TELVADEX
                 return "";
             }
             //************************************************************************
-            string queEs = "";
-            string serialEspecial = "";
-            string documentoSorteo = "";
-            decimal monto_Jugado = 0;
-            decimal monto_Preinos = 0;
-            string loteriaMT = "";
-            DateTime fechaSorteo = new DateTime(1900, 1, 1);
-            DateTime fechaDeVenta = new DateTime(1900, 1, 1);
-            string estatus = "";
-            int sitmag = 0;
-            decimal Impuesto = 1;
-            string CFH = "";
-            string validado = aCNL_DB.Lee_ticket_XSerial_Dir(aE_PT.seriallocal, ref queEs, ref serialEspecial
-                                                           , ref documentoSorteo, ref monto_Jugado, ref monto_Preinos, ref loteriaMT, ref fechaSorteo
-                                                           , ref fechaDeVenta, ref estatus, ref sitmag, ref Impuesto, ref CFH);
-            string Fecha_venta = fechaSorteo.ToString("yyyy/MM/dd HH:mm:ss");
-            string WCSTR = aLib_BELRELOR.Busca_Codigo_Serial_Ticket(ii_GBanca, aE_PT.estacion, serialEspecial, documentoSorteo, Fecha_venta, 12);
+            string estacionTicket = "";
+            string secuenciaTicket = "";
+            string documentoTicket = "";
+            decimal valorGano = 0;
+            decimal impuestoTicket = 0;
+            string statuTicket = "";
+            DateTime fechaAct = new DateTime(1900, 1, 1);
+            DateTime fechaJuego = new DateTime(1900, 1, 1);
+            string loteriaTicket = "";
+            int nSorteo = 0;
+            decimal valorL08 = 1;
+            string regTicket = "";
+            string validado = aCNL_DB.Lee_ticket_XSerial_Dir(aE_PT.seriallocal, ref estacionTicket, ref secuenciaTicket
+                                                           , ref documentoTicket, ref valorGano, ref impuestoTicket, ref statuTicket, ref fechaAct
+                                                           , ref fechaJuego, ref loteriaTicket, ref nSorteo, ref valorL08, ref regTicket);
+            string Fecha_venta = fechaAct.ToString("yyyy/MM/dd HH:mm:ss");
+            string WCodigoSerial = aLib_BELRELOR.Busca_Codigo_Serial_Ticket(ii_GBanca, aE_PT.estacion, secuenciaTicket, documentoTicket, Fecha_venta, 12);
             //---------------
             DateTime FechaServer = aCNL_DB.Lee_Fecha_Servidor();
             string Serial_Por_Estacion = aLib_BELRELOR.Max_String(aE_PT.estacion, 4);
@@ -882,7 +882,7 @@ namespace TELVADEX
                 return "";
             }
             string WTSeriallocal = aE_PT.estacion  + WFecha + WHora ;
-            string WCMD_GO_BI = WTSeriallocal + "|" + queEs + "|" + ii_GBanca.ToString() + "|" + serialEspecial + "|" + documentoSorteo;
+            string WData = WTSeriallocal + "|" + estacionTicket + "|" + ii_GBanca.ToString() + "|" + secuenciaTicket + "|" + documentoTicket;
             //*************************************************************
             //Creaccion de la trama
             string W_Trama = "@" + aE_PT.cmd + "#" + aE_PT.tipo + "#" + WCId + "|" + aE_PT.serialdia + "#" +
@@ -892,7 +892,7 @@ namespace TELVADEX
                                                                         WHora + "#" +
                                                                         aa_EVGlobales.Compania + "#" +
                                                                         aE_PT.estacion + "#" +
-                                                                        WCMD_GO_BI + "%";
+                                                                        WData + "%";
             return W_Trama;
         }
         //------------
@@ -932,7 +932,7 @@ namespace TELVADEX
                 rr_Error = aa_error;
                 return "";
             }
-            string WCMD_GO_BI = aE_NG.fecha;
+            string WData = aE_NG.fecha;
             //*************************************************************
             //Creaccion de la trama
             string W_Trama = "@" + aE_NG.cmd + "#" + aE_NG.tipo + "#" + WCId + "|" + aE_NG.serialdia + "#" +
@@ -942,7 +942,7 @@ namespace TELVADEX
                                                                       WHora + "#" +
                                                                       aa_EVGlobales.Compania + "#" +
                                                                       aE_NG.estacion + "#" +
-                                                                      WCMD_GO_BI + "%";
+                                                                      WData + "%";
             return W_Trama;
         }
         //***********************************
@@ -982,7 +982,7 @@ namespace TELVADEX
                 rr_Error = aa_error;
                 return "";
             }
-            string WCMD_GO_BI = aE_NGG.grupolot+"|"+aE_NGG.fecha;
+            string WData = aE_NGG.grupolot+"|"+aE_NGG.fecha;
             //*************************************************************
             //Creaccion de la trama
             string W_Trama = "@" + aE_NGG.cmd + "#" + aE_NGG.tipo + "#" + WCId + "|" + aE_NGG.serialdia + "#" +
@@ -992,7 +992,7 @@ namespace TELVADEX
                                                                       WHora + "#" +
                                                                       aa_EVGlobales.Compania + "#" +
                                                                       aE_NGG.estacion + "#" +
-                                                                      WCMD_GO_BI + "%";
+                                                                      WData + "%";
             return W_Trama;
         }
         //***************************************************************
