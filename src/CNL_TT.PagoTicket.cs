@@ -588,11 +588,11 @@ namespace TELVADEX
                 //...........................ifend Busca Datos del ticket Producto.
 
 
-                bool IfSpooler = false;
-                bool IfTimeSpooler = false;
-                decimal ldComisionSpooler = 0;
-                bool lifax = false;
-                bool liFCodTicket = false;
+                bool lbHacienda = false;
+                bool lbU9013k = false;
+                decimal ldImpuesto = 0;
+                bool lbI9013w = false;
+                bool lbIfError = false;
 
                 //****************** Proceso Agencia Hacienda *************************************************    
                 if (ii_EGlobales_00GN.if_conecta_hacienda_00GN && ii_EGlobales_01GN_H.consorcio_a_01GN != ""
@@ -600,9 +600,9 @@ namespace TELVADEX
                     !(oty_EGlobales_01.consorcio_a_01GN == aa_EVGlobales.Consorcio_LN && lbEsTerceroPasa))
                     )
                 {
-                    IfSpooler = true;
+                    lbHacienda = true;
 
-                    lsMsgLocal = new CNL_HA().PagoTicket_HA(ii_MyDB, Tag, GrupoLoteria, Boleto, ii_Fecha, ldMonto, ldFecapostado, lsReferencia, Pedido, ii_EGlobales_00GN, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ii_LEGlobales_13GN, oEstacion, GrupLot, ref lsMsgGano, ref rr_Reg9411, ref IfTimeSpooler, ref lifax, ref ldComisionSpooler, ref liFCodTicket);
+                    lsMsgLocal = new CNL_HA().PagoTicket_HA(ii_MyDB, Tag, GrupoLoteria, Boleto, ii_Fecha, ldMonto, ldFecapostado, lsReferencia, Pedido, ii_EGlobales_00GN, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H, ii_LEGlobales_13GN, oEstacion, GrupLot, ref lsMsgGano, ref rr_Reg9411, ref lbU9013k, ref lbI9013w, ref ldImpuesto, ref lbIfError);
                     if (lsMsgLocal != "") { return "@01#" + ii_EEntrada.Tipo + "#" + lsMsgLocal + " %"; }
                 }
 
