@@ -473,7 +473,7 @@ namespace TELVADEX
             
             if (ii_Campo == "") return "";
             var lib = new Lib_BELRELOR();
-            var lebbd = "";
+            var lSql = "";
             var laDT = Lee_DTName("");
             var lDtCon = new DataTable("DT01" + laDT);
 
@@ -484,12 +484,12 @@ namespace TELVADEX
                 {
 
                     conFB1.Open();
-                    lebbd = " Select descr_9002 from reg9002 " +
+                    lSql = " Select descr_9002 from reg9002 " +
                       " where compania_9002 = ?" +
                       " and  consorcio_9002 = ?";
 
                     var cmCon = conFB1.CreateCommand();
-                    cmCon.CommandText = lebbd;
+                    cmCon.CommandText = lSql;
                     cmCon.Parameters.AddWithValue("@compania", Valor_Sql(MyCompania));
                     cmCon.Parameters.AddWithValue("@consorcio", Valor_Sql(ii_Campo));
                     OleDbDataAdapter dapCon = new OleDbDataAdapter();

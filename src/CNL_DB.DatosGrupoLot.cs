@@ -633,7 +633,7 @@ namespace TELVADEX
                     dbCommand.Parameters.AddWithValue("@Grupo", ii_Grupo_Lot);
                     OleDbDataAdapter dataAdapter1 = new OleDbDataAdapter();
                     dataAdapter1.SelectCommand = dbCommand;
-                    Lib_BELRELOR OBJ11_19 = new Lib_BELRELOR();
+                    Lib_BELRELOR oLib = new Lib_BELRELOR();
                     bool OBJBandera11 = false;
                     int reinicia11 = 0;
 
@@ -650,7 +650,7 @@ namespace TELVADEX
                         {
                             string sentencia1 = wwe.Message;
                             string[] busqueda1 = { sentencia1, SLock, SDeadLock };
-                            if (reinicia11 > 50 || OBJ11_19.busca_combinacion_string_and(busqueda1) == false) return null;
+                            if (reinicia11 > 50 || oLib.busca_combinacion_string_and(busqueda1) == false) return null;
                             reinicia11++;
                         }
                     } while (OBJBandera11 == false);
@@ -727,7 +727,7 @@ namespace TELVADEX
 
         public bool Grupo_Lot_Update(string ii_Grupo_Lot, int ii_NSorteo, string ii_Activa, ref bool rr_Error, ref string rr_MSG)
         {
-            Lib_BELRELOR OBJ11_19 = new Lib_BELRELOR();
+            Lib_BELRELOR oLib = new Lib_BELRELOR();
             rr_Error = false;
             rr_MSG = "";
             ii_Grupo_Lot = ii_Grupo_Lot.ToString().Trim();
@@ -775,7 +775,7 @@ namespace TELVADEX
                         {
                             string sentencia1 = wwe.Message;
                             string[] busqueda1 = { sentencia1, SLock, SDeadLock };
-                            if (reinicia11 > 50 || OBJ11_19.busca_combinacion_string_and(busqueda1) == false)
+                            if (reinicia11 > 50 || oLib.busca_combinacion_string_and(busqueda1) == false)
                             {
                                 try
                                 {
@@ -879,7 +879,7 @@ namespace TELVADEX
                     dbCommand.Parameters.AddWithValue("@Grupo", ii_Grupo_Lot);
                     OleDbDataAdapter dataAdapter1 = new OleDbDataAdapter();
                     dataAdapter1.SelectCommand = dbCommand;
-                    Lib_BELRELOR OBJ11_19 = new Lib_BELRELOR();
+                    Lib_BELRELOR oLib = new Lib_BELRELOR();
                     bool OBJBandera11 = false;
                     int reinicia11 = 0;
                     do
@@ -893,7 +893,7 @@ namespace TELVADEX
                         {
                             string sentencia1 = wwe.Message;
                             string[] busqueda1 = { sentencia1, SLock, SDeadLock };
-                            if (reinicia11 > 50 || OBJ11_19.busca_combinacion_string_and(busqueda1) == false) return false;
+                            if (reinicia11 > 50 || oLib.busca_combinacion_string_and(busqueda1) == false) return false;
                             reinicia11++;
                         }
                     } while (OBJBandera11 == false);

@@ -998,7 +998,7 @@ namespace TELVADEX
 
 
                             int ln33 = 0;
-                            string mnroc = "";
+                            string lsSecNumResp = "";
                             do
                             {
 
@@ -1007,12 +1007,12 @@ namespace TELVADEX
                                 ok = false;
                                 ok1 = false;
                                 sec_num_resp = sec_num_resp + 1;
-                                mnroc= sec_num_resp.ToString("000000000000");
+                                lsSecNumResp= sec_num_resp.ToString("000000000000");
 
                                 lsSQL = " I9051 " + lsV + ",?," + lsW;
 
                                 Cmd.CommandText = lsSQL;
-                                Asigna_Parametros_Otros(Cmd, MyCompania, lEReg0202_E.responsable_0202, lSec_Control_Resp, mnroc,
+                                Asigna_Parametros_Otros(Cmd, MyCompania, lEReg0202_E.responsable_0202, lSec_Control_Resp, lsSecNumResp,
                                     ldEn.ToString("yyyy/MM/dd HH:mm:ss"), nro_doc_resp, lsN, nroc, ii_Concepto, lsTip, ii_Haber, ii_Debe,
                                     ii_EEntrada.Usuario, Fecha.ToString("yyyy/MM/dd HH:mm:ss"));
                                 try

@@ -254,7 +254,7 @@ namespace TELVADEX
         /// </summary>
         public bool Lee_Limite_9000efb(string ii_Loteria, DateTime ii_Fecha, int ii_N01, int ii_N02, int ii_N03, int ii_N04)
         {
-            Lib_BELRELOR LIB19N = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
             string MyQueryS = "";
 
@@ -320,7 +320,7 @@ namespace TELVADEX
         /// </summary>
         public bool Lee_Limite_9000egb(string ii_Loteria, DateTime ii_Fecha, int ii_N01, int ii_N02, int ii_N03, int ii_N04)
         {
-            Lib_BELRELOR LIB19N = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
             string MyQueryS = "";
 
@@ -386,7 +386,7 @@ namespace TELVADEX
 
             Decimal i_deuda = 0;
 
-            Lib_BELRELOR LIB19N = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
 
             string TP_QueryS = "";
@@ -814,7 +814,7 @@ namespace TELVADEX
         /// </summary>
         public void Lee_Conf_9000efb(string ii_Loteria, string ii_GControl, int ii_N01, int ii_N02, int ii_N03, int ii_N04, ref Decimal rr_LGAnte, ref Decimal rr_LLAnte)
         {
-            Lib_BELRELOR LIB19N = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
             string MyQueryS = "";
 
@@ -888,7 +888,7 @@ namespace TELVADEX
         /// </summary>
         public void Lee_Conf_9000egb(string ii_Loteria, string ii_GControl, int ii_N01, int ii_N02, int ii_N03, int ii_N04, ref Decimal rr_LGAnte, ref Decimal rr_LLAnte)
         {
-            Lib_BELRELOR LIB19N = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
             string MyQueryS = "";
 
@@ -1110,7 +1110,7 @@ namespace TELVADEX
         /// </summary>
         public string Lee_Conf_01NL(int Red)
         {
-            Lib_BELRELOR LIB19N = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
             string TP_QueryS = "";
             string MyDT_UniqueName = Lee_DTName("");
@@ -1165,7 +1165,7 @@ namespace TELVADEX
         /// </summary>
         public bool lee_hora_entrada_ult(string ii_estacion, ref DateTime ii_hora)
         {
-            Lib_BELRELOR LIB19N = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
             string MyQueryS = "";
 

@@ -620,11 +620,11 @@ namespace TELVADEX
                                 // "@11#LNS#QJM.<yyMMdd.HHmmss>#user#password#<yyMMdd.HHmmss>#QJM#station#group%".
                                 // The user and password are encoded with the current HHmmss, so
                                 // the request changes every second.
-                                string drawbuilder04 = "11#" + transaccion + "#" + fecha07 + "#" + usuario_c04 + "#" + password_c04 + "#" + x04 + "#QJM#" + tE01.estacion_a_01GN + "#" + grupo;
-                                drawbuilder04 = "@" + drawbuilder04 + "%";
+                                string trama04 = "11#" + transaccion + "#" + fecha07 + "#" + usuario_c04 + "#" + password_c04 + "#" + x04 + "#QJM#" + tE01.estacion_a_01GN + "#" + grupo;
+                                trama04 = "@" + trama04 + "%";
 
                                 CNL_WS lib_ws = new CNL_WS();
-                                string rr_03 = lib_ws.Ejecuta_WS_CMD(tE01.aprobar_p_url_01GN, drawbuilder04, fecha07, transaccion);
+                                string rr_03 = lib_ws.Ejecuta_WS_CMD(tE01.aprobar_p_url_01GN, trama04, fecha07, transaccion);
                                 try
                                 {
                                     // The reply is expected as "@00#...#value" or

@@ -388,12 +388,12 @@ namespace TELVADEX
                         {
 
                             // -----------------------------
-                            string miufe_b = ii_FechaServer.ToString("yyMMdd.HHmmss");
-                            string miufe_b2 = ii_FechaServer.ToString("HHmmss");
+                            string mifecha_a = ii_FechaServer.ToString("yyMMdd.HHmmss");
+                            string mihora_a = ii_FechaServer.ToString("HHmmss");
                             string miclaveaa_a = Lib.Decodifica_Esp_P(ee_EGlobales_01GN.password_a_01GN, ee_EGlobales_01GN.key_a_01GN);
-                            string miclave_a = Lib.Codifica_PWD_P(ee_EGlobales_01GN.usuario_a_01GN, miufe_b2);
-                            miclaveaa_a = Lib.Codifica_PWD_P(miclaveaa_a, miufe_b2);
-                            string unico_a = "QJM." + miufe_b;
+                            string miclave_a = Lib.Codifica_PWD_P(ee_EGlobales_01GN.usuario_a_01GN, mihora_a);
+                            miclaveaa_a = Lib.Codifica_PWD_P(miclaveaa_a, mihora_a);
+                            string unico_a = "QJM." + mifecha_a;
                             //
                             string grupo_9007 = "LNS";
                             // Maps the local group to the service name sent to the consortium; any
@@ -409,7 +409,7 @@ namespace TELVADEX
                             // The request is a '#'-separated frame beginning with command 11,
                             // wrapped in '@' and '%'. The original, unmapped group is sent as the
                             // last field.
-                            string vquery = "11#" + grupo_9007 + "#" + unico_a + "#" + miclave_a + "#" + miclaveaa_a + "#" + miufe_b + "#QJM#" + ee_EGlobales_01GN.estacion_a_01GN + "#" + ALa[i].grupo_9007;
+                            string vquery = "11#" + grupo_9007 + "#" + unico_a + "#" + miclave_a + "#" + miclaveaa_a + "#" + mifecha_a + "#QJM#" + ee_EGlobales_01GN.estacion_a_01GN + "#" + ALa[i].grupo_9007;
                             vquery = "@" + vquery + "%";
                             CNL_WS cNWS = new CNL_WS();
                             string ret = cNWS.Ejecuta_WS_CMD(ee_EGlobales_01GN.aprobar_p_url_01GN, vquery, unico_a, grupo_9007);

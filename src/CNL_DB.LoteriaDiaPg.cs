@@ -768,9 +768,9 @@ namespace TELVADEX
 
                             String SdesPwd1 = oLib.Decodifica_Esp_P(WTGlobal_01GN.password_a_01GN, WTGlobal_01GN.key_a_01GN);
 
-                            String Swindata_I2 = oLib.Codifica_PWD_P(WTGlobal_01GN.usuario_a_01GN, logid21);
-                            String swindata_W2 = SdesPwd1;
-                            swindata_W2 = oLib.Codifica_PWD_P(swindata_W2, logid21);
+                            String SUsuario21 = oLib.Codifica_PWD_P(WTGlobal_01GN.usuario_a_01GN, logid21);
+                            String SClave21 = SdesPwd1;
+                            SClave21 = oLib.Codifica_PWD_P(SClave21, logid21);
 
                             //armado de cabecera de Login con estacion usada usuario6
                             String ts_ts21_W2 = "QJM." + ts_ts21;
@@ -779,7 +779,7 @@ namespace TELVADEX
                             // transaction type, the transaction id, the encoded user, the encoded
                             // password, the timestamp, the station tag, the consortium station and
                             // the group.
-                            String cabecera21 = "11#" + TypeTran21 + "#" + ts_ts21_W2 + "#" + Swindata_I2 + "#" + swindata_W2 + "#" + ts_ts21 + "#" + "QJM" + "#" + WTGlobal_01GN.estacion_a_01GN + "#" + arTGN[q].grupo_9007;
+                            String cabecera21 = "11#" + TypeTran21 + "#" + ts_ts21_W2 + "#" + SUsuario21 + "#" + SClave21 + "#" + ts_ts21 + "#" + "QJM" + "#" + WTGlobal_01GN.estacion_a_01GN + "#" + arTGN[q].grupo_9007;
 
 
                             // The request is framed by "@" at the start and "%" at the end.

@@ -637,11 +637,11 @@ namespace TELVADEX
 
             try
             {
-                string xmegared = "";
+                string xtrama = "";
                 string xtemp = "";
                 int SorteoAct = 0;
                 decimal AcumuladoTotal = 0;
-                string pipec = "";
+                string xseparador = "";
                 // SorteoAct and AcumuladoTotal are passed by ref and not reset between groups.
                 // Each entry records whatever the call left in them for that group.
                 foreach (string z_Grupo in LGrupo)
@@ -665,13 +665,13 @@ namespace TELVADEX
                         W.sorteo_9021 = SorteoAct;
                         W.acumulado_act_9008e = AcumuladoTotal;
                         rr_LESorteoAcumulado.Add(W);
-                        xmegared = xmegared + pipec + xtemp;
+                        xtrama = xtrama + xseparador + xtemp;
                         // "$" goes between group blocks only, never before the first.
-                        pipec = "$";
+                        xseparador = "$";
                     }
                 }
 
-                return "@00#LDA#" + xmegared + "%";
+                return "@00#LDA#" + xtrama + "%";
 
             }
             catch (Exception ex)

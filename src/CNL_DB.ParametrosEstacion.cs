@@ -303,7 +303,7 @@ namespace TELVADEX
                         {
                           p.valor_max_bi_9027 = (Decimal)DT01.Rows[k]["valor_max_bi_9027"];  
                         }
-                        catch (Exception eeeet)
+                        catch (Exception ex)
                         {
                             p.valor_max_bi_9027  = 0; 
                         }
@@ -313,7 +313,7 @@ namespace TELVADEX
                           // per-game limits above.
                           p.valor_por_dia_9027 = (Decimal)DT01.Rows[k]["valor_por_dia_9027"];  
                         }
-                        catch (Exception eeeet)
+                        catch (Exception ex)
                         {
                             p.valor_por_dia_9027  = 0; 
                         }
@@ -327,7 +327,7 @@ namespace TELVADEX
                     }
                 }
             }
-            catch (Exception lkkasd)
+            catch (Exception ex)
             {
                 // Any failure while opening, querying or reading rows discards the records already
                 // built and returns null. Partial lists are never returned.

@@ -102,17 +102,17 @@ namespace TELVADEX
             string sql1;
 
 
-            string PDBLIB = "I970p";
+            string Procedimiento = "I970p";
             // Only "x" selects the insert procedure, ignoring case and surrounding spaces. Any
             // other value, including "a", selects the update procedure. A null ii_Inserta throws
             // here, outside every try block, so the exception reaches the caller.
             if (ii_Inserta.ToLower().Trim() == "x")
             {
-                PDBLIB = "I9701"; //LIBRERIA DB PARA INSERTAR
+                Procedimiento = "I9701"; //LIBRERIA DB PARA INSERTAR
             }
             else//M
             {
-                PDBLIB = "U9701"; //LIBRERIA DB PARA ACTUALIZAR
+                Procedimiento = "U9701"; //LIBRERIA DB PARA ACTUALIZAR
             }
 
 
@@ -136,7 +136,7 @@ namespace TELVADEX
                         // The procedure name comes from one of two fixed strings, never from
                         // input. The five '?' markers bind by position in the order the parameters
                         // are added below.
-                        sql1 = "EXEC " + PDBLIB + " ?,? ,? ,? ,?";
+                        sql1 = "EXEC " + Procedimiento + " ?,? ,? ,? ,?";
                         _Com.Parameters.AddWithValue("?", Param_Txt(ii_Cedula));
                         _Com.Parameters.AddWithValue("?", Param_Txt(ii_nombre));
                         _Com.Parameters.AddWithValue("?", Param_Txt(ii_Apellido));

@@ -547,7 +547,7 @@ namespace TELVADEX
 			string ncomando = "";
 			DataTable DT00 = new DataTable(this.Lee_DTName("DT01"));
 
-			long l_RETADN = 0;
+			long l_Filas = 0;
 
 			DateTime fecha_hoy = DateTime.Now;
 
@@ -558,7 +558,7 @@ namespace TELVADEX
 				{
 					try
 					{
-						l_RETADN = 0;
+						l_Filas = 0;
 						conn2.Open();
 
 						OleDbTransaction oTrans = conn2.BeginTransaction();
@@ -603,12 +603,12 @@ namespace TELVADEX
 							cmd2.Parameters.AddWithValue("@tipo_msg", ii_Tipo_MSG ?? "");
 							cmd2.Parameters.AddWithValue("@msg", ii_MSG ?? "");
 
-							l_RETADN = cmd2.ExecuteNonQuery();
+							l_Filas = cmd2.ExecuteNonQuery();
 
 							// The second insert runs only when the first reports at least one
 							// affected row. Otherwise everything is rolled back and false is
 							// returned.
-							if (l_RETADN >= 1)
+							if (l_Filas >= 1)
 							{
 								ncomando = "EXEC I9005m ?,?,?,'E',?";
 
@@ -619,7 +619,7 @@ namespace TELVADEX
 								cmd2.Parameters.AddWithValue("@fecha", fecha_grabar);
 								cmd2.Parameters.AddWithValue("@msg", ii_MSG ?? "");
 
-								l_RETADN = cmd2.ExecuteNonQuery();
+								l_Filas = cmd2.ExecuteNonQuery();
 
 								// The commit does not depend on the row count from I9005m. Any
 								// exception from it goes to the rollback below instead.

@@ -375,16 +375,16 @@ namespace TELVADEX
                             // The responsible receives the counted cash: a debit in its account,
                             // as the station-to-responsible delivery of Inserta_Ingreso_Gasto.
                             string lsN = lEReg0202_E.responsable_0202.Trim() + "-" + ldEn.ToString("yyyyMMddHHmmss");
-                            string mnroc = "";
+                            string lsSecNumResp = "";
                             int ln51 = 0;
                             do
                             {
                                 ln51 = ln51 + 1;
                                 ok1 = false;
                                 sec_num_resp = sec_num_resp + 1;
-                                mnroc = sec_num_resp.ToString("000000000000");
+                                lsSecNumResp = sec_num_resp.ToString("000000000000");
                                 Cmd.CommandText = " I9051 ?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?";
-                                Asigna_Parametros(Cmd, aa_EVGlobales.Compania, lEReg0202_E.responsable_0202, lSec_Control_Resp, mnroc,
+                                Asigna_Parametros(Cmd, aa_EVGlobales.Compania, lEReg0202_E.responsable_0202, lSec_Control_Resp, lsSecNumResp,
                                     ldEn.ToString("yyyy/MM/dd HH:mm:ss"), nro_doc_resp, "ES", lsN, nuevo_serial, "ECE",
                                     ww_Concepto, "", "", "A", "", "", "", "D", "", ii_Valor_Recibido, 0M,
                                     ii_EEntrada.Usuario, ii_Fecha.ToString("yyyy/MM/dd HH:mm:ss"));

@@ -297,11 +297,11 @@ namespace TELVADEX
             // line 440, for I9015.
             string ls_Sec_4 = ii_Fecha_Server.ToString("yyyy/MM/dd HH:mm:ss");
             List<string> ls_Productos_Seguro = new List<string>();
-            String SOdbjc = @aa_EVGlobales.ConnectionString_01;
+            String ls_Conexion = @aa_EVGlobales.ConnectionString_01;
             
             try
             {
-                using (OleDbConnection oleDbConnection = new OleDbConnection(SOdbjc))
+                using (OleDbConnection oleDbConnection = new OleDbConnection(ls_Conexion))
                 {
                     //abre conexion
                     oleDbConnection.Open();
