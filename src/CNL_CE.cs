@@ -281,24 +281,24 @@ namespace TELVADEX
             ii_loteria = ii_loteria.ToString().Trim();
             rr_trama_Jugada = "";
             decimal R = 0;
-            string Juj;
+            string Jugada_Campos;
             string WRelimitador = "$";
             foreach (E_jugada aE_jugada in ii_EIT.jugadas)
             {
                 // The running total uses the unrounded value. For the sample ticket, 7 + 6 + 5
                 // gives 18.
                 R = R + aE_jugada.valor;
-                Juj = aE_jugada.jugada.Replace('-', '|');
+                Jugada_Campos = aE_jugada.jugada.Replace('-', '|');
                 // The type code is compared case-sensitively, so only a lower-case "q" gets the
                 // second amount field.
                 if (aE_jugada.tj == "q")// Quiniela
                     rr_trama_Jugada = rr_trama_Jugada + WRelimitador +
-                        aE_jugada.tj + "|" + aE_jugada.nl.ToString() + "|" + ii_loteria + "|" + Juj + "|" +
+                        aE_jugada.tj + "|" + aE_jugada.nl.ToString() + "|" + ii_loteria + "|" + Jugada_Campos + "|" +
                         aE_jugada.valor.ToString("#########0") + "|" + // Montojuagado
                         aE_jugada.valor.ToString("#########0") + "|" +// Monto premios
                                                               "1";
                 else rr_trama_Jugada = rr_trama_Jugada + WRelimitador +
-                    aE_jugada.tj + "|" + aE_jugada.nl.ToString() + "|" + ii_loteria + "|" + Juj + "|" +
+                    aE_jugada.tj + "|" + aE_jugada.nl.ToString() + "|" + ii_loteria + "|" + Jugada_Campos + "|" +
                     aE_jugada.valor.ToString("#########0") + "|" + // Montojuagado
                                                          "1";
             }

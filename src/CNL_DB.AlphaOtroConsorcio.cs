@@ -37,7 +37,7 @@ namespace TELVADEX
                 sda.SelectCommand = Cmd;
 
                 bool Success = false;
-                int slock = 0;
+                int Intentos = 0;
                 
                 // Retries the fill only while the error text matches both the lock and deadlock
                 // markers; any other error, or more than 51 failed tries, gives up with null.
@@ -49,11 +49,11 @@ namespace TELVADEX
                          } catch (Exception ex) {
                         string strError = ex.Message;
                           string[] sSearchFrom = { strError, SLock, SDeadLock};
-                        if (slock > 50 || o_Lib_BELRELOR.busca_combinacion_string_and(sSearchFrom)==false)
+                        if (Intentos > 50 || o_Lib_BELRELOR.busca_combinacion_string_and(sSearchFrom)==false)
                         {
                                return null;
                         }
-                        slock += 1;
+                        Intentos += 1;
                          }
                     
                 } while (Success==false);
@@ -687,7 +687,7 @@ namespace TELVADEX
 
                         
 
-                        int slock = 0;
+                        int Intentos = 0;
                         bool Success = false;
                         // Retries on lock or deadlock errors up to 51 extra tries; any other error
                         // rolls back and returns "@01".
@@ -706,7 +706,7 @@ namespace TELVADEX
                             {
                                 string strError = ex.Message;
                                 string[] sSearchFrom = { strError, SLock, SDeadLock };
-                                if (slock > 50 || new Lib_BELRELOR().busca_combinacion_string_and(sSearchFrom)==false)
+                                if (Intentos > 50 || new Lib_BELRELOR().busca_combinacion_string_and(sSearchFrom)==false)
                                 {
                                     try
                                     {
@@ -717,7 +717,7 @@ namespace TELVADEX
                                     }
                                     return "@01#" + ii_Tipo + "#" + ex.Message.ToString().ToUpper().Trim() + "%";
                                 }
-                                slock += 1;
+                                Intentos += 1;
                             }
                         } while (Success == false);
 
@@ -732,7 +732,7 @@ namespace TELVADEX
                                 // The insert always reads the fifth part, so a four-part payload
                                 // throws here and is rolled back with an "@01" reply.
                                 sparams = new object[] { MyCompania, ii_Grupo_Lot, Lparame01[0], Lparame01[1], Lparame01[2], Lparame01[3], Lparame01[4] };
-                                slock = 0;
+                                Intentos = 0;
                                 Success = false;
                                 do
                                 {
@@ -751,7 +751,7 @@ namespace TELVADEX
                                         string[] sSearchFrom = { strError, SLock, SDeadLock };
                                         // The insert gets only three lock retries, far fewer than
                                         // the update.
-                                        if (slock > 2 || new Lib_BELRELOR().busca_combinacion_string_and(sSearchFrom) == false)
+                                        if (Intentos > 2 || new Lib_BELRELOR().busca_combinacion_string_and(sSearchFrom) == false)
                                         {
                                             try
                                             {
@@ -762,7 +762,7 @@ namespace TELVADEX
                                             }
                                             return "@01#" + ii_Tipo + "#" + ex.Message.ToString().ToUpper().Trim() + "%";
                                         }
-                                        slock += 1;
+                                        Intentos += 1;
                                     }
                                 } while (Success == false);
 

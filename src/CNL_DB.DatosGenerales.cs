@@ -947,26 +947,26 @@ namespace TELVADEX
                     int ipre = 0;
                     int i = 0;
                     vector = new string[nn];
-                    string madre = "";
+                    string formato = "";
                     // For group "NDC" each number is padded to four digits, for example 7 becomes
                     // "0007". For any other group the empty format gives "7". The comparison is
                     // after Trim and is case-sensitive.
-                    if (ii_Grupo == "NDC") madre = "0000";
+                    if (ii_Grupo == "NDC") formato = "0000";
                     vector[0] = "TJ3";
                     // Only the first row is used. The columns are cast directly to int, so a null
                     // or non-int column throws, and that ends in the error reply or "".
-                    vector[1] = ((int)dt.Rows[ipre]["c_n01_tj003"]).ToString(madre);
-                    vector[2] = ((int)dt.Rows[ipre]["c_n02_tj003"]).ToString(madre);
-                    vector[3] = ((int)dt.Rows[ipre]["c_n03_tj003"]).ToString(madre);
-                    vector[4] = ((int)dt.Rows[ipre]["c_n04_tj003"]).ToString(madre);
-                    vector[5] = ((int)dt.Rows[ipre]["c_n05_tj003"]).ToString(madre);
-                    vector[6] = ((int)dt.Rows[ipre]["c_n06_tj003"]).ToString(madre);
-                    vector[7] = ((int)dt.Rows[ipre]["f_n01_tj003"]).ToString(madre); // se convirtio en string
-                    vector[8] = ((int)dt.Rows[ipre]["f_n02_tj003"]).ToString(madre);
-                    vector[9] = ((int)dt.Rows[ipre]["f_n03_tj003"]).ToString(madre);
-                    vector[10] = ((int)dt.Rows[ipre]["f_n04_tj003"]).ToString(madre);
-                    vector[11] = ((int)dt.Rows[ipre]["f_n05_tj003"]).ToString(madre);
-                    vector[12] = ((int)dt.Rows[ipre]["f_n06_tj003"]).ToString(madre);
+                    vector[1] = ((int)dt.Rows[ipre]["c_n01_tj003"]).ToString(formato);
+                    vector[2] = ((int)dt.Rows[ipre]["c_n02_tj003"]).ToString(formato);
+                    vector[3] = ((int)dt.Rows[ipre]["c_n03_tj003"]).ToString(formato);
+                    vector[4] = ((int)dt.Rows[ipre]["c_n04_tj003"]).ToString(formato);
+                    vector[5] = ((int)dt.Rows[ipre]["c_n05_tj003"]).ToString(formato);
+                    vector[6] = ((int)dt.Rows[ipre]["c_n06_tj003"]).ToString(formato);
+                    vector[7] = ((int)dt.Rows[ipre]["f_n01_tj003"]).ToString(formato); // se convirtio en string
+                    vector[8] = ((int)dt.Rows[ipre]["f_n02_tj003"]).ToString(formato);
+                    vector[9] = ((int)dt.Rows[ipre]["f_n03_tj003"]).ToString(formato);
+                    vector[10] = ((int)dt.Rows[ipre]["f_n04_tj003"]).ToString(formato);
+                    vector[11] = ((int)dt.Rows[ipre]["f_n05_tj003"]).ToString(formato);
+                    vector[12] = ((int)dt.Rows[ipre]["f_n06_tj003"]).ToString(formato);
 
                     cret3 = "";
                     for (i = 0; i < nn; i++)

@@ -635,7 +635,7 @@ namespace TELVADEX
                     dataAdapter1.SelectCommand = dbCommand;
                     Lib_BELRELOR oLib = new Lib_BELRELOR();
                     bool OBJBandera11 = false;
-                    int reinicia11 = 0;
+                    int Intentos = 0;
 
                     // Fill is retried only while the error message matches the lock and deadlock
                     // texts, for up to 52 attempts, with no pause between tries.
@@ -650,8 +650,8 @@ namespace TELVADEX
                         {
                             string sentencia1 = wwe.Message;
                             string[] busqueda1 = { sentencia1, SLock, SDeadLock };
-                            if (reinicia11 > 50 || oLib.busca_combinacion_string_and(busqueda1) == false) return null;
-                            reinicia11++;
+                            if (Intentos > 50 || oLib.busca_combinacion_string_and(busqueda1) == false) return null;
+                            Intentos++;
                         }
                     } while (OBJBandera11 == false);
 
@@ -760,7 +760,7 @@ namespace TELVADEX
                     if (ii_NSorteo > 0) cmdO.Parameters.AddWithValue("@NSorteo", ii_NSorteo);
                     cmdO.Parameters.AddWithValue("@Activa", psActiva);
                     bool OBJBandera11 = false;
-                    int reinicia11 = 0;
+                    int Intentos = 0;
                     long wn_R_ID1 = 0;
                     // Lock and deadlock errors are retried on the same command inside the open
                     // transaction, for up to 52 attempts.
@@ -775,7 +775,7 @@ namespace TELVADEX
                         {
                             string sentencia1 = wwe.Message;
                             string[] busqueda1 = { sentencia1, SLock, SDeadLock };
-                            if (reinicia11 > 50 || oLib.busca_combinacion_string_and(busqueda1) == false)
+                            if (Intentos > 50 || oLib.busca_combinacion_string_and(busqueda1) == false)
                             {
                                 try
                                 {
@@ -786,7 +786,7 @@ namespace TELVADEX
                                 rr_MSG = "No Pudo Actualizar 9007K, " + wwe.Message;
                                 return false;
                             }
-                            reinicia11++;
+                            Intentos++;
                         }
                     } while (OBJBandera11 == false);
 
@@ -881,7 +881,7 @@ namespace TELVADEX
                     dataAdapter1.SelectCommand = dbCommand;
                     Lib_BELRELOR oLib = new Lib_BELRELOR();
                     bool OBJBandera11 = false;
-                    int reinicia11 = 0;
+                    int Intentos = 0;
                     do
                     {
                         try
@@ -893,8 +893,8 @@ namespace TELVADEX
                         {
                             string sentencia1 = wwe.Message;
                             string[] busqueda1 = { sentencia1, SLock, SDeadLock };
-                            if (reinicia11 > 50 || oLib.busca_combinacion_string_and(busqueda1) == false) return false;
-                            reinicia11++;
+                            if (Intentos > 50 || oLib.busca_combinacion_string_and(busqueda1) == false) return false;
+                            Intentos++;
                         }
                     } while (OBJBandera11 == false);
                     wn_R_Cuantos1 = r_Flujo1.Rows.Count;

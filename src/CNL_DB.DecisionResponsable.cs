@@ -560,7 +560,7 @@ namespace TELVADEX
             List<ty_EResponsableImagen> my_responsable = new List<ty_EResponsableImagen>();
             try
             {
-                ty_EResponsableImagen my_locador;
+                ty_EResponsableImagen my_imagen;
 
                 using (OleDbConnection myConnection01 = new OleDbConnection(MyConnectionString_01))
                 {
@@ -584,12 +584,12 @@ namespace TELVADEX
                     {
 
                        
-                        my_locador = new ty_EResponsableImagen();
-                        my_locador.responsable_9001i = dtResult01.Rows[ii]["responsable_9001i"].ToString().Trim();
+                        my_imagen = new ty_EResponsableImagen();
+                        my_imagen.responsable_9001i = dtResult01.Rows[ii]["responsable_9001i"].ToString().Trim();
                         // A DBNull photo becomes null rather than an empty array.
-                        my_locador.foto_9001i = dtResult01.Rows[ii]["foto_9001i"] == System.DBNull.Value ? null : (byte[])dtResult01.Rows[ii]["foto_9001i"];
+                        my_imagen.foto_9001i = dtResult01.Rows[ii]["foto_9001i"] == System.DBNull.Value ? null : (byte[])dtResult01.Rows[ii]["foto_9001i"];
 
-                        my_responsable.Add(my_locador);
+                        my_responsable.Add(my_imagen);
                     }
 
                     return my_responsable;
@@ -818,8 +818,8 @@ namespace TELVADEX
 
                     // Retries the fill only while the error text matches the lock and deadlock
                     // markers. Any other error, or more than 51 failures, returns false.
-                    bool errTry = false;
-                    int zzFatal = 0;
+                    bool MyOk01 = false;
+                    int MyIntentos01 = 0;
                     do
                     {
                         try
@@ -827,19 +827,19 @@ namespace TELVADEX
                             // An error thrown mid-fill can leave rows in dtResult01 before the
                             // retry. Only row 0 is read below.
                             MyOleDB.Fill(dtResult01);
-                            errTry = true;
+                            MyOk01 = true;
                         }
                         catch (System.Exception errOra01)
                         {
 
                             string MyDato01 = errOra01.Message;
                             string[] MyVector01 = new string[] { MyDato01, SLock, SDeadLock };
-                            if (zzFatal > 50) return false;
+                            if (MyIntentos01 > 50) return false;
                                                         
                              if (!new Lib_BELRELOR().busca_combinacion_string_and(MyVector01)) return false;
-                            zzFatal++;
+                            MyIntentos01++;
                         }
-                    } while (errTry == false);
+                    } while (MyOk01 == false);
 
                     nr = dtResult01.Rows.Count;
                     if (nr <= 0) return false;

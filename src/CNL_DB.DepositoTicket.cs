@@ -1316,8 +1316,8 @@ namespace TELVADEX
         //****************************************************************
         public bool Pasa_Actualiza_Pas_U(string ii_Pasarela, DateTime ii_Fecha)
         {
-            string SMU1;
-            SMU1 = "";
+            string SW1;
+            SW1 = "";
             long ll_rows;
             ll_rows = 0;
             // The gateway date is sent as text in yyyy/MM/dd HH:mm:ss to both procedures.
@@ -1341,12 +1341,12 @@ namespace TELVADEX
                     {
                         // The move and the delete share one transaction, so true is returned only
                         // when both have committed.
-                        SMU1 = " exec P0023b ?,?,?,'T'";
-                        cmd_W1.CommandText = SMU1;
+                        SW1 = " exec P0023b ?,?,?,'T'";
+                        cmd_W1.CommandText = SW1;
                         Asigna_Parametros_OleDb(cmd_W1, MyCompania, ii_Pasarela, SW_Pasar);
                         ll_rows = cmd_W1.ExecuteNonQuery();
-                        SMU1 = " exec B0023a ?,?,?";
-                        cmd_W1.CommandText = SMU1;
+                        SW1 = " exec B0023a ?,?,?";
+                        cmd_W1.CommandText = SW1;
                         Asigna_Parametros_OleDb(cmd_W1, MyCompania, ii_Pasarela, SW_Pasar);
                         ll_rows = cmd_W1.ExecuteNonQuery();
                         //Hago un Commit Para grabar todo definitivamente 

@@ -398,21 +398,21 @@ namespace TELVADEX
                         MyRegistro = "";
                         for (int j = 0; j < num_elementos; j++)
                         {
-                            string rGiro = "";
-                            rGiro = "|";
+                            string xSeparador = "";
+                            xSeparador = "|";
                             // Each record after the first starts with "$" and its fields are
                             // joined by "|". xPrimera removes the "$" only from the very first
                             // record of the ticket, e.g. "9011D|q|...$9011D|p|...".
                             if (j == 0)
                             {
-                                rGiro = "$";
+                                xSeparador = "$";
                             }
                             if (xPrimera)
                             {
                                 xPrimera = false;
-                                rGiro = "";
+                                xSeparador = "";
                             }
-                            MyRegistro = MyRegistro + rGiro + elementos[j];
+                            MyRegistro = MyRegistro + xSeparador + elementos[j];
                         }
                         xTicket = xTicket + MyRegistro;
                     }

@@ -1143,8 +1143,8 @@ namespace TELVADEX
         {
             Lib_BELRELOR l_Lib_BELRELOR = new Lib_BELRELOR();
             string SSQL = "";
-            string w_quey = Lee_DTName("");
-            DataTable DT01 = new DataTable("DT01" + w_quey);
+            string w_DTName = Lee_DTName("");
+            DataTable DT01 = new DataTable("DT01" + w_DTName);
             ty_ELoteria w_ELoteria;
             // indica dia de la semana
             string w_dia_sem = ((int)ii_FechaServer.DayOfWeek + 1).ToString();
@@ -1262,12 +1262,12 @@ namespace TELVADEX
         public List<ty_ELoteria> Lee_Grupo_Loteria_DAct(DateTime ii_Fecha)
         {
             string SSQL = "";
-            string w_quey = Lee_DTName("");
-            DataTable DT01 = new DataTable("DT01" + w_quey);
+            string w_DTName = Lee_DTName("");
+            DataTable DT01 = new DataTable("DT01" + w_DTName);
             List<ty_ELoteria> LELoteria = new List<ty_ELoteria>();
 
             // - dia de la semana - //
-            int w_quey_dia = (int)ii_Fecha.DayOfWeek + 1;
+            int w_dia_sem = (int)ii_Fecha.DayOfWeek + 1;
 
             try
             {
@@ -1277,7 +1277,7 @@ namespace TELVADEX
                     // - variable sql - //
                     SSQL = " Exec LGLotXDSemana " +
                             "?" + ", " +
-                            w_quey_dia;
+                            w_dia_sem;
 
                     OleDbCommand cmd = cnn.CreateCommand();
                     cmd.CommandText = SSQL;
@@ -1394,8 +1394,8 @@ namespace TELVADEX
                             "?" + ", " +
                             "?" + ", " +
                             "?";
-            decimal total_vendido;
-            total_vendido = 0;
+            decimal total_ganado;
+            total_ganado = 0;
 
             try
             {
@@ -1411,8 +1411,8 @@ namespace TELVADEX
                     jj = DT01.Rows.Count;
                     if (jj > 0)
                     {
-                        total_vendido = decimal.Parse(DT01.Rows[0][0].ToString());
-                        return total_vendido;
+                        total_ganado = decimal.Parse(DT01.Rows[0][0].ToString());
+                        return total_ganado;
                     }
                     else
                     {

@@ -782,7 +782,7 @@ namespace TELVADEX
 
                             Lib_BELRELOR MyLib = new Lib_BELRELOR();
                             // Line numbers start at -1 so the first ticket line is stored as 0.
-                            int MyU = -1;
+                            int MyNumLinea = -1;
                             foreach (TELVADEX.Detail MyEneveD in EFactura.Details)
                             {
                                 // Ticket text is cleaned before it is placed in the reply and
@@ -793,7 +793,7 @@ namespace TELVADEX
                                 string MyP4 = MyLib.Borra_Char_Esp(MyEneveD.seat_number,TELVADEX.CNL_DB.aa_Char_esp);
                                 MyV2 = MyV2 + MyResult + MyP1.Trim() + "|" + MyP2.Trim() + "|" + MyP3.Trim() + "|" + MyP4.Trim() + "|" + MyEneveD.ticket_code.Trim();
                                 MyResult = "$";
-                                MyU++;
+                                MyNumLinea++;
                                 MyStr = " I9223a ?,?,?,?,?,?,?,?,?,?,?";
 
                                 MySQLCommand1.CommandText = MyStr;
@@ -802,7 +802,7 @@ namespace TELVADEX
                                 MySQLCommand1.Parameters.AddWithValue("?", MyEstacion ?? "");
                                 MySQLCommand1.Parameters.AddWithValue("?", EProveedorF.secuencia_9224a);
                                 MySQLCommand1.Parameters.AddWithValue("?", MyKey1);
-                                MySQLCommand1.Parameters.AddWithValue("?", MyU);
+                                MySQLCommand1.Parameters.AddWithValue("?", MyNumLinea);
                                 MySQLCommand1.Parameters.AddWithValue("?", MyP1);
                                 MySQLCommand1.Parameters.AddWithValue("?", MyP2);
                                 MySQLCommand1.Parameters.AddWithValue("?", MyP3);
@@ -889,9 +889,9 @@ namespace TELVADEX
 
                 // Variables obligatorias
                 Boolean MyFirstTime = true;
-                string MyIrOut = "";
+                string MyLinea = "";
                 String MyOutS = "";
-                String MyUpdaT = "";
+                String MyDivisor = "";
                 String MyData = ii_Data;
                 string MyBaseIn = "";
 
@@ -931,25 +931,25 @@ namespace TELVADEX
                     MyCampos[12] = EReg9229aA.fecha_9229a.ToString("yyyy/MM/dd HH:mm:ss");
 
                     // Carga la trama
-                    MyIrOut = "";
-                    int MyUU = 0;
-                    for (; MyUU < MyMaxCampos; MyUU++)
+                    MyLinea = "";
+                    int MyIndice = 0;
+                    for (; MyIndice < MyMaxCampos; MyIndice++)
                     {
-                        MyUpdaT = "|";
-                        if (MyUU == 0)
+                        MyDivisor = "|";
+                        if (MyIndice == 0)
                         {
-                            MyUpdaT = "$";
+                            MyDivisor = "$";
                         }
                         if (MyFirstTime)
                         {
                             MyFirstTime = false;
-                            MyUpdaT = "";
+                            MyDivisor = "";
                         }
-                        MyIrOut = MyIrOut + MyUpdaT + MyCampos[MyUU];
+                        MyLinea = MyLinea + MyDivisor + MyCampos[MyIndice];
                     }
 
 
-                    MyOutS = MyOutS + MyIrOut;
+                    MyOutS = MyOutS + MyLinea;
 
                 }
                 // The frame is added only for direct calls. Other callers get the bare record

@@ -183,19 +183,19 @@ namespace TELVADEX {
                                 // continues.
                                 if (ls_otrapaginaPremios.Substring(0, 3) == "@00") {
                                     string[] laA = ls_otrapaginaPremios.Split('#');
-                                    int li_HayEEEE = laA.Length;
+                                    int li_NumPartes = laA.Length;
                                     // A usable reply has exactly three '#'-separated parts. The
                                     // third part holds '$'-separated records, and replies with any
                                     // other shape are ignored.
-                                    if (li_HayEEEE == 3) {
+                                    if (li_NumPartes == 3) {
                                         string[] laB = laA[2].Split('$');
                                         foreach (string item in laB) {
                                             string[] laC = item.Split('|');
-                                            int li_heyGGG = laC.Length;
+                                            int li_NumCampos = laC.Length;
                                             // Only records with exactly five '|' fields are taken.
                                             // The rest are dropped one by one without failing the
                                             // reply.
-                                            if (li_heyGGG == 5) {
+                                            if (li_NumCampos == 5) {
                                                 ty_ENumGanadores L01Premios = new ty_ENumGanadores();
                                                 // A non-numeric order or draw number throws here and
                                                 // ends the processing of this partner's reply.
@@ -226,7 +226,7 @@ namespace TELVADEX {
                 string[] llaArmaColumna;
                 // True only until the first field is written, so the reply never begins with a
                 // separator.
-                bool lb_Euuu = true;
+                bool lb_Primero = true;
                 foreach (ty_ENumGanadores item in LENumGanadores) {
                     llaArmaColumna = new string[li_NumColumas];
                     llaArmaColumna[0] = item.orden_9007b.ToString("00");
@@ -246,8 +246,8 @@ namespace TELVADEX {
                         if (i == 0) {
                             ls_Sep = "$";
                         }
-                        if (lb_Euuu) {
-                            lb_Euuu = false;
+                        if (lb_Primero) {
+                            lb_Primero = false;
                             ls_Sep = "";
                         }
                         ls_Mensaje_F = ls_Mensaje_F + ls_Sep + llaArmaColumna[i];

@@ -278,7 +278,7 @@ namespace TELVADEX
                         string LineaSQL = "EXEC Pasa_9014_9011_T ?";
                         long myrows = 0;
 
-                        bool errore = false;
+                        bool exito = false;
 
                         cmd.CommandText = LineaSQL;
                         cmd.Parameters.AddWithValue("@Compania", CNL_DB.MyCompania ?? "");
@@ -288,7 +288,7 @@ namespace TELVADEX
                         try
                         {
                             myrows = cmd.ExecuteNonQuery();
-                            errore = true;
+                            exito = true;
                         }
                         catch (Exception Exce)
                         {
@@ -350,7 +350,7 @@ namespace TELVADEX
 
                         long myrows = 0;
 
-                        bool errore = false;
+                        bool exito = false;
 
                         cmd.CommandText = LineaSQL;
                         cmd.Parameters.AddWithValue("@Compania", MyCompania ?? "");
@@ -361,7 +361,7 @@ namespace TELVADEX
                         try
                         {
                             myrows = cmd.ExecuteNonQuery();
-                            errore = true;
+                            exito = true;
                         }
                         catch (Exception)
                         {

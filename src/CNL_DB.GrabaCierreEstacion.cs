@@ -29,11 +29,11 @@ namespace TELVADEX
                                                         string ii_FNombre_Real, ty_EVenta ii_EVenta, int ii_GBanca)
         {
             string ls_mensaje_validacion;
-            bool lbo_StuhviSld;
+            bool lbo_GraboLog;
             Lib_BELRELOR lib_belrelor = new Lib_BELRELOR();
             ii_Estacion = ii_Estacion.ToUpper().Trim();
             ii_Usuario = ii_Usuario.ToUpper().Trim();
-            string lstqv;
+            string ls_sql;
             // Calcular el valor a pagar al banco
             if (ii_GBanca == 18)
             {
@@ -97,7 +97,7 @@ namespace TELVADEX
                         // Because the list itself is comma-separated, the list is only valid under
                         // a culture whose decimal mark is not a comma. Counts use
                         // "#############0", so they carry no decimals.
-                        lstqv =
+                        ls_sql =
                             " insert reg9038a values (?,?,'" + ii_FechaFin.ToString("yyyy/MM/dd") + "','" + ii_FechaIni.ToString("yyyy/MM/dd") + "'," +
                             ii_EVenta.v_q.ToString("#############0.00") + "," + ii_EVenta.v_p.ToString("#############0.00") + "," + ii_EVenta.v_t.ToString("#############0.00") + "," +
                             ii_EVenta.v_td.ToString("#############0.00") + "," + ii_EVenta.v_p3c.ToString("#############0.00") + "," + ii_EVenta.v_p3d.ToString("#############0.00") + "," +
@@ -216,7 +216,7 @@ namespace TELVADEX
                         nRowsAffec = 0;
                         lbo_Transutill = false;
 
-                        cmd.CommandText = lstqv;
+                        cmd.CommandText = ls_sql;
                         // OLE DB binds "?" markers by position, not by name. These four Add calls
                         // must stay in the same order as the markers in the statement: company,
                         // station, responsible, user. The parameter names are labels only.
@@ -251,7 +251,7 @@ namespace TELVADEX
                             // Log line format: station, a space, then the upper-cased exception
                             // message.
                             ls_mensaje_validacion = ii_EVenta.estacion + " " + ex.Message.ToString().ToUpper().Trim();
-                            lbo_StuhviSld = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
+                            lbo_GraboLog = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
 
                         }
                         //------------------------------------------------
@@ -261,7 +261,7 @@ namespace TELVADEX
                         // Catches failures of Open, BeginTransaction or command setup. The outcome
                         // is the same logged message and a false result.
                         ls_mensaje_validacion = ii_EVenta.estacion + " " + ex.Message.ToString().ToUpper().Trim();
-                        lbo_StuhviSld = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
+                        lbo_GraboLog = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
 
                     }
                 }
@@ -269,7 +269,7 @@ namespace TELVADEX
             catch (Exception ex)
             {
                 ls_mensaje_validacion = ii_EVenta.estacion + " " + ex.Message.ToString().ToUpper().Trim();
-                lbo_StuhviSld = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
+                lbo_GraboLog = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
 
             }
             // Reached only when an error was logged.
@@ -285,17 +285,17 @@ namespace TELVADEX
                                         string ii_FNombre_Real, ty_EVenta ii_EVenta)
         {
             string ls_mensaje_validacion;
-            bool lbo_StuhviSld;
+            bool lbo_GraboLog;
             Lib_BELRELOR lib_belrelor = new Lib_BELRELOR();
             ii_Estacion = ii_Estacion.ToUpper().Trim();
             ii_Usuario = ii_Usuario.ToUpper().Trim();
-            string lstqv;
+            string ls_sql;
             // Calcular el valor a pagar al banco
             ii_EVenta.Valor_APagar = ii_EVenta.Valor_APagar + ii_EVenta.SaldoAnte - ii_EVenta.DepositoBanco;
 
             // Same positional layout as reg9038a, with SaldoAnte inserted between DepositoBanco
             // and Valor_APagar. The column order of reg9038b must match.
-            lstqv =
+            ls_sql =
                 " insert reg9038b values (?,?,'" + ii_FechaFin.ToString("yyyy/MM/dd") + "','" + ii_FechaIni.ToString("yyyy/MM/dd") + "'," +
                 ii_EVenta.v_q.ToString("#############0.00") + "," + ii_EVenta.v_p.ToString("#############0.00") + "," + ii_EVenta.v_t.ToString("#############0.00") + "," +
                 ii_EVenta.v_td.ToString("#############0.00") + "," + ii_EVenta.v_p3c.ToString("#############0.00") + "," + ii_EVenta.v_p3d.ToString("#############0.00") + "," +
@@ -440,7 +440,7 @@ namespace TELVADEX
                         {
                             // Same positional binding as in the 9038a insert: company, station,
                             // responsible, user.
-                            cmd.CommandText = lstqv;
+                            cmd.CommandText = ls_sql;
                             cmd.Parameters.AddWithValue("@compania", CNL_DB.MyCompania ?? "");
                             cmd.Parameters.AddWithValue("@estacion", ii_EVenta.estacion ?? "");
                             cmd.Parameters.AddWithValue("@responsable", ii_EVenta.Responsable.ToString());
@@ -459,7 +459,7 @@ namespace TELVADEX
                             }
 
                             ls_mensaje_validacion = ii_EVenta.estacion + " " + ex.Message.ToString().ToUpper().Trim();
-                            lbo_StuhviSld = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
+                            lbo_GraboLog = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
 
                         }
 
@@ -477,7 +477,7 @@ namespace TELVADEX
                         catch (Exception ex)
                         {
                             ls_mensaje_validacion = ii_EVenta.estacion + " " + ex.Message.ToString().ToUpper().Trim();
-                            lbo_StuhviSld = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
+                            lbo_GraboLog = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
 
                         }
 
@@ -492,7 +492,7 @@ namespace TELVADEX
                         // Errors from Open, BeginTransaction, or the commit itself end here. They
                         // are logged and the method returns false.
                         ls_mensaje_validacion = ii_EVenta.estacion + " " + ex.Message.ToString().ToUpper().Trim();
-                        lbo_StuhviSld = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
+                        lbo_GraboLog = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
 
                     }
                 }
@@ -500,7 +500,7 @@ namespace TELVADEX
             catch (Exception ex)
             {
                 ls_mensaje_validacion = ii_EVenta.estacion + " " + ex.Message.ToString().ToUpper().Trim();
-                lbo_StuhviSld = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
+                lbo_GraboLog = lib_belrelor.GrabaFile_Disco(ii_FNombre_Real, ls_mensaje_validacion);
 
             }
             return false;
@@ -514,8 +514,8 @@ namespace TELVADEX
         public string Inserta_9013w(string ii_Serial, string ii_Tipo)
         {
             string ls_mensaje_validacion;
-            bool lbo_StuhviSld;
-            string lstqv;
+            bool lbo_GraboLog;
+            string ls_sql;
             Lib_BELRELOR lib_belrelor;
 
             //------------------------------
@@ -538,12 +538,12 @@ namespace TELVADEX
 
                         // Three positional markers, bound below in this order: company, serial,
                         // type. Nulls are sent as empty strings.
-                        lstqv = " I9013w ?,?, ?";
+                        ls_sql = " I9013w ?,?, ?";
 
                         long nRowsAffec = 0;
 
                         bool lbo_Transutill = false;
-                        cmd.CommandText = lstqv;
+                        cmd.CommandText = ls_sql;
                         cmd.Parameters.AddWithValue("@compania", CNL_DB.MyCompania ?? "");
                         cmd.Parameters.AddWithValue("@serial", ii_Serial ?? "");
                         cmd.Parameters.AddWithValue("@tipo", ii_Tipo ?? "");

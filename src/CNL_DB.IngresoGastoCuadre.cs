@@ -171,8 +171,8 @@ namespace TELVADEX
             // either direction. Dif_En_Fecha is called with "S" and compared with 60 * 10 = 600,
             // so the difference is taken in seconds.
             DateTime ii_FAud = Lee_Aud_UFecha();
-            long nminutos = Lib_BELRELOR.Dif_En_Fecha(ii_FAud,ii_Fecha, "S");
-            long diff = Math.Abs(nminutos);
+            long nsegundos = Lib_BELRELOR.Dif_En_Fecha(ii_FAud,ii_Fecha, "S");
+            long diff = Math.Abs(nsegundos);
             int mn_max = 10;
             if (diff > (60 * mn_max))
             {
@@ -227,10 +227,10 @@ namespace TELVADEX
 
                                 int i1 = ErrorMsg.IndexOf(SInsert);
                                 int i2 = ErrorMsg.IndexOf(SDuplicate);
-                                int ii_conf_7 = ErrorMsg.IndexOf("IS_REG9223");
+                                int i3 = ErrorMsg.IndexOf("IS_REG9223");
                             // An error that names IS_REG9223 ends the request even if it is a
                             // duplicate-insert error. Only other duplicate keys are retried.
-                            if (!((i1 >= 0) && (i2 >= 0)) || !(ii_conf_7 < 0))
+                            if (!((i1 >= 0) && (i2 >= 0)) || !(i3 < 0))
                                 {
 
                                     try
@@ -240,7 +240,7 @@ namespace TELVADEX
                                     catch (Exception e2)
                                     {
                                     }
-                                    if (!(ii_conf_7 < 0))
+                                    if (!(i3 < 0))
                                     {
                                         Salida = "@01#PS#Se Duplico El Serial, Trate De Nuevo%";
                                         return Salida;
@@ -652,7 +652,7 @@ namespace TELVADEX
             string ii_Monto = "";
             string ii_Id_Documento_Ref = "";
             string ii_Nro_Doc_Ref = "";
-            string ii_35 = "";
+            string ii_Grupo_TipoDoc = "";
             string ii_V1 = "";
             string ii_V2 = "";
             string ii_V3 = "";
@@ -741,9 +741,9 @@ namespace TELVADEX
             if (ii_Id_Documento_Ref != "" || ii_Nro_Doc_Ref != "")
             {
 
-                ii_35 = Lee_Grupo_TipoDocumento(ii_Id_Norma2);
+                ii_Grupo_TipoDoc = Lee_Grupo_TipoDocumento(ii_Id_Norma2);
                 
-                if (ii_35 == "")
+                if (ii_Grupo_TipoDoc == "")
                 {
                     Salida = "@01#IG#El Tipo Doc No Tiene Grupo Asignado%";
                     return Salida;
@@ -753,22 +753,22 @@ namespace TELVADEX
                 DateTime fe_037 = new DateTime(1900, 01, 01);
                 lee_fecha_9037_ante(ii_Estacion, ii_Fecha, ref fe_037);
 
-                if (ii_Id_Documento_Ref == "X" && ii_35.ToUpper() == "IM" && ii_Fecha.Date.CompareTo(fe_037.Date) == 0)
+                if (ii_Id_Documento_Ref == "X" && ii_Grupo_TipoDoc.ToUpper() == "IM" && ii_Fecha.Date.CompareTo(fe_037.Date) == 0)
                 {
                     Salida = "@01#IG#No Puede Realizar Ingreso: " + ii_Id_Norma2 + ", Despues del Alt F%";
                     return Salida;
                 }
 
-                if (ii_Nro_Doc_Ref == "X" && ii_35.ToUpper() == "IT" && ii_Fecha.Date.CompareTo(fe_037.Date) > 0)
+                if (ii_Nro_Doc_Ref == "X" && ii_Grupo_TipoDoc.ToUpper() == "IT" && ii_Fecha.Date.CompareTo(fe_037.Date) > 0)
                 {
                     Salida = "@01#IG#No Puede Realizar Ingreso: " + ii_Id_Norma2 + ", Antes del Alt F%";
                     return Salida;
                 }
             }
 
-            // ii_35 is only read when a reference field is set. With both references empty it
+            // ii_Grupo_TipoDoc is only read when a reference field is set. With both references empty it
             // stays empty, and this RA check never applies.
-            if (ii_35 == "RA")
+            if (ii_Grupo_TipoDoc == "RA")
                  {
                 DateTime fe_037 = new DateTime(1900, 01, 01);
                 lee_fecha_9037_ante(ii_Estacion, ldEn, ref fe_037);
@@ -997,12 +997,12 @@ namespace TELVADEX
                             lsW = "?,?,'ES',?,?,'EIE', ?,'','','A','','','',?,'',?,?,?,?";
 
 
-                            int ln33 = 0;
+                            int lnIntentos = 0;
                             string lsSecNumResp = "";
                             do
                             {
 
-                                ln33 = ln33 + 1;
+                                lnIntentos = lnIntentos + 1;
                                 ln = 0;
                                 ok = false;
                                 ok1 = false;
@@ -1041,9 +1041,9 @@ namespace TELVADEX
                                         return Salida;
                                     }
                                 }
-                            } while (!ok1 && !(ln33 > aa_Trata_Max));
+                            } while (!ok1 && !(lnIntentos > aa_Trata_Max));
 
-                            if (ln33 > aa_Trata_Max)
+                            if (lnIntentos > aa_Trata_Max)
                             {
                                 try
                                 {

@@ -933,7 +933,7 @@ namespace TELVADEX
                     {
                         Int64 k_numreg = 0;
                         bool k_salir = false;
-                        int k_BugCount = 0;
+                        int k_reintentos = 0;
 
                         // Repeats the same command until it succeeds. Only lock or deadlock errors
                         // lead to another attempt.
@@ -981,11 +981,11 @@ namespace TELVADEX
                                 {
                                     string ESQLExceptionMessage = k_ex.Message;
                                     string[] k_mylock = { ESQLExceptionMessage, k_VGlobales.SLock, k_VGlobales.SDeadLock };
-                                    // k_BugCount starts at 0 and is checked before it is
+                                    // k_reintentos starts at 0 and is checked before it is
                                     // incremented. That allows 51 retries, 52 attempts in all,
                                     // before giving up with "Trate De Nuevo". Errors that the lock
                                     // / deadlock check does not accept give up at once.
-                                    if (k_BugCount > 50 || new Lib_BELRELOR().busca_combinacion_string_and(k_mylock) == false)
+                                    if (k_reintentos > 50 || new Lib_BELRELOR().busca_combinacion_string_and(k_mylock) == false)
                                     {
                                         try
                                         {
@@ -997,7 +997,7 @@ namespace TELVADEX
                                         }
                                         return "Trate De Nuevo";
                                     }
-                                    k_BugCount = k_BugCount + 1;
+                                    k_reintentos = k_reintentos + 1;
                                 }
                             }
                         } while (!k_salir);

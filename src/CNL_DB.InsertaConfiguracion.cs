@@ -1132,7 +1132,7 @@ namespace TELVADEX
                     // Plano has 4 entries and the rows fill indexes 1 to 3.
                     long li_prys_rows = rows + 1;
                     string[] Plano;
-                    string syes = "";
+                    string ls_Sep = "";
                     iBoo1 = false;
 
                     iBoo1= true;
@@ -1151,19 +1151,19 @@ namespace TELVADEX
                     ls_Destino = "";
                     for (jj = 0; jj < li_prys_rows; jj++)
                     {
-                        syes = "|";
+                        ls_Sep = "|";
                         if (jj == 0)
-                            syes = "$";
+                            ls_Sep = "$";
                         if (iBoo1)
                         {
                             iBoo1 = false;
-                            syes = "";
+                            ls_Sep = "";
                         }
                         // The first element is never preceded by a separator because iBoo1 starts
-                        // true and blanks syes on the first pass, so the "$" branch for jj == 0
+                        // true and blanks ls_Sep on the first pass, so the "$" branch for jj == 0
                         // never reaches the output. With Plano = {"9019_9","A","B"} the result is
                         // "9019_9|A|B".
-                        ls_Destino = ls_Destino + syes + Plano[jj];
+                        ls_Destino = ls_Destino + ls_Sep + Plano[jj];
                     }
                     if (ls_Destino.Trim() == "")
                     {

@@ -20,9 +20,9 @@ namespace TELVADEX
 
             try
             {
-                string nombrebd = $"LGlobales_02GN '{MyCompania}'";
-                string jmemo = $"select * from LGlobales_02GN '{MyCompania}')";
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_02GN '{MyCompania}'";
+                string Qry_Sql = $"select * from LGlobales_02GN '{MyCompania}')";
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
 
                 long RegistrosDT1 = DTCN.Rows.Count;
 
@@ -60,9 +60,9 @@ namespace TELVADEX
 
             try
             {
-                string nombrebd = $"LGlobales_04GN '{MyCompania}'";
-                string jmemo = $"select * from LGlobales_04GN '{MyCompania}')";
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_04GN '{MyCompania}'";
+                string Qry_Sql = $"select * from LGlobales_04GN '{MyCompania}')";
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
                 long RegistrosDT1 = DTCN.Rows.Count;
 
                 if (RegistrosDT1 <= 0) LEGlobales_04GN.Add(EGlobales_04GN); //.. Debo Continuar
@@ -98,9 +98,9 @@ namespace TELVADEX
 
             try
             {
-                string nombrebd = $"LGlobales_05GN '{MyCompania}'";
-                string jmemo = $"select * from LGlobales_05GN '{MyCompania}')";
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_05GN '{MyCompania}'";
+                string Qry_Sql = $"select * from LGlobales_05GN '{MyCompania}')";
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
                 long RegistrosDT1 = DTCN.Rows.Count;
 
                 if (RegistrosDT1 <= 0) LEGlobales_05GN.Add(EGlobales_05GN); //.. Debo Continuar
@@ -138,9 +138,9 @@ namespace TELVADEX
 
             try
             {
-                string nombrebd = $"LGlobales_06GN '{MyCompania}'," + xDiaSem.ToString();
-                string jmemo = $"select * from LGlobales_06GN '{MyCompania}'," + xDiaSem.ToString()+")";
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_06GN '{MyCompania}'," + xDiaSem.ToString();
+                string Qry_Sql = $"select * from LGlobales_06GN '{MyCompania}'," + xDiaSem.ToString()+")";
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
                 long RegistrosDT1 = DTCN.Rows.Count;
                 if (RegistrosDT1 <= 0) return EGlobales_06GN;
 
@@ -166,9 +166,9 @@ namespace TELVADEX
 
             try
             {
-                string nombrebd = $"LGlobales_07GN '{MyCompania}'";
-                string jmemo = $"select * from LGlobales_07GN '{MyCompania}')";
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_07GN '{MyCompania}'";
+                string Qry_Sql = $"select * from LGlobales_07GN '{MyCompania}')";
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
 
                 long RegistrosDT1 = DTCN.Rows.Count;
 
@@ -206,9 +206,9 @@ namespace TELVADEX
             try
             {
                 ii_Grupo_Lot = (ii_Grupo_Lot ?? "").Replace("'", "''");
-                string nombrebd = $"LGlobales_08GN '{MyCompania}','" + ii_Grupo_Lot + "'";
-                string jmemo = $"select * from LGlobales_08GN('{MyCompania}','" + ii_Grupo_Lot + "')"; 
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_08GN '{MyCompania}','" + ii_Grupo_Lot + "'";
+                string Qry_Sql = $"select * from LGlobales_08GN('{MyCompania}','" + ii_Grupo_Lot + "')"; 
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
 
                 long RegistrosDT1 = DTCN.Rows.Count;
                 if (RegistrosDT1 <= 0) return EGlobales_08GN;
@@ -240,9 +240,9 @@ namespace TELVADEX
             try
             {
                 DataTable DTCN = new DataTable(Lee_DTName("DT01"));
-                string nombrebd = $"LGlobales_15GN '{MyCompania}', '{ii_consorcio}','{ii_grupo_lot}'";
-                string jmemo = $" select * from LGlobales_15GN('{MyCompania}', '{ii_consorcio}','{ii_grupo_lot}'"; 
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_15GN '{MyCompania}', '{ii_consorcio}','{ii_grupo_lot}'";
+                string Qry_Sql = $" select * from LGlobales_15GN('{MyCompania}', '{ii_consorcio}','{ii_grupo_lot}'"; 
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
                 long RegistrosDT1 = DTCN.Rows.Count;
                 if (RegistrosDT1 > 0)
                 {
@@ -274,9 +274,9 @@ namespace TELVADEX
 
             try
             {
-                string nombrebd = $"LGlobales_17GN '{MyCompania}'";
-                string jmemo = $"select * from LGlobales_17GN '{MyCompania}')"; 
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_17GN '{MyCompania}'";
+                string Qry_Sql = $"select * from LGlobales_17GN '{MyCompania}')"; 
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
 
                 long RegistrosDT1 = DTCN.Rows.Count;
                 if (RegistrosDT1 <= 0) return EGlobales_17GN;
@@ -323,9 +323,9 @@ namespace TELVADEX
             try
             {
                 DataTable DTCN = new DataTable(Lee_DTName("DT01"));
-                string nombrebd = $"LGlobales_19GN '{MyCompania}'";
-                string jmemo = $" select * from LGlobales_19GN('{MyCompania}'"; 
-                DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                string Qry_exec = $"LGlobales_19GN '{MyCompania}'";
+                string Qry_Sql = $" select * from LGlobales_19GN('{MyCompania}'"; 
+                DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
 
                 long RegistrosDT1 = DTCN.Rows.Count;
                 if (RegistrosDT1 < 1) return LEGlobales_19GN;
@@ -374,11 +374,11 @@ namespace TELVADEX
 
                 string MyFecha_yymmddhhmmssfff = ii_FechaServer.ToString("yyMMddHHmmssfff");
 
-                string Base64_MyMensajeRRR = "";
-                string RRR = new CNL_WS_GN().Ejecuta_WS_GN(xurl, MyFecha_yymmddhhmmssfff, "IT", ref Base64_MyMensajeRRR);
+                string xSError = "";
+                string xRespuesta = new CNL_WS_GN().Ejecuta_WS_GN(xurl, MyFecha_yymmddhhmmssfff, "IT", ref xSError);
 
                 bool xerror = false; string MensajeNL0011 = "@01#IT#No Pudo Aprobar, Este Ticket En Esta Loteria%";
-                if (RRR.Substring(0, 2) == "EE") { MensajeNL0011 = "@01#IT#" + RRR + "%"; xerror = true; }
+                if (xRespuesta.Substring(0, 2) == "EE") { MensajeNL0011 = "@01#IT#" + xRespuesta + "%"; xerror = true; }
 
                 if (xerror == false)
                 {
@@ -387,7 +387,7 @@ namespace TELVADEX
                         //para portal
 
                         XmlDocument doc = new XmlDocument();
-                        doc.LoadXml(RRR);
+                        doc.LoadXml(xRespuesta);
                         XmlNodeList result = doc.GetElementsByTagName("string");
                         string xmensaje = result[0].InnerXml;
                         ESorteos = Newtonsoft.Json.JsonConvert.DeserializeObject<E_Sorteos>(xmensaje);
@@ -421,9 +421,9 @@ namespace TELVADEX
                 try
                 {
                     ii_Estacion = (ii_Estacion ?? "").Replace("'", "''");
-                    string nombrebd = $"L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString();
-                    string jmemo = $"select * from L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString()+ ")"; 
-                    DTCN = Traduce_Db_lee(ii_MyDB, nombrebd, jmemo);
+                    string Qry_exec = $"L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString();
+                    string Qry_Sql = $"select * from L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString()+ ")"; 
+                    DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
                     long RegistrosDT1 = DTCN.Rows.Count;
                     if (RegistrosDT1 > 0)
                     {

@@ -168,7 +168,7 @@ namespace TELVADEX
                     int n_campos = 108;
                     string[] s_campos = new string[n_campos];
 
-                    string tiempo_actual02 = "";
+                    string s_registro = "";
                     bool primera_vez = false;
                     primera_vez = true;
 
@@ -242,10 +242,10 @@ namespace TELVADEX
                         // When partner settings are found for this lottery's consorcio, their
                         // approval IP, port and URL replace the values from the lottery row in
                         // slots 49 to 51.
-                        string cl_konsor = Busca_EGlobales_19GN(cons_lot, ii_Consorcio_l, ii_LEGlobales_19GN);
-                        if (cl_konsor != "")
+                        string consorcio_s = Busca_EGlobales_19GN(cons_lot, ii_Consorcio_l, ii_LEGlobales_19GN);
+                        if (consorcio_s != "")
                         {
-                            ty_EGlobales_01GN tE01 = Busca_EGlobales_01GN(cl_konsor, ii_LEGlobales_01GN);
+                            ty_EGlobales_01GN tE01 = Busca_EGlobales_01GN(consorcio_s, ii_LEGlobales_01GN);
                             // An empty consorcio_a_01GN means the search found no entry, so the
                             // row's own approval settings are kept.
                             if (tE01.consorcio_a_01GN != "")
@@ -482,7 +482,7 @@ namespace TELVADEX
 
                         //***
                         string hora_ini = "";
-                        string hora_ini_con_s = "";
+                        string hora_cierre = "";
                         // Cleared on each row so a value from the previous lottery's L9007g_HJ
                         // lookup cannot remain when this lottery has no row.
                         loteria_a_9007 = "";
@@ -497,15 +497,15 @@ namespace TELVADEX
                         if (li15 > 0)
                         {
                             hora_ini = DT71.Rows[0]["hora_inicio_9007g"].ToString().Trim();
-                            hora_ini_con_s = DT71.Rows[0]["hora_cierre_9007g"].ToString().ToUpper().Trim();
+                            hora_cierre = DT71.Rows[0]["hora_cierre_9007g"].ToString().ToUpper().Trim();
                             loteria_a_9007 = DT71.Rows[0]["loteria_a_9007g"].ToString().ToUpper().Trim();
                             // The group schedule's start and close times replace slots 33 and 34
                             // only when both are exactly 6 characters (HHmmss). Otherwise the
                             // lottery's own hours stay.
-                            if ((hora_ini.Length == 6) && (hora_ini_con_s.Length == 6))
+                            if ((hora_ini.Length == 6) && (hora_cierre.Length == 6))
                             {
                                 s_campos[33] = hora_ini;
-                                s_campos[34] = hora_ini_con_s;
+                                s_campos[34] = hora_cierre;
                             }
                         }
 
@@ -668,7 +668,7 @@ namespace TELVADEX
                         s_campos[107] = i_MaxLot.ToString();
                         //**************
 
-                        tiempo_actual02 = "";
+                        s_registro = "";
                         // Joins the 108 fields into the output. Fields are separated by "|", and
                         // each row after the first starts with "$". The very first field of the
                         // whole result gets no prefix, because primera_vez is set only once,
@@ -686,9 +686,9 @@ namespace TELVADEX
                                 primera_vez = false;
                                 grupo = "";
                             }
-                            tiempo_actual02 = tiempo_actual02  + grupo + s_campos[i];
+                            s_registro = s_registro  + grupo + s_campos[i];
                         }
-                        new_b = new_b + tiempo_actual02;
+                        new_b = new_b + s_registro;
                     }
                     
                     rtrn = new_b;
@@ -855,10 +855,10 @@ namespace TELVADEX
                             // station's consorcio for this lottery (19GN) gives its approval
                             // settings.
                             string cons_lot = DT01.Rows[j]["consorcio_a_9007b"].ToString().ToUpper().Trim();
-                            string cl_konsor = Busca_EGlobales_19GN(cons_lot, ii_Consorcio_l, ii_LEGlobales_19GN);
-                            if (cl_konsor != "")
+                            string consorcio_s = Busca_EGlobales_19GN(cons_lot, ii_Consorcio_l, ii_LEGlobales_19GN);
+                            if (consorcio_s != "")
                             {
-                                ty_EGlobales_01GN tE01 = Busca_EGlobales_01GN(cl_konsor, ii_LEGlobales_01GN);
+                                ty_EGlobales_01GN tE01 = Busca_EGlobales_01GN(consorcio_s, ii_LEGlobales_01GN);
                                 if (tE01.consorcio_a_01GN != "")
                                 {
                                     s_campos[49] = tE01.c_aprobar_ip_01GN.ToString().ToUpper().Trim();

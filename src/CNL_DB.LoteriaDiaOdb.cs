@@ -323,8 +323,8 @@ namespace TELVADEX
                             }
 
                             // -------- Captura temporal de cierre
-                            string ayer_fecha_inicio = "";
-                            string ayer_fecha_cierre = "";
+                            string hora_inicio_g = "";
+                            string hora_cierre_g = "";
 
                             DT71 = new DataTable("DT71" + unico);
                             // Looks up an alternative opening and closing time for this lottery on
@@ -341,16 +341,16 @@ namespace TELVADEX
                             long r71 = DT71.Rows.Count;
                             if (r71 > 0)
                             {
-                                ayer_fecha_inicio = DT71.Rows[0]["hora_inicio_9007g"].ToString().Trim();
-                                ayer_fecha_cierre = DT71.Rows[0]["hora_cierre_9007g"].ToString().ToUpper().Trim();
+                                hora_inicio_g = DT71.Rows[0]["hora_inicio_9007g"].ToString().Trim();
+                                hora_cierre_g = DT71.Rows[0]["hora_cierre_9007g"].ToString().ToUpper().Trim();
                                 // The override applies only when both times are exactly six
                                 // characters long, such as "203000"; otherwise the schedule times
                                 // from the first query are kept.
-                                if ((ayer_fecha_inicio.Length == 6) &&
-                                   (ayer_fecha_cierre.Length == 6))
+                                if ((hora_inicio_g.Length == 6) &&
+                                   (hora_cierre_g.Length == 6))
                                 {
-                                    e_Linea.hora_inicio_9007 = ayer_fecha_inicio;
-                                    e_Linea.hora_cierre_9007 = ayer_fecha_cierre;
+                                    e_Linea.hora_inicio_9007 = hora_inicio_g;
+                                    e_Linea.hora_cierre_9007 = hora_cierre_g;
                                 }
                             }
                             // -------- Fin Captura temporal de cierre

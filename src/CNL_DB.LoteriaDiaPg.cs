@@ -684,9 +684,9 @@ namespace TELVADEX
 
 
 
-                        String WhinitH = "";
+                        String WHoraInicio = "";
 
-                        String WhclosH = "";
+                        String WHoraCierre = "";
 
                         DT71 = new DataTable("DT71" + nomDT);
                         sqls = "select * from L9007g_HJ(@compania, @loteria, @dia_semana)";
@@ -707,15 +707,15 @@ namespace TELVADEX
                         // Only the first schedule row is used.
                         if (Wi_Cant71 > 0)
                         {
-                            WhinitH = DT71.Rows[0]["hora_inicio_9007g"].ToString().Trim();
-                            WhclosH = DT71.Rows[0]["hora_cierre_9007g"].ToString().ToUpper().Trim();
+                            WHoraInicio = DT71.Rows[0]["hora_inicio_9007g"].ToString().Trim();
+                            WHoraCierre = DT71.Rows[0]["hora_cierre_9007g"].ToString().ToUpper().Trim();
                             // The start and close hours are replaced only when both values are
                             // exactly six characters. Otherwise the hours from the main query
                             // stay. The close hour is upper-cased and the start hour is not.
-                            if (WhinitH.Length==6 && WhclosH.Length==6)
+                            if (WHoraInicio.Length==6 && WHoraCierre.Length==6)
                             {
-                                WTGN.hora_inicio_9007 = WhinitH;
-                                WTGN.hora_cierre_9007 = WhclosH;
+                                WTGN.hora_inicio_9007 = WHoraInicio;
+                                WTGN.hora_cierre_9007 = WHoraCierre;
                             }
 
                         }

@@ -25,8 +25,8 @@ namespace TELVADEX
             DataTable DT07 = new DataTable("DT07" + NombreDr);
             DataTable DT71 = new DataTable("DT71" + NombreDr);
             DataTable DT72 = new DataTable("DT72" + NombreDr);
-            string lunf = "";
-            string busqFiltrado = "";
+            string TramaSalida = "";
+            string Registro = "";
             // DayOfWeek counts Sunday as 0, so adding 1 gives the stored 1..7 form, with Sunday =
             // "1" and Saturday = "7".
             string diaServer = ((int)ii_Fecha_Server.DayOfWeek + 1).ToString();
@@ -154,10 +154,10 @@ namespace TELVADEX
                     int NFields = 108;
                     string[] VecField = new string[NFields];
                     string pipe = "";
-                    bool SoloPS = false;
+                    bool PrimerCampo = false;
                     // This flag is true only for the very first field of the whole reply, so the
                     // first record gets no leading "$" and all later records do.
-                    SoloPS = true;
+                    PrimerCampo = true;
                     string LoteriaAC = "";
                     string grupoAC = "";
                     for (int i = 0; i <= Xnrow - 1; i++)
@@ -535,7 +535,7 @@ namespace TELVADEX
                         VecField[106] = NAcu_X_G.ToString(); //105
                         VecField[107] = MaxLot.ToString(); //106
 
-                        busqFiltrado = "";
+                        Registro = "";
 
                         // Joins the fields. The tag gets "$" in front, other fields get "|", and
                         // the very first field of the reply gets nothing.
@@ -546,19 +546,19 @@ namespace TELVADEX
                             {
                                 pipe = "$";
                             }
-                            if (SoloPS)
+                            if (PrimerCampo)
                             {
-                                SoloPS = false;
+                                PrimerCampo = false;
                                 pipe = "";
                             }
-                            busqFiltrado = busqFiltrado + pipe + VecField[Y];
+                            Registro = Registro + pipe + VecField[Y];
                         }
                         // Records are simply appended; the "$" in front of each tag is their only
                         // separator.
-                        lunf = lunf + busqFiltrado;
+                        TramaSalida = TramaSalida + Registro;
                     }
-                    lunf = "@00#LDG#" + lunf + "%";
-                    return lunf;
+                    TramaSalida = "@00#LDG#" + TramaSalida + "%";
+                    return TramaSalida;
                 }
             }
             catch (Exception ex)
@@ -566,7 +566,7 @@ namespace TELVADEX
                 return "@01#LDG#Error " + ex.Message.ToString() + "%";
             }
             // Not reached: every path of the try block and the catch returns.
-            return "@00#LDG#" + lunf + "%";
+            return "@00#LDG#" + TramaSalida + "%";
         }
 
         /// <summary>

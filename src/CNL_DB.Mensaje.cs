@@ -291,7 +291,7 @@ namespace TELVADEX
         {
             string Psql01;
             Boolean bRes;
-            Lib_BELRELOR __L = new Lib_BELRELOR();
+            Lib_BELRELOR lib = new Lib_BELRELOR();
 
             // A null user throws here, before the try, so the exception reaches the caller instead
             // of producing false.
@@ -353,11 +353,11 @@ namespace TELVADEX
                                 // Classification is done by busca_combinacion_string_and on the
                                 // message together with the SLock and SDeadLock markers. An empty
                                 // branch means: try again.
-                                if (__L.busca_combinacion_string_and(new string[] { sError, GLV.SLock, GLV.SDeadLock }))
+                                if (lib.busca_combinacion_string_and(new string[] { sError, GLV.SLock, GLV.SDeadLock }))
                                 {
                                 }
                                 else
-                                    if (__L.busca_combinacion_string_and(new string[] { sError, GLV.SInsert, GLV.SDuplicate }))
+                                    if (lib.busca_combinacion_string_and(new string[] { sError, GLV.SInsert, GLV.SDuplicate }))
                                     {
                                         // Setting intento to 50 ends the loop. Execution then
                                         // reaches the final return false without the explicit

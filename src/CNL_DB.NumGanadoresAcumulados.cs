@@ -36,7 +36,7 @@ namespace TELVADEX
             try
             {
 
-                string dataFormateada = MyFecha.ToString("yyyy/MM/dd");
+                string fechaFormateada = MyFecha.ToString("yyyy/MM/dd");
                 conexion.Open();
                 // Positional OLE DB parameters are bound by the order they are added, not by name.
                 // The three AddWithValue calls must stay in the order compania, loteria, fecha.
@@ -45,7 +45,7 @@ namespace TELVADEX
                 myConn0.CommandText = ssql;
                 myConn0.Parameters.AddWithValue("@Compania", MyCompania ?? "");
                 myConn0.Parameters.AddWithValue("@Loteria", Loteria);
-                myConn0.Parameters.AddWithValue("@Fecha", dataFormateada);
+                myConn0.Parameters.AddWithValue("@Fecha", fechaFormateada);
                 OleDbDataAdapter myCP0 = new OleDbDataAdapter();
                 myCP0.SelectCommand = myConn0;
                 // Any int.Parse failure in the row loop, including a DBNull premio column, aborts
@@ -199,9 +199,9 @@ namespace TELVADEX
             try { MyFecha = DateTime.Parse(Fecha); } catch (Exception) { ss = "@01#LNG#No Pudo Leer La Fecha%"; return ss; }
             try
             {
-                string dataFormateada = MyFecha.ToString("yyyy/MM/dd");
+                string fechaFormateada = MyFecha.ToString("yyyy/MM/dd");
                 conexion.Open();
-                ssql = "exec LNumGanadoresXTL '" + MyCompania + "','" + dataFormateada + "'";
+                ssql = "exec LNumGanadoresXTL '" + MyCompania + "','" + fechaFormateada + "'";
                 OleDbCommand myConn0 = conexion.CreateCommand();
                 myConn0.CommandText = ssql;
                 OleDbDataAdapter myCP0 = new OleDbDataAdapter();
@@ -288,8 +288,8 @@ namespace TELVADEX
                                              "#" + Mety_EGlobales_01GN.estacion_a_01GN + "#" + item.grupo_9007 + "|" + MyFecha.ToString("yyyyMMdd");
                             Data_Ws = "@" + Data_Ws + "%";
 
-                            CNL_WS mtx0 = new CNL_WS();
-                            string Retorno = mtx0.Ejecuta_WS_CMD(Mety_EGlobales_01GN.aprobar_p_url_01GN, Data_Ws, TransaccionWU, TransaccionWU2);
+                            CNL_WS myWS = new CNL_WS();
+                            string Retorno = myWS.Ejecuta_WS_CMD(Mety_EGlobales_01GN.aprobar_p_url_01GN, Data_Ws, TransaccionWU, TransaccionWU2);
 
                             try {
                                 

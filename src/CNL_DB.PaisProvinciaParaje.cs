@@ -53,13 +53,13 @@ namespace TELVADEX
                                  da01.Fill(DT01);                                    
                         }
 
-                       Int64 rgti = DT01.Rows.Count;
-                       if (rgti > 0)
+                       Int64 ll_num_dt01 = DT01.Rows.Count;
+                       if (ll_num_dt01 > 0)
                          {                     
                              // This loop returns on its first pass, so only the first row is read.
                              // When several rows match, which one comes first depends on the order
                              // the database returns.
-                             for (int t = 0; t < rgti; t++)
+                             for (int t = 0; t < ll_num_dt01; t++)
                                 { 
                                      return DT01.Rows[t]["descr_0019"].ToString().ToUpper().Trim();
                                 }
@@ -110,10 +110,10 @@ namespace TELVADEX
                     da01.Fill(DT01);
                 }
 
-                Int64 rgti = DT01.Rows.Count;
-                if (rgti > 0)
+                Int64 ll_num_dt01 = DT01.Rows.Count;
+                if (ll_num_dt01 > 0)
                 {
-                    for (int t = 0; t < rgti; t++)
+                    for (int t = 0; t < ll_num_dt01; t++)
                     {
                         // Only the first returned row is used. Its description is trimmed and
                         // upper-cased, as in the other Lee_Descr readers.
@@ -717,10 +717,10 @@ namespace TELVADEX
                     da01.Fill(DT01);
                 }
 
-                Int64 rgti = DT01.Rows.Count;
-                if (rgti > 0)
+                Int64 ll_num_dt01 = DT01.Rows.Count;
+                if (ll_num_dt01 > 0)
                 {
-                    for (int t = 0; t < rgti; t++)
+                    for (int t = 0; t < ll_num_dt01; t++)
                     {
                         return DT01.Rows[t]["descr_2012a"].ToString().ToUpper().Trim();
                     }
@@ -980,10 +980,10 @@ namespace TELVADEX
                     da01.Fill(DT01);
                 }
 
-                Int64 rgti = DT01.Rows.Count;
-                if (rgti > 0)
+                Int64 ll_num_dt01 = DT01.Rows.Count;
+                if (ll_num_dt01 > 0)
                 {
-                    for (int t = 0; t < rgti; t++)
+                    for (int t = 0; t < ll_num_dt01; t++)
                     {
                         return DT01.Rows[t]["descr_2012f"].ToString().ToUpper().Trim();
                     }
@@ -1155,10 +1155,10 @@ namespace TELVADEX
                     da01.Fill(DT01);
                 }
 
-                Int64 rgti = DT01.Rows.Count;
-                if (rgti > 0)
+                Int64 ll_num_dt01 = DT01.Rows.Count;
+                if (ll_num_dt01 > 0)
                 {
-                    for (int t = 0; t < rgti; t++)
+                    for (int t = 0; t < ll_num_dt01; t++)
                     {
                         return DT01.Rows[t]["descr_2012e"].ToString().ToUpper().Trim();
                     }

@@ -88,7 +88,7 @@ public partial class CNL_DB
 		{
 			String sqlString = "";
 			DataTable dt01 	= new DataTable( Lee_DTName("DT01") );
-            List<ty_ELotAct>  Decorar = new List<ty_ELotAct>(); ty_ELotAct reg_01 = new ty_ELotAct();
+            List<ty_ELotAct>  Lista = new List<ty_ELotAct>(); ty_ELotAct reg_01 = new ty_ELotAct();
 			try {
 					using( OleDbConnection myOleDbConnection = new OleDbConnection(MyConnectionString_01) ) 
 					{ myOleDbConnection.Open();
@@ -101,7 +101,7 @@ public partial class CNL_DB
 						MyOleDbDataAdapter.SelectCommand = MyOleDbCommand ;
 						MyOleDbDataAdapter.Fill(dt01);
 						long ii = dt01.Rows.Count;
-						if( ! (ii > 0) ){	return  Decorar;		}
+						if( ! (ii > 0) ){	return  Lista;		}
 
 						for(int i=0;i < ii; i++)
 						{
@@ -114,12 +114,12 @@ public partial class CNL_DB
 							reg_01.activa= true ; 
 							reg_01.Loteria  = dt01.Rows[i]["loteria_9007"].ToString().ToUpper().Trim() ; 
 							reg_01.intervalo_9007b  = int.Parse( dt01.Rows[i]["intervalo_9007b"].ToString() ) ; 
-                            Decorar.Add(reg_01);
+                            Lista.Add(reg_01);
 						}	
-						return  Decorar;
+						return  Lista;
 					} 
 			} catch  {	}
-			return  Decorar;
+			return  Lista;
 		}  //			
 		/// <summary>
 		/// Reads the general limits from LGlobales_00GN as five fields per row, in this order: max
@@ -194,7 +194,7 @@ public partial class CNL_DB
 		public List<ty_EProveedor> Lee_Proveedores_odb_pg(string ii_MyDB)  
 		{
 		    DataTable dt01 					= new DataTable( Lee_DTName("DT01") );
-			List<ty_EProveedor>  Decorar 	= new List<ty_EProveedor>();
+			List<ty_EProveedor>  Lista 	= new List<ty_EProveedor>();
 			ty_EProveedor reg_01 = new ty_EProveedor();
 			try {
 				// Traduce_Db_lee receives both the procedure call and the equivalent Npgsql
@@ -277,10 +277,10 @@ public partial class CNL_DB
 							// applied.
 							if (reg_01.prov_servicio_9224a=="MIDAS")  reg_01.key_api_9224a= reg_01.key_api_9224a.ToString().ToLower().Trim();
 
-							Decorar.Add(reg_01);
+							Lista.Add(reg_01);
 	
 						}	
-						return Decorar;
+						return Lista;
 			} catch (Exception ) {		}
 			return null;
 		}  //
@@ -509,7 +509,7 @@ public partial class CNL_DB
 		public List<ty_EReg9229a> Lee_TipoEventos_GN(List<ty_EReg9229d> ii_LReg9229d)
 		{
 			String sqlString = "";
-		    List<ty_EReg9229a>  Decorar = new List<ty_EReg9229a>(); ty_EReg9229a reg_01 = new ty_EReg9229a();
+		    List<ty_EReg9229a>  Lista = new List<ty_EReg9229a>(); ty_EReg9229a reg_01 = new ty_EReg9229a();
 			        DataTable dt01 	= new DataTable( Lee_DTName("DT01") );			
 			try {
 				using( OleDbConnection myOleDbConnection = new OleDbConnection(MyConnectionString_01) ) 
@@ -524,7 +524,7 @@ public partial class CNL_DB
 						MyOleDbDataAdapter.Fill(dt01);
 				} 
 				long ii = dt01.Rows.Count;
-				if( ! (ii > 0) ){	return  Decorar;		}
+				if( ! (ii > 0) ){	return  Lista;		}
 						for(int i=0;i < ii; i++)
 						{
 							reg_01 = new ty_EReg9229a() ;
@@ -549,11 +549,11 @@ public partial class CNL_DB
 							reg_01.formato_9229a             =  dt01.Rows[i]["formato_9229a"].ToString().ToUpper().Trim() ; 
 							reg_01.sorteo_9229a              =  (int) dt01.Rows[i]["sorteo_9229a"]  ;
 							reg_01.fecha_9229a               = (DateTime) dt01.Rows[i]["fecha_9229a"] ; 
-							Decorar.Add(reg_01);
+							Lista.Add(reg_01);
 						}	
-						return Decorar;
+						return Lista;
 			} catch (Exception ) {		}
-			return  Decorar;
+			return  Lista;
 		}  //				
 		
 		/// <summary>
@@ -563,7 +563,7 @@ public partial class CNL_DB
 		public List<ty_EReg9229d> Lee_reg9229d(int ii_MyGbanca)
 		{
 			String sqlString = "";
-		    List<ty_EReg9229d>  Decorar = new List<ty_EReg9229d>(); ty_EReg9229d reg_01 = new ty_EReg9229d();
+		    List<ty_EReg9229d>  Lista = new List<ty_EReg9229d>(); ty_EReg9229d reg_01 = new ty_EReg9229d();
 			        DataTable dt01 	= new DataTable( Lee_DTName("DT01") );
 			try {
 				using( OleDbConnection myOleDbConnection = new OleDbConnection(MyConnectionString_01) ) 
@@ -578,17 +578,17 @@ public partial class CNL_DB
 						MyOleDbDataAdapter.Fill(dt01);
 				} 
 				long ii = dt01.Rows.Count;
-				if( ! (ii > 0) ){	return  Decorar;		}
+				if( ! (ii > 0) ){	return  Lista;		}
 						for(int i=0;i < ii; i++)
 						{
 							reg_01 = new ty_EReg9229d() ;
 							reg_01.tipo_evento_9229d         =  dt01.Rows[i]["tipo_evento_9229d"].ToString().ToUpper().Trim() ; 
 							reg_01.proveedor_9229d           =  dt01.Rows[i]["proveedor_9229d"].ToString().ToUpper().Trim() ;
-							Decorar.Add(reg_01);
+							Lista.Add(reg_01);
 						}	
-						return Decorar;
+						return Lista;
 			} catch (Exception ) {		}
-			return  Decorar;
+			return  Lista;
 		}  //				
 		
 		/// <summary>

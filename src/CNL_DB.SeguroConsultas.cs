@@ -963,15 +963,15 @@ namespace TELVADEX
             long Li_NoReg = 0;
             String Lq_SQL = "";
 
-            string Ls_Solidus = "I9008j";
+            string Ls_Procedimiento = "I9008j";
 
             if(ii_mode == "a")
             {
-                Ls_Solidus = "I9008j";
+                Ls_Procedimiento = "I9008j";
             }
             else
             {
-                Ls_Solidus = "U9008j";
+                Ls_Procedimiento = "U9008j";
             }
             try
             {
@@ -988,7 +988,7 @@ namespace TELVADEX
                         // Twelve placeholders are built here, matching the twelve values bound
                         // below. Adding a field means changing both lists in step.
                         Lq_SQL = 
-                            "EXEC " + Ls_Solidus + 
+                            "EXEC " + Ls_Procedimiento + 
                             " ?"  +
                             ",? "  +
                             ",? "  +

@@ -519,9 +519,9 @@ namespace TELVADEX
         {
             Boolean wm_error = false;
             String wm_MSGerror = "";
-            long wm_akiu = 0;
+            long wm_filas = 0;
 
-            String ztext = "";
+            String wm_sql = "";
 
             try
             {
@@ -534,17 +534,17 @@ namespace TELVADEX
                     wm_cmd.Transaction = wm_tran;
                     try
                     {
-                        ztext = null;
+                        wm_sql = null;
 
-                        ztext = ii_Query;
+                        wm_sql = ii_Query;
 
-                        wm_akiu = 0;
+                        wm_filas = 0;
                         wm_error = false;
-                        wm_cmd.CommandText = ztext;
+                        wm_cmd.CommandText = wm_sql;
 
                         try
                         {
-                            wm_akiu = wm_cmd.ExecuteNonQuery();
+                            wm_filas = wm_cmd.ExecuteNonQuery();
                         }
                         catch (Exception excep)
                         {

@@ -64,9 +64,9 @@ namespace TELVADEX {
 					// Lbol_W9 must match the chosen command text: true adds a sixth value for
 					// "?,?,?,?,?,?", and false keeps five.
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					// No rows means nothing was found for the station, lottery and range. The
 					// totals stay at zero.
@@ -118,9 +118,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -162,9 +162,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -206,9 +206,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -250,9 +250,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -294,9 +294,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -338,9 +338,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -382,9 +382,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -426,9 +426,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -470,9 +470,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -514,9 +514,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
@@ -558,9 +558,9 @@ namespace TELVADEX {
 					OleDbCommand myOleDbCommand_1 = MyConn.CreateCommand();
 					myOleDbCommand_1.CommandText = Lstr_SQL;
 					Agrega_Parametros (myOleDbCommand_1, ii_Estacion, ii_Loteria, ii_fecha_ini, ii_fecha_fin, Lbol_W9, ii_FDec) ;
-					OleDbDataAdapter opers = new OleDbDataAdapter();
-					opers.SelectCommand = myOleDbCommand_1;
-					opers.Fill(MyData);
+					OleDbDataAdapter myOleDbDataAdapter_1 = new OleDbDataAdapter();
+					myOleDbDataAdapter_1.SelectCommand = myOleDbCommand_1;
+					myOleDbDataAdapter_1.Fill(MyData);
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;

@@ -2774,7 +2774,7 @@ namespace TELVADEX
             List<NL_Est_HA.E_CD_Faltan_H> w_LCD_Faltan_H = new List<NL_Est_HA.E_CD_Faltan_H>();
             NL_Est_HA.E_reg9020b w_reg9020b = new NL_Est_HA.E_reg9020b();
        
-            var w_V44 = "";
+            var w_rr_Error_CD = "";
 
             DateTime w_Fecha_Server = w_CL_DB.Lee_Fecha_Servidor();
             w_Fecha_Server = w_Fecha_Server.AddDays(1); //<------ Prueba Esto Es Para Que El Cierre No Se Dispare x dia 
@@ -2815,7 +2815,7 @@ namespace TELVADEX
                     w_Serial_CierreDia = "CD" + w_ECD_Faltan_H.fecha_9020b.ToString("yyyyMMdd") + '-' + w_Fecha_Server.ToString("HHmmss");
 
 
-                    w_V44 = w_BL.Cierre_Dia_H(aa_EVGlobales.MyDB, w_Fecha_Server, w_Serial_CierreDia, w_EGlobales_01GN_H, w_ECD_Faltan_H,
+                    w_rr_Error_CD = w_BL.Cierre_Dia_H(aa_EVGlobales.MyDB, w_Fecha_Server, w_Serial_CierreDia, w_EGlobales_01GN_H, w_ECD_Faltan_H,
                         ref rr_NumeroAutentificacion, ref w_I9020a, ref rr_If_Error);
                 }
                 return "";
@@ -2839,7 +2839,7 @@ namespace TELVADEX
             List<NL_Est_HA.E_CD_Faltan_H> w_LCD_Faltan_H = new List<NL_Est_HA.E_CD_Faltan_H>();
             NL_Est_HA.E_reg9020b w_reg9020b = new NL_Est_HA.E_reg9020b();
 
-            var w_V44 = "";
+            var w_rr_Error_CD = "";
 
             DateTime w_Fecha_Server = w_CL_DB.Lee_Fecha_Servidor();
             var w_Serial_CierreDia = "";
@@ -2877,7 +2877,7 @@ namespace TELVADEX
                 w_Serial_CierreDia = "CD" + w_ECD_Faltan_H.fecha_9020b.ToString("yyyyMMdd") + '-' + w_Fecha_Server.ToString("HHmmss");
 
 
-                w_V44 = w_BL.Cierre_Dia_H(aa_EVGlobales.MyDB, w_Fecha_Server, w_Serial_CierreDia, w_EGlobales_01GN_H, w_ECD_Faltan_H,
+                w_rr_Error_CD = w_BL.Cierre_Dia_H(aa_EVGlobales.MyDB, w_Fecha_Server, w_Serial_CierreDia, w_EGlobales_01GN_H, w_ECD_Faltan_H,
                     ref rr_NumeroAutentificacion, ref w_I9020a, ref rr_If_Error);
             }
             return "";

@@ -41,7 +41,7 @@ namespace TELVADEX
             string am = "";
             bool lb_controlar_exepdendia = false;
             ty_EControles ETColocados;
-            string[] ASumi;
+            string[] AGNumero;
             string ls_gn_ultimo = "";
             string ls2 = "'" + ii_fecha_juego.ToString("yyyy/MM/dd") + "'";
             string hora_actual = ii_fecha_real.ToString("HH:mm:ss");
@@ -200,8 +200,8 @@ namespace TELVADEX
                                 {
                                     return "La Quiniela No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[1];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero = new String[1];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxQuiXTicket, ii_AEJugada[i01].valor);
@@ -210,7 +210,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.cant_max_quini_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.cant_max_quini_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.cant_max_quini_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMQuiXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -229,7 +229,7 @@ namespace TELVADEX
                                                "'" + Esc_Comilla(ii_Grupo_c_numero) + "'," +
                                                ls2 + ',' +
                                                ii_AEJugada[i01].N01.ToString() + ',' +
-                                               "'" + Esc_Comilla(ASumi[0]) + "'";
+                                               "'" + Esc_Comilla(AGNumero[0]) + "'";
                                 break;
                             case "p":
                                 if (ii_EEstacion.activa_pale_9005 == "")
@@ -240,16 +240,16 @@ namespace TELVADEX
                                 {
                                     return "El Pale No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[2];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero = new String[2];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxPalXTicket, ii_AEJugada[i01].valor);
                                 if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_pale_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_pale_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_pale_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMPalXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -265,8 +265,8 @@ namespace TELVADEX
                                                ls2 + ',' +
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'";
                                 break;
                             case "pd":
                                 if (ii_EEstacion.activa_pd_9005 == "")
@@ -277,16 +277,16 @@ namespace TELVADEX
                                 {
                                     return "El Pale Directo No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[2];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero = new String[2];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxPDXTicket, ii_AEJugada[i01].valor);
                                 if (ls != "") return "MT|" + ls_data_t + "Maximo Permitido Por Ticket-->" + ls;
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_pd_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_pd_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_pd_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMPDXTicket '" + aa_EVGlobales.Compania + "'," +
                                                       "'" + ii_estacion + "'," +
                                                       "'" + ELotTMP.loteria_9007 + "'," +
@@ -303,8 +303,8 @@ namespace TELVADEX
                                                ls2 + ',' +
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'";
                                 break;
                             case "t":
                                 if (ii_EEstacion.activa_tri_9005 == "")
@@ -315,10 +315,10 @@ namespace TELVADEX
                                 {
                                     return "La Tripleta No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[3];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero = new String[3];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxTriXTicket, ii_AEJugada[i01].valor);
@@ -327,7 +327,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_tri_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_tri_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_tri_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMTriXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -346,9 +346,9 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'";
                                 break;
                             case "td":
                                 if (ii_EEstacion.activa_tri_9005 == "")
@@ -359,10 +359,10 @@ namespace TELVADEX
                                 {
                                     return "La Tripleta Directa No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[3];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero = new String[3];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxTDXTicket, ii_AEJugada[i01].valor);
@@ -371,7 +371,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_td_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_td_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_td_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMTDXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -390,9 +390,9 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'";
                                 break;
                             case "3c":
                                 if (ii_EEstacion.activa_p3c_9005 == "")
@@ -403,10 +403,10 @@ namespace TELVADEX
                                 {
                                     return "Paga Tres Combinado No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[3];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero = new String[3];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxP3CXTicket, ii_AEJugada[i01].valor);
@@ -415,7 +415,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p3c_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_p3c_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_p3c_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMP3CXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -434,9 +434,9 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'";
                                 break;
                             case "3d":
                                 if (ii_EEstacion.activa_p3d_9005 == "")
@@ -447,10 +447,10 @@ namespace TELVADEX
                                 {
                                     return "Paga Tres Directo No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[3];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero = new String[3];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxP3DXTicket, ii_AEJugada[i01].valor);
@@ -459,7 +459,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p3d_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_p3d_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_p3d_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMP3DXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -478,9 +478,9 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'";
                                 break;
                             case "4c":
                                 if (ii_EEstacion.activa_p4c_9005 == "")
@@ -491,11 +491,11 @@ namespace TELVADEX
                                 {
                                     return "Paga Cuatro Combinado No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[4];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
-                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+                                AGNumero = new String[4];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxP4CXTicket, ii_AEJugada[i01].valor);
@@ -504,7 +504,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p4c_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_p4c_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_p4c_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMP4CXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -525,10 +525,10 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
                                                ii_AEJugada[i01].N04.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'," +
-                                               "'" + ASumi[3] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'," +
+                                               "'" + AGNumero[3] + "'";
                                 break;
                             case "4d":
                                 if (ii_EEstacion.activa_p4d_9005 == "")
@@ -539,11 +539,11 @@ namespace TELVADEX
                                 {
                                     return "Paga Cuatro Directo No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[4];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
-                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+                                AGNumero = new String[4];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxP4DXTicket, ii_AEJugada[i01].valor);
@@ -552,7 +552,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p4d_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_p4d_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_p4d_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMP4DXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -573,10 +573,10 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
                                                ii_AEJugada[i01].N04.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'," +
-                                               "'" + ASumi[3] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'," +
+                                               "'" + AGNumero[3] + "'";
                                 break;
                             case "cd":
                                 if (ii_EEstacion.activa_comb_9005 == "")
@@ -639,9 +639,9 @@ namespace TELVADEX
                                 {
                                     return "La Quiniela Extra, No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[3];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero = new String[3];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxQEXTicket, ii_AEJugada[i01].valor);
@@ -650,7 +650,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_q_e_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_q_e_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_q_e_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMQEXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -667,8 +667,8 @@ namespace TELVADEX
                                                ls2 + ',' +
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'";
                                 break;
                             case "pe":
                                 if (ii_EEstacion.activa_p_e_9005 == "")
@@ -679,10 +679,10 @@ namespace TELVADEX
                                 {
                                     return "La Pale Extra, No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[3];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero = new String[3];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxPEXTicket, ii_AEJugada[i01].valor);
@@ -691,7 +691,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_p_e_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_p_e_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_p_e_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMPEXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -710,9 +710,9 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'";
                                 break;
                             case "pde":
                                 if (ii_EEstacion.activa_pd_e_9005 == "")
@@ -723,10 +723,10 @@ namespace TELVADEX
                                 {
                                     return "La Pale Directo Extra, No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[3];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero = new String[3];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxPDEXTicket, ii_AEJugada[i01].valor);
@@ -735,7 +735,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_pd_e_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_pd_e_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_pd_e_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMPDEXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -754,9 +754,9 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N01.ToString() + ',' +
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'";
                                 break;
                             case "te":
                                 if (ii_EEstacion.activa_t_e_9005 == "")
@@ -767,11 +767,11 @@ namespace TELVADEX
                                 {
                                     return "La Tripleta Extra, No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[4];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
-                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+                                AGNumero = new String[4];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxTEXTicket, ii_AEJugada[i01].valor);
@@ -780,7 +780,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_t_e_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_t_e_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_t_e_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMTEXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -801,10 +801,10 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
                                                ii_AEJugada[i01].N04.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'," +
-                                               "'" + ASumi[3] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'," +
+                                               "'" + AGNumero[3] + "'";
                                 break;
                             case "tde":
                                 if (ii_EEstacion.activa_td_e_9005 == "")
@@ -815,11 +815,11 @@ namespace TELVADEX
                                 {
                                     return "La Tripleta Directa Extra, No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[4];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
-                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+                                AGNumero = new String[4];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxTDEXTicket, ii_AEJugada[i01].valor);
@@ -828,7 +828,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_td_e_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_td_e_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_td_e_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMTDEXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -849,10 +849,10 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N02.ToString() + ',' +
                                                ii_AEJugada[i01].N03.ToString() + ',' +
                                                ii_AEJugada[i01].N04.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'," +
-                                               "'" + ASumi[3] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'," +
+                                               "'" + AGNumero[3] + "'";
                                 break;
                             case "be":
                                 if (ii_EEstacion.activa_b_e_9005 == "")
@@ -863,13 +863,13 @@ namespace TELVADEX
                                 {
                                     return "El Billete Extra, No Esta Activo En Loteria, En La Pasarela";
                                 }
-                                ASumi = new String[6];
-                                ASumi[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
-                                ASumi[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
-                                ASumi[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
-                                ASumi[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
-                                ASumi[4] = Busca_GN(ii_AEJugada[i01].N05, ELotTMP.LGN);
-                                ASumi[5] = Busca_GN(ii_AEJugada[i01].N06, ELotTMP.LGN);
+                                AGNumero = new String[6];
+                                AGNumero[0] = Busca_GN(ii_AEJugada[i01].N01, ELotTMP.LGN);
+                                AGNumero[1] = Busca_GN(ii_AEJugada[i01].N02, ELotTMP.LGN);
+                                AGNumero[2] = Busca_GN(ii_AEJugada[i01].N03, ELotTMP.LGN);
+                                AGNumero[3] = Busca_GN(ii_AEJugada[i01].N04, ELotTMP.LGN);
+                                AGNumero[4] = Busca_GN(ii_AEJugada[i01].N05, ELotTMP.LGN);
+                                AGNumero[5] = Busca_GN(ii_AEJugada[i01].N06, ELotTMP.LGN);
 
                                 ls_data_t = ELotTMP.loteria_9007.Trim() + "|" + ii_AEJugada[i01].tipo.Trim().ToUpper() + "|" + ii_AEJugada[i01].N01.ToString() + "-" + ii_AEJugada[i01].N02.ToString() + "-" + ii_AEJugada[i01].N03.ToString() + "-" + ii_AEJugada[i01].N04.ToString() + "-" + ii_AEJugada[i01].N05.ToString() + "-" + ii_AEJugada[i01].N06.ToString() + "|";
                                 ls = Calcula_MaxJugada(EG05.MaxBEXTicket, ii_AEJugada[i01].valor);
@@ -878,7 +878,7 @@ namespace TELVADEX
                                 ACantMaxNoDisp_01 = ii_EEstacion.valor_max_b_e_9005;
                                 ACantMaxNoDisp_02 = ELotTMP.valor_max_b_e_9007;
                                 ACantMaxNoDisp_03 = AEstLoteria.valor_max_b_e_9027;
-                                Ordena_GNumero(ref ASumi, ELotTMP.tipo_combinacion_9007);
+                                Ordena_GNumero(ref AGNumero, ELotTMP.tipo_combinacion_9007);
                                 t = " AMBEXTicket '" + aa_EVGlobales.Compania + "'," +
                                                        "'" + ii_estacion + "'," +
                                                        "'" + ELotTMP.loteria_9007 + "'," +
@@ -903,12 +903,12 @@ namespace TELVADEX
                                                ii_AEJugada[i01].N04.ToString() + ',' +
                                                ii_AEJugada[i01].N05.ToString() + ',' +
                                                ii_AEJugada[i01].N06.ToString() + ',' +
-                                               "'" + ASumi[0] + "'," +
-                                               "'" + ASumi[1] + "'," +
-                                               "'" + ASumi[2] + "'," +
-                                               "'" + ASumi[3] + "'," +
-                                               "'" + ASumi[4] + "'," +
-                                               "'" + ASumi[5] + "'";
+                                               "'" + AGNumero[0] + "'," +
+                                               "'" + AGNumero[1] + "'," +
+                                               "'" + AGNumero[2] + "'," +
+                                               "'" + AGNumero[3] + "'," +
+                                               "'" + AGNumero[4] + "'," +
+                                               "'" + AGNumero[5] + "'";
                                 break;
                             case "bm":
                                 if (ii_EEstacion.activa_bm_9005 == "")

@@ -553,15 +553,15 @@ namespace TELVADEX
                 if (!IfOk) { return "@01#" + ii_EEntrada.Tipo + "#La Secuencia " + Sorteo + " No Esta Definida En Esta Estacion %"; }
 
                 //Arma Tipo de Etatus para Cajero o Bandanero
-                string Las_Letras = "";
-                if (lsEstacion == Tag) { Las_Letras = "P"; if (lsConfigurado == "D") { Las_Letras = "M"; } }
-                else { Las_Letras = "O"; if (lsConfigurado == "D") { Las_Letras = "T"; } }
+                string lsStatuPago = "";
+                if (lsEstacion == Tag) { lsStatuPago = "P"; if (lsConfigurado == "D") { lsStatuPago = "M"; } }
+                else { lsStatuPago = "O"; if (lsConfigurado == "D") { lsStatuPago = "T"; } }
                 //...........................ifend Pago_Ticket Ok.
 
                 //...........................then Arma fecha cuando permito que sea mayor.
                 DateTime Fecha8 = new DateTime(1900, 1, 1);
 
-                if ((iTipo == 7 || iTipo == 19) && (Las_Letras == "M" || Las_Letras == "T"))
+                if ((iTipo == 7 || iTipo == 19) && (lsStatuPago == "M" || lsStatuPago == "T"))
                 {
                     if (oCNL_DB.lee_fecha_9037_ante(lsEstacion, ii_Fecha, ref Fecha8)) { lsFecha8 = Fecha8.ToString("yyyy/MM/dd HH:mm:ss"); }
                 }
@@ -615,12 +615,12 @@ namespace TELVADEX
                 string campo3 = "";
                 string cxtr = "";
                 string SeqPT = "";
-                if (Las_Letras == "M" || Las_Letras == "T")
+                if (lsStatuPago == "M" || lsStatuPago == "T")
                 {
                     SeqPT = "@";
                 }
 
-                if ((iTipo == 7 || iTipo == 19) && (Las_Letras == "M" || Las_Letras == "T"))
+                if ((iTipo == 7 || iTipo == 19) && (lsStatuPago == "M" || lsStatuPago == "T"))
                 {
                     cxtr = SeqPT + "FechaTick " + ldFecapostado.ToString("dd/MM/yyyy HH:mm:ss") + " #" + Pedido;
                     campo2 = "'" + aa_EVGlobales.Compania + "','" + Sql_Texto(lsEstacion) + "','" + Sql_Texto(Sorteo) + "'";
@@ -722,7 +722,7 @@ namespace TELVADEX
                         } while (!IfOk);
 
                         //**** Update Status.
-                        lsSql = " exec U9011_S '" + aa_EVGlobales.Compania + "','" + Sql_Texto(Tag) + "','" + Sql_Texto(GrupoLoteria) + "','" + Sql_Texto(Boleto) + "','" + Las_Letras + "'";
+                        lsSql = " exec U9011_S '" + aa_EVGlobales.Compania + "','" + Sql_Texto(Tag) + "','" + Sql_Texto(GrupoLoteria) + "','" + Sql_Texto(Boleto) + "','" + lsStatuPago + "'";
 
                         dbCmd.CommandText = lsSql;
                         try

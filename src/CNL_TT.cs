@@ -2397,18 +2397,18 @@ namespace TELVADEX
                 if (x_GBanca == 6 || x_GBanca == 11 || x_GBanca == 13 || x_GBanca == 15) x_VentaMax = x_EEstacion.TVenta_9;
                 if (x_VentaMax + x_V_Total_02 > x_EEstacion.max_vt_9005)
                 {
-                    decimal Xami = (x_VentaMax + x_V_Total_02) - x_EEstacion.max_vt_9005;
+                    decimal x_Exceso_Venta = (x_VentaMax + x_V_Total_02) - x_EEstacion.max_vt_9005;
                     rr_Reg9411.repuesta_tipo_9411 = "14";
-                    return ("@14#IT#En Esta Estacion, Con Esta Jugada, Excede La Venta Del Dia En: " + Xami.ToString("####,###,##0") + "%");
+                    return ("@14#IT#En Esta Estacion, Con Esta Jugada, Excede La Venta Del Dia En: " + x_Exceso_Venta.ToString("####,###,##0") + "%");
                 }
 
                 ty_EJugada[] xeJugadasAgrupar = x_LEJugada.ToArray();
-                int fym = xeJugadasAgrupar.Length;
-                for (int i = 0; i < fym - 1; i++)
+                int x_NElementos = xeJugadasAgrupar.Length;
+                for (int i = 0; i < x_NElementos - 1; i++)
                 {
                     if (xeJugadasAgrupar[i].tipo != "")
                     {
-                        for (int i1 = i + 1; i1 < fym; i1++)
+                        for (int i1 = i + 1; i1 < x_NElementos; i1++)
                         {
                             if (xeJugadasAgrupar[i].tipo == xeJugadasAgrupar[i1].tipo && xeJugadasAgrupar[i].loteria == xeJugadasAgrupar[i1].loteria
                                 && xeJugadasAgrupar[i].clave == xeJugadasAgrupar[i1].clave
@@ -2436,12 +2436,12 @@ namespace TELVADEX
                 string[] xeLoterias = xS_Loterias.ToArray();
                 string x_Loterias = "";
 
-                fym = xeLoterias.Length;
-                for (int i = 0; i < fym; i++)
+                x_NElementos = xeLoterias.Length;
+                for (int i = 0; i < x_NElementos; i++)
                 {
                     if (xeLoterias[i] != "")
                     {
-                        for (int i1 = i + 1; i1 < fym; i1++)
+                        for (int i1 = i + 1; i1 < x_NElementos; i1++)
                         {
                             if (xeLoterias[i] == xeLoterias[i1])
                             {
@@ -2602,10 +2602,10 @@ namespace TELVADEX
                             {
                                 string xBus_1 = eX4.Message.ToString().ToUpper().Trim();
                                 int xIns = xBus_1.IndexOf(aa_EVGlobales.SInsert);
-                                int xDul = xBus_1.IndexOf(aa_EVGlobales.SDuplicate);
+                                int xDup = xBus_1.IndexOf(aa_EVGlobales.SDuplicate);
                                 int xReg = xBus_1.IndexOf("IS_REG9014");
 
-                                if (xIns >= 0 && xDul >= 0 && xReg < 0)
+                                if (xIns >= 0 && xDup >= 0 && xReg < 0)
                                 {
                                     try
                                     {
@@ -2630,9 +2630,9 @@ namespace TELVADEX
                                     rr_Reg9411.repuesta_tipo_9411 = "16";
                                     return ("@16#IT#Se Duplico El Serial, Trate De Nuevo%");
                                 }
-                                string yoMe = eX4.Message;
+                                string xMsgError = eX4.Message;
                                 string[] xBuscar = new string[3];
-                                xBuscar[0] = yoMe;
+                                xBuscar[0] = xMsgError;
                                 xBuscar[1] = aa_EVGlobales.SLock;
                                 xBuscar[2] = aa_EVGlobales.SDeadLock;
                                 if (xNcuantos > 50 || x_Lib_BELRELOR.busca_combinacion_string_and(xBuscar) == false)
@@ -2676,9 +2676,9 @@ namespace TELVADEX
                                 {
                                     string xBus_1 = eX4.Message.ToString().ToUpper().Trim();
                                     int xIns = xBus_1.IndexOf(aa_EVGlobales.SInsert);
-                                    int xDul = xBus_1.IndexOf(aa_EVGlobales.SDuplicate);
+                                    int xDup = xBus_1.IndexOf(aa_EVGlobales.SDuplicate);
                                     int xReg = xBus_1.IndexOf("IS_REG9202");
-                                    if (xIns >= 0 && xDul >= 0 && xReg < 0)
+                                    if (xIns >= 0 && xDup >= 0 && xReg < 0)
                                     {
                                         try
                                         {
@@ -2694,11 +2694,11 @@ namespace TELVADEX
                                         return ("@16#IT#Error Al Grabar 9202 , Trate De Nuevo%");
 
                                     }
-                                    else if (xIns < 0 || xDul < 0)
+                                    else if (xIns < 0 || xDup < 0)
                                     {
-                                        string yoMe = eX4.Message;
+                                        string xMsgError = eX4.Message;
                                         string[] xBuscar = new string[3];
-                                        xBuscar[0] = yoMe;
+                                        xBuscar[0] = xMsgError;
                                         xBuscar[1] = aa_EVGlobales.SLock;
                                         xBuscar[2] = aa_EVGlobales.SDeadLock;
                                         if (xNcuantos > 50 || x_Lib_BELRELOR.busca_combinacion_string_and(xBuscar) == false)
@@ -2953,34 +2953,34 @@ namespace TELVADEX
                         {
                             string x_JsontMsg_Error = "Error: No Definido En El MSG De Hacienda";
 
-                            NL_Est_HA.E_Apuesta_H b13 = new NL_Est_HA.E_Apuesta_H();
-                            NL_Est_HA.E_Jugador_H b13j = new NL_Est_HA.E_Jugador_H();
-                            NL_Est_HA.E_DesgloseOperacion_H b13j1 = new NL_Est_HA.E_DesgloseOperacion_H();
-                            NL_Est_HA.E_Detalle_H b13j1k = new NL_Est_HA.E_Detalle_H();
-                            b13.TipoOperacion = "Apuesta";
-                            b13.EstablecimientoID = ii_EGlobales_01GN_H.consorcio_alla_01GN;
-                            b13.CodigoOperacion = x_Serial;
-                            b13.DiaOperacion = ii_Fecha.ToString("yyyy-MM-dd");
-                            b13.FechaHoraSolicitud = ii_Fecha.ToString("yyyy-MM-dd HH:mm:ss");
-                            b13.Jugador = b13j;
-                            b13.LocalID = x_EEstacion.local_id_9005;
-                            b13.TerminalID = x_EEstacion.terminal_id_9005;
-                            b13.UsaCuenta = false;
+                            NL_Est_HA.E_Apuesta_H x_NL_Apuesta = new NL_Est_HA.E_Apuesta_H();
+                            NL_Est_HA.E_Jugador_H x_NL_Jugador = new NL_Est_HA.E_Jugador_H();
+                            NL_Est_HA.E_DesgloseOperacion_H x_NL_Desglose = new NL_Est_HA.E_DesgloseOperacion_H();
+                            NL_Est_HA.E_Detalle_H x_NL_Detalle = new NL_Est_HA.E_Detalle_H();
+                            x_NL_Apuesta.TipoOperacion = "Apuesta";
+                            x_NL_Apuesta.EstablecimientoID = ii_EGlobales_01GN_H.consorcio_alla_01GN;
+                            x_NL_Apuesta.CodigoOperacion = x_Serial;
+                            x_NL_Apuesta.DiaOperacion = ii_Fecha.ToString("yyyy-MM-dd");
+                            x_NL_Apuesta.FechaHoraSolicitud = ii_Fecha.ToString("yyyy-MM-dd HH:mm:ss");
+                            x_NL_Apuesta.Jugador = x_NL_Jugador;
+                            x_NL_Apuesta.LocalID = x_EEstacion.local_id_9005;
+                            x_NL_Apuesta.TerminalID = x_EEstacion.terminal_id_9005;
+                            x_NL_Apuesta.UsaCuenta = false;
                             decimal nn1 = 0;
                             foreach (NL_Est_HA.E_Juego_H xmm in x_NL_Est_HA_ELJuego_HA)
                             {
                                 nn1 += xmm.Monto;
                             }
-                            b13.MontoOperacion = nn1;
-                            b13j1.NoTicket = x_GEstacion + "-" + x_Fecha_Call + xNU3;
-                            b13j1.Fecha = ii_Fecha.ToString("yyyy-MM-dd HH:mm:ss");
-                            b13j1k.Juego = x_NL_Est_HA_ELJuego_HA;
-                            b13j1.Detalle = b13j1k;
-                            b13.DesgloseOperacion = b13j1;
+                            x_NL_Apuesta.MontoOperacion = nn1;
+                            x_NL_Desglose.NoTicket = x_GEstacion + "-" + x_Fecha_Call + xNU3;
+                            x_NL_Desglose.Fecha = ii_Fecha.ToString("yyyy-MM-dd HH:mm:ss");
+                            x_NL_Detalle.Juego = x_NL_Est_HA_ELJuego_HA;
+                            x_NL_Desglose.Detalle = x_NL_Detalle;
+                            x_NL_Apuesta.DesgloseOperacion = x_NL_Desglose;
 
                             string x_Hacienda_NT = "";
 
-                            string if_json_trama = JsonConvert.SerializeObject(b13);
+                            string x_Json_Apuesta = JsonConvert.SerializeObject(x_NL_Apuesta);
 
                             x_IF_9013w = true;
                             x_CNL_DB.Inserta_9013w(x_Serial, "06");
@@ -2989,7 +2989,7 @@ namespace TELVADEX
                             string x_voy_x = "";
                             for (int y = 0; y < aa_NChequeo_HA; y++)
                             {
-                                x_voy_x = new CNL_WS_GN().Hacer_Peticion_H(b13.TipoOperacion, if_json_trama, ii_EGlobales_01GN_H, ref x_Hacienda_NT);
+                                x_voy_x = new CNL_WS_GN().Hacer_Peticion_H(x_NL_Apuesta.TipoOperacion, x_Json_Apuesta, ii_EGlobales_01GN_H, ref x_Hacienda_NT);
                                 if (x_voy_x == "")
                                 {
                                     xHaSeConectoH =true;
@@ -3057,23 +3057,23 @@ namespace TELVADEX
 
                             if (x_NL_RA.CodigoRespuesta != "100")
                             {
-                                string GaGasu;
+                                string x_Msg_Hacienda;
                                 try
                                 {
-                                    GaGasu = x_NL_RA.MensajeRespuesta.ToString().Trim();
+                                    x_Msg_Hacienda = x_NL_RA.MensajeRespuesta.ToString().Trim();
                                 }
                                 catch (Exception)
                                 {
-                                    GaGasu = x_JsontMsg_Error;
+                                    x_Msg_Hacienda = x_JsontMsg_Error;
                                 }
                                 
-                                string x_xQty = AnulaTicket_Directo_V03(ii_Fecha, ii_EEntrada.Usuario, x_GEstacion, x_Fecha_Call,
+                                string x_Msg_Anula = AnulaTicket_Directo_V03(ii_Fecha, ii_EEntrada.Usuario, x_GEstacion, x_Fecha_Call,
                                     xNU3, x_GUsuario, false, false, x_Serial, "", "99", "");
-                                if (x_xQty != "") return "@26#IT#Problema En Hacienda y " + x_xQty + " " + x_GLoteria.Trim() + " %";
+                                if (x_Msg_Anula != "") return "@26#IT#Problema En Hacienda y " + x_Msg_Anula + " " + x_GLoteria.Trim() + " %";
                                 // si produce error anulo la venta
                                 xBorra_9013y = false;
                                 x_CNL_DB.Borra_9013w(x_Serial, "06");
-                                return "@26#IT#" + GaGasu + " " + x_GLoteria.Trim() + " %";
+                                return "@26#IT#" + x_Msg_Hacienda + " " + x_GLoteria.Trim() + " %";
                             }
 
                             x_NS_Hacienda = x_NL_RA.NumeroAutentificacion.ToString().Trim();
@@ -3082,16 +3082,16 @@ namespace TELVADEX
                             x_Error = x_CNL_HA.I9013k_HA(xHaSeConectoH, x_Serial, x_NL_RA.NumeroAutentificacion, nn1);
                             if (x_Error != "")
                             {
-                                string x_VoyJLN = " I9013g " + "'" + aa_EVGlobales.Compania
+                                string x_SQL_Log = " I9013g " + "'" + aa_EVGlobales.Compania
                                 + "'" + "," + "'" + "NIH" + "'" + "," + "'" + x_SQL_Serial
                                 + "'" + "," + "'IT, al grabar 9013k, depues de autorizar en hacienda'";
 
 
-                                string x_RDSC_FWab = new CNL_DB().Update_Insert_Auto(x_VoyJLN);
+                                string x_Res_Log = new CNL_DB().Update_Insert_Auto(x_SQL_Log);
                             }
                         }
 
-                        bool xYesla = FvNAutorizaTrama;
+                        bool x_NecesitaAutorizacion = FvNAutorizaTrama;
                         string xTem_Prefix2 = x_Lib_BELRELOR.Busca_Codigo_Serial_Ticket(x_GBanca, x_GEstacion, x_Fecha_Call, xNU3, x_GLocalesSQL_Loterias11GN, 12);
                         E_ITicket_OC _ITicket = new E_ITicket_OC();
                         if (FvNAutorizaTrama == true)
@@ -3115,12 +3115,12 @@ namespace TELVADEX
                             _ITicket.Fecha_act = x_GLocalesSQL_Loterias11GN;
                             _ITicket.NSorteo = x_Salvador_Next_NSorteo;
                             _ITicket.grupo_c_numero = x_Grupo_c_numero;
-                            _ITicket.if_Necesita_Autorizacion = xYesla;
+                            _ITicket.if_Necesita_Autorizacion = x_NecesitaAutorizacion;
                             _ITicket.if_Borra_9013y = SiKnAutor_Entre_04a12;
                         }
                         
                         string xCFInal = "";
-                        string xYLosetik = "";
+                        string x_Respuesta_Central = "";
                         bool x_OkGrabo_En_Central = false;
 
                         if (FvNAutorizaTrama == true && x_EGlobales_01GN_H.aprobar_p_url_01GN != "")
@@ -3130,12 +3130,12 @@ namespace TELVADEX
                             {
                                 x_OkGrabo_En_Central = true;
                                 xCFInal = "";
-                                xYLosetik = Autoriza_OConsorcio_No_LN(ii_MyDB, ii_EGlobales_00GN, x_EGlobales_01GN_H, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H,
+                                x_Respuesta_Central = Autoriza_OConsorcio_No_LN(ii_MyDB, ii_EGlobales_00GN, x_EGlobales_01GN_H, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H,
                                     ii_LEGlobales_01GN,  x_IF_9013w, ref _ITicket, ref rr_Reg9411, ref xCFInal);
 
                                 if (V_TotalDesc > 0) Update_9013a_Desc(x_Serial, V_TotalDesc);
-                                string xReturnBi = xYLosetik;
-                                if (xYLosetik.Length > 2 && xYLosetik.Substring(0, 3) == "@00") xReturnBi = xYLosetik.Substring(0, xYLosetik.Length - 1) + "|" + V_TotalDesc.ToString() + "%";
+                                string xReturnBi = x_Respuesta_Central;
+                                if (x_Respuesta_Central.Length > 2 && x_Respuesta_Central.Substring(0, 3) == "@00") xReturnBi = x_Respuesta_Central.Substring(0, x_Respuesta_Central.Length - 1) + "|" + V_TotalDesc.ToString() + "%";
 
                                 return xReturnBi;
 
@@ -3144,19 +3144,19 @@ namespace TELVADEX
                             {
                                 x_OkGrabo_En_Central = true;
                                 xCFInal = "";
-                                xYLosetik = Autoriza_OConsorcio_LN(ii_MyDB, ii_EGlobales_00GN, x_EGlobales_01GN_H, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H,
+                                x_Respuesta_Central = Autoriza_OConsorcio_LN(ii_MyDB, ii_EGlobales_00GN, x_EGlobales_01GN_H, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H,
                                     ii_LEGlobales_01GN, x_E_LNEnviaTrama, x_IF_9013w, x_NS_Hacienda, ref _ITicket, ref rr_Reg9411, ref xCFInal);
 
-                                return xYLosetik.Substring(0, xYLosetik.Length - 1) + "|" + V_TotalDesc.ToString() + "%";
+                                return x_Respuesta_Central.Substring(0, x_Respuesta_Central.Length - 1) + "|" + V_TotalDesc.ToString() + "%";
                             }
                             if (FvIf_Es_Bingo == true && x_EGlobales_01GN_H.consorcio_a_01GN == aa_EVGlobales.Consorcio_LN)
                             {
                                 x_OkGrabo_En_Central = true;
                                 xCFInal = "";
-                                xYLosetik = Autoriza_OConsorcio_Bingo(ii_MyDB, ii_EGlobales_00GN, x_EGlobales_01GN_H, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H,
+                                x_Respuesta_Central = Autoriza_OConsorcio_Bingo(ii_MyDB, ii_EGlobales_00GN, x_EGlobales_01GN_H, ii_CodigoValidacionOffline, ii_EGlobales_01GN_H,
                                     ii_LEGlobales_01GN, x_E_LNEnviaTrama, x_EESQL_Fact, x_IF_9013w, ref _ITicket, ref rr_Reg9411, ref xCFInal);
                                 
-                                return xYLosetik.Substring(0, xYLosetik.Length - 1) + "|" + V_TotalDesc.ToString() + "%";
+                                return x_Respuesta_Central.Substring(0, x_Respuesta_Central.Length - 1) + "|" + V_TotalDesc.ToString() + "%";
                             }
                         }
 
@@ -3541,8 +3541,8 @@ namespace TELVADEX
             string x_Url = ii_EGlobales_01GN.aprobar_p_url_01GN + ii_Servicio + "/?consorcio=" + ii_EGlobales_01GN.consorcio_alla_01GN
                 + "&usuario=" + ii_EGlobales_01GN.usuario_a_01GN + "&password=" + ii_EGlobales_01GN.password_a_01GN
                 + "&ticket=" + Uri.EscapeDataString(JsonConvert.SerializeObject(ii_E_LNEnviaTrama)) + "&formatosalida=json";
-            string x_TramoXML = "";
-            string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, ii_Serial, "IT", ref x_TramoXML);
+            string x_SError = "";
+            string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, ii_Serial, "IT", ref x_SError);
             rr_CFInal = x_Resultado;
             if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") rr_Msg = "@01#IT#Problema de Comunicacion%";
             else
@@ -3971,8 +3971,8 @@ namespace TELVADEX
                         string x_Url = x_EGlobales_01GN_A.aprobar_p_url_01GN + "AnulaTicket/?consorcio=" + x_EGlobales_01GN_A.consorcio_alla_01GN
                             + "&usuario=" + x_EGlobales_01GN_A.usuario_a_01GN + "&password=" + x_EGlobales_01GN_A.password_a_01GN
                             + "&ticket=" + x_E9013a.serial_a_9013a + "&formatosalida=json";
-                        string x_TramoXML = "";
-                        string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, x_Serial_AT, "AT", ref x_TramoXML);
+                        string x_SError = "";
+                        string x_Resultado = new CNL_WS_GN().Ejecuta_WS_GN(x_Url, x_Serial_AT, "AT", ref x_SError);
                         if (x_Resultado.Length >= 2 && x_Resultado.Substring(0, 2) == "EE") return "@01#" + x_Tipo + "#Problema de Comunicacion%";
                         E_Respuesta_PT x_Anula_LN = new E_Respuesta_PT();
                         try

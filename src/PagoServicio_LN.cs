@@ -54,10 +54,10 @@ namespace TELVADEX
                 fecha_txt               = Fecha.ToString("yyMMdd");
                 // DayOfWeek runs 0 for Sunday to 6 for Saturday, so ii_reg9500a must hold at least
                 // seven entries, indexed by weekday.
-                int horaSolicitud       = (int)Fecha.DayOfWeek;
+                int diaSolicitud       = (int)Fecha.DayOfWeek;
                 string SHoraS_00        = Fecha.ToString("HHmmss");
-                string hora_DesdeLV     = ii_reg9500a[horaSolicitud].hora_i_9500a;
-                string hora_HastaLV     = ii_reg9500a[horaSolicitud].hora_f_9500a;
+                string hora_DesdeLV     = ii_reg9500a[diaSolicitud].hora_i_9500a;
+                string hora_HastaLV     = ii_reg9500a[diaSolicitud].hora_f_9500a;
                 // Times are compared as "HHmmss" strings. This works only because both sides are
                 // fixed-width zero-padded, so lexical order matches time order; for example
                 // "083000" < "170000".
@@ -1554,14 +1554,14 @@ namespace TELVADEX
             aa_EConf                            = ii_EConf;
 
             bool lError                         = false;
-            string tRepu                        = "p";
-            if (if_consulta) tRepu              = "c";
+            string sTipoCmd                        = "p";
+            if (if_consulta) sTipoCmd              = "c";
             rr_Repuesta                         = "";
             string sReg                         = "";
             NL_Est_LN.E_reg9223c LEr            = new NL_Est_LN.E_reg9223c();
             bool lErrorB                        = false;
 
-            if (tRepu == "p")
+            if (sTipoCmd == "p")
             {
                 LEr                             = new NL_Est_LN.E_reg9223c();
                 LEr.serial_9223c                = ii_Serial;
@@ -1583,7 +1583,7 @@ namespace TELVADEX
             {
                 string url = ii_EGlobales_01GN.aprobar_p_url_01GN + "/ApiLnPagoBxS?apikey=" + ii_EGlobales_01GN.key_a_01GN 
                                     + "&user=" + ii_EGlobales_01GN.usuario_a_01GN +"&token="+ ii_EToken.token 
-                                    + "&sorteo=" + ii_Sorteo + "&num_ticket=" + ii_NumTicket + "&serial_e=" + ii_Serial + "&tipo_cmd=" + tRepu; 
+                                    + "&sorteo=" + ii_Sorteo + "&num_ticket=" + ii_NumTicket + "&serial_e=" + ii_Serial + "&tipo_cmd=" + sTipoCmd; 
 
                 lError = false;
 
@@ -1614,7 +1614,7 @@ namespace TELVADEX
                             aa_EToken.fecha_vence = new DateTime(1900, 1, 1);
                         }
 
-                        if (tRepu == "p")
+                        if (sTipoCmd == "p")
                         {
                             LEr                             = new NL_Est_LN.E_reg9223c();
                             LEr.serial_9223c                = ii_Serial;
@@ -1634,7 +1634,7 @@ namespace TELVADEX
 
                     lError              = true;
 
-                    if (tRepu == "p")
+                    if (sTipoCmd == "p")
                     {
                         LEr                             = new NL_Est_LN.E_reg9223c();
                         LEr.serial_9223c                = ii_Serial;

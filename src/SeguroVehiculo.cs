@@ -170,7 +170,7 @@ namespace TELVADEX
             // into 2 and is rejected. Fields are read by position, so their order is fixed.
             if (ls_Data.Length != 19) return "@01#" + ii_EEntrada.Tipo + "#De Trama, No Pudo Obtener Reservacion %";
 
-            string ls_Centro = ii_EEntrada.Estacion;
+            string ls_Estacion = ii_EEntrada.Estacion;
             string ls_TipoDoc = ls_Data[0].ToString();
             string ls_Aseguradora = ls_Data[1].ToString();
             string ls_Tipo_Doc = ls_Data[2].ToString();
@@ -218,7 +218,7 @@ namespace TELVADEX
                 gCNL_DB.Inserta_Cliente_Padron(ls_Identificacion, ls_Nombre_N, ls_Apellidos_N, ls_Telefono, ls_Email, "");
             }
             string ls_Provincia_Estacion = "";
-            if (!gCNL_DB.Lee_Provincia_Estacion(ls_Centro, ref ls_Provincia_Estacion))
+            if (!gCNL_DB.Lee_Provincia_Estacion(ls_Estacion, ref ls_Provincia_Estacion))
             {
                 ls_MSG = "@01#" + ii_EEntrada.Tipo + "#No Pudo Obtener Datos De La Estacion %";
                 return ls_MSG;
@@ -230,7 +230,7 @@ namespace TELVADEX
                 return ls_MSG;
             }
             // Valida el limite de la estacion
-            ty_EEstacion ls_EEstacion = gCNL_DB.Lee_Estacion_Work(ls_Centro, "B");
+            ty_EEstacion ls_EEstacion = gCNL_DB.Lee_Estacion_Work(ls_Estacion, "B");
             if (ls_EEstacion == null)
             {
                 ls_MSG = "@01#" + ii_EEntrada.Tipo + "#No Pudo Leer Control Maximo De Estacion %";
@@ -275,7 +275,7 @@ namespace TELVADEX
             string ls_Fecha = "";
             // The insurer's provider names the sequence series. The station must already have that
             // series defined, or the sale stops before anything is written.
-            bool lb_Est_E = gCNL_DB.Lee_Sec_Est_E(ls_Centro, ls_EProveedor.secuencia_9224a, ref ll_Secuencia, ref ls_Fecha);
+            bool lb_Est_E = gCNL_DB.Lee_Sec_Est_E(ls_Estacion, ls_EProveedor.secuencia_9224a, ref ll_Secuencia, ref ls_Fecha);
             if (!lb_Est_E)
             {
                 ls_MSG = "@01#" + ii_EEntrada.Tipo + "#La Secuencia " + ls_EProveedor.secuencia_9224a + " No Esta Definida En Esta Estacion %";
@@ -317,7 +317,7 @@ namespace TELVADEX
                         // the next one. Example: 41 read becomes 42, and ESec_Est then stores 42
                         // as the new last value.
                         ll_Secuencia = ll_Secuencia + 1;
-                        ls_Sec_2 = "'" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Centro) + "','" + ls_EProveedor.secuencia_9224a + "'";
+                        ls_Sec_2 = "'" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Estacion) + "','" + ls_EProveedor.secuencia_9224a + "'";
                         // Runs the header insert (IR9227) until it succeeds. A failure whose
                         // message contains both the configured insert text and the duplicate text,
                         // but not "IB_REG9227", goes back to the top of the loop and runs the
@@ -330,15 +330,15 @@ namespace TELVADEX
                             // Several columns hold "station-sequence" built from the unpadded number.
                             // Example: station "A01" with sequence 42 gives "A01-42". Unset dates are
                             // sent as 1900/01/01 and unset numbers as 0.
-                            ls_Sec_3 = "'" + ls_Sec_4 + "','" + ls_Fecha + "','','" + Sql_Txt(ls_Identificacion) + "','" + Sql_Txt(ls_Aseguradora) + "','" + Sql_Txt(ls_Plan) + "','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','',0,'"
-                                + Sql_Txt(ls_Monto) + "','','','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','" + Sql_Txt(ls_Centro) + "-" + ll_Secuencia.ToString() + "','',0,'','','','1900/01/01','','"
+                            ls_Sec_3 = "'" + ls_Sec_4 + "','" + ls_Fecha + "','','" + Sql_Txt(ls_Identificacion) + "','" + Sql_Txt(ls_Aseguradora) + "','" + Sql_Txt(ls_Plan) + "','" + Sql_Txt(ls_Estacion) + "-" + ll_Secuencia.ToString() + "','',0,'"
+                                + Sql_Txt(ls_Monto) + "','','','" + Sql_Txt(ls_Estacion) + "-" + ll_Secuencia.ToString() + "','" + Sql_Txt(ls_Estacion) + "-" + ll_Secuencia.ToString() + "','',0,'','','','1900/01/01','','"
                                 + Sql_Txt(ls_Nombre_N) + " " + Sql_Txt(ls_Apellidos_N) + "','','1900/01/01','1900/01/01','1900/01/01','" + Sql_Txt(ls_Tipo) + "','" + Sql_Txt(ls_Marca) + "','" + Sql_Txt(ls_Modelo) + "','"
                                 + Sql_Txt(ls_Ano) + "','" + Sql_Txt(ls_Motor) + "','" + Sql_Txt(ls_Placa) + "','" + Sql_Txt(ls_Color) + "',0,0,0,'" + Sql_Txt(ls_Cod_Plan_Asg) + "','1900/01/01','1900/01/01','','" + Sql_Txt(ii_EEntrada.Usuario) + "'";
                             // The document number is the sequence padded to 12 digits. Example: 42
                             // becomes "000000000042". The same value keys the detail rows, the
                             // U9227_UT update and I9015.
                             ls_Sec_1 = ll_Secuencia.ToString("000000000000");
-                            ls_strSQL = " IR9227 '" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Centro) + "','" + ls_EProveedor.secuencia_9224a + "','" + ls_Sec_1 + "'," + ls_Sec_3;
+                            ls_strSQL = " IR9227 '" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Estacion) + "','" + ls_EProveedor.secuencia_9224a + "','" + ls_Sec_1 + "'," + ls_Sec_3;
                             dbComm_2.CommandText = ls_strSQL;
                             try
                             {
@@ -401,7 +401,7 @@ namespace TELVADEX
                             string ls_Desc = "";
                             Decimal lm_Tarifa = gCNL_DB.Lee_Tarifa_Productos(ls_Plan, Det, ref ls_Desc);
                             ls_Productos_Seguro.Add(ls_Desc);
-                            ls_strSQL = " IR9227b '" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Centro) + "','" + ls_EProveedor.secuencia_9224a + "','" + ls_Sec_1 + "','" + Sql_Txt(Det) + "','" + lm_Tarifa.ToString() + "'";
+                            ls_strSQL = " IR9227b '" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Estacion) + "','" + ls_EProveedor.secuencia_9224a + "','" + ls_Sec_1 + "','" + Sql_Txt(Det) + "','" + lm_Tarifa.ToString() + "'";
                             string ls_Insert = "";
                             // When a detail insert fails, the loop only sets the message. It does
                             // not stop the sale.
@@ -456,8 +456,8 @@ namespace TELVADEX
                         string ls_Str_D = ls_SD.ToString();
                         // Characters listed in the configured Char_esp set are removed from the
                         // reply before the JSON is parsed.
-                        string ls_19v = new Lib_BELRELOR().Borra_Char_Esp(ls_SD, aa_EVGlobales.Char_esp);
-                        ls_EPoliza = JsonConvert.DeserializeObject<ty_EPoliza>(ls_19v);
+                        string ls_SD_Limpio = new Lib_BELRELOR().Borra_Char_Esp(ls_SD, aa_EVGlobales.Char_esp);
+                        ls_EPoliza = JsonConvert.DeserializeObject<ty_EPoliza>(ls_SD_Limpio);
                         // An insurer reply with error set stops here and passes the insurer's
                         // message through. The saved header then keeps its blank state.
                         if (ls_EPoliza.error)
@@ -488,7 +488,7 @@ namespace TELVADEX
                             // ignoring case and surrounding spaces. Any other message still saves
                             // the policy, but leaves the state blank and writes no I9015 row.
                             if (ls_EPoliza.message.Trim().ToUpper() == "OK") ls_Estado = "X";
-                            ls_strSQL = " U9227_UT '" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Centro) + "','" + ls_EProveedor.secuencia_9224a + "','" + ls_Sec_1
+                            ls_strSQL = " U9227_UT '" + aa_EVGlobales.Compania + "','" + Sql_Txt(ls_Estacion) + "','" + ls_EProveedor.secuencia_9224a + "','" + ls_Sec_1
                                 + "','" + ls_Estado + "','" + Sql_Txt(ls_TipoDoc) + "','" + Sql_Txt(ls_EPoliza.poliza) + "','" + Sql_Txt(ls_EPoliza.id_afi) + "','" + Sql_Txt(la_Plan[1].ToString()) + "','" 
                                 + Sql_Txt(ls_Cod_Plan_Asg.ToString()) + "','" + ls_EPoliza.creada.ToString("yyyy-MM-dd HH:mm:ss") + "','" + ls_EPoliza.vigencia_ini.ToString("yyyy-MM-dd HH:mm:ss")
                                 + "','" + ls_EPoliza.vigencia_fin.ToString("yyyy-MM-dd HH:mm:ss") + "','" + Sql_Txt(ls_EPoliza.message) + "'";
@@ -508,7 +508,7 @@ namespace TELVADEX
                             {
                                 ls_strSQL = "I9015 '"
                                     + aa_EVGlobales.Compania + "','"
-                                    + Sql_Txt(ls_Centro) + "','"
+                                    + Sql_Txt(ls_Estacion) + "','"
                                     + ls_EProveedor.secuencia_9224a + "','"
                                     + ls_Sec_1 + "','"
                                     + DateTime.Parse(ls_Sec_4).ToString("yyyy-MM-dd HH:mm:ss") + "','"
@@ -569,9 +569,9 @@ namespace TELVADEX
                  return "@01#No Pudo Anular la Afiliacion %";
             }
             string ls_Str_D = ls_SD.ToString();
-            string ls_19v = new Lib_BELRELOR().Borra_Char_Esp(ls_SD, aa_EVGlobales.Char_esp);
+            string ls_SD_Limpio = new Lib_BELRELOR().Borra_Char_Esp(ls_SD, aa_EVGlobales.Char_esp);
             ty_EResp_AnulaSeguro ls_gAnulaSeguro = new ty_EResp_AnulaSeguro();
-            ls_gAnulaSeguro = JsonConvert.DeserializeObject<ty_EResp_AnulaSeguro>(ls_19v);
+            ls_gAnulaSeguro = JsonConvert.DeserializeObject<ty_EResp_AnulaSeguro>(ls_SD_Limpio);
             if (ls_gAnulaSeguro.error)
             {
                 rr_MSG = ls_gAnulaSeguro.message;
@@ -595,9 +595,9 @@ namespace TELVADEX
                 return "@01#No Pudo Consultar la Afiliacion %";
             }
             string ls_Str_D = ls_SD.ToString();
-            string ls_19v = new Lib_BELRELOR().Borra_Char_Esp(ls_SD, aa_EVGlobales.Char_esp);
+            string ls_SD_Limpio = new Lib_BELRELOR().Borra_Char_Esp(ls_SD, aa_EVGlobales.Char_esp);
             ty_EResp_AnulaSeguro ls_gAnulaSeguro = new ty_EResp_AnulaSeguro();
-            ls_gAnulaSeguro = JsonConvert.DeserializeObject<ty_EResp_AnulaSeguro>(ls_19v);
+            ls_gAnulaSeguro = JsonConvert.DeserializeObject<ty_EResp_AnulaSeguro>(ls_SD_Limpio);
             if (ls_gAnulaSeguro.error)
             {
                 rr_MSG = ls_gAnulaSeguro.message;
@@ -802,7 +802,7 @@ namespace TELVADEX
             // A reprint request carries exactly one field, the policy number.
             if (ls_Data.Length != 1) return "@01#" + ii_EEntrada.Tipo + "#De Trama, No Pudo Obtener Seguro %";
 
-            string ls_Centro = ii_EEntrada.Estacion;
+            string ls_Estacion = ii_EEntrada.Estacion;
             string ls_Poliza = ls_Data[0].ToString();
             string ls_M_G_Banca = ii_MyGBanca.ToString();
 
@@ -814,7 +814,7 @@ namespace TELVADEX
             // policy it could not read.
             if (ls_Ereg9227.compania_9227.Trim() == "") { return "@01#" + ii_EEntrada.Tipo + "#No Pudo Leer Poliza en Qjm %"; }
             // The station code is passed as the user argument of the product lookup.
-            ls_Ereg9227b = Lee_Productos_Seguro(ls_Centro, ls_Ereg9227.sec_pl_9227, ls_Ereg9227.doc_pl_9227);
+            ls_Ereg9227b = Lee_Productos_Seguro(ls_Estacion, ls_Ereg9227.sec_pl_9227, ls_Ereg9227.doc_pl_9227);
 
             
             ty_Ereg9225a ls_EAseguradora = gCNL_DB.Pasa_Aseguradora(ii_LEAseguradora, ls_Ereg9227.aseguradora_9227);
@@ -861,7 +861,7 @@ namespace TELVADEX
             string[] ls_Data = ii_EEntrada.Data.Split('|');
             if (ls_Data.Length != 1) return "@01#" + ii_EEntrada.Tipo + "#De Trama, No Pudo Obtener Seguro %";
 
-            string ls_Centro = ii_EEntrada.Estacion;
+            string ls_Estacion = ii_EEntrada.Estacion;
             string ls_Poliza = ls_Data[0].ToString();
             string ls_M_G_Banca = ii_MyGBanca.ToString();
 
@@ -870,7 +870,7 @@ namespace TELVADEX
 
             ls_Ereg9227 = Lee_Venta_Seguro_XPoliza(ls_Poliza);
             if (ls_Ereg9227.compania_9227.Trim() == "") { return "@01#" + ii_EEntrada.Tipo + "#No Pudo Leer Poliza en Qjm %"; }
-            ls_Ereg9227b = Lee_Productos_Seguro(ls_Centro, ls_Ereg9227.sec_pl_9227, ls_Ereg9227.doc_pl_9227);
+            ls_Ereg9227b = Lee_Productos_Seguro(ls_Estacion, ls_Ereg9227.sec_pl_9227, ls_Ereg9227.doc_pl_9227);
 
 
             ty_Ereg9225a ls_EAseguradora = gCNL_DB.Pasa_Aseguradora(ii_LEAseguradora, ls_Ereg9227.aseguradora_9227);
