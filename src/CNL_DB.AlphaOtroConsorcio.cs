@@ -224,7 +224,7 @@ namespace TELVADEX
                                     rr_NumSorteo = oLib.val_qui_I(sLoterias[0]);
                                     // The accumulated amount is read as an integer, so any decimal
                                     // part in the reply is lost.
-                                    rr_Acumulado =(decimal)oLib.val_qui_I(sLoterias[1]);
+                                    rr_Acumulado =oLib.val_qui_I(sLoterias[1]);
                                 }
                             }
                         }

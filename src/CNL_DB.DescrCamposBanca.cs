@@ -594,7 +594,7 @@ namespace TELVADEX
                     {
                         // Each station opens its own connection and transaction. A failure on one
                         // station does not stop the rest.
-                        actualiza_lectura_estacion_Act_I((String)MyDT1.Rows[i]["estacion_9005"].ToString().Trim(), ii_Fecha, ii_Actualiza, false);
+                        actualiza_lectura_estacion_Act_I(MyDT1.Rows[i]["estacion_9005"].ToString().Trim(), ii_Fecha, ii_Actualiza, false);
                     }
                 }
             }
@@ -649,7 +649,7 @@ namespace TELVADEX
                     // Bounded by the first fill's count, like the prepaid version.
                     for (int i = 0; i < xRows; i++)
                     {
-                        actualiza_lectura_estacion_Act_I((String)MyDT1.Rows[i]["estacion_9005"].ToString().Trim(), ii_Fecha, ii_Actualiza, false);
+                        actualiza_lectura_estacion_Act_I(MyDT1.Rows[i]["estacion_9005"].ToString().Trim(), ii_Fecha, ii_Actualiza, false);
                     }
                 }
             }

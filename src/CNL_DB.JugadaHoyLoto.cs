@@ -23,14 +23,14 @@ public partial class CNL_DB
    // The "@pN" names are only labels, because OLE DB binds by the order parameters are added.
    // Moving one AddWithValue line shifts every later value into the wrong ?. A null argument is
    // sent as an empty string, never as a database null.
-   ii_cmd.Parameters.AddWithValue("@p1", (object)MyCompania   ?? "");
-   ii_cmd.Parameters.AddWithValue("@p2", (object)ii_estacion  ?? "");
-   ii_cmd.Parameters.AddWithValue("@p3", (object)ii_Loteria   ?? "");
-   ii_cmd.Parameters.AddWithValue("@p4", (object)ii_fecha_ini ?? "");
-   ii_cmd.Parameters.AddWithValue("@p5", (object)ii_fecha_fin ?? "");
+   ii_cmd.Parameters.AddWithValue("@p1", MyCompania   ?? "");
+   ii_cmd.Parameters.AddWithValue("@p2", ii_estacion  ?? "");
+   ii_cmd.Parameters.AddWithValue("@p3", ii_Loteria   ?? "");
+   ii_cmd.Parameters.AddWithValue("@p4", ii_fecha_ini ?? "");
+   ii_cmd.Parameters.AddWithValue("@p5", ii_fecha_fin ?? "");
    // The group is deliberately the sixth parameter and must stay last to match the procedure
    // signature.
-   ii_cmd.Parameters.AddWithValue("@p6", (object)ii_grupo     ?? "");
+   ii_cmd.Parameters.AddWithValue("@p6", ii_grupo     ?? "");
   }
 //===================================================  
   public bool lee_comb_directa_jugada_hoy_Res(string ii_estacion,

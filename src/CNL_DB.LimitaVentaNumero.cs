@@ -939,12 +939,10 @@ namespace TELVADEX {
                         ubic_error = false;
                         l_Cmd.CommandText = ls_sql;
                         l_Cmd.Parameters.AddWithValue("?", CNL_DB.MyCompania ?? "");
-                        // The cast to object lets "??" pair a field of any type with the ""
-                        // fallback. A null field is sent as an empty string, not as a database
-                        // null.
-                        l_Cmd.Parameters.AddWithValue("?", (object)ii_EPago.grupo_pre_pago_9008c ?? "");
-                        l_Cmd.Parameters.AddWithValue("?", (object)ii_EPago.descr_9008c ?? "");
-                        l_Cmd.Parameters.AddWithValue("?", (object)ii_EPago.statu_9008c ?? "");
+                        // A null field is sent as an empty string, not as a database null.
+                        l_Cmd.Parameters.AddWithValue("?", ii_EPago.grupo_pre_pago_9008c ?? "");
+                        l_Cmd.Parameters.AddWithValue("?", ii_EPago.descr_9008c ?? "");
+                        l_Cmd.Parameters.AddWithValue("?", ii_EPago.statu_9008c ?? "");
                         l_Cmd.Parameters.AddWithValue("?", ii_usuario ?? "");
                         try
                         {
@@ -1025,9 +1023,9 @@ namespace TELVADEX {
                         ubic_error = false;
                         l_Cmd.CommandText = ls_sql;
                         l_Cmd.Parameters.AddWithValue("?", CNL_DB.MyCompania ?? "");
-                        l_Cmd.Parameters.AddWithValue("?", (object)ii_E9227m.color_9227m ?? "");
-                        l_Cmd.Parameters.AddWithValue("?", (object)ii_E9227m.descr_9227m ?? "");
-                        l_Cmd.Parameters.AddWithValue("?", (object)ii_E9227m.statu_9227m ?? "");
+                        l_Cmd.Parameters.AddWithValue("?", ii_E9227m.color_9227m ?? "");
+                        l_Cmd.Parameters.AddWithValue("?", ii_E9227m.descr_9227m ?? "");
+                        l_Cmd.Parameters.AddWithValue("?", ii_E9227m.statu_9227m ?? "");
                         l_Cmd.Parameters.AddWithValue("?", ii_usuario ?? "");
                         try
                         {

@@ -375,16 +375,16 @@ namespace TELVADEX
 
                     int conta = 0;
                     MyEConBanEst.estacion_9005 =
-                    dt.Rows[(int)conta]["estacion_9005"].ToString().ToUpper().Trim();
+                    dt.Rows[conta]["estacion_9005"].ToString().ToUpper().Trim();
                     MyEConBanEst.statu_9005 =
-                    dt.Rows[(int)conta]["statu_9005"].ToString().ToUpper().Trim();
+                    dt.Rows[conta]["statu_9005"].ToString().ToUpper().Trim();
                     MyEConBanEst.banca_9003 =
-                    dt.Rows[(int)conta]["banca_9003"].ToString().ToUpper().Trim();
-                    MyEConBanEst.statu_9003 = dt.Rows[(int)conta]["statu_9003"].ToString().ToUpper().Trim();
+                    dt.Rows[conta]["banca_9003"].ToString().ToUpper().Trim();
+                    MyEConBanEst.statu_9003 = dt.Rows[conta]["statu_9003"].ToString().ToUpper().Trim();
                     MyEConBanEst.consorcio_9002 =
-                    dt.Rows[(int)conta]["consorcio_9002"].ToString().ToUpper().Trim();
+                    dt.Rows[conta]["consorcio_9002"].ToString().ToUpper().Trim();
                     MyEConBanEst.statu_9002 =
-                    dt.Rows[(int)conta]["statu_9002"].ToString().ToUpper().Trim();
+                    dt.Rows[conta]["statu_9002"].ToString().ToUpper().Trim();
 
                     return MyEConBanEst;
 

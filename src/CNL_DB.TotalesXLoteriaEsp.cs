@@ -42,8 +42,8 @@ namespace TELVADEX {
 			Boolean Lbol_W9 = false ;
 			// Both totals start at zero, so a false result caused by an empty table leaves the
 			// caller with zeros rather than old values.
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The six-argument "_W9" variant is used only when the bank group is 6, 11, 13 or 15
 			// and ii_Work_Con_900 is true. Any other combination, such as group 6 with the flag
 			// false, uses the five-argument procedure.
@@ -72,7 +72,7 @@ namespace TELVADEX {
 					// totals stay at zero.
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						// Column 0 holds the played amount and goes to rr_tt_valor, and column 1
 						// holds the play count and goes to rr_tt_cant. The ref parameters are
@@ -101,8 +101,8 @@ namespace TELVADEX {
 			                                      ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -124,7 +124,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -145,8 +145,8 @@ namespace TELVADEX {
 			                                      ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -168,7 +168,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -189,8 +189,8 @@ namespace TELVADEX {
 			                                      ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -212,7 +212,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -233,8 +233,8 @@ namespace TELVADEX {
 			                                     ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -256,7 +256,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -277,8 +277,8 @@ namespace TELVADEX {
 			                                     ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -300,7 +300,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -321,8 +321,8 @@ namespace TELVADEX {
 			                                     ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -344,7 +344,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -365,8 +365,8 @@ namespace TELVADEX {
 			                                     ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -388,7 +388,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -409,8 +409,8 @@ namespace TELVADEX {
 			                                     ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -432,7 +432,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -453,8 +453,8 @@ namespace TELVADEX {
 			                                      ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -476,7 +476,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -497,8 +497,8 @@ namespace TELVADEX {
 			                                     ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -520,7 +520,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }
@@ -541,8 +541,8 @@ namespace TELVADEX {
 			                                      ref Decimal rr_tt_cant, ref Decimal rr_tt_valor) {
 			String Lstr_SQL ;
 			Boolean Lbol_W9 = false ;
-			rr_tt_cant  = (decimal) 0 ;
-			rr_tt_valor = (decimal) 0 ;
+			rr_tt_cant  = 0 ;
+			rr_tt_valor = 0 ;
 			// The "_W9" variant is used only for bank groups 6, 11, 13 and 15 with ii_Work_Con_900
 			// true.
 			if (!(ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) || ii_Work_Con_900 == false){
@@ -564,7 +564,7 @@ namespace TELVADEX {
 					long n = MyData.Rows.Count;
 					if (n <= 0L)	return false;
 					Decimal	Lcam_dec ;
-					Lcam_dec = (decimal) 0 ;
+					Lcam_dec = 0 ;
 					for(int i = 0; i < n; i++) {
 						if (MyData.Rows[i][0] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][0].ToString()) ; rr_tt_valor = rr_tt_valor + Lcam_dec ; }
 						if (MyData.Rows[i][1] != DBNull.Value) { Lcam_dec = decimal.Parse (MyData.Rows[i][1].ToString()) ; rr_tt_cant = rr_tt_cant + Lcam_dec ; }

@@ -1045,7 +1045,7 @@ namespace TELVADEX
                         w_Sql = "exec L9013k ?,?";
                         OleDbCommand command = cn.CreateCommand();
                         command.CommandText = w_Sql;
-                        command.Parameters.AddWithValue("@compania", (object)aa_EVGlobales.Compania ?? "");
+                        command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
                         command.Parameters.AddWithValue("@serial", int_Serial ?? "");
                         OleDbDataAdapter w_adapter = new OleDbDataAdapter();
                         w_adapter.SelectCommand = command;
@@ -1102,7 +1102,7 @@ namespace TELVADEX
                         w_Sql = "exec L9013k_C ?";
                         OleDbCommand command = cn.CreateCommand();
                         command.CommandText = w_Sql;
-                        command.Parameters.AddWithValue("@compania", (object)aa_EVGlobales.Compania ?? "");
+                        command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
                         OleDbDataAdapter w_adapter = new OleDbDataAdapter();
                         w_adapter.SelectCommand = command;
 
@@ -2117,7 +2117,7 @@ namespace TELVADEX
                 rr_conn.Open();
                 OleDbCommand command = rr_conn.CreateCommand();
                 command.CommandText = w_Sql;
-                command.Parameters.AddWithValue("@compania", (object)aa_EVGlobales.Compania ?? "");
+                command.Parameters.AddWithValue("@compania", aa_EVGlobales.Compania ?? "");
                 command.Parameters.AddWithValue("@estacion", ii_Estacion ?? "");
                 command.Parameters.AddWithValue("@secuencia", ii_Secuencia ?? "");
                 command.Parameters.AddWithValue("@documento", ii_Documento ?? "");

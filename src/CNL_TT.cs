@@ -395,7 +395,7 @@ namespace TELVADEX
                     if (x_EMLote.grupo_9007 != "LLR" && FvIf_Es_Bingo == false)
                     {
                         // Loto le doy un margen
-                        x_ES_NSorteadoForF = x_ES_NSorteadoForF.AddSeconds((double)x_EMLote.seg_desp_premio_9007b);
+                        x_ES_NSorteadoForF = x_ES_NSorteadoForF.AddSeconds(x_EMLote.seg_desp_premio_9007b);
                         if (x_ES_NSorteadoForF > ii_Fecha)
                         {
                             rr_Reg9411.repuesta_tipo_9411 = "10";
