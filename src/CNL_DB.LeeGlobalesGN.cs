@@ -205,7 +205,7 @@ namespace TELVADEX
             ty_EGlobales_08GN EGlobales_08GN = new ty_EGlobales_08GN();
             try
             {
-                ii_Grupo_Lot = (ii_Grupo_Lot ?? "").Replace("'", "''");
+                ii_Grupo_Lot = Literal_Sql(ii_Grupo_Lot);
                 string Qry_exec = $"LGlobales_08GN '{MyCompania}','" + ii_Grupo_Lot + "'";
                 string Qry_Sql = $"select * from LGlobales_08GN('{MyCompania}','" + ii_Grupo_Lot + "')"; 
                 DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);
@@ -234,7 +234,7 @@ namespace TELVADEX
         }
         public ty_EGlobales_15GN Lee_Globales_15GN_odb_pg(string ii_MyDB, string ii_consorcio, string ii_grupo_lot)
         {
-            ii_consorcio = ii_consorcio.ToString().Trim().Replace("'", "''"); ii_grupo_lot = ii_grupo_lot.ToString().Trim().Replace("'", "''");
+            ii_consorcio = Literal_Sql(ii_consorcio.ToString().Trim()); ii_grupo_lot = Literal_Sql(ii_grupo_lot.ToString().Trim());
             ty_EGlobales_15GN EGlobales_15GN = new ty_EGlobales_15GN();
 
             try
@@ -420,7 +420,7 @@ namespace TELVADEX
 
                 try
                 {
-                    ii_Estacion = (ii_Estacion ?? "").Replace("'", "''");
+                    ii_Estacion = Literal_Sql(ii_Estacion);
                     string Qry_exec = $"L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString();
                     string Qry_Sql = $"select * from L9005p '{MyCompania}','{ii_Estacion}'," + xDiaSem.ToString()+ ")"; 
                     DTCN = Traduce_Db_lee(ii_MyDB, Qry_exec, Qry_Sql);

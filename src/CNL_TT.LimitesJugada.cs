@@ -9,11 +9,6 @@ namespace TELVADEX
 {
     public partial class CNL_TT
     {
-        private static string Esc_Comilla(object v)
-        {
-            return Convert.ToString(v).Replace("'", "''");
-        }
-
         public string Chequea_Jugadas(int ii_GBanca,
                                     string ii_estacion,
                                     string ii_Grupo_c_numero,
@@ -132,7 +127,7 @@ namespace TELVADEX
                         {
                             if (cNL_DB.If_EGrupo_04GN(pLT.grupo_9007, ii_LEGlobales_04GN))
                             {
-                                s = " LVEst_Lot_XDia '" + Esc_Comilla(aa_EVGlobales.Compania) + "','" + Esc_Comilla(ii_estacion) + "','" + Esc_Comilla(pLT.grupo_9007) + "'";
+                                s = " LVEst_Lot_XDia '" + Sql_Texto(aa_EVGlobales.Compania) + "','" + Sql_Texto(ii_estacion) + "','" + Sql_Texto(pLT.grupo_9007) + "'";
                                 DataTable dt02 = new DataTable(cNL_DB.Lee_DTName("DT02"));
                                 commandN.CommandText = s;
                                 AdapterNuevo = new OleDbDataAdapter();
@@ -223,13 +218,13 @@ namespace TELVADEX
                                                        ii_AEJugada[i01].N01.ToString();
                                 s = " CQui_0";
                                 if (ii_GBanca == 6 || ii_GBanca == 11 || ii_GBanca == 13 || ii_GBanca == 15) { s = " CQui_0_9"; }
-                                s = s + " '" + Esc_Comilla(aa_EVGlobales.Compania) + "'," +
-                                               "'" + Esc_Comilla(ii_estacion) + "'," +
-                                               "'" + Esc_Comilla(ii_AEJugada[i01].loteria) + "'," +
-                                               "'" + Esc_Comilla(ii_Grupo_c_numero) + "'," +
+                                s = s + " '" + Sql_Texto(aa_EVGlobales.Compania) + "'," +
+                                               "'" + Sql_Texto(ii_estacion) + "'," +
+                                               "'" + Sql_Texto(ii_AEJugada[i01].loteria) + "'," +
+                                               "'" + Sql_Texto(ii_Grupo_c_numero) + "'," +
                                                ls2 + ',' +
                                                ii_AEJugada[i01].N01.ToString() + ',' +
-                                               "'" + Esc_Comilla(AGNumero[0]) + "'";
+                                               "'" + Sql_Texto(AGNumero[0]) + "'";
                                 break;
                             case "p":
                                 if (ii_EEstacion.activa_pale_9005 == "")
