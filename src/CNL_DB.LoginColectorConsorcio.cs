@@ -982,7 +982,7 @@ namespace TELVADEX
                                         }
                                     }
                                 }
-                                else if ((rr_tipo_mensaje_E == "LFS") && (rr_EReg0201_E.password_0201 != nva_pwd))
+                                else if (rr_EReg0201_E.password_0201 != nva_pwd)
                                 {
                                     rr_EEntrada.SError = "@01#" + rr_tipo_mensaje_E + "#Clave Incorrecta %";
                                     return rr_EEntrada;

@@ -297,7 +297,7 @@ namespace TELVADEX
 
 
                                 }
-                                else if ((P_Tipo == "LFS") && (rr_EReg0201_E.password_0201 != PWD_AUTORIZADOR))
+                                else if (rr_EReg0201_E.password_0201 != PWD_AUTORIZADOR)
                                 {
                                     Salida_00.SError = "@01#" + P_Tipo + "#Clave Incorrecta %";
                                     return Salida_00;

@@ -848,6 +848,24 @@ namespace TELVADEX
                                     ss.SError = "@01#" + aa_Tipo + "#Clave Incorrecta %";
                                     return ss;
                                 }
+                                //---------------
+                                if (rr_EReg0201_E.password_0201 == "")
+                                {
+                                    k = new System.Data.DataTable(Lee_DTName("DT01"));
+                                    cmd.CommandText = @"select * from LGlobales_09GN(@compania, @usuario, @password)";
+                                    cmd.Parameters.Clear();
+                                    cmd.Parameters.AddWithValue("compania", MyCompania ?? "");
+                                    cmd.Parameters.AddWithValue("usuario", aa_Usuario ?? "");
+                                    cmd.Parameters.AddWithValue("password", aa_Password ?? "");
+                                    da = new NpgsqlDataAdapter();
+                                    da.SelectCommand = cmd;
+                                    da.Fill(k);
+                                    if (k.Rows.Count <= 0)
+                                    {
+                                        ss.SError = @"@01#DF#Error No Se Encuentra Usuario " + aa_Usuario + @" Definido En El Servidor, 09GN%";
+                                        return ss;
+                                    }
+                                }
                                 //---------------------
                                 tran.Commit();
                                 ss.SError = "@00#Se Ejecuto Correctamente%";

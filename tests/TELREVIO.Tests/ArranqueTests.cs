@@ -87,9 +87,10 @@ namespace TELREVIO.Tests
             Assert.Equal("@63#HIE#Debe Esperar La Hora De Inicio%", Envia(T("11", "LSFS", "", "EST03", "U03")));
             Assert.Equal("@01#CUS#Llame A La Central, Para Su Acceso%", Envia(T("11", "CUS", "MAC09|221113|18", "0000")));
             Assert.Equal("@01#CUS#Clave Incorrecta %", Envia(T("c11", "CUS", "MAC02|221113|18", "0000", "COL01", "9999")));
-            // the collector's other frames and the consortium's LFS check the password too
+            // the collector's and the consortium's other frames check the password too
             Assert.Equal("@01#LSFS#Clave Incorrecta %", Envia(T("c11", "LSFS", "", "EST01", "COL01", "9999")));
             Assert.Equal("@01#LFS#Clave Incorrecta %", Envia(T("s11", "LFS", "x|MACS01", "C01", "S01", "9999")));
+            Assert.Equal("@01#LSFS#Clave Incorrecta %", Envia(T("s11", "LSFS", "", "C01", "S01", "9999")));
         }
 
         [Fact]
