@@ -978,7 +978,7 @@ namespace TELVADEX
             if (lb_grupo && ii_Work_Con_900)
                 lv_sql = "LTVentaDAnte '" + MyCompania + "','" + Sql_Texto(ii_Estacion) + "','" + ii_Fecha_Ini.ToString("yyyy/MM/dd HH:mm:ss") + "'";
             else
-                lv_sql = "LTicketNulo_W9 '" + MyCompania + "','" + Sql_Texto(ii_Estacion) + "','" +
+                lv_sql = "LTVentaDAnte_W9 '" + MyCompania + "','" + Sql_Texto(ii_Estacion) + "','" +
                     ii_Fecha_Ini.ToString("yyyy/MM/dd HH:mm:ss") + "'," + ii_FDec.ToString();
 
             DataTable lr_dt = new DataTable(Lee_DTName("DT01"));

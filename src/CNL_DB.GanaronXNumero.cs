@@ -424,7 +424,7 @@ namespace TELVADEX
         }
           /// <summary>
           /// Totals the pick-4 wins. "p4d" selects the direct procedure; any other value selects
-          /// the combined one. Seven positional parameters are bound, matching the seven
+          /// the combined one. Eight positional parameters are bound, matching the eight
           /// placeholders.
           /// </summary>
           public void busca_ganaron_p4c_p4d(string ii_loteria, string ii_fecha_ini, string ii_fecha_fin, int N01, int N02, int N03, int N04, ref double ii_cantidad, ref double ii_valor, string ii_tipo_combinacion)
@@ -439,11 +439,11 @@ namespace TELVADEX
 
          if (ii_tipo_combinacion != "p4d")
             {
-             vsql = " PBGanap4c  ?,?,?,?,?,?,?";
+             vsql = " PBGanap4c  ?,?,?,?,?,?,?,?";
 
             } else
             {
-             vsql = " PBGanaP4d  ?,?,?,?,?,?,?";
+             vsql = " PBGanaP4d  ?,?,?,?,?,?,?,?";
 
             }
          try
@@ -460,6 +460,7 @@ namespace TELVADEX
                  cmd2.Parameters.AddWithValue("?", N01);
                  cmd2.Parameters.AddWithValue("?", N02);
                  cmd2.Parameters.AddWithValue("?", N03);
+                 cmd2.Parameters.AddWithValue("?", N04);
                  OleDbDataAdapter da2 = new OleDbDataAdapter();
                  da2.SelectCommand = cmd2;
                  da2.Fill(mtable);

@@ -167,9 +167,9 @@ namespace TELVADEX
 										   AddParameter(myCommand, ii_estacion.tipo_impresion_9005) + "," +
 										   AddParameter(myCommand, ii_estacion.licencia_num_9005) + "," +
 
-										   ii_estacion.longitud_9005.ToString() + "," +
-										   ii_estacion.latitud_9005.ToString() + "," +
-										   ii_estacion.altitud_9005.ToString() + "," +
+										   ii_estacion.longitud_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.latitud_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   ii_estacion.altitud_9005.ToString(CultureInfo.InvariantCulture) + "," +
 										   AddParameter(myCommand, ii_estacion.local_id_9005.ToString()) + "," +
 										   ii_estacion.terminal_id_9005.ToString() + "," +
 										   AddParameter(myCommand, ii_estacion.tipo_terminal_9005.ToString()) + "," +
@@ -291,9 +291,9 @@ namespace TELVADEX
 										   "tipo_impresion_9005= " + AddParameter(myCommand, ii_estacion.tipo_impresion_9005) + "," +
 										   "licencia_num_9005= " + AddParameter(myCommand, ii_estacion.licencia_num_9005) + "," +
 
-										   "longitud_9005= " + ii_estacion.longitud_9005.ToString() + "," +
-										   "latitud_9005= " + ii_estacion.latitud_9005.ToString() + "," +
-										   "altitud_9005= " + ii_estacion.altitud_9005.ToString() + "," +
+										   "longitud_9005= " + ii_estacion.longitud_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "latitud_9005= " + ii_estacion.latitud_9005.ToString(CultureInfo.InvariantCulture) + "," +
+										   "altitud_9005= " + ii_estacion.altitud_9005.ToString(CultureInfo.InvariantCulture) + "," +
 										   "local_id_9005 = " + AddParameter(myCommand, ii_estacion.local_id_9005.ToString()) + "," +
 										   "terminal_id_9005= " + ii_estacion.terminal_id_9005.ToString() + "," +
 										   "tipo_terminal_9005 = " + AddParameter(myCommand, ii_estacion.tipo_terminal_9005.ToString()) + "," +

@@ -96,25 +96,24 @@ namespace TELVADEX
         //--------------------------------------------------------------------
         public List<ty_E9028c> lee_reg9028g_esp(string ii_compania, string ii_Grupo_c_numero, string ii_Loteria, int ii_num_01, int ii_num_02, int ii_num_03, string ii_fecha_act)
         {
-            // This reads the same reg9028c table and columns as lee_reg9028c_esp, so for equal
-            // arguments both return the same rows.
+            // Reads reg9028g but fills the _9028c fields of ty_E9028c, as the d and e readers do.
             List<ty_E9028c> k_Lista = new List<ty_E9028c>();
             ty_E9028c k_reg = new ty_E9028c();
 
             // Binding order is the same as in lee_reg9028c_esp: company, group, lottery, date,
             // date.
-            string SQuery = "select grupo_c_numero_9028c, loteria_9028c, "
-                          + " num_01_9028c, num_02_9028c, num_03_9028c, "
-                          + " fecha_ini_9028c, fecha_fin_9028c, valor_max_9028c "
-                          + " from reg9028c "
-                          + " WHERE compania_9028c = ? and "
-                          + " grupo_c_numero_9028c = ? and "
-                          + " loteria_9028c = ? and "
-                          + " num_01_9028c = " + ii_num_01.ToString() + " and "
-                          + " num_02_9028c = " + ii_num_02.ToString() + " and "
-                          + " num_03_9028c = " + ii_num_03.ToString() + " and "
-                          + " fecha_ini_9028c <= ? and "
-                          + " fecha_fin_9028c >= ?"
+            string SQuery = "select grupo_c_numero_9028g, loteria_9028g, "
+                          + " num_01_9028g, num_02_9028g, num_03_9028g, "
+                          + " fecha_ini_9028g, fecha_fin_9028g, valor_max_9028g "
+                          + " from reg9028g "
+                          + " WHERE compania_9028g = ? and "
+                          + " grupo_c_numero_9028g = ? and "
+                          + " loteria_9028g = ? and "
+                          + " num_01_9028g = " + ii_num_01.ToString() + " and "
+                          + " num_02_9028g = " + ii_num_02.ToString() + " and "
+                          + " num_03_9028g = " + ii_num_03.ToString() + " and "
+                          + " fecha_ini_9028g <= ? and "
+                          + " fecha_fin_9028g >= ?"
                           ;
 
             DataTable k_datatable = new DataTable(Lee_DTName("DT01"));
@@ -143,14 +142,14 @@ namespace TELVADEX
                         for (int k_i = 0; k_i < k_numreg; k_i++)
                         {
                             k_reg = new ty_E9028c();
-                            k_reg.grupo_c_numero_9028c = k_datatable.Rows[k_i]["grupo_c_numero_9028c"].ToString().Trim();
-                            k_reg.loteria_9028c = k_datatable.Rows[k_i]["loteria_9028c"].ToString().Trim();
-                            k_reg.num_01_9028c = Int32.Parse(k_datatable.Rows[k_i]["num_01_9028c"].ToString().Trim());
-                            k_reg.num_02_9028c = Int32.Parse(k_datatable.Rows[k_i]["num_02_9028c"].ToString().Trim());
-                            k_reg.num_03_9028c = Int32.Parse(k_datatable.Rows[k_i]["num_03_9028c"].ToString().Trim());
-                            k_reg.fecha_ini_9028c = k_datatable.Rows[k_i]["fecha_ini_9028c"].ToString().Trim();
-                            k_reg.fecha_fin_9028c = k_datatable.Rows[k_i]["fecha_fin_9028c"].ToString().Trim();
-                            k_reg.valor_max_9028c = Double.Parse(k_datatable.Rows[k_i]["valor_max_9028c"].ToString().Trim());
+                            k_reg.grupo_c_numero_9028c = k_datatable.Rows[k_i]["grupo_c_numero_9028g"].ToString().Trim();
+                            k_reg.loteria_9028c = k_datatable.Rows[k_i]["loteria_9028g"].ToString().Trim();
+                            k_reg.num_01_9028c = Int32.Parse(k_datatable.Rows[k_i]["num_01_9028g"].ToString().Trim());
+                            k_reg.num_02_9028c = Int32.Parse(k_datatable.Rows[k_i]["num_02_9028g"].ToString().Trim());
+                            k_reg.num_03_9028c = Int32.Parse(k_datatable.Rows[k_i]["num_03_9028g"].ToString().Trim());
+                            k_reg.fecha_ini_9028c = k_datatable.Rows[k_i]["fecha_ini_9028g"].ToString().Trim();
+                            k_reg.fecha_fin_9028c = k_datatable.Rows[k_i]["fecha_fin_9028g"].ToString().Trim();
+                            k_reg.valor_max_9028c = Double.Parse(k_datatable.Rows[k_i]["valor_max_9028g"].ToString().Trim());
 
                             k_Lista.Add(k_reg);
                         }

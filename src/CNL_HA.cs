@@ -1996,10 +1996,7 @@ namespace TELVADEX
             Lee_CD_Apuesta_H(ii_MyDB, ii_ECD_Faltan_H.fecha_9020b, ref w_LDesgloseTotalesCierreDia_H_Total, ref w_9020b.a_cantidad_9020b, ref w_9020b.a_valor_9020b);
             Lee_CD_Anulacion_H(ii_MyDB, ii_ECD_Faltan_H.fecha_9020b, ref w_LDesgloseTotalesCierreDia_H_Total, ref w_9020b.n_cantidad_9020b, ref w_9020b.n_valor_9020b);
             Lee_CD_Pago_H(ii_MyDB, ii_ECD_Faltan_H.fecha_9020b, ref w_LDesgloseTotalesCierreDia_H_Total, ref w_9020b.p_cantidad_9020b, ref w_9020b.p_valor_9020b);
-            // The draw-close totals are written into the payment (p_) fields, overwriting what
-            // Lee_CD_Pago_H just set, so the payment values stored in I9020b are the draw-close
-            // ones.
-            Lee_CD_CierreSorteo_H(ii_MyDB, ii_ECD_Faltan_H.fecha_9020b, ref w_LDesgloseTotalesCierreDia_H_Total, ref w_9020b.p_cantidad_9020b, ref w_9020b.p_valor_9020b);
+            Lee_CD_CierreSorteo_H(ii_MyDB, ii_ECD_Faltan_H.fecha_9020b, ref w_LDesgloseTotalesCierreDia_H_Total, ref w_9020b.fc_cantidad_9020b, ref w_9020b.fc_valor_9020b);
 
 
 

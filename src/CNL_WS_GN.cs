@@ -249,8 +249,8 @@ namespace TELVADEX
             }
         }
         /// <summary>
-        /// Same as Lee_URL_SDom, except the body is always written, even for GET. Error bodies are
-        /// read from an "errores" object and flattened to "field,first message|" pairs.
+        /// Same as Lee_URL_SDom, except that error bodies are read from an "errores" object and
+        /// flattened to "field,first message|" pairs.
         /// </summary>
         public string Lee_URL_SDom_Get(string ii_Metodo, string ii_Url, string ii_Trama, string ii_Token, string ii_XML_nodo, ref string rr_SError)
         {
@@ -266,9 +266,12 @@ namespace TELVADEX
                 httpRequest.ContentType = "application/json; charset=UTF-8";
                 httpRequest.Accept = "application/json";
 
-                using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
+                if (ii_Metodo.ToString().Trim() != "GET")
                 {
-                    streamWriter.Write(ii_Trama);
+                    using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
+                    {
+                        streamWriter.Write(ii_Trama);
+                    }
                 }
                 try
                 {
