@@ -10,9 +10,9 @@ namespace TELVADEX
     {
         /// <summary>
         /// Reads the weekly closing figures for one station from the first row returned by L9038bR.
-        /// It returns null when no row comes back or when any step fails, including opening the
-        /// connection or parsing a single column. Callers must treat null as "no data" and must not
-        /// expect a partially filled result.
+        /// It returns null when no row comes back or when a single column fails to parse. Callers
+        /// must treat null as "no data" and must not expect a partially filled result. A failure to
+        /// open the connection or to run the procedure throws.
         /// </summary>
         public ty_EVenta Lee_CuadreSemanal(DateTime ii_Fecha_Ini, string ii_Estacion)
         {
@@ -150,16 +150,16 @@ namespace TELVADEX
                    }
                     catch (Exception)
                     {                        
-                        
+                        throw;
                     }
                 }
             }
             catch (Exception)
             {                
-                
+                throw;
             }
-            // Reached only after an exception was caught at any level. A successful read returns
-            // from inside the try.
+            // Reached only after a field failed to parse. A successful read returns from inside
+            // the try.
             return null;
         }
 

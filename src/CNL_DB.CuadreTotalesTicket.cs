@@ -159,7 +159,8 @@ namespace TELVADEX
         /// <summary>
         /// Looks up where a ticket was paid. It returns true only when a row comes back, and the
         /// station, sequence and document are then taken from the first row, trimmed and in upper
-        /// case. On false all three are empty strings.
+        /// case. On false all three are empty strings. A failed connection or query throws, so it is
+        /// not taken for an unpaid ticket.
         /// </summary>
         public bool lee_Pago_Ticket_XNT(string ii_Estacion, string ii_Sec_Ticket, string ii_Doc_Ticket, ref string rr_estacion_P, ref string ii_Secuencia_P, ref string ii_Documento_P)
         {
@@ -206,10 +207,11 @@ namespace TELVADEX
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
 
             return false;
         }

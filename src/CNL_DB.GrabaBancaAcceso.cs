@@ -350,17 +350,20 @@ namespace TELVADEX
                             catch (System.Exception ex2d)
                             {
                             }
+                            ii_Mensaje = ex.Message;
                             return false;
                         }
                     }
                     catch (System.Exception ex)
                     {
+                        ii_Mensaje = ex.Message;
                         return false;
                     }
                 }
             }
             catch (System.Exception ex)
             {
+                ii_Mensaje = ex.Message;
                 return false;
             }
         }

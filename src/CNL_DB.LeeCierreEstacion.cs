@@ -260,8 +260,8 @@ namespace TELVADEX
 
                         long regs;
                         regs = h.Rows.Count;
-                        // With no rows the result is 0, the same value returned on any failure. A
-                        // caller cannot tell a zero balance from a missing or unreadable one.
+                        // With no rows the result is 0, the same value returned when ValorPagar
+                        // cannot be read. A failed connection or query throws.
                         if (regs > 0)
                         { }
                         else
@@ -280,10 +280,10 @@ namespace TELVADEX
                         }
                         catch (Exception) { }
                     }
-                    catch (Exception) { }
+                    catch (Exception) { throw; }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
 
             return 0;
 

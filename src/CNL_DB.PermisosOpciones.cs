@@ -62,8 +62,7 @@ namespace TELVADEX
                 long Total;
                 Total = DataTable01.Rows.Count;
 
-                // No matching ticket returns null, the same value the method returns after any
-                // failure.
+                // No matching ticket returns null; a failure throws.
                 if (Total <= 0) return null;
 
                 // The loop never gets past its first pass, so only the first matching row is
@@ -72,9 +71,8 @@ namespace TELVADEX
                 {
                     ty_9011 ty_9011 = new ty_9011();
 
-                    // These direct casts throw if a column is DBNull or has another type. The
-                    // catch below then turns that into a null result, so a ticket with one NULL
-                    // column reads as not found.
+                    // These direct casts throw if a column is DBNull or has another type, and the
+                    // catch below passes that on, so such a ticket is not read as not found.
                     ty_9011.estacion_9011 = (string)DataTable01.Rows[jj]["estacion_9011"];
                     ty_9011.sec_ticket_9011 = (string)DataTable01.Rows[jj]["sec_ticket_9011"];
                     ty_9011.doc_ticket_9011 = (string)DataTable01.Rows[jj]["doc_ticket_9011"];
@@ -126,10 +124,8 @@ namespace TELVADEX
 
             }
 
-            catch (Exception ex)
-            {}
-            // Reached on any exception, including a failed connection, so callers cannot tell "not
-            // found" from "error".
+            catch (Exception)
+            { throw; }
             return null;
         }
 

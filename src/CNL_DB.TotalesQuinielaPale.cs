@@ -140,7 +140,7 @@ namespace TELVADEX
                             MyTy_9015.d_o_c_9015 = DT01.Rows[i]["d_o_c_9015"].ToString().ToUpper().Trim();
                             MyTy_9015.audito_9015 = DT01.Rows[i]["audito_9015"].ToString().ToUpper().Trim();
                             // Convert.ToDecimal throws on DBNull, which sends control to the catch
-                            // and returns whatever fields were already filled.
+                            // and returns null.
                             MyTy_9015.valor_deb_9015 = Convert.ToDecimal(DT01.Rows[i]["valor_deb_9015"]);
                             MyTy_9015.valor_cre_9015 = Convert.ToDecimal(DT01.Rows[i]["valor_cre_9015"]);
 
@@ -149,16 +149,15 @@ namespace TELVADEX
                     }
                     else
                     {
-                        // No matching row yields null, but a database or conversion failure below
-                        // yields a partly filled object instead, so callers must check for null
-                        // and cannot rely on it to detect errors.
+                        // No matching row yields null, as does a database or conversion failure
+                        // below; a partly filled record is never returned.
                         return null;
                     }
                 }
             }
             catch (Exception)
             {
-                return MyTy_9015;
+                return null;
             }
         }
 

@@ -1027,7 +1027,7 @@ namespace TELVADEX
                                 }
                                 catch (Exception)
                                 {
-                                    ln_cantjugada = 0;
+                                    throw;
                                 }
 
                             }
