@@ -3006,6 +3006,10 @@ namespace TELVADEX
                                 }
                                 catch (Exception)
                                 {
+                                    string x_Msg_Anula = AnulaTicket_Directo_V03(ii_Fecha, ii_EEntrada.Usuario, x_GEstacion, x_Fecha_Call,
+                                        xNU3, x_GUsuario, false, false, x_Serial, "", "99", "");
+                                    if (x_Msg_Anula != "") return "@30#IT#No Pudo Interpretar Trama De Hacienda y " + x_Msg_Anula + " %";
+                                    x_CNL_DB.Borra_9013w(x_Serial, "06");
                                     return "@30#IT#No Pudo Interpretar Trama De Hacienda %";
                                 }
                             }

@@ -1312,15 +1312,17 @@ namespace TELREVIO
                     {
                         string mycond = new CNL_WS_GN().Hacer_Peticion_H(MyH.TipoOperacion, MyJSON, aa_EGlobales_01GN_H, ref mycond_hacienda);
                         // An empty mycond means the call worked, and the response JSON is in
-                        // mycond_hacienda. A null or empty code in the response is not stored.
+                        // mycond_hacienda. A null or empty code in the response, or a reply that is
+                        // not JSON, is not stored.
                         if (mycond == "")
                         {
-                            NL_Est_HA.E_Respuesta_IniDia_H MyH_01 = JsonConvert.DeserializeObject<NL_Est_HA.E_Respuesta_IniDia_H>(mycond_hacienda);
+                            NL_Est_HA.E_Respuesta_IniDia_H MyH_01 = new NL_Est_HA.E_Respuesta_IniDia_H();
+                            try { MyH_01 = JsonConvert.DeserializeObject<NL_Est_HA.E_Respuesta_IniDia_H>(mycond_hacienda); } catch (Exception) { }
                             if (MyH_01.CodigoValidacionOffline != null && MyH_01.CodigoValidacionOffline != "")
                             {
-                                // The received code is stored with I9013h_HA but not copied into
-                                // aa_CodigoValidacionOffline. It is read on the next reload.
+                                // The received code is stored with I9013h_HA and used from now on.
                                 string mine_01 = new CNL_HA().I9013h_HA(ii_FechaServer, MyH_01.CodigoValidacionOffline);
+                                aa_CodigoValidacionOffline = MyH_01.CodigoValidacionOffline;
                             }
                         }
                     }

@@ -112,6 +112,34 @@ namespace TELREVIO.Tests
             // a lottery group whose plays Hacienda does not know (13GN) is not sold
             Assert.Equal("@28#IT#Hacienda No Esta Configurada En Este Consorcio%",
                 E("01", "IT", "g|EST01|18|" + s + "X|" + Hoy + "||ST|U01|GC1|5||5|0|0|||0|LOT2|0|$q|1|LOT2|07|0|5|1"));
+
+            // a Hacienda that answers a page instead of JSON: the sale it was asked about is voided
+            var l = new System.Net.HttpListener();
+            l.Prefixes.Add("http://127.0.0.1:8096/");
+            l.Start();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    for (;;)
+                    {
+                        var c = l.GetContext();
+                        byte[] b = Encoding.UTF8.GetBytes("<html>mantenimiento</html>");
+                        c.Response.OutputStream.Write(b, 0, b.Length);
+                        c.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            });
+            try
+            {
+                Sql("update reg01gn set aprobar_p_url_01gn = 'http://127.0.0.1:8096/' where consorcio_a_01gn = '99'");
+                Recarga();
+                Assert.Equal("@30#IT#No Pudo Interpretar Trama De Hacienda %",
+                    E("01", "IT", "g|EST01|18|" + s + "Y|" + Hoy + "||ST|U01|GC1|5||5|0|0|||0|LOT1|0|$q|1|LOT1|09|0|5|1"));
+                Assert.Equal("N", Sql("select statu_9014 from reg9014 where serial_9014 = @p0", s + "Y"));
+            }
+            finally { l.Stop(); }
         }
 
         [Fact]
@@ -135,7 +163,7 @@ namespace TELREVIO.Tests
             Hacienda(true);
             string codigo = Sha("E99|" + DateTime.Now.ToString("yyyy-MM-dd"), 16);
             Assert.Equal(codigo, Sql("select string_agg(cvol_9013h, ',') from reg9013h where fecha_9013h::date = current_date"));
-            Assert.Equal("", Estatico("aa_CodigoValidacionOffline"));
+            Assert.Equal(codigo, Estatico("aa_CodigoValidacionOffline"));   // taken at once, not at the next load
             string s = "H3" + DateTime.Now.ToString("HHmmssfff");
             string[] t = Vende(s, "LOT1", Hoy, 8, 5);
 
